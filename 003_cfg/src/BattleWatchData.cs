@@ -1,0 +1,4 @@
+public class BattleWatchData
+{
+    public BattleWatchData() { }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Declares no members, so it carries no state or behavior.
+/// </summary>
+public class CoordinateManager
+{
+
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// 制造（星球、宝石、配方）
+/// </summary>
+public enum MAKE_TYPE_EVENT
+{
+    /// <summary>
+    /// Members are implicit values from 0 in declaration order, so inserting or reordering shifts
+    /// every later value.
+    /// </summary>
+    RECIPE,         // 配方（星球）相关消息通知
+    PRODUCTION,     // 星球合成相关到消息通知
+    GEMSTONE,       // 宝石相关消息通知
+    JEWELRY_MERGE,  // 饰品合成
+}

@@ -1,0 +1,68 @@
+namespace cfg.Other
+{
+
+/// <summary>
+/// 消耗10服务器造化点抽灵兽或图标
+/// </summary>
+public sealed class PetPKPoolListConfig : Bright.Config.BeanBase 
+{
+    /// <summary>
+    /// This is the same shape as the other pet pool records, but with its own type id.
+    /// </summary>
+    public const int __ID__ = 905481368;
+    public override int GetTypeId() => __ID__;
+
+    /// <summary>
+    /// Reads id, pet id, weight and description; the order must match the exported table.
+    /// </summary>
+    public PetPKPoolListConfig(Bright.Serialization.ByteBuf _buf) 
+    {
+        Id = _buf.ReadInt();
+        Petid = _buf.ReadInt();
+        // This is a relative weight, meaningful only against the sum of its pool.
+        Weight = _buf.ReadInt();
+        Desc = _buf.ReadString();
+    }
+
+    public static PetPKPoolListConfig DeserializePetPKPoolListConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        return new cfg.Other.PetPKPoolListConfig(_buf);
+    }
+
+    /// <summary>
+    /// 总ID;
+    /// </summary>
+    public int Id { get; private set; }
+    /// <summary>
+    /// 灵兽ID
+    /// </summary>
+    public int Petid { get; private set; }
+    /// <summary>
+    /// 获得权重
+    /// </summary>
+    public int Weight { get; private set; }
+    public string Desc { get; private set; }
+
+    /// <summary>
+    /// Nothing to resolve or translate in this record.
+    /// </summary>
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+    }
+
+    public override string ToString()
+    {
+        return "{ "
+        + "Id:" + Id + ","
+        + "Petid:" + Petid + ","
+        + "Weight:" + Weight + ","
+        + "Desc:" + Desc + ","
+        + "}";
+    }
+}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CDNSubPathAttribute : PropertyAttribute
+{
+    public CDNSubPathAttribute()
+    {
+    }
+}

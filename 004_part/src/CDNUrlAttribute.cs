@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CDNUrlAttribute : PropertyAttribute
+{
+    public CDNUrlAttribute()
+    {
+    }
+}
