@@ -6,11 +6,25 @@ public enum EUIAnimType
 }
 public enum EUILayer
 {
+    Invalid = -2,
+    Lowest = -1,
     Root,
     Bottom,
     Normal,
     Popup,
-    Top
+    Top,
+    // Names that panels from other versions use, each standing for the layer it is set to.
+    Null = Invalid,
+    Bot = Bottom, Floor = Bottom, UnderBottom = Bottom, VeryBottom = Bottom, Scene = Bottom, Game = Bottom,
+    Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, HUD = Bottom, Component = Bottom,
+    Middle = Normal, Mid = Normal, Medium = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
+    UIPanel = Normal, Window = Normal, WindowLayer = Normal, NormalElement = Normal, SecondaryUI = Normal,
+    MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
+    U = Normal, U2 = Normal, U2CLayer4 = Normal, Layer = Normal, Layer2 = Normal, Lv = Normal, Lv2 = Normal, Lv3 = Normal,
+    Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
+    Tips = Popup,
+    top = Top, High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
+    BeyondTouchLayer = Top, PanelTips = Top, Top1 = Top, Top2 = Top,
 }
 /// <summary>
 /// Each All value sets the matching Layer bit plus one more (0x03 ⊇ 0x02, 0x0C ⊇ 0x08, 0x30 ⊇
@@ -25,6 +39,34 @@ public enum EUIRepelType
     HideAll = 0x0C,
     CloseLayer = 0x02,
     CloseAll = 0x03,
+    // Takes the repels of its own layer: the default that a panel receives.
+    LowerLayer = CloseLayer | HideLayer,
+    CustomGroup = 0x40,
+    // Names that panels from other versions use, each standing for the repel it is set to.
+    NONE = None, No = None, NullRepel = None, NoShow = None, Wait = None, Block = None, Npc = None, Worker = None,
+    ChangingScene = None, OnlyCanOpenPanel = None, IgnoreInput = None, PC = None, BattleScene = None,
+    PetPropertyPanel = None, MiniMapOff = None, EscClose = None, NoClickEscClose = None, NoClickMaskClose = None,
+    RollOver = None, Round = None, InstanceInvoke = None, ALPHA = None, Blur = None, FadeIn = None, FadeOut = None,
+    BackClickRepel = None, BgClickRepel = None, OtherTouchRepel = None, DownToUpRepel = None, StackRepel = None,
+    PenetrableCanRepel = None, ProhibitionElement = None, ProhibitionLayer = None, ReverseOrder = None,
+    DontRefreshAndDontClose = None, NotHide = None, ClearNotHide = None, ModelAndParticleSystem = None,
+    GuideAndMainScenceUIAlphaSwitch_ = None, GuideAndMainScenceUIAlphaSwitch_1_TimerOut_5 = None, GuideOrLayer = None,
+    GuideOrLayer4 = None, Behind = None, BGLayer = None, Up = None,
+    MAIN_INFO = None, MAIN_TOP_CENTER = None, MAIN_TOP_LEFT = None, MAIN_TOP_RIGHT = None, HomeTop = None,
+    HomeBottom = None, Mod = None, Wish = None, PetAttribute = None, PetTabUI = None, NavPanel = None,
+    SingletonPanel = None, 不触发玩家无敌 = None, 不触发屏蔽播放的时装动作效果 = None, 不设置角色摇杆ID = None,
+    Default = LowerLayer | CustomLayer, DEFAULT = Default, Normal = Default, Standard = Default, Common = Default,
+    Can = Default, Other = Default, CurrencyPanel = Default, MessageBoxAndLowLayerPanel = Default,
+    SystemSettingGroup = Default, MainUI = Default, MainRepel = Default, Popup = Default, PopUp = Default,
+    All = CloseAll | HideAll | CustomAll, ALL = All, SameLayerAll = CloseLayer | HideLayer | CustomLayer,
+    Close = CloseLayer, CloseOthers = CloseLayer, RepelOther = CloseLayer, RepelWhenOpen = CloseLayer,
+    RepelWhenClose = CloseLayer, TipsPop = CloseLayer, PopUIRepel = CloseLayer,
+    BottomPop = CloseLayer, Dialog = CloseLayer,
+    Hide = HideLayer, HideOther = HideLayer, HideBackgroundPanel = HideLayer, HidePreVisitPanel = HideLayer,
+    HideOwnerGroup = HideLayer, HideIfNeed = HideLayer, ByLayer = HideLayer, MainPanel = HideLayer,
+    SystemSetting = HideLayer, PanelCorm = HideLayer,
+    Full = HideAll, FULL = HideAll, FullScreen = HideAll,
+    Group = CustomGroup,
 }
 /// <summary>
 /// Values start at 1, so a default(EUIState) of 0 matches none of them.
@@ -35,6 +77,12 @@ public enum EUIState
     Loading = 2,
     IsReady = 3,
     Dispose = 4,
+    // Names that panels from other versions use. Closing is never set: closing is done at once.
+    idle = Init, PreOpen = Init,
+    Opening = Loading, Showing = Loading,
+    Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,
+    Close = Dispose, DESTROY = Dispose, Recycled = Dispose,
+    Closing = 5,
 }
 public interface IUIGeneral
 {

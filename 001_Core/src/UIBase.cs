@@ -1,13 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Hotfix.Core;
-public enum EUIState
-{
-    Init,//初始化
-    Loading,//加载中
-    IsReady,//Prefab加载且实例后
-    Dispose//释放中
-}
 /// <summary>
 /// 1UIPanel层:直接由面板管理器创建，必须指定挂载层，数据源为Prefab
 /// 2UIChild工件层:依附于挂载父节点，需要实现Open和Close方法

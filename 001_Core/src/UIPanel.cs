@@ -223,11 +223,8 @@ public abstract class UIPanel : UIBase
             return;
         }
         isRepeling = false;
-        // Only custom layer and custom group repels are undone through the configer here.
-        if ((this.eUIRepelType & (EUIRepelType.CustomLayer | EUIRepelType.CustomGroup)) > (EUIRepelType)0)
-        {
-            UIBaseConfiger.CancelRepelOtherUI(this);
-        }
+        // The hide and custom repels are undone through the configer; closed panels stay closed.
+        UIBaseConfiger.CancelRepelOtherUI(this);
     }
 
     /// <summary>

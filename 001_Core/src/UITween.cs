@@ -1,4 +1,3 @@
-using Common;
 using Hotfix.Core;
 using System;
 using UnityEngine;

@@ -80,6 +80,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -222,6 +223,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -361,6 +363,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -499,6 +502,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -638,6 +642,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -778,6 +783,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
@@ -919,6 +925,7 @@ namespace Hotfix.Core
 
             var newHandle = MEventHandle.Get(eventId, identyId);
             newHandle.callBack = callBack;
+            newHandle.eventBase = this;
 
             if (isRunning)
             {
