@@ -1,0 +1,71 @@
+// Stand-in for the Unity engine: Application (paths under EngineHost.DataFolder, quit with wantsToQuit, log events).
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22, Korean = 23, French = 14, Russian = 30, Spanish = 34, Unknown = 42 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public static event Func<bool> wantsToQuit;
+        public static event Action quitting;
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+        public static event Action<bool> focusChanged;
+
+        static string Dir(params string[] parts)
+        {
+            var d = Path.Combine(EngineHost.DataFolder, Path.Combine(parts));
+            Directory.CreateDirectory(d);
+            return d.Replace('\\', '/');
+        }
+        public static string dataPath => Dir("Data");
+        public static string streamingAssetsPath => Dir("Data", "StreamingAssets");
+        public static string persistentDataPath => Dir("persistent");
+        public static string temporaryCachePath => Dir("temp");
+
+        public static RuntimePlatform platform =>
+            RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
+            RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool IsPlaying(Object obj) => true;
+        public static bool isMobilePlatform => false;
+        public static bool isFocused => true;
+        public static bool runInBackground { get; set; } = true;
+        public static int targetFrameRate { get; set; } = -1;
+        public static string version { get; set; } = "1.0.0";
+        public static string productName { get; set; } = "Game";
+        public static string companyName { get; set; } = "Game";
+        public static string identifier { get; set; } = "com.game.client";
+        public static string unityVersion => "2021.3.0f1";
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
+
+        public static void Quit() => Quit(0);
+        public static void Quit(int exitCode)
+        {
+            var handlers = wantsToQuit;
+            if (handlers != null)
+                foreach (Func<bool> h in handlers.GetInvocationList())
+                    if (!h()) return;
+            EngineHost.RequestQuit();
+        }
+
+        internal static void RaiseQuitting() => quitting?.Invoke();
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            logMessageReceived?.Invoke(condition, stackTrace, type);
+            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
+        }
+        internal static void ResetEvents() { wantsToQuit = null; quitting = null; focusChanged = null; }
+    }
+}

@@ -1,0 +1,314 @@
+// Stand-in for the Unity engine: EngineHost, what the Unity player does around the game's code:
+// it keeps every object, runs the frames (lifecycle messages, coroutines, Invoke, frame hooks) and loads assets.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static string AssetRoot { get; set; } = AppContext.BaseDirectory;
+        static string dataFolder;
+        public static string DataFolder
+        {
+            get => dataFolder ??= Path.Combine(AppContext.BaseDirectory, "gamedata");
+            set => dataFolder = value;
+        }
+        public static event Action<float> FrameUpdate;
+
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<Behaviour> behaviours = new List<Behaviour>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+        static readonly List<Object> pendingDestroy = new List<Object>();
+        static readonly List<KeyValuePair<Object, float>> timedDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static bool quitRequested, hasQuit;
+
+        class InvokeEntry { public MonoBehaviour mb; public string method; public float time, rate; }
+
+        // ---- frames ----
+        public static bool Step(float deltaTime = 1f / 60f)
+        {
+            if (hasQuit) return false;
+            if (quitRequested) { DoQuit(); return false; }
+            Time.Advance(deltaTime);
+            foreach (var b in behaviours.ToArray())
+            {
+                if (b.destroyed || !b.enableCalled || b.started || !b.isActiveAndEnabled) continue;
+                b.started = true;
+                if (Send(b, "Start") is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e, "Start");
+            }
+            SendAll("FixedUpdate");
+            SendAll("Update");
+            RunInvokes();
+            RunCoroutines(false);
+            var hooks = FrameUpdate;
+            if (hooks != null)
+                foreach (Action<float> h in hooks.GetInvocationList())
+                    try { h(Time.deltaTime); } catch (Exception ex) { Debug.LogException(ex); }
+            SendAll("LateUpdate");
+            RunCoroutines(true);
+            ProcessDestroys();
+            if (quitRequested) { DoQuit(); return false; }
+            return true;
+        }
+
+        public static int Run(int maxFrames)
+        {
+            int n = 0;
+            while (n < maxFrames && Step()) n++;
+            return n;
+        }
+
+        public static void Reset()
+        {
+            foreach (var go in objects.ToArray())
+                if (!go.destroyed && go.transform.parentT == null) DestroyGameObject(go);
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
+            pendingDestroy.Clear(); timedDestroy.Clear();
+            quitRequested = hasQuit = false;
+            Time.Reset();
+            Application.ResetEvents();
+            ResetHooks?.Invoke();
+        }
+        internal static event Action ResetHooks;
+
+        internal static void RequestQuit() => quitRequested = true;
+        static void DoQuit()
+        {
+            if (hasQuit) return;
+            hasQuit = true;
+            foreach (var b in behaviours.ToArray()) if (!b.destroyed) Send(b, "OnApplicationQuit");
+            Application.RaiseQuitting();
+        }
+
+        static void SendAll(string message)
+        {
+            foreach (var b in behaviours.ToArray())
+                if (!b.destroyed && b.enableCalled && b.started) Send(b, message);
+        }
+
+        // ---- registry ----
+        internal static void Register(GameObject g) => objects.Add(g);
+        internal static void Register(Behaviour b) => behaviours.Add(b);
+        internal static List<GameObject> AllGameObjects() => objects.FindAll(g => !g.destroyed);
+        internal static int RootIndex(Transform t)
+        {
+            int i = 0;
+            foreach (var g in objects)
+            {
+                if (g.transform == t) return i;
+                if (g.transform.parentT == null && !g.destroyed) i++;
+            }
+            return i;
+        }
+        internal static bool NeedsRect(Type t) => typeof(EventSystems.UIBehaviour).IsAssignableFrom(t) && !typeof(EventSystems.EventSystem).IsAssignableFrom(t);
+
+        // ---- lifecycle ----
+        internal static void Awaken(Component c)
+        {
+            if (!(c is Behaviour b) || b.destroyed) return;
+            if (b.go.activeInHierarchy)
+            {
+                if (!b.awoken)
+                {
+                    b.awoken = true;
+                    Send(b, "Awake");
+                    if (b.destroyed || !b.go.activeInHierarchy) return;
+                }
+                if (b.enabled && !b.enableCalled) { b.enableCalled = true; Send(b, "OnEnable"); }
+                else if (!b.enabled && b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable"); }
+            }
+            else
+            {
+                if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable"); }
+                if (b is MonoBehaviour mb) StopCoroutines(mb, co => true);
+            }
+        }
+
+        internal static void RefreshActive(GameObject root)
+        {
+            foreach (var c in root.components.ToArray()) Awaken(c);
+            foreach (var child in root.transform.children.ToArray()) RefreshActive(child.gameObject);
+        }
+
+        // Sends a message to every active behaviour of a GameObject tree.
+        internal static void SendToTree(GameObject root, string message)
+        {
+            foreach (var c in root.components.ToArray())
+                if (c is Behaviour b && b.awoken && !b.destroyed) Send(b, message);
+            foreach (var child in root.transform.children.ToArray()) SendToTree(child.gameObject, message);
+        }
+
+        static MethodInfo FindMethod(Type type, string name, int argc)
+        {
+            var key = (type, name, argc);
+            if (methods.TryGetValue(key, out var m)) return m;
+            for (var t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
+                foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (mi.Name == name && mi.GetParameters().Length == argc && !mi.IsGenericMethodDefinition) { m = mi; break; }
+            methods[key] = m;
+            return m;
+        }
+
+        static object Send(Behaviour b, string name, params object[] args)
+        {
+            if (!(b is MonoBehaviour)) return null;
+            var m = FindMethod(b.GetType(), name, args.Length);
+            if (m == null) return null;
+            try { return m.Invoke(b, args); }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+            return null;
+        }
+
+        internal static object CallByName(MonoBehaviour mb, string name, object value)
+        {
+            if (value != null && FindMethod(mb.GetType(), name, 1) != null) return Send(mb, name, value);
+            return Send(mb, name);
+        }
+
+        // Sends OnApplicationPause/OnApplicationFocus to every behaviour, as the player does when the window changes.
+        public static void SendApplicationPause(bool paused)
+        {
+            foreach (var b in behaviours.ToArray()) if (!b.destroyed && b.awoken) Send(b, "OnApplicationPause", paused);
+        }
+
+        // ---- destroy ----
+        internal static void DestroyAtFrameEnd(Object o) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
+        internal static void DestroyAt(Object o, float time) => timedDestroy.Add(new KeyValuePair<Object, float>(o, time));
+        static void ProcessDestroys()
+        {
+            for (int i = timedDestroy.Count - 1; i >= 0; i--)
+                if (timedDestroy[i].Value <= Time.time) { DestroyAtFrameEnd(timedDestroy[i].Key); timedDestroy.RemoveAt(i); }
+            while (pendingDestroy.Count > 0)
+            {
+                var list = pendingDestroy.ToArray();
+                pendingDestroy.Clear();
+                foreach (var o in list) if (!o.destroyed) o.DestroyNow();
+            }
+            behaviours.RemoveAll(b => b.destroyed);
+        }
+
+        internal static void DestroyGameObject(GameObject go)
+        {
+            if (go.destroyed) return;
+            var all = new List<GameObject>();
+            CollectTree(go, all);
+            foreach (var g in all)
+                foreach (var c in g.components.ToArray())
+                    if (c is Behaviour b && b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable"); }
+            foreach (var g in all)
+            {
+                foreach (var c in g.components.ToArray())
+                {
+                    if (c.destroyed) continue;
+                    if (c is Behaviour b && b.awoken) Send(b, "OnDestroy");
+                    c.destroyed = true;
+                    if (c is MonoBehaviour mb) { StopCoroutines(mb, co => true); CancelInvoke(mb, null); }
+                }
+                g.destroyed = true;
+                objects.Remove(g);
+            }
+            go.transform.parentT?.children.Remove(go.transform);
+        }
+        static void CollectTree(GameObject g, List<GameObject> all)
+        {
+            all.Add(g);
+            foreach (var c in g.transform.children) CollectTree(c.gameObject, all);
+        }
+
+        internal static void DestroyComponent(Component c)
+        {
+            if (c is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
+            if (c is Behaviour b)
+            {
+                if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable"); }
+                if (b.awoken) Send(b, "OnDestroy");
+            }
+            c.destroyed = true;
+            if (c is MonoBehaviour mb) { StopCoroutines(mb, co => true); CancelInvoke(mb, null); }
+            c.go?.components.Remove(c);
+        }
+
+        // ---- coroutines ----
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            var co = new Coroutine { owner = owner, Root = routine, MethodName = methodName };
+            co.stack.Push(routine);
+            coroutines.Add(co);
+            Advance(co);
+            return co;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        {
+            foreach (var co in coroutines)
+                if (co.owner == (object)owner && !co.done && match(co)) co.done = true;
+        }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            foreach (var co in coroutines.ToArray())
+            {
+                if (co.done) continue;
+                bool ready;
+                if (endOfFrame) ready = co.wait is WaitForEndOfFrame;
+                else if (co.wait is WaitForEndOfFrame) ready = false;
+                else if (co.wait is Coroutine other) ready = other.done;
+                else if (co.wait is WaitForSeconds) ready = Time.time >= co.resumeAt;
+                else if (co.wait is AsyncOperation op) ready = op.isDone;
+                else ready = Time.frameCount >= co.resumeFrame;
+                if (ready) Advance(co);
+            }
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        static void Advance(Coroutine co)
+        {
+            co.wait = null;
+            while (!co.done)
+            {
+                if (co.stack.Count == 0 || co.owner.destroyed) { co.done = true; return; }
+                var top = co.stack.Peek();
+                bool moved;
+                try { moved = top.MoveNext(); }
+                catch (Exception ex) { Debug.LogException(ex); co.done = true; return; }
+                if (co.done) return;
+                if (!moved) { co.stack.Pop(); continue; }
+                var y = top.Current;
+                switch (y)
+                {
+                    case IEnumerator nested: co.stack.Push(nested); continue;
+                    case Coroutine other: if (other.done) continue; co.wait = other; return;
+                    case WaitForSeconds w: co.wait = w; co.resumeAt = Time.time + w.seconds; return;
+                    case WaitForEndOfFrame _: co.wait = y; return;
+                    case AsyncOperation op: co.wait = op; return;
+                    default: co.resumeFrame = Time.frameCount + 1; return;
+                }
+            }
+        }
+
+        // ---- Invoke ----
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate)
+            => invokes.Add(new InvokeEntry { mb = mb, method = method, time = Time.time + time, rate = rate });
+        internal static void CancelInvoke(MonoBehaviour mb, string method)
+            => invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
+        internal static bool IsInvoking(MonoBehaviour mb, string method)
+            => invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
+        static void RunInvokes()
+        {
+            foreach (var e in invokes.ToArray())
+            {
+                if (e.mb.destroyed) { invokes.Remove(e); continue; }
+                if (Time.time < e.time || !invokes.Contains(e)) continue;
+                if (e.rate < 0f) invokes.Remove(e);
+                else e.time += Mathf.Max(e.rate, Time.deltaTime > 0f ? Time.deltaTime : 1e-4f);
+                if (e.mb.isActiveAndEnabled || e.mb.awoken) Send(e.mb, e.method);
+            }
+        }
+    }
+}

@@ -1,0 +1,192 @@
+// Stand-in for the Unity engine: Transform, the hierarchy node (parent, children, sibling order, local and world values).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Vector3 localPos;
+        Quaternion localRot = Quaternion.identity;
+        Vector3 localScl = Vector3.one;
+        internal Transform parentT;
+        internal readonly List<Transform> children = new List<Transform>();
+
+        internal Transform() { }
+
+        public virtual Vector3 localPosition { get => localPos; set { localPos = value; hasChanged = true; } }
+        public Quaternion localRotation { get => localRot; set { localRot = value; hasChanged = true; } }
+        public Vector3 localScale { get => localScl; set { localScl = value; hasChanged = true; } }
+        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public bool hasChanged { get; set; }
+
+        public Vector3 position
+        {
+            get => parentT == null ? localPosition : parentT.TransformPoint(localPosition);
+            set => localPosition = parentT == null ? value : parentT.InverseTransformPoint(value);
+        }
+        public Quaternion rotation
+        {
+            get => parentT == null ? localRot : parentT.rotation * localRot;
+            set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
+        }
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
+        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                var m = Matrix4x4.TRS(localPosition, localRot, localScl);
+                return parentT == null ? m : parentT.localToWorldMatrix * m;
+            }
+        }
+        public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            var local = localPosition + localRot * Vector3.Scale(localScl, p);
+            return parentT == null ? local : parentT.TransformPoint(local);
+        }
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            if (parentT != null) p = parentT.InverseTransformPoint(p);
+            return DivScale(Quaternion.Inverse(localRot) * (p - localPosition), localScl);
+        }
+        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
+        public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
+        public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
+        static Vector3 DivScale(Vector3 v, Vector3 s)
+            => new Vector3(s.x != 0f ? v.x / s.x : 0f, s.y != 0f ? v.y / s.y : 0f, s.z != 0f ? v.z / s.z : 0f);
+
+        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+        public void SetLocalPositionAndRotation(Vector3 p, Quaternion r) { localPosition = p; localRotation = r; }
+        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            if (relativeTo == Space.World) position += translation;
+            else position += TransformDirection(translation);
+        }
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            var q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = localRot * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) localRotation = localRot * Quaternion.AngleAxis(angle, axis);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp) => rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
+
+        // hierarchy
+        public Transform parent { get => parentT; set => SetParent(value, true); }
+        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
+        public int childCount => children.Count;
+        public int hierarchyCount { get { int n = 1; foreach (var c in children) n += c.hierarchyCount; return n; } }
+        public Transform GetChild(int index)
+        {
+            if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
+            return children[index];
+        }
+        public void SetParent(Transform p) => SetParent(p, true);
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == parentT) return;
+            for (var t = p; t != null; t = t.parentT)
+                if (t == this) { Debug.LogError("Cannot set the parent of " + name + " to itself or a child"); return; }
+            var wp = position; var wr = rotation; var ws = lossyScale;
+            bool wasActive = go.activeInHierarchy;
+            parentT?.children.Remove(this);
+            parentT = p;
+            p?.children.Add(this);
+            if (worldPositionStays)
+            {
+                rotation = wr;
+                position = wp;
+                var ps = p == null ? Vector3.one : p.lossyScale;
+                localScale = DivScale(ws, ps);
+            }
+            if (go.activeInHierarchy != wasActive) EngineHost.RefreshActive(go);
+            EngineHost.SendToTree(go, "OnTransformParentChanged");
+        }
+        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
+        public bool IsChildOf(Transform p)
+        {
+            for (var t = this; t != null; t = t.parentT) if (t == p) return true;
+            return false;
+        }
+        public int GetSiblingIndex() => parentT == null ? EngineHost.RootIndex(this) : parentT.children.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (parentT == null) return;
+            var list = parentT.children;
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public Transform Find(string n)
+        {
+            var t = this;
+            foreach (var part in n.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                if (part == "..") { t = t.parentT; if (t == null) return null; continue; }
+                Transform next = null;
+                foreach (var c in t.children) if (c.name == part) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) => Find(n);
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+
+        internal virtual void CopyValuesTo(Transform dst)
+        {
+            dst.localPos = localPos;
+            if (!(this is RectTransform) && dst is RectTransform rt) rt.anchoredPosition = localPos;
+            dst.localRot = localRot;
+            dst.localScl = localScl;
+        }
+        internal void CopyTo(Transform dst)
+        {
+            CopyValuesTo(dst);
+            dst.parentT = parentT;
+            if (parentT != null) parentT.children[parentT.children.IndexOf(this)] = dst;
+            foreach (var c in children) { c.parentT = dst; dst.children.Add(c); }
+            children.Clear();
+        }
+    }
+
+    public class UnityException : Exception
+    {
+        public UnityException() { }
+        public UnityException(string message) : base(message) { }
+    }
+}
