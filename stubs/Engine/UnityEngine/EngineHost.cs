@@ -18,6 +18,8 @@ namespace UnityEngine
             set => dataFolder = value;
         }
         public static event Action<float> FrameUpdate;
+        // what the engine does before it draws a frame (canvas rebuilds)
+        internal static event Action PreRender;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Behaviour> behaviours = new List<Behaviour>();
@@ -51,6 +53,7 @@ namespace UnityEngine
                 foreach (Action<float> h in hooks.GetInvocationList())
                     try { h(Time.deltaTime); } catch (Exception ex) { Debug.LogException(ex); }
             SendAll("LateUpdate");
+            try { PreRender?.Invoke(); } catch (Exception ex) { Debug.LogException(ex); }
             RunCoroutines(true);
             ProcessDestroys();
             if (quitRequested) { DoQuit(); return false; }
@@ -73,6 +76,7 @@ namespace UnityEngine
             quitRequested = hasQuit = false;
             Time.Reset();
             Application.ResetEvents();
+            Input.Reset();
             ResetHooks?.Invoke();
         }
         internal static event Action ResetHooks;
@@ -106,7 +110,8 @@ namespace UnityEngine
             }
             return i;
         }
-        internal static bool NeedsRect(Type t) => typeof(EventSystems.UIBehaviour).IsAssignableFrom(t) && !typeof(EventSystems.EventSystem).IsAssignableFrom(t);
+        internal static bool NeedsRect(Type t) => (typeof(EventSystems.UIBehaviour).IsAssignableFrom(t) && !typeof(EventSystems.EventSystem).IsAssignableFrom(t)
+            && !typeof(EventSystems.BaseInputModule).IsAssignableFrom(t)) || t == typeof(Canvas);
 
         // ---- lifecycle ----
         internal static void Awaken(Component c)
@@ -142,6 +147,12 @@ namespace UnityEngine
             foreach (var c in root.components.ToArray())
                 if (c is Behaviour b && b.awoken && !b.destroyed) Send(b, message);
             foreach (var child in root.transform.children.ToArray()) SendToTree(child.gameObject, message);
+        }
+
+        internal static void SendToObject(GameObject g, string message)
+        {
+            foreach (var c in g.components.ToArray())
+                if (c is Behaviour b && b.awoken && !b.destroyed) Send(b, message);
         }
 
         static MethodInfo FindMethod(Type type, string name, int argc)

@@ -121,7 +121,8 @@ namespace UnityEngine
                 if (t == this) { Debug.LogError("Cannot set the parent of " + name + " to itself or a child"); return; }
             var wp = position; var wr = rotation; var ws = lossyScale;
             bool wasActive = go.activeInHierarchy;
-            parentT?.children.Remove(this);
+            var old = parentT;
+            old?.children.Remove(this);
             parentT = p;
             p?.children.Add(this);
             if (worldPositionStays)
@@ -133,6 +134,8 @@ namespace UnityEngine
             }
             if (go.activeInHierarchy != wasActive) EngineHost.RefreshActive(go);
             EngineHost.SendToTree(go, "OnTransformParentChanged");
+            if (old != null) EngineHost.SendToObject(old.go, "OnTransformChildrenChanged");
+            if (p != null) EngineHost.SendToObject(p.go, "OnTransformChildrenChanged");
         }
         public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
         public bool IsChildOf(Transform p)

@@ -1,0 +1,198 @@
+// Stand-in for the Unity engine: event data, the handler interfaces and ExecuteEvents that send them.
+// Input devices are absent: the host or tests raise pointer events through ExecuteEvents.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.EventSystems
+{
+    public enum MoveDirection { Left, Up, Right, Down, None }
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
+
+    public abstract class AbstractEventData
+    {
+        protected bool m_Used;
+        public virtual void Reset() => m_Used = false;
+        public virtual void Use() => m_Used = true;
+        public virtual bool used => m_Used;
+    }
+
+    public class BaseEventData : AbstractEventData
+    {
+        readonly EventSystem system;
+        public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
+        public BaseInputModule currentInputModule => null;
+        public GameObject selectedObject
+        {
+            get => system != null ? system.currentSelectedGameObject : null;
+            set { if (system != null) system.SetSelectedGameObject(value); }
+        }
+    }
+
+    public class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 moveVector { get; set; }
+        public MoveDirection moveDir { get; set; }
+    }
+
+    public struct RaycastResult
+    {
+        public GameObject gameObject { get; set; }
+        public BaseRaycaster module;
+        public float distance, index;
+        public int depth, sortingLayer, sortingOrder;
+        public Vector3 worldPosition, worldNormal;
+        public Vector2 screenPosition;
+        public bool isValid => module != null && gameObject != null;
+        public void Clear() => this = default;
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public GameObject pointerEnter { get; set; }
+        public GameObject lastPress { get; private set; }
+        GameObject press;
+        public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
+        public GameObject rawPointerPress { get; set; }
+        public GameObject pointerDrag { get; set; }
+        public GameObject pointerClick { get; set; }
+        public RaycastResult pointerCurrentRaycast { get; set; }
+        public RaycastResult pointerPressRaycast { get; set; }
+        public List<GameObject> hovered = new List<GameObject>();
+        public bool eligibleForClick { get; set; }
+        public int pointerId { get; set; } = -1;
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public float clickTime { get; set; }
+        public int clickCount { get; set; }
+        public Vector2 scrollDelta { get; set; }
+        public bool useDragThreshold { get; set; } = true;
+        public bool dragging { get; set; }
+        public InputButton button { get; set; }
+        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
+        public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
+        public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
+        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0f;
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
+    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
+    public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
+    public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
+    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
+    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
+    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
+
+    public static class ExecuteEvents
+    {
+        public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
+
+        public static EventFunction<IPointerEnterHandler> pointerEnterHandler => (h, e) => h.OnPointerEnter((PointerEventData)e);
+        public static EventFunction<IPointerExitHandler> pointerExitHandler => (h, e) => h.OnPointerExit((PointerEventData)e);
+        public static EventFunction<IPointerDownHandler> pointerDownHandler => (h, e) => h.OnPointerDown((PointerEventData)e);
+        public static EventFunction<IPointerUpHandler> pointerUpHandler => (h, e) => h.OnPointerUp((PointerEventData)e);
+        public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, e) => h.OnPointerClick((PointerEventData)e);
+        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag => (h, e) => h.OnInitializePotentialDrag((PointerEventData)e);
+        public static EventFunction<IBeginDragHandler> beginDragHandler => (h, e) => h.OnBeginDrag((PointerEventData)e);
+        public static EventFunction<IDragHandler> dragHandler => (h, e) => h.OnDrag((PointerEventData)e);
+        public static EventFunction<IEndDragHandler> endDragHandler => (h, e) => h.OnEndDrag((PointerEventData)e);
+        public static EventFunction<IDropHandler> dropHandler => (h, e) => h.OnDrop((PointerEventData)e);
+        public static EventFunction<IScrollHandler> scrollHandler => (h, e) => h.OnScroll((PointerEventData)e);
+        public static EventFunction<ISelectHandler> selectHandler => (h, e) => h.OnSelect(e);
+        public static EventFunction<IDeselectHandler> deselectHandler => (h, e) => h.OnDeselect(e);
+        public static EventFunction<ISubmitHandler> submitHandler => (h, e) => h.OnSubmit(e);
+        public static EventFunction<ICancelHandler> cancelHandler => (h, e) => h.OnCancel(e);
+        public static EventFunction<IMoveHandler> moveHandler => (h, e) => h.OnMove((AxisEventData)e);
+        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, e) => h.OnUpdateSelected(e);
+
+        // Sends the event to the active, enabled handlers on the GameObject; true if one handled it.
+        public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
+        {
+            if (target == null || !target.activeInHierarchy) return false;
+            bool any = false;
+            foreach (var c in target.GetComponents<Component>())
+            {
+                if (!(c is T h) || (c is Behaviour b && !b.isActiveAndEnabled)) continue;
+                try { functor(h, eventData); } catch (Exception ex) { Debug.LogException(ex); }
+                any = true;
+            }
+            return any;
+        }
+        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
+        {
+            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
+                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
+            return null;
+        }
+        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+        {
+            if (go == null || !go.activeInHierarchy) return false;
+            foreach (var c in go.GetComponents<Component>()) if (c is T && (!(c is Behaviour b) || b.isActiveAndEnabled)) return true;
+            return false;
+        }
+        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
+        {
+            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
+                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
+            return null;
+        }
+    }
+
+    public abstract class BaseRaycaster : UIBehaviour
+    {
+        public abstract Camera eventCamera { get; }
+        public virtual int sortOrderPriority => int.MinValue;
+        public virtual int renderOrderPriority => int.MinValue;
+        public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
+    }
+
+    public abstract class BaseInputModule : UIBehaviour
+    {
+        public abstract void Process();
+    }
+
+    public class StandaloneInputModule : BaseInputModule
+    {
+        public override void Process() { }
+    }
+
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler, ISelectHandler, IDeselectHandler, ISubmitHandler, ICancelHandler
+    {
+        [Serializable] public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
+        [Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }
+        [SerializeField] private List<Entry> m_Delegates = new List<Entry>();
+        public List<Entry> triggers { get => m_Delegates; set => m_Delegates = value; }
+        void Fire(EventTriggerType id, BaseEventData e) { foreach (var en in m_Delegates.ToArray()) if (en.eventID == id) en.callback?.Invoke(e); }
+        public virtual void OnPointerEnter(PointerEventData e) => Fire(EventTriggerType.PointerEnter, e);
+        public virtual void OnPointerExit(PointerEventData e) => Fire(EventTriggerType.PointerExit, e);
+        public virtual void OnPointerDown(PointerEventData e) => Fire(EventTriggerType.PointerDown, e);
+        public virtual void OnPointerUp(PointerEventData e) => Fire(EventTriggerType.PointerUp, e);
+        public virtual void OnPointerClick(PointerEventData e) => Fire(EventTriggerType.PointerClick, e);
+        public virtual void OnBeginDrag(PointerEventData e) => Fire(EventTriggerType.BeginDrag, e);
+        public virtual void OnDrag(PointerEventData e) => Fire(EventTriggerType.Drag, e);
+        public virtual void OnEndDrag(PointerEventData e) => Fire(EventTriggerType.EndDrag, e);
+        public virtual void OnDrop(PointerEventData e) => Fire(EventTriggerType.Drop, e);
+        public virtual void OnScroll(PointerEventData e) => Fire(EventTriggerType.Scroll, e);
+        public virtual void OnSelect(BaseEventData e) => Fire(EventTriggerType.Select, e);
+        public virtual void OnDeselect(BaseEventData e) => Fire(EventTriggerType.Deselect, e);
+        public virtual void OnSubmit(BaseEventData e) => Fire(EventTriggerType.Submit, e);
+        public virtual void OnCancel(BaseEventData e) => Fire(EventTriggerType.Cancel, e);
+    }
+}

@@ -1,0 +1,93 @@
+// Stand-in for the Unity engine: Canvas, CanvasGroup and CanvasRenderer. The canvas keeps its settings and, once a
+// frame before rendering, rebuilds the graphics marked dirty (which runs their OnPopulateMesh); nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
+
+    [RequireComponent(typeof(RectTransform))]
+    public sealed class Canvas : Behaviour
+    {
+        public delegate void WillRenderCanvases();
+        public static event WillRenderCanvases willRenderCanvases;
+        public static event WillRenderCanvases preWillRenderCanvases;
+
+        public RenderMode renderMode { get; set; }
+        public Camera worldCamera { get; set; }
+        public float planeDistance { get; set; } = 100f;
+        public int sortingOrder { get; set; }
+        public bool overrideSorting { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public bool pixelPerfect { get; set; }
+        public bool overridePixelPerfect { get; set; }
+        public float referencePixelsPerUnit { get; set; } = 100f;
+        public int targetDisplay { get; set; }
+        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
+        public float scaleFactor { get; set; } = 1f;
+        public int renderOrder => sortingOrder;
+        public bool isRootCanvas { get { var p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
+        public Canvas rootCanvas
+        {
+            get
+            {
+                var c = this;
+                for (var t = transform.parent; t != null; t = t.parent) { var pc = t.GetComponent<Canvas>(); if (pc != null) c = pc; }
+                return c;
+            }
+        }
+        public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
+        public static void ForceUpdateCanvases() => UI.CanvasUpdateRegistry.PerformUpdate();
+
+        internal static void RaiseWillRender()
+        {
+            preWillRenderCanvases?.Invoke();
+            willRenderCanvases?.Invoke();
+        }
+    }
+
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool ignoreParentGroups { get; set; }
+    }
+
+    // Holds what a graphic last produced (mesh, material, colour); the renderer that would draw it is absent.
+    public sealed class CanvasRenderer : Component
+    {
+        Color color = Color.white;
+        float alpha = 1f;
+        public Mesh mesh { get; private set; }
+        public Material material { get; private set; }
+        public Texture texture { get; private set; }
+        public bool cull { get; set; }
+        public bool cullTransparentMesh { get; set; }
+        public int absoluteDepth => 0;
+        public int materialCount { get; set; } = 1;
+        public bool hasMoved => false;
+        public void SetMesh(Mesh m) => mesh = m;
+        public void SetMaterial(Material m, int index) => material = m;
+        public void SetMaterial(Material m, Texture t) { material = m; texture = t; }
+        public Material GetMaterial() => material;
+        public Material GetMaterial(int index) => material;
+        public void SetTexture(Texture t) => texture = t;
+        public void SetColor(Color c) => color = c;
+        public Color GetColor() => color;
+        public void SetAlpha(float a) => alpha = a;
+        public float GetAlpha() => alpha;
+        public float GetInheritedAlpha()
+        {
+            float a = alpha;
+            for (var t = transform; t != null; t = t.parent) { var g = t.GetComponent<CanvasGroup>(); if (g != null && g.enabled) { a *= g.alpha; if (g.ignoreParentGroups) break; } }
+            return a;
+        }
+        public void Clear() { mesh = null; }
+        public void EnableRectClipping(Rect rect) { }
+        public void DisableRectClipping() { }
+    }
+}

@@ -1,0 +1,107 @@
+// Stand-in for the Unity engine: Input and TouchScreenKeyboard. There are no devices: the host or tests set
+// what is pressed and where the pointer is; "down"/"up" hold for the frame in which they were set.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, Social = 9, Search = 10 }
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
+        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        static readonly List<Touch> touchList = new List<Touch>();
+        static int eventFrame = -1;
+
+        public static Vector3 mousePosition { get; set; }
+        public static Vector2 mouseScrollDelta { get; set; }
+        public static bool touchSupported => false;
+        public static bool multiTouchEnabled { get; set; }
+        public static bool mousePresent => true;
+        public static string inputString { get; set; } = "";
+        public static int touchCount => touchList.Count;
+        public static Touch[] touches => touchList.ToArray();
+        public static Touch GetTouch(int index) => touchList[index];
+        public static bool anyKey => held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2];
+        public static bool anyKeyDown { get { Expire(); return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
+
+        // What the host or a test sets; "down" and "up" last until the next frame.
+        public static void SetKey(KeyCode key, bool pressed)
+        {
+            Expire(); eventFrame = Time.frameCount;
+            if (pressed && held.Add(key)) down.Add(key);
+            else if (!pressed && held.Remove(key)) up.Add(key);
+        }
+        public static void SetMouseButton(int button, bool pressed)
+        {
+            Expire(); eventFrame = Time.frameCount;
+            if (pressed && !mouseHeld[button]) mouseDown[button] = true;
+            if (!pressed && mouseHeld[button]) mouseUp[button] = true;
+            mouseHeld[button] = pressed;
+        }
+        public static void SetAxis(string axisName, float value) => axes[axisName] = value;
+        public static void SetTouches(params Touch[] list) { touchList.Clear(); touchList.AddRange(list); }
+        static void Expire()
+        {
+            if (eventFrame == Time.frameCount || eventFrame < 0) return;
+            down.Clear(); up.Clear();
+            for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
+            eventFrame = -1;
+        }
+        internal static void Reset()
+        {
+            held.Clear(); down.Clear(); up.Clear(); axes.Clear(); touchList.Clear();
+            for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
+            mousePosition = Vector3.zero; mouseScrollDelta = Vector2.zero; eventFrame = -1;
+        }
+
+        public static bool GetKey(KeyCode key) => held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) { Expire(); return down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { Expire(); return up.Contains(key); }
+        public static bool GetKey(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
+        public static bool GetKeyDown(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
+        public static bool GetKeyUp(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
+        public static bool GetMouseButton(int button) => mouseHeld[button];
+        public static bool GetMouseButtonDown(int button) { Expire(); return mouseDown[button]; }
+        public static bool GetMouseButtonUp(int button) { Expire(); return mouseUp[button]; }
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
+        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+        public static bool GetButton(string buttonName) => GetAxis(buttonName) != 0f;
+        public static bool GetButtonDown(string buttonName) => false;
+        public static bool GetButtonUp(string buttonName) => false;
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127, Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9, KeypadEnter = 271,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public class TouchScreenKeyboard
+    {
+        public enum Status { Visible, Done, Canceled, LostFocus }
+        public static bool isSupported => false;
+        public static bool visible => false;
+        public static bool hideInput { get; set; }
+        public string text { get; set; } = "";
+        public bool active { get; set; }
+        public Status status => Status.Done;
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default) => new TouchScreenKeyboard { text = text };
+    }
+}

@@ -1,0 +1,96 @@
+// Stand-in for the Unity engine: Mesh, Bounds, MeshFilter; the mesh keeps its vertex data.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Bounds : IEquatable<Bounds>
+    {
+        Vector3 m_Center, m_Extents;
+        public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
+        public Vector3 center { get => m_Center; set => m_Center = value; }
+        public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
+        public Vector3 extents { get => m_Extents; set => m_Extents = value; }
+        public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
+        public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
+        public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
+        public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
+        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+        public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
+        public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
+        public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+        public bool Intersects(Bounds b) => min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
+        public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
+        public float SqrDistance(Vector3 p) => (ClosestPoint(p) - p).sqrMagnitude;
+        public static bool operator ==(Bounds a, Bounds b) => a.center == b.center && a.extents == b.extents;
+        public static bool operator !=(Bounds a, Bounds b) => !(a == b);
+        public bool Equals(Bounds o) => m_Center.Equals(o.m_Center) && m_Extents.Equals(o.m_Extents);
+        public override bool Equals(object o) => o is Bounds b && Equals(b);
+        public override int GetHashCode() => HashCode.Combine(m_Center, m_Extents);
+        public override string ToString() => $"Center: {m_Center}, Extents: {m_Extents}";
+    }
+
+    public sealed class Mesh : Object
+    {
+        Vector3[] verts = new Vector3[0];
+        int[] tris = new int[0];
+        public Mesh() { }
+
+        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
+        public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Vector4[] tangents { get; set; } = new Vector4[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
+        public Vector2[] uv3 { get; set; } = new Vector2[0];
+        public Vector2[] uv4 { get; set; } = new Vector2[0];
+        public Color[] colors { get; set; } = new Color[0];
+        public Color32[] colors32 { get; set; } = new Color32[0];
+        public Bounds bounds { get; set; }
+        public int vertexCount => verts.Length;
+        public int subMeshCount { get; set; } = 1;
+        public bool isReadable => true;
+        public Rendering.IndexFormat indexFormat { get; set; }
+
+        public void Clear() => Clear(true);
+        public void Clear(bool keepVertexLayout)
+        {
+            verts = new Vector3[0]; tris = new int[0]; normals = new Vector3[0]; tangents = new Vector4[0];
+            uv = uv2 = uv3 = uv4 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0];
+        }
+        public void MarkDynamic() { }
+        public void UploadMeshData(bool markNoLongerReadable) { }
+        public void RecalculateBounds()
+        {
+            if (verts.Length == 0) { bounds = new Bounds(); return; }
+            var b = new Bounds(verts[0], Vector3.zero);
+            foreach (var v in verts) b.Encapsulate(v);
+            bounds = b;
+        }
+        public void RecalculateNormals() { normals = new Vector3[verts.Length]; for (int i = 0; i < normals.Length; i++) normals[i] = Vector3.back; }
+        public void RecalculateTangents() { tangents = new Vector4[verts.Length]; }
+        public void SetVertices(List<Vector3> inVertices) => verts = inVertices.ToArray();
+        public void SetVertices(Vector3[] inVertices) => verts = (Vector3[])inVertices.Clone();
+        public void SetTriangles(int[] triangles, int submesh) => tris = (int[])triangles.Clone();
+        public void SetTriangles(List<int> triangles, int submesh) => tris = triangles.ToArray();
+        public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds) => tris = triangles.ToArray();
+        public void SetIndices(int[] indices, MeshTopology topology, int submesh) => tris = (int[])indices.Clone();
+        public int[] GetTriangles(int submesh) => triangles;
+        public void SetUVs(int channel, List<Vector2> uvs) { var a = uvs.ToArray(); switch (channel) { case 0: uv = a; break; case 1: uv2 = a; break; case 2: uv3 = a; break; default: uv4 = a; break; } }
+        public void SetUVs(int channel, List<Vector4> uvs) => SetUVs(channel, uvs.ConvertAll(v => (Vector2)v));
+        public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
+        public void SetColors(List<Color32> inColors) => colors32 = inColors.ToArray();
+        public void SetNormals(List<Vector3> inNormals) => normals = inNormals.ToArray();
+        public void SetTangents(List<Vector4> inTangents) => tangents = inTangents.ToArray();
+        public void GetVertices(List<Vector3> outVertices) { outVertices.Clear(); outVertices.AddRange(verts); }
+    }
+
+    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
+
+    public sealed class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+        public Mesh mesh { get => sharedMesh ??= new Mesh(); set => sharedMesh = value; }
+    }
+}

@@ -1,0 +1,125 @@
+// Stand-in for the Unity engine: Renderer and its kinds. They keep materials, sorting and colours; nothing is drawn.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material[] mats = new Material[0];
+        bool instanced;
+        MaterialPropertyBlock block;
+        public bool enabled { get; set; } = true;
+        public bool isVisible => enabled && gameObject.activeInHierarchy;
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public int rendererPriority { get; set; }
+        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
+        public bool receiveShadows { get; set; }
+        public uint renderingLayerMask { get; set; } = 1;
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set => mats = new[] { value }; }
+        public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
+        // The first read of material gives this renderer its own copy, as the engine does.
+        public Material material
+        {
+            get { Instance(); return sharedMaterial; }
+            set { mats = new[] { value }; instanced = true; }
+        }
+        public Material[] materials
+        {
+            get { Instance(); return sharedMaterials; }
+            set { mats = (Material[])value.Clone(); instanced = true; }
+        }
+        void Instance()
+        {
+            if (instanced) return;
+            instanced = true;
+            for (int i = 0; i < mats.Length; i++) if (mats[i] != null) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
+        }
+        public void SetPropertyBlock(MaterialPropertyBlock properties) => block = properties;
+        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
+        public bool HasPropertyBlock() => block != null;
+    }
+
+    public enum SpriteDrawMode { Simple, Sliced, Tiled }
+    public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
+
+    public sealed class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        public SpriteDrawMode drawMode { get; set; }
+        public Vector2 size { get; set; } = Vector2.one;
+        public SpriteMaskInteraction maskInteraction { get; set; }
+        public override Bounds bounds
+        {
+            get
+            {
+                if (sprite == null) return new Bounds(transform.position, Vector3.zero);
+                var b = sprite.bounds;
+                return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
+            }
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+        public override Bounds bounds
+        {
+            get
+            {
+                var mf = GetComponent<MeshFilter>();
+                if (mf == null || mf.sharedMesh == null) return base.bounds;
+                var b = mf.sharedMesh.bounds;
+                return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale));
+            }
+        }
+    }
+    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
+    public class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[0];
+        public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public bool useWorldSpace { get; set; } = true;
+        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public Vector3 GetPosition(int index) => points[index];
+        public void SetPositions(Vector3[] positions) => points = (Vector3[])positions.Clone();
+    }
+    public class TrailRenderer : Renderer
+    {
+        public float time { get; set; } = 5f;
+        public bool emitting { get; set; } = true;
+        public void Clear() { }
+    }
+
+    public static class Graphics
+    {
+        public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { }
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
+        public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) { }
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawRay(Vector3 from, Vector3 direction) { }
+    }
+}
