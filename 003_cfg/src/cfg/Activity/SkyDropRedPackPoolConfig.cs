@@ -18,7 +18,7 @@ public sealed class SkyDropRedPackPoolConfig :  Bright.Config.BeanBase
         Group = _buf.ReadInt();
         Sort = _buf.ReadInt();
         Wgt = _buf.ReadInt();
-        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);Prize = new System.Collections.Generic.List<cfg.common.Award_s>(n);for(var i = 0 ; i < n ; i++) { cfg.common.Award_s _e;  _e = cfg.common.Award_s.DeserializeAward_s(_buf); Prize.Add(_e);}}
+        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);Prize = new System.Collections.Generic.List<cfg.Award_s>(n);for(var i = 0 ; i < n ; i++) { cfg.Award_s _e;  _e = cfg.Award_s.DeserializeAward_s(_buf); Prize.Add(_e);}}
         Limit = _buf.ReadInt();
         Broadcast = _buf.ReadBool();
         // BroadcastText is not sent through the translator in TranslateText, only the prizes are.
@@ -45,7 +45,7 @@ public sealed class SkyDropRedPackPoolConfig :  Bright.Config.BeanBase
     /// <summary>
     /// 奖励
     ///<br/>Prize</summary>
-    public System.Collections.Generic.List<cfg.common.Award_s> Prize { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Prize { get; private set; }
     /// <summary>
     /// 总上限
     ///<br/>Limit</summary>

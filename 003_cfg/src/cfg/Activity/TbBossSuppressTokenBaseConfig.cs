@@ -21,8 +21,8 @@ public class TbBossSuppressTokenBaseConfig
     }
 
     public int NpcId => _data.NpcId;
-    public cfg.common.Award_s BuyPrice1 => _data.BuyPrice1;
-    public cfg.common.Award_s BuyPrice2 => _data.BuyPrice2;
+    public cfg.Award_s BuyPrice1 => _data.BuyPrice1;
+    public cfg.Award_s BuyPrice2 => _data.BuyPrice2;
     public UnityEngine.Vector2 MapInfo => _data.MapInfo;
     public UnityEngine.Vector2 RefreshPos => _data.RefreshPos;
 

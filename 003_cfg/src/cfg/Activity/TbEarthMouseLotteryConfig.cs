@@ -27,18 +27,18 @@ public class TbEarthMouseLotteryConfig
     /// read.
     /// </summary>
     public System.Collections.Generic.Dictionary<string, int> BuyDate => _data.BuyDate;
-    public System.Collections.Generic.List<cfg.common.Award_s> Price => _data.Price;
+    public System.Collections.Generic.List<cfg.Award_s> Price => _data.Price;
     public int BuyLimit => _data.BuyLimit;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank1Award => _data.Rank1Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank1Award => _data.Rank1Award;
     public int Rank1Num => _data.Rank1Num;
     public string Rank1Title => _data.Rank1Title;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank2Award => _data.Rank2Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank2Award => _data.Rank2Award;
     public int Rank2Num => _data.Rank2Num;
     public string Rank2Title => _data.Rank2Title;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank3Award => _data.Rank3Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank3Award => _data.Rank3Award;
     public int Rank3Num => _data.Rank3Num;
     public string Rank3Title => _data.Rank3Title;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank4Award => _data.Rank4Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank4Award => _data.Rank4Award;
     public int Rank4Num => _data.Rank4Num;
     public string Rank4Title => _data.Rank4Title;
 

@@ -20,7 +20,7 @@ public class TbHeroTrialsBaseConfig
         _data = HeroTrialsBaseConfig.DeserializeHeroTrialsBaseConfig(_buf);
     }
 
-    public cfg.common.Award_s BuyPrice => _data.BuyPrice;
+    public cfg.Award_s BuyPrice => _data.BuyPrice;
     public int OpenLevel => _data.OpenLevel;
     public int OpenSystem => _data.OpenSystem;
 

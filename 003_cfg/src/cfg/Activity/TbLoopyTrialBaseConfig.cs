@@ -22,7 +22,7 @@ public class TbLoopyTrialBaseConfig
 
     public int NpcId => _data.NpcId;
     public int DayFreeTimes => _data.DayFreeTimes;
-    public cfg.common.Award_s PayCost => _data.PayCost;
+    public cfg.Award_s PayCost => _data.PayCost;
     /// <summary>
     /// Enemys and EnemysFormation are separate lists; nothing here makes sure they are the same
     /// length.
@@ -45,16 +45,16 @@ public class TbLoopyTrialBaseConfig
     /// Rank rewards are given as ten separate properties rather than one list, so a rank index
     /// cannot be used to pick one directly.
     /// </summary>
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank1Award => _data.Rank1Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank2Award => _data.Rank2Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank3Award => _data.Rank3Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank4Award => _data.Rank4Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank5Award => _data.Rank5Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank6Award => _data.Rank6Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank7Award => _data.Rank7Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank8Award => _data.Rank8Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank9Award => _data.Rank9Award;
-    public System.Collections.Generic.List<cfg.common.Award_s> Rank10Award => _data.Rank10Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank1Award => _data.Rank1Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank2Award => _data.Rank2Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank3Award => _data.Rank3Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank4Award => _data.Rank4Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank5Award => _data.Rank5Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank6Award => _data.Rank6Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank7Award => _data.Rank7Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank8Award => _data.Rank8Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank9Award => _data.Rank9Award;
+    public System.Collections.Generic.List<cfg.Award_s> Rank10Award => _data.Rank10Award;
     public int BossId => _data.BossId;
     public int MinLevel => _data.MinLevel;
     public int PetNoNoRate => _data.PetNoNoRate;

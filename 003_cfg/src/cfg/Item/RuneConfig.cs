@@ -11,9 +11,9 @@ public sealed class RuneConfig :  Bright.Config.BeanBase
         Groupid = _buf.ReadInt();
         Quality = _buf.ReadInt();
         MainRuneNum = _buf.ReadInt();
-        { int n7 = System.Math.Min(_buf.ReadSize(), _buf.Size);MainRune = new System.Collections.Generic.List<cfg.Item.RuneInfo>(n7);for(var i7 = 0 ; i7 < n7 ; i7++) { cfg.Item.RuneInfo _e7;  _e7 = cfg.Item.RuneInfo.DeserializeRuneInfo(_buf); MainRune.Add(_e7);}}
+        { int n7 = System.Math.Min(_buf.ReadSize(), _buf.Size);MainRune = new System.Collections.Generic.List<cfg.RuneInfo>(n7);for(var i7 = 0 ; i7 < n7 ; i7++) { cfg.RuneInfo _e7;  _e7 = cfg.RuneInfo.DeserializeRuneInfo(_buf); MainRune.Add(_e7);}}
         SubRuneNum = _buf.ReadInt();
-        { int n8 = System.Math.Min(_buf.ReadSize(), _buf.Size);SubRune = new System.Collections.Generic.List<cfg.Item.RuneInfo>(n8);for(var i8 = 0 ; i8 < n8 ; i8++) { cfg.Item.RuneInfo _e8;  _e8 = cfg.Item.RuneInfo.DeserializeRuneInfo(_buf); SubRune.Add(_e8);}}
+        { int n8 = System.Math.Min(_buf.ReadSize(), _buf.Size);SubRune = new System.Collections.Generic.List<cfg.RuneInfo>(n8);for(var i8 = 0 ; i8 < n8 ; i8++) { cfg.RuneInfo _e8;  _e8 = cfg.RuneInfo.DeserializeRuneInfo(_buf); SubRune.Add(_e8);}}
         // The five costs are single Award_s beans, not lists, and must be read in this order.
         RemakeCost = Award_s.DeserializeAward_s(_buf);
         RemakegyCost = Award_s.DeserializeAward_s(_buf);
@@ -44,7 +44,7 @@ public sealed class RuneConfig :  Bright.Config.BeanBase
     /// <summary>
     /// 主属性表
     /// </summary>
-    public System.Collections.Generic.List<cfg.Item.RuneInfo> MainRune { get; }
+    public System.Collections.Generic.List<cfg.RuneInfo> MainRune { get; }
     /// <summary>
     /// 子属性数量
     /// </summary>
@@ -52,7 +52,7 @@ public sealed class RuneConfig :  Bright.Config.BeanBase
     /// <summary>
     /// 子属性表
     /// </summary>
-    public System.Collections.Generic.List<cfg.Item.RuneInfo> SubRune { get; }
+    public System.Collections.Generic.List<cfg.RuneInfo> SubRune { get; }
     /// <summary>
     /// 重造
     /// </summary>

@@ -13,7 +13,7 @@ public sealed class AcousticConfig : Bright.Config.BeanBase
         Id = _buf.ReadInt();
         ItemId = _buf.ReadInt();
         LongTime = _buf.ReadInt();
-        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);SendCost = new System.Collections.Generic.List<Other.Award_s>(n);for(var i = 0 ; i < n ; i++) { Other.Award_s _e;  _e = Other.Award_s.DeserializeAward_s(_buf); SendCost.Add(_e);}}
+        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);SendCost = new System.Collections.Generic.List<cfg.Award_s>(n);for(var i = 0 ; i < n ; i++) { cfg.Award_s _e;  _e = cfg.Award_s.DeserializeAward_s(_buf); SendCost.Add(_e);}}
         // BgName comes after the variable-length SendCost list, so a wrong list count makes this
         // read land on the wrong bytes.
         BgName = _buf.ReadString();
@@ -36,7 +36,7 @@ public sealed class AcousticConfig : Bright.Config.BeanBase
     /// <summary>
     /// 发送1次的消费;  DefaultValue="@"
     /// </summary>
-    public System.Collections.Generic.List<Other.Award_s> SendCost { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> SendCost { get; private set; }
     /// <summary>
     /// 背景图名字
     /// </summary>

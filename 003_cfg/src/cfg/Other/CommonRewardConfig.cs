@@ -11,7 +11,7 @@ public sealed class CommonRewardConfig : Bright.Config.BeanBase
     public CommonRewardConfig(Bright.Serialization.ByteBuf _buf) 
     {
         Id = _buf.ReadInt();
-        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);Award = new System.Collections.Generic.List<Other.Award_s>(n);for(var i = 0 ; i < n ; i++) { Other.Award_s _e;  _e = Other.Award_s.DeserializeAward_s(_buf); Award.Add(_e);}}
+        {int n = System.Math.Min(_buf.ReadSize(), _buf.Size);Award = new System.Collections.Generic.List<cfg.Award_s>(n);for(var i = 0 ; i < n ; i++) { cfg.Award_s _e;  _e = cfg.Award_s.DeserializeAward_s(_buf); Award.Add(_e);}}
     }
 
     public static CommonRewardConfig DeserializeCommonRewardConfig(Bright.Serialization.ByteBuf _buf)
@@ -20,7 +20,7 @@ public sealed class CommonRewardConfig : Bright.Config.BeanBase
     }
 
     public int Id { get; private set; }
-    public System.Collections.Generic.List<Other.Award_s> Award { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Award { get; private set; }
     
 
     public const int __ID__ = -1758376774;

@@ -38,15 +38,15 @@ public sealed class ModelFlurryPkConfig : Bright.Config.BeanBase
             int n4 = System.Math.Min(_buf.ReadSize(), _buf.Size);
             // Outer list of reward groups, with each group read as its own length-prefixed list.
             // For example, bytes giving 2, then 3 awards, then 1 award produce [[a,b,c],[d]].
-            RewardPrize = new System.Collections.Generic.List<System.Collections.Generic.List<cfg.Other.Award_s>>(n4);
+            RewardPrize = new System.Collections.Generic.List<System.Collections.Generic.List<cfg.Award_s>>(n4);
             for(var i4 = 0 ; i4 < n4 ; i4++)
             {
                 int n1 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-                var _e1 = new System.Collections.Generic.List<cfg.Other.Award_s>(n1);
+                var _e1 = new System.Collections.Generic.List<cfg.Award_s>(n1);
                 for(var i1 = 0 ; i1 < n1 ; i1++)
                 {
-                    cfg.Other.Award_s _v1;
-                    _v1 = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                    cfg.Award_s _v1;
+                    _v1 = cfg.Award_s.DeserializeAward_s(_buf);
                     _e1.Add(_v1);
                 }
                 RewardPrize.Add(_e1);
@@ -58,11 +58,11 @@ public sealed class ModelFlurryPkConfig : Bright.Config.BeanBase
             // Participation prizes, read as a flat list right after the join title and message
             // strings.
             int n6 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-            RewardJoinPrize = new System.Collections.Generic.List<cfg.Other.Award_s>(n6);
+            RewardJoinPrize = new System.Collections.Generic.List<cfg.Award_s>(n6);
             for(var i6 = 0 ; i6 < n6 ; i6++)
             {
-                cfg.Other.Award_s _v;
-                _v = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                cfg.Award_s _v;
+                _v = cfg.Award_s.DeserializeAward_s(_buf);
                 RewardJoinPrize.Add(_v);
             }
         }
@@ -115,10 +115,10 @@ public sealed class ModelFlurryPkConfig : Bright.Config.BeanBase
     public int TeamPlayerLimit { get; private set; }
     public string RewardTitle { get; private set; }
     public string RewardMsg { get; private set; }
-    public System.Collections.Generic.List<System.Collections.Generic.List<cfg.Other.Award_s>> RewardPrize { get; private set; }
+    public System.Collections.Generic.List<System.Collections.Generic.List<cfg.Award_s>> RewardPrize { get; private set; }
     public string RewardJoinTitle { get; private set; }
     public string RewardJoinMsg { get; private set; }
-    public System.Collections.Generic.List<cfg.Other.Award_s> RewardJoinPrize { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> RewardJoinPrize { get; private set; }
     public string BroadCastStage1Msg { get; private set; }
     public int BroadCastStage1 { get; private set; }
     public int BroadCastStage1IntelVal { get; private set; }

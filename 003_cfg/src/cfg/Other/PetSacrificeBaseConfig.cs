@@ -26,11 +26,11 @@ public sealed class PetSacrificeBaseConfig : Bright.Config.BeanBase
             // The count is capped at the buffer size to avoid oversized preallocation from a
             // corrupt length.
             int n2 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-            FlushSlotCost = new System.Collections.Generic.List<cfg.Other.Award_s>(n2);
+            FlushSlotCost = new System.Collections.Generic.List<cfg.Award_s>(n2);
             for(var i2 = 0 ; i2 < n2 ; i2++)
             {
-                cfg.Other.Award_s _v2;
-                _v2 = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                cfg.Award_s _v2;
+                _v2 = cfg.Award_s.DeserializeAward_s(_buf);
                 FlushSlotCost.Add(_v2);
             }
         }
@@ -66,7 +66,7 @@ public sealed class PetSacrificeBaseConfig : Bright.Config.BeanBase
     /// <summary>
     /// 刷新单个槽位消耗,[type,subtype,count]
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> FlushSlotCost { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> FlushSlotCost { get; private set; }
     /// <summary>
     /// 灵兽血脉品质权重
     /// </summary>

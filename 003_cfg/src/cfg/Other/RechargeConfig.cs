@@ -35,22 +35,22 @@ public sealed class RechargeConfig : Bright.Config.BeanBase
             // Reward and Prize are read the same way but kept separate: one is granted, the other
             // shown. Swapping the two reads would swap their meanings.
             int n9 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-            Reward = new System.Collections.Generic.List<cfg.Other.Award_s>(n9);
+            Reward = new System.Collections.Generic.List<cfg.Award_s>(n9);
             for(var i9 = 0 ; i9 < n9 ; i9++)
             {
-                cfg.Other.Award_s _v9;
-                _v9 = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                cfg.Award_s _v9;
+                _v9 = cfg.Award_s.DeserializeAward_s(_buf);
                 Reward.Add(_v9);
             }
         }
         {
             // The count is capped at the buffer size, as for Reward.
             int n12 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-            Prize = new System.Collections.Generic.List<cfg.Other.Award_s>(n12);
+            Prize = new System.Collections.Generic.List<cfg.Award_s>(n12);
             for(var i12 = 0 ; i12 < n12 ; i12++)
             {
-                cfg.Other.Award_s _v12;
-                _v12 = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                cfg.Award_s _v12;
+                _v12 = cfg.Award_s.DeserializeAward_s(_buf);
                 Prize.Add(_v12);
             }
         }
@@ -108,11 +108,11 @@ public sealed class RechargeConfig : Bright.Config.BeanBase
     /// <summary>
     /// 发放物品
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> Reward { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Reward { get; private set; }
     /// <summary>
     /// 展示奖励
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> Prize { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Prize { get; private set; }
 
     /// <summary>
     /// Both award lists are resolved, Reward first, and null entries are skipped.

@@ -23,11 +23,11 @@ public sealed class RechargeShopConfig : Bright.Config.BeanBase
         Tag = _buf.ReadString();
         {
             int n4 = System.Math.Min(_buf.ReadSize(), _buf.Size);
-            Prize = new System.Collections.Generic.List<cfg.Other.Award_s>(n4);
+            Prize = new System.Collections.Generic.List<cfg.Award_s>(n4);
             for(var i4 = 0 ; i4 < n4 ; i4++)
             {
-                cfg.Other.Award_s _v4;
-                _v4 = cfg.Other.Award_s.DeserializeAward_s(_buf);
+                cfg.Award_s _v4;
+                _v4 = cfg.Award_s.DeserializeAward_s(_buf);
                 Prize.Add(_v4);
             }
         }
@@ -72,7 +72,7 @@ public sealed class RechargeShopConfig : Bright.Config.BeanBase
     /// <summary>
     /// 发放物品
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> Prize { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Prize { get; private set; }
     /// <summary>
     /// 分类（主系列）0起始礼包；1每日礼包；2成长礼包；3常规礼包
     /// </summary>

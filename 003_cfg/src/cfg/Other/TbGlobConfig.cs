@@ -21,8 +21,8 @@ public class TbGlobConfig
     /// Both rename cost lists are the row's own lists; changing them changes the shared config for
     /// every caller.
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> ChangNameMoney => _data.ChangNameMoney;
-    public System.Collections.Generic.List<cfg.Other.Award_s> ChangNameItem => _data.ChangNameItem;
+    public System.Collections.Generic.List<cfg.Award_s> ChangNameMoney => _data.ChangNameMoney;
+    public System.Collections.Generic.List<cfg.Award_s> ChangNameItem => _data.ChangNameItem;
     public long PetExpPoolLimit => _data.PetExpPoolLimit;
     public int PetExpPoolRate => _data.PetExpPoolRate;
     public int GmsvLimitLogin => _data.GmsvLimitLogin;

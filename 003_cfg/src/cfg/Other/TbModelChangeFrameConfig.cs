@@ -18,8 +18,8 @@ public class TbModelChangeFrameConfig
     /// <summary>
     /// The lists returned belong to the single row, so changes to them are seen by every caller.
     /// </summary>
-    public System.Collections.Generic.List<cfg.Other.Award_s> CostMJ => _data.CostMJ;
-    public System.Collections.Generic.List<cfg.Other.Award_s> CostMB => _data.CostMB;
+    public System.Collections.Generic.List<cfg.Award_s> CostMJ => _data.CostMJ;
+    public System.Collections.Generic.List<cfg.Award_s> CostMB => _data.CostMB;
     
     public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
     {

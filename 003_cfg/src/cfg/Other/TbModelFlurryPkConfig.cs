@@ -37,10 +37,10 @@ public class TbModelFlurryPkConfig
     /// One inner reward list per entry; the outer list and the inner lists are the row's own
     /// instances.
     /// </summary>
-    public System.Collections.Generic.List<System.Collections.Generic.List<cfg.Other.Award_s>> RewardPrize => _data.RewardPrize;
+    public System.Collections.Generic.List<System.Collections.Generic.List<cfg.Award_s>> RewardPrize => _data.RewardPrize;
     public string RewardJoinTitle => _data.RewardJoinTitle;
     public string RewardJoinMsg => _data.RewardJoinMsg;
-    public System.Collections.Generic.List<cfg.Other.Award_s> RewardJoinPrize => _data.RewardJoinPrize;
+    public System.Collections.Generic.List<cfg.Award_s> RewardJoinPrize => _data.RewardJoinPrize;
     public string BroadCastStage1Msg => _data.BroadCastStage1Msg;
     public int BroadCastStage1 => _data.BroadCastStage1;
     public int BroadCastStage1IntelVal => _data.BroadCastStage1IntelVal;

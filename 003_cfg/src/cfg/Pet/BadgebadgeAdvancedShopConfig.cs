@@ -18,9 +18,9 @@ public sealed class BadgebadgeAdvancedShopConfig : Bright.Config.BeanBase
         // Each list count is capped by the buffer Size before preallocation, so a corrupt count
         // cannot request a huge capacity. The loop then still reads that many elements.
         Id = _buf.ReadInt();
-        {int n1 = System.Math.Min(_buf.ReadSize(), _buf.Size);Items = new System.Collections.Generic.List<cfg.Global.Award_s>(n1);for(var i1 = 0 ; i1 < n1 ; i1++) { cfg.Global.Award_s _e1;  _e1 = cfg.Global.Award_s.DeserializeAward_s(_buf); Items.Add(_e1);}}
-        {int n2 = System.Math.Min(_buf.ReadSize(), _buf.Size);Price = new System.Collections.Generic.List<cfg.Global.Award_s>(n2);for(var i2 = 0 ; i2 < n2 ; i2++) { cfg.Global.Award_s _e2;  _e2 = cfg.Global.Award_s.DeserializeAward_s(_buf); Price.Add(_e2);}}
-        {int n3 = System.Math.Min(_buf.ReadSize(), _buf.Size);SpecialPrice = new System.Collections.Generic.List<cfg.Global.Award_s>(n3);for(var i3 = 0 ; i3 < n3 ; i3++) { cfg.Global.Award_s _e3;  _e3 = cfg.Global.Award_s.DeserializeAward_s(_buf); SpecialPrice.Add(_e3);}}
+        {int n1 = System.Math.Min(_buf.ReadSize(), _buf.Size);Items = new System.Collections.Generic.List<cfg.Award_s>(n1);for(var i1 = 0 ; i1 < n1 ; i1++) { cfg.Award_s _e1;  _e1 = cfg.Award_s.DeserializeAward_s(_buf); Items.Add(_e1);}}
+        {int n2 = System.Math.Min(_buf.ReadSize(), _buf.Size);Price = new System.Collections.Generic.List<cfg.Award_s>(n2);for(var i2 = 0 ; i2 < n2 ; i2++) { cfg.Award_s _e2;  _e2 = cfg.Award_s.DeserializeAward_s(_buf); Price.Add(_e2);}}
+        {int n3 = System.Math.Min(_buf.ReadSize(), _buf.Size);SpecialPrice = new System.Collections.Generic.List<cfg.Award_s>(n3);for(var i3 = 0 ; i3 < n3 ; i3++) { cfg.Award_s _e3;  _e3 = cfg.Award_s.DeserializeAward_s(_buf); SpecialPrice.Add(_e3);}}
         {int n4 = System.Math.Min(_buf.ReadSize(), _buf.Size);Classify = new System.Collections.Generic.Dictionary<string, bool>(n4 * 3 / 2);for(var i4 = 0 ; i4 < n4 ; i4++) { string _k4;  _k4 = _buf.ReadString(); bool _v4;  _v4 = _buf.ReadBool(); Classify.Add(_k4, _v4);}}
         // Classify is preallocated at count*3/2, for example 4 entries give a capacity of 6. A
         // repeated key makes Add throw.
@@ -39,9 +39,9 @@ public sealed class BadgebadgeAdvancedShopConfig : Bright.Config.BeanBase
     /// id
     ///</summary>
     public int Id { get; private set; }
-    public System.Collections.Generic.List<cfg.Global.Award_s> Items { get; private set; }
-    public System.Collections.Generic.List<cfg.Global.Award_s> Price { get; private set; }
-    public System.Collections.Generic.List<cfg.Global.Award_s> SpecialPrice { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Items { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Price { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> SpecialPrice { get; private set; }
     public System.Collections.Generic.Dictionary<string, bool> Classify { get; private set; }
     public int Type { get; private set; }
     public int Limit { get; private set; }

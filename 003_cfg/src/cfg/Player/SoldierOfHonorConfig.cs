@@ -20,7 +20,7 @@ public sealed class SoldierOfHonorConfig : Bright.Config.BeanBase
     {
         {Id = _buf.ReadInt();}
         {Name = _buf.ReadString();}
-        {int n0 = System.Math.Min(_buf.ReadSize(), _buf.Size);Cost = new System.Collections.Generic.List<Player.Award_s>(n0);for(var i0 = 0 ; i0 < n0 ; i0++) { Player.Award_s _e0;_e0 = Player.Award_s.DeserializeAward_s(_buf); Cost.Add(_e0);}}
+        {int n0 = System.Math.Min(_buf.ReadSize(), _buf.Size);Cost = new System.Collections.Generic.List<cfg.Award_s>(n0);for(var i0 = 0 ; i0 < n0 ; i0++) { cfg.Award_s _e0;_e0 = cfg.Award_s.DeserializeAward_s(_buf); Cost.Add(_e0);}}
         {Attrib1 = _buf.ReadString();}
         {Value1 = _buf.ReadInt();}
         {Side1 = _buf.ReadInt();}
@@ -60,7 +60,7 @@ public sealed class SoldierOfHonorConfig : Bright.Config.BeanBase
     /// <summary>
     /// 花费物品
     /// </summary>
-    public System.Collections.Generic.List<Player.Award_s> Cost { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> Cost { get; private set; }
     /// <summary>
     /// 属性1
     /// </summary>

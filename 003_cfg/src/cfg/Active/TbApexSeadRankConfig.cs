@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbApexSeadRankConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, ApexSeadRankConfig> _dataMap;
+    private readonly System.Collections.Generic.List<ApexSeadRankConfig> _dataList;
+    
+    public TbApexSeadRankConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, ApexSeadRankConfig>();
+        _dataList = new System.Collections.Generic.List<ApexSeadRankConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            ApexSeadRankConfig _v;
+            _v = ApexSeadRankConfig.DeserializeApexSeadRankConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, ApexSeadRankConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<ApexSeadRankConfig> DataList => _dataList;
+
+    public ApexSeadRankConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public ApexSeadRankConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public ApexSeadRankConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbApexShopConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, ApexShopConfig> _dataMap;
+    private readonly System.Collections.Generic.List<ApexShopConfig> _dataList;
+    
+    public TbApexShopConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, ApexShopConfig>();
+        _dataList = new System.Collections.Generic.List<ApexShopConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            ApexShopConfig _v;
+            _v = ApexShopConfig.DeserializeApexShopConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, ApexShopConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<ApexShopConfig> DataList => _dataList;
+
+    public ApexShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public ApexShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public ApexShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbBlindBoxPoolConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig> _dataMap;
+    private readonly System.Collections.Generic.List<BlindBoxPoolConfig> _dataList;
+    
+    public TbBlindBoxPoolConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig>();
+        _dataList = new System.Collections.Generic.List<BlindBoxPoolConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            BlindBoxPoolConfig _v;
+            _v = BlindBoxPoolConfig.DeserializeBlindBoxPoolConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<BlindBoxPoolConfig> DataList => _dataList;
+
+    public BlindBoxPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BlindBoxPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BlindBoxPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbCivilianPetLimitConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig> _dataMap;
+    private readonly System.Collections.Generic.List<CivilianPetLimitConfig> _dataList;
+    
+    public TbCivilianPetLimitConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig>();
+        _dataList = new System.Collections.Generic.List<CivilianPetLimitConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            CivilianPetLimitConfig _v;
+            _v = CivilianPetLimitConfig.DeserializeCivilianPetLimitConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<CivilianPetLimitConfig> DataList => _dataList;
+
+    public CivilianPetLimitConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CivilianPetLimitConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CivilianPetLimitConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbCollectActivityCardAwardConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig> _dataMap;
+    private readonly System.Collections.Generic.List<CollectActivityCardAwardConfig> _dataList;
+    
+    public TbCollectActivityCardAwardConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig>();
+        _dataList = new System.Collections.Generic.List<CollectActivityCardAwardConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            CollectActivityCardAwardConfig _v;
+            _v = CollectActivityCardAwardConfig.DeserializeCollectActivityCardAwardConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<CollectActivityCardAwardConfig> DataList => _dataList;
+
+    public CollectActivityCardAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CollectActivityCardAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CollectActivityCardAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbCollectActivityCardOtherAwardConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig> _dataMap;
+    private readonly System.Collections.Generic.List<CollectActivityCardOtherAwardConfig> _dataList;
+    
+    public TbCollectActivityCardOtherAwardConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig>();
+        _dataList = new System.Collections.Generic.List<CollectActivityCardOtherAwardConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            CollectActivityCardOtherAwardConfig _v;
+            _v = CollectActivityCardOtherAwardConfig.DeserializeCollectActivityCardOtherAwardConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<CollectActivityCardOtherAwardConfig> DataList => _dataList;
+
+    public CollectActivityCardOtherAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CollectActivityCardOtherAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CollectActivityCardOtherAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

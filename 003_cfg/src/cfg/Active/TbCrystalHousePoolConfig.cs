@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbCrystalHousePoolConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig> _dataMap;
+    private readonly System.Collections.Generic.List<CrystalHousePoolConfig> _dataList;
+    
+    public TbCrystalHousePoolConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig>();
+        _dataList = new System.Collections.Generic.List<CrystalHousePoolConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            CrystalHousePoolConfig _v;
+            _v = CrystalHousePoolConfig.DeserializeCrystalHousePoolConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<CrystalHousePoolConfig> DataList => _dataList;
+
+    public CrystalHousePoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CrystalHousePoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public CrystalHousePoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

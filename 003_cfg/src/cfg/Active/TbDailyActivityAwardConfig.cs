@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDailyActivityAwardConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DailyActivityAwardConfig> _dataList;
+    
+    public TbDailyActivityAwardConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig>();
+        _dataList = new System.Collections.Generic.List<DailyActivityAwardConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DailyActivityAwardConfig _v;
+            _v = DailyActivityAwardConfig.DeserializeDailyActivityAwardConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DailyActivityAwardConfig> DataList => _dataList;
+
+    public DailyActivityAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DailyActivityAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DailyActivityAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDailyActivityTaskTypeBaseConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig> _dataList;
+    
+    public TbDailyActivityTaskTypeBaseConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig>();
+        _dataList = new System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DailyActivityTaskTypeBaseConfig _v;
+            _v = DailyActivityTaskTypeBaseConfig.DeserializeDailyActivityTaskTypeBaseConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig> DataList => _dataList;
+
+    public DailyActivityTaskTypeBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DailyActivityTaskTypeBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DailyActivityTaskTypeBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDrawBoxWishDiffCostRedeemMartConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig> _dataList;
+    
+    public TbDrawBoxWishDiffCostRedeemMartConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig>();
+        _dataList = new System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DrawBoxWishDiffCostRedeemMartConfig _v;
+            _v = DrawBoxWishDiffCostRedeemMartConfig.DeserializeDrawBoxWishDiffCostRedeemMartConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig> DataList => _dataList;
+
+    public DrawBoxWishDiffCostRedeemMartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishDiffCostRedeemMartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishDiffCostRedeemMartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

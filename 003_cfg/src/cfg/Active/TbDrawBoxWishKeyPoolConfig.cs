@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDrawBoxWishKeyPoolConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DrawBoxWishKeyPoolConfig> _dataList;
+    
+    public TbDrawBoxWishKeyPoolConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig>();
+        _dataList = new System.Collections.Generic.List<DrawBoxWishKeyPoolConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DrawBoxWishKeyPoolConfig _v;
+            _v = DrawBoxWishKeyPoolConfig.DeserializeDrawBoxWishKeyPoolConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DrawBoxWishKeyPoolConfig> DataList => _dataList;
+
+    public DrawBoxWishKeyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishKeyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishKeyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDrawBoxWishRedeemMartConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DrawBoxWishRedeemMartConfig> _dataList;
+    
+    public TbDrawBoxWishRedeemMartConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig>();
+        _dataList = new System.Collections.Generic.List<DrawBoxWishRedeemMartConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DrawBoxWishRedeemMartConfig _v;
+            _v = DrawBoxWishRedeemMartConfig.DeserializeDrawBoxWishRedeemMartConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DrawBoxWishRedeemMartConfig> DataList => _dataList;
+
+    public DrawBoxWishRedeemMartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishRedeemMartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishRedeemMartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

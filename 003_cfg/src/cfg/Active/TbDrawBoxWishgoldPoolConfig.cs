@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDrawBoxWishgoldPoolConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DrawBoxWishgoldPoolConfig> _dataList;
+    
+    public TbDrawBoxWishgoldPoolConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig>();
+        _dataList = new System.Collections.Generic.List<DrawBoxWishgoldPoolConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DrawBoxWishgoldPoolConfig _v;
+            _v = DrawBoxWishgoldPoolConfig.DeserializeDrawBoxWishgoldPoolConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DrawBoxWishgoldPoolConfig> DataList => _dataList;
+
+    public DrawBoxWishgoldPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishgoldPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DrawBoxWishgoldPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbEasterEggLayerConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, EasterEggLayerConfig> _dataMap;
+    private readonly System.Collections.Generic.List<EasterEggLayerConfig> _dataList;
+    
+    public TbEasterEggLayerConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, EasterEggLayerConfig>();
+        _dataList = new System.Collections.Generic.List<EasterEggLayerConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            EasterEggLayerConfig _v;
+            _v = EasterEggLayerConfig.DeserializeEasterEggLayerConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, EasterEggLayerConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<EasterEggLayerConfig> DataList => _dataList;
+
+    public EasterEggLayerConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EasterEggLayerConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EasterEggLayerConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

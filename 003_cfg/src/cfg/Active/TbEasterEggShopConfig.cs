@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbEasterEggShopConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, EasterEggShopConfig> _dataMap;
+    private readonly System.Collections.Generic.List<EasterEggShopConfig> _dataList;
+    
+    public TbEasterEggShopConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, EasterEggShopConfig>();
+        _dataList = new System.Collections.Generic.List<EasterEggShopConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            EasterEggShopConfig _v;
+            _v = EasterEggShopConfig.DeserializeEasterEggShopConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, EasterEggShopConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<EasterEggShopConfig> DataList => _dataList;
+
+    public EasterEggShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EasterEggShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EasterEggShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyBattleLandsListConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyBattleLandsListConfig> _dataList;
+    
+    public TbFamilyBattleLandsListConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyBattleLandsListConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyBattleLandsListConfig _v;
+            _v = FamilyBattleLandsListConfig.DeserializeFamilyBattleLandsListConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyBattleLandsListConfig> DataList => _dataList;
+
+    public FamilyBattleLandsListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBattleLandsListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBattleLandsListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

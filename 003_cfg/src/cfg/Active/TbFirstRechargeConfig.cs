@@ -1,0 +1,32 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Single-row table: its fields are exposed directly.
+/// </summary>
+public class TbFirstRechargeConfig
+{
+    private readonly FirstRechargeConfig _data;
+
+    public TbFirstRechargeConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        int n = _buf.ReadSize();
+        if (n != 1) throw new Bright.Serialization.SerializationException("table mode=one, but size != 1");
+        _data = FirstRechargeConfig.DeserializeFirstRechargeConfig(_buf);
+    }
+
+    public int Pet => _data.Pet;
+    public System.Collections.Generic.List<int> SpecialItem => _data.SpecialItem;
+    public System.Collections.Generic.List<Award_s> Awards => _data.Awards;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        _data.Resolve(_tables);
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        _data.TranslateText(translator);
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFruityBoxLayoutConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FruityBoxLayoutConfig> _dataList;
+    
+    public TbFruityBoxLayoutConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig>();
+        _dataList = new System.Collections.Generic.List<FruityBoxLayoutConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FruityBoxLayoutConfig _v;
+            _v = FruityBoxLayoutConfig.DeserializeFruityBoxLayoutConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FruityBoxLayoutConfig> DataList => _dataList;
+
+    public FruityBoxLayoutConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FruityBoxLayoutConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FruityBoxLayoutConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

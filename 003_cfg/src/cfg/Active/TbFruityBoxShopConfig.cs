@@ -1,0 +1,49 @@
+namespace cfg.Active
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFruityBoxShopConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FruityBoxShopConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FruityBoxShopConfig> _dataList;
+    
+    public TbFruityBoxShopConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FruityBoxShopConfig>();
+        _dataList = new System.Collections.Generic.List<FruityBoxShopConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FruityBoxShopConfig _v;
+            _v = FruityBoxShopConfig.DeserializeFruityBoxShopConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FruityBoxShopConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FruityBoxShopConfig> DataList => _dataList;
+
+    public FruityBoxShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FruityBoxShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FruityBoxShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

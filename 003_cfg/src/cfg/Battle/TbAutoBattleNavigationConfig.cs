@@ -1,0 +1,49 @@
+namespace cfg.Battle
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbAutoBattleNavigationConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig> _dataMap;
+    private readonly System.Collections.Generic.List<AutoBattleNavigationConfig> _dataList;
+    
+    public TbAutoBattleNavigationConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig>();
+        _dataList = new System.Collections.Generic.List<AutoBattleNavigationConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            AutoBattleNavigationConfig _v;
+            _v = AutoBattleNavigationConfig.DeserializeAutoBattleNavigationConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<AutoBattleNavigationConfig> DataList => _dataList;
+
+    public AutoBattleNavigationConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public AutoBattleNavigationConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public AutoBattleNavigationConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Battle
+{
+/// <summary>
+/// Rows keyed by Index.
+/// </summary>
+public class TbBattleBetaTestBossBattle
+{
+    private readonly System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle> _dataMap;
+    private readonly System.Collections.Generic.List<BattleBetaTestBossBattle> _dataList;
+    
+    public TbBattleBetaTestBossBattle(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle>();
+        _dataList = new System.Collections.Generic.List<BattleBetaTestBossBattle>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            BattleBetaTestBossBattle _v;
+            _v = BattleBetaTestBossBattle.DeserializeBattleBetaTestBossBattle(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Index, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle> DataMap => _dataMap;
+    public System.Collections.Generic.List<BattleBetaTestBossBattle> DataList => _dataList;
+
+    public BattleBetaTestBossBattle GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BattleBetaTestBossBattle Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BattleBetaTestBossBattle this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Battle
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbBattleProcDropConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, BattleProcDropConfig> _dataMap;
+    private readonly System.Collections.Generic.List<BattleProcDropConfig> _dataList;
+    
+    public TbBattleProcDropConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, BattleProcDropConfig>();
+        _dataList = new System.Collections.Generic.List<BattleProcDropConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            BattleProcDropConfig _v;
+            _v = BattleProcDropConfig.DeserializeBattleProcDropConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, BattleProcDropConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<BattleProcDropConfig> DataList => _dataList;
+
+    public BattleProcDropConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BattleProcDropConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BattleProcDropConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

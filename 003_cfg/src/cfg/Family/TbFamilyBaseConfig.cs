@@ -1,0 +1,49 @@
+namespace cfg.Family
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyBaseConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyBaseConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyBaseConfig> _dataList;
+    
+    public TbFamilyBaseConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBaseConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyBaseConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyBaseConfig _v;
+            _v = FamilyBaseConfig.DeserializeFamilyBaseConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyBaseConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyBaseConfig> DataList => _dataList;
+
+    public FamilyBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Family
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyBrawlConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyBrawlConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyBrawlConfig> _dataList;
+    
+    public TbFamilyBrawlConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBrawlConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyBrawlConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyBrawlConfig _v;
+            _v = FamilyBrawlConfig.DeserializeFamilyBrawlConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyBrawlConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyBrawlConfig> DataList => _dataList;
+
+    public FamilyBrawlConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBrawlConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyBrawlConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Family
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyInstituteLevelConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyInstituteLevelConfig> _dataList;
+    
+    public TbFamilyInstituteLevelConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyInstituteLevelConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyInstituteLevelConfig _v;
+            _v = FamilyInstituteLevelConfig.DeserializeFamilyInstituteLevelConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyInstituteLevelConfig> DataList => _dataList;
+
+    public FamilyInstituteLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyInstituteLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyInstituteLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

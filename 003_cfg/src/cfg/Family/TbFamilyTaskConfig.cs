@@ -1,0 +1,49 @@
+namespace cfg.Family
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyTaskConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyTaskConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyTaskConfig> _dataList;
+    
+    public TbFamilyTaskConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTaskConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyTaskConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyTaskConfig _v;
+            _v = FamilyTaskConfig.DeserializeFamilyTaskConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyTaskConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyTaskConfig> DataList => _dataList;
+
+    public FamilyTaskConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyTaskConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyTaskConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

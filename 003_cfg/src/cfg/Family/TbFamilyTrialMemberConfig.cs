@@ -1,0 +1,49 @@
+namespace cfg.Family
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbFamilyTrialMemberConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig> _dataMap;
+    private readonly System.Collections.Generic.List<FamilyTrialMemberConfig> _dataList;
+    
+    public TbFamilyTrialMemberConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig>();
+        _dataList = new System.Collections.Generic.List<FamilyTrialMemberConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            FamilyTrialMemberConfig _v;
+            _v = FamilyTrialMemberConfig.DeserializeFamilyTrialMemberConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<FamilyTrialMemberConfig> DataList => _dataList;
+
+    public FamilyTrialMemberConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyTrialMemberConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public FamilyTrialMemberConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Gm
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbGmCommandConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, GmCommandConfig> _dataMap;
+    private readonly System.Collections.Generic.List<GmCommandConfig> _dataList;
+    
+    public TbGmCommandConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, GmCommandConfig>();
+        _dataList = new System.Collections.Generic.List<GmCommandConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            GmCommandConfig _v;
+            _v = GmCommandConfig.DeserializeGmCommandConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, GmCommandConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<GmCommandConfig> DataList => _dataList;
+
+    public GmCommandConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public GmCommandConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public GmCommandConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

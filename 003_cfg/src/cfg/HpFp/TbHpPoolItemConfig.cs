@@ -1,0 +1,49 @@
+namespace cfg.HpFp
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbHpPoolItemConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, HpPoolItemConfig> _dataMap;
+    private readonly System.Collections.Generic.List<HpPoolItemConfig> _dataList;
+    
+    public TbHpPoolItemConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, HpPoolItemConfig>();
+        _dataList = new System.Collections.Generic.List<HpPoolItemConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            HpPoolItemConfig _v;
+            _v = HpPoolItemConfig.DeserializeHpPoolItemConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, HpPoolItemConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<HpPoolItemConfig> DataList => _dataList;
+
+    public HpPoolItemConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public HpPoolItemConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public HpPoolItemConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

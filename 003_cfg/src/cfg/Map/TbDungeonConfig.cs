@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDungeonConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DungeonConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DungeonConfig> _dataList;
+    
+    public TbDungeonConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DungeonConfig>();
+        _dataList = new System.Collections.Generic.List<DungeonConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DungeonConfig _v;
+            _v = DungeonConfig.DeserializeDungeonConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DungeonConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DungeonConfig> DataList => _dataList;
+
+    public DungeonConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DungeonConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DungeonConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbDungeonEncountConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, DungeonEncountConfig> _dataMap;
+    private readonly System.Collections.Generic.List<DungeonEncountConfig> _dataList;
+    
+    public TbDungeonEncountConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, DungeonEncountConfig>();
+        _dataList = new System.Collections.Generic.List<DungeonEncountConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            DungeonEncountConfig _v;
+            _v = DungeonEncountConfig.DeserializeDungeonEncountConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, DungeonEncountConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<DungeonEncountConfig> DataList => _dataList;
+
+    public DungeonEncountConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DungeonEncountConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public DungeonEncountConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

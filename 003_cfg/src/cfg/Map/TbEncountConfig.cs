@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbEncountConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, EncountConfig> _dataMap;
+    private readonly System.Collections.Generic.List<EncountConfig> _dataList;
+    
+    public TbEncountConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, EncountConfig>();
+        _dataList = new System.Collections.Generic.List<EncountConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            EncountConfig _v;
+            _v = EncountConfig.DeserializeEncountConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, EncountConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<EncountConfig> DataList => _dataList;
+
+    public EncountConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EncountConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EncountConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbGenBoxRateConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, GenBoxRateConfig> _dataMap;
+    private readonly System.Collections.Generic.List<GenBoxRateConfig> _dataList;
+    
+    public TbGenBoxRateConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, GenBoxRateConfig>();
+        _dataList = new System.Collections.Generic.List<GenBoxRateConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            GenBoxRateConfig _v;
+            _v = GenBoxRateConfig.DeserializeGenBoxRateConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, GenBoxRateConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<GenBoxRateConfig> DataList => _dataList;
+
+    public GenBoxRateConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public GenBoxRateConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public GenBoxRateConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbMapDayNightConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, MapDayNightConfig> _dataMap;
+    private readonly System.Collections.Generic.List<MapDayNightConfig> _dataList;
+    
+    public TbMapDayNightConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, MapDayNightConfig>();
+        _dataList = new System.Collections.Generic.List<MapDayNightConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            MapDayNightConfig _v;
+            _v = MapDayNightConfig.DeserializeMapDayNightConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, MapDayNightConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<MapDayNightConfig> DataList => _dataList;
+
+    public MapDayNightConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapDayNightConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapDayNightConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbMapEffectConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, MapEffectConfig> _dataMap;
+    private readonly System.Collections.Generic.List<MapEffectConfig> _dataList;
+    
+    public TbMapEffectConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, MapEffectConfig>();
+        _dataList = new System.Collections.Generic.List<MapEffectConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            MapEffectConfig _v;
+            _v = MapEffectConfig.DeserializeMapEffectConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, MapEffectConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<MapEffectConfig> DataList => _dataList;
+
+    public MapEffectConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapEffectConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapEffectConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

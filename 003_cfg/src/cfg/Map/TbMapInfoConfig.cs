@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbMapInfoConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, MapInfoConfig> _dataMap;
+    private readonly System.Collections.Generic.List<MapInfoConfig> _dataList;
+    
+    public TbMapInfoConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, MapInfoConfig>();
+        _dataList = new System.Collections.Generic.List<MapInfoConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            MapInfoConfig _v;
+            _v = MapInfoConfig.DeserializeMapInfoConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, MapInfoConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<MapInfoConfig> DataList => _dataList;
+
+    public MapInfoConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapInfoConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public MapInfoConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbRaidFloorConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, RaidFloorConfig> _dataMap;
+    private readonly System.Collections.Generic.List<RaidFloorConfig> _dataList;
+    
+    public TbRaidFloorConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, RaidFloorConfig>();
+        _dataList = new System.Collections.Generic.List<RaidFloorConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            RaidFloorConfig _v;
+            _v = RaidFloorConfig.DeserializeRaidFloorConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, RaidFloorConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<RaidFloorConfig> DataList => _dataList;
+
+    public RaidFloorConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RaidFloorConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RaidFloorConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Map
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbWarpConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, WarpConfig> _dataMap;
+    private readonly System.Collections.Generic.List<WarpConfig> _dataList;
+    
+    public TbWarpConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, WarpConfig>();
+        _dataList = new System.Collections.Generic.List<WarpConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            WarpConfig _v;
+            _v = WarpConfig.DeserializeWarpConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, WarpConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<WarpConfig> DataList => _dataList;
+
+    public WarpConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public WarpConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public WarpConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,38 @@
+namespace cfg.Message
+{
+/// <summary>
+/// Row of the MsgConfig table.
+/// </summary>
+public sealed class MsgConfig :  Bright.Config.BeanBase 
+{
+    public MsgConfig(Bright.Serialization.ByteBuf _buf) 
+    {
+        Id = _buf.ReadInt();
+    }
+
+    public static MsgConfig DeserializeMsgConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        return new Message.MsgConfig(_buf);
+    }
+
+    public int Id { get; private set; }
+
+    public const int __ID__ = 1145916831;
+    public override int GetTypeId() => __ID__;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+    }
+
+    public override string ToString()
+    {
+        return "{ "
+        + "Id:" + Id + ","
+        + "}";
+    }
+}
+}

@@ -1,0 +1,49 @@
+namespace cfg.Npc
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbNpcConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, NpcConfig> _dataMap;
+    private readonly System.Collections.Generic.List<NpcConfig> _dataList;
+    
+    public TbNpcConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, NpcConfig>();
+        _dataList = new System.Collections.Generic.List<NpcConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            NpcConfig _v;
+            _v = NpcConfig.DeserializeNpcConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, NpcConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<NpcConfig> DataList => _dataList;
+
+    public NpcConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public NpcConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public NpcConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

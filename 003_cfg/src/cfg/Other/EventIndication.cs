@@ -1,0 +1,9 @@
+namespace cfg.Other
+{
+/// <summary>
+/// Event indication kinds.
+/// </summary>
+public enum EventIndication
+{
+}
+}

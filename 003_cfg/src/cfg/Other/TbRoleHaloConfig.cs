@@ -1,0 +1,49 @@
+namespace cfg.Other
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbRoleHaloConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, RoleHaloConfig> _dataMap;
+    private readonly System.Collections.Generic.List<RoleHaloConfig> _dataList;
+    
+    public TbRoleHaloConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, RoleHaloConfig>();
+        _dataList = new System.Collections.Generic.List<RoleHaloConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            RoleHaloConfig _v;
+            _v = RoleHaloConfig.DeserializeRoleHaloConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, RoleHaloConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<RoleHaloConfig> DataList => _dataList;
+
+    public RoleHaloConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RoleHaloConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RoleHaloConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Other
+{
+/// <summary>
+/// Rows keyed by MainId.
+/// </summary>
+public class TbStrategyMainConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, StrategyMainConfig> _dataMap;
+    private readonly System.Collections.Generic.List<StrategyMainConfig> _dataList;
+    
+    public TbStrategyMainConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, StrategyMainConfig>();
+        _dataList = new System.Collections.Generic.List<StrategyMainConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            StrategyMainConfig _v;
+            _v = StrategyMainConfig.DeserializeStrategyMainConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.MainId, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, StrategyMainConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<StrategyMainConfig> DataList => _dataList;
+
+    public StrategyMainConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public StrategyMainConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public StrategyMainConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

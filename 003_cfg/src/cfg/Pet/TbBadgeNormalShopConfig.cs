@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbBadgeNormalShopConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig> _dataMap;
+    private readonly System.Collections.Generic.List<BadgeNormalShopConfig> _dataList;
+    
+    public TbBadgeNormalShopConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig>();
+        _dataList = new System.Collections.Generic.List<BadgeNormalShopConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            BadgeNormalShopConfig _v;
+            _v = BadgeNormalShopConfig.DeserializeBadgeNormalShopConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<BadgeNormalShopConfig> DataList => _dataList;
+
+    public BadgeNormalShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BadgeNormalShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public BadgeNormalShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

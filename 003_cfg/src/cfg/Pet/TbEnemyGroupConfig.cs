@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbEnemyGroupConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, EnemyGroupConfig> _dataMap;
+    private readonly System.Collections.Generic.List<EnemyGroupConfig> _dataList;
+    
+    public TbEnemyGroupConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, EnemyGroupConfig>();
+        _dataList = new System.Collections.Generic.List<EnemyGroupConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            EnemyGroupConfig _v;
+            _v = EnemyGroupConfig.DeserializeEnemyGroupConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, EnemyGroupConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<EnemyGroupConfig> DataList => _dataList;
+
+    public EnemyGroupConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EnemyGroupConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public EnemyGroupConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

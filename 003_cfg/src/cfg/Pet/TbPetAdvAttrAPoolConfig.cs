@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetAdvAttrAPoolConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetAdvAttrAPoolConfig> _dataList;
+    
+    public TbPetAdvAttrAPoolConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig>();
+        _dataList = new System.Collections.Generic.List<PetAdvAttrAPoolConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetAdvAttrAPoolConfig _v;
+            _v = PetAdvAttrAPoolConfig.DeserializePetAdvAttrAPoolConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetAdvAttrAPoolConfig> DataList => _dataList;
+
+    public PetAdvAttrAPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetAdvAttrAPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetAdvAttrAPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

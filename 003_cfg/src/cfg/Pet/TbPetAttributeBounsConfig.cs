@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetAttributeBounsConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetAttributeBounsConfig> _dataList;
+    
+    public TbPetAttributeBounsConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig>();
+        _dataList = new System.Collections.Generic.List<PetAttributeBounsConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetAttributeBounsConfig _v;
+            _v = PetAttributeBounsConfig.DeserializePetAttributeBounsConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetAttributeBounsConfig> DataList => _dataList;
+
+    public PetAttributeBounsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetAttributeBounsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetAttributeBounsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

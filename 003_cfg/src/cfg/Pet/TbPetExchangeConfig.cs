@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetExchangeConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetExchangeConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetExchangeConfig> _dataList;
+    
+    public TbPetExchangeConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetExchangeConfig>();
+        _dataList = new System.Collections.Generic.List<PetExchangeConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetExchangeConfig _v;
+            _v = PetExchangeConfig.DeserializePetExchangeConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetExchangeConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetExchangeConfig> DataList => _dataList;
+
+    public PetExchangeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetExchangeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetExchangeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetExchangeGearPartConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetExchangeGearPartConfig> _dataList;
+    
+    public TbPetExchangeGearPartConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig>();
+        _dataList = new System.Collections.Generic.List<PetExchangeGearPartConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetExchangeGearPartConfig _v;
+            _v = PetExchangeGearPartConfig.DeserializePetExchangeGearPartConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetExchangeGearPartConfig> DataList => _dataList;
+
+    public PetExchangeGearPartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetExchangeGearPartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetExchangeGearPartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetMergeGearPartConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetMergeGearPartConfig> _dataList;
+    
+    public TbPetMergeGearPartConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig>();
+        _dataList = new System.Collections.Generic.List<PetMergeGearPartConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetMergeGearPartConfig _v;
+            _v = PetMergeGearPartConfig.DeserializePetMergeGearPartConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetMergeGearPartConfig> DataList => _dataList;
+
+    public PetMergeGearPartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetMergeGearPartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetMergeGearPartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

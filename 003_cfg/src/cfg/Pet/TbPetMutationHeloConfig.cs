@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetMutationHeloConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetMutationHeloConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetMutationHeloConfig> _dataList;
+    
+    public TbPetMutationHeloConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetMutationHeloConfig>();
+        _dataList = new System.Collections.Generic.List<PetMutationHeloConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetMutationHeloConfig _v;
+            _v = PetMutationHeloConfig.DeserializePetMutationHeloConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetMutationHeloConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetMutationHeloConfig> DataList => _dataList;
+
+    public PetMutationHeloConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetMutationHeloConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetMutationHeloConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,31 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Single-row table: its fields are exposed directly.
+/// </summary>
+public class TbPetPotentialBaseConfig
+{
+    private readonly PetPotentialBaseConfig _data;
+
+    public TbPetPotentialBaseConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        int n = _buf.ReadSize();
+        if (n != 1) throw new Bright.Serialization.SerializationException("table mode=one, but size != 1");
+        _data = PetPotentialBaseConfig.DeserializePetPotentialBaseConfig(_buf);
+    }
+
+    public int UnlockItem => _data.UnlockItem;
+    public int UnlockLevel => _data.UnlockLevel;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        _data.Resolve(_tables);
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        _data.TranslateText(translator);
+    }
+}
+
+}

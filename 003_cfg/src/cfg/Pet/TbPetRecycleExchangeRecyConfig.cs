@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetRecycleExchangeRecyConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetRecycleExchangeRecyConfig> _dataList;
+    
+    public TbPetRecycleExchangeRecyConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig>();
+        _dataList = new System.Collections.Generic.List<PetRecycleExchangeRecyConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetRecycleExchangeRecyConfig _v;
+            _v = PetRecycleExchangeRecyConfig.DeserializePetRecycleExchangeRecyConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetRecycleExchangeRecyConfig> DataList => _dataList;
+
+    public PetRecycleExchangeRecyConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetRecycleExchangeRecyConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetRecycleExchangeRecyConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Pet
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbPetRideConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, PetRideConfig> _dataMap;
+    private readonly System.Collections.Generic.List<PetRideConfig> _dataList;
+    
+    public TbPetRideConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, PetRideConfig>();
+        _dataList = new System.Collections.Generic.List<PetRideConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            PetRideConfig _v;
+            _v = PetRideConfig.DeserializePetRideConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, PetRideConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<PetRideConfig> DataList => _dataList;
+
+    public PetRideConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetRideConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public PetRideConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,10 @@
+namespace cfg
+{
+/// <summary>
+/// Skill action kinds (TechConfig.Action).
+/// </summary>
+public enum SKILLACTION_CONFIG
+{
+    ASSASS = 0,
+}
+}

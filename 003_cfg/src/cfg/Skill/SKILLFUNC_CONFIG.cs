@@ -1,0 +1,9 @@
+namespace cfg
+{
+/// <summary>
+/// Skill functions (TechConfig.SkillFunc).
+/// </summary>
+public enum SKILLFUNC_CONFIG
+{
+}
+}

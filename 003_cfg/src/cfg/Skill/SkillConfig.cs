@@ -1,0 +1,38 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Row of the SkillConfig table.
+/// </summary>
+public sealed class SkillConfig :  Bright.Config.BeanBase 
+{
+    public SkillConfig(Bright.Serialization.ByteBuf _buf) 
+    {
+        Id = _buf.ReadInt();
+    }
+
+    public static SkillConfig DeserializeSkillConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        return new Skill.SkillConfig(_buf);
+    }
+
+    public int Id { get; private set; }
+
+    public const int __ID__ = 198882410;
+    public override int GetTypeId() => __ID__;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+    }
+
+    public override string ToString()
+    {
+        return "{ "
+        + "Id:" + Id + ","
+        + "}";
+    }
+}
+}

@@ -1,0 +1,49 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbRebirthConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, RebirthConfig> _dataMap;
+    private readonly System.Collections.Generic.List<RebirthConfig> _dataList;
+    
+    public TbRebirthConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, RebirthConfig>();
+        _dataList = new System.Collections.Generic.List<RebirthConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            RebirthConfig _v;
+            _v = RebirthConfig.DeserializeRebirthConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, RebirthConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<RebirthConfig> DataList => _dataList;
+
+    public RebirthConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RebirthConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public RebirthConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

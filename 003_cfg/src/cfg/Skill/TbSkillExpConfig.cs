@@ -1,0 +1,49 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbSkillExpConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, SkillExpConfig> _dataMap;
+    private readonly System.Collections.Generic.List<SkillExpConfig> _dataList;
+    
+    public TbSkillExpConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, SkillExpConfig>();
+        _dataList = new System.Collections.Generic.List<SkillExpConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            SkillExpConfig _v;
+            _v = SkillExpConfig.DeserializeSkillExpConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, SkillExpConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<SkillExpConfig> DataList => _dataList;
+
+    public SkillExpConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public SkillExpConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public SkillExpConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

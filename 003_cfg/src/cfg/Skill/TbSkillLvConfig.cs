@@ -1,0 +1,49 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbSkillLvConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, SkillLvConfig> _dataMap;
+    private readonly System.Collections.Generic.List<SkillLvConfig> _dataList;
+    
+    public TbSkillLvConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, SkillLvConfig>();
+        _dataList = new System.Collections.Generic.List<SkillLvConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            SkillLvConfig _v;
+            _v = SkillLvConfig.DeserializeSkillLvConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, SkillLvConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<SkillLvConfig> DataList => _dataList;
+
+    public SkillLvConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public SkillLvConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public SkillLvConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbStudySkillConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, StudySkillConfig> _dataMap;
+    private readonly System.Collections.Generic.List<StudySkillConfig> _dataList;
+    
+    public TbStudySkillConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, StudySkillConfig>();
+        _dataList = new System.Collections.Generic.List<StudySkillConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            StudySkillConfig _v;
+            _v = StudySkillConfig.DeserializeStudySkillConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, StudySkillConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<StudySkillConfig> DataList => _dataList;
+
+    public StudySkillConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public StudySkillConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public StudySkillConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Skill
+{
+/// <summary>
+/// Rows keyed by TECHAREAID.
+/// </summary>
+public class TbTechAreaConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TechAreaConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TechAreaConfig> _dataList;
+    
+    public TbTechAreaConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TechAreaConfig>();
+        _dataList = new System.Collections.Generic.List<TechAreaConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TechAreaConfig _v;
+            _v = TechAreaConfig.DeserializeTechAreaConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.TECHAREAID, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TechAreaConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TechAreaConfig> DataList => _dataList;
+
+    public TechAreaConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TechAreaConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TechAreaConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Team
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbTeamMapBlackConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TeamMapBlackConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TeamMapBlackConfig> _dataList;
+    
+    public TbTeamMapBlackConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TeamMapBlackConfig>();
+        _dataList = new System.Collections.Generic.List<TeamMapBlackConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TeamMapBlackConfig _v;
+            _v = TeamMapBlackConfig.DeserializeTeamMapBlackConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TeamMapBlackConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TeamMapBlackConfig> DataList => _dataList;
+
+    public TeamMapBlackConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TeamMapBlackConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TeamMapBlackConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

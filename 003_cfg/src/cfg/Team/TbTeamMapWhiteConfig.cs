@@ -1,0 +1,49 @@
+namespace cfg.Team
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbTeamMapWhiteConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TeamMapWhiteConfig> _dataList;
+    
+    public TbTeamMapWhiteConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig>();
+        _dataList = new System.Collections.Generic.List<TeamMapWhiteConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TeamMapWhiteConfig _v;
+            _v = TeamMapWhiteConfig.DeserializeTeamMapWhiteConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TeamMapWhiteConfig> DataList => _dataList;
+
+    public TeamMapWhiteConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TeamMapWhiteConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TeamMapWhiteConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Trade
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbTradeStreetImageConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TradeStreetImageConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TradeStreetImageConfig> _dataList;
+    
+    public TbTradeStreetImageConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TradeStreetImageConfig>();
+        _dataList = new System.Collections.Generic.List<TradeStreetImageConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TradeStreetImageConfig _v;
+            _v = TradeStreetImageConfig.DeserializeTradeStreetImageConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TradeStreetImageConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TradeStreetImageConfig> DataList => _dataList;
+
+    public TradeStreetImageConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeStreetImageConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeStreetImageConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

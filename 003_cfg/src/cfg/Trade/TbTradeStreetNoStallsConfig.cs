@@ -1,0 +1,49 @@
+namespace cfg.Trade
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbTradeStreetNoStallsConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TradeStreetNoStallsConfig> _dataList;
+    
+    public TbTradeStreetNoStallsConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig>();
+        _dataList = new System.Collections.Generic.List<TradeStreetNoStallsConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TradeStreetNoStallsConfig _v;
+            _v = TradeStreetNoStallsConfig.DeserializeTradeStreetNoStallsConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TradeStreetNoStallsConfig> DataList => _dataList;
+
+    public TradeStreetNoStallsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeStreetNoStallsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeStreetNoStallsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}

@@ -1,0 +1,49 @@
+namespace cfg.Trade
+{
+/// <summary>
+/// Rows keyed by Id.
+/// </summary>
+public class TbTradeTypeConfig
+{
+    private readonly System.Collections.Generic.Dictionary<int, TradeTypeConfig> _dataMap;
+    private readonly System.Collections.Generic.List<TradeTypeConfig> _dataList;
+    
+    public TbTradeTypeConfig(Bright.Serialization.ByteBuf _buf)
+    {
+        _dataMap = new System.Collections.Generic.Dictionary<int, TradeTypeConfig>();
+        _dataList = new System.Collections.Generic.List<TradeTypeConfig>();
+        
+        for(int n = _buf.ReadSize() ; n > 0 ; --n)
+        {
+            TradeTypeConfig _v;
+            _v = TradeTypeConfig.DeserializeTradeTypeConfig(_buf);
+            _dataList.Add(_v);
+            _dataMap.Add(_v.Id, _v);
+        }
+    }
+
+    public System.Collections.Generic.Dictionary<int, TradeTypeConfig> DataMap => _dataMap;
+    public System.Collections.Generic.List<TradeTypeConfig> DataList => _dataList;
+
+    public TradeTypeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeTypeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public TradeTypeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+
+    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
+    {
+        foreach(var v in _dataList)
+        {
+            v.Resolve(_tables);
+        }
+    }
+
+    public void TranslateText(System.Func<string, string, string> translator)
+    {
+        foreach(var v in _dataList)
+        {
+            v.TranslateText(translator);
+        }
+    }
+}
+
+}
