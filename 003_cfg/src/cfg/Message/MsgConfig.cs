@@ -8,6 +8,7 @@ public sealed class MsgConfig :  Bright.Config.BeanBase
     public MsgConfig(Bright.Serialization.ByteBuf _buf) 
     {
         Id = _buf.ReadInt();
+        Msg = _buf.ReadString();
     }
 
     public static MsgConfig DeserializeMsgConfig(Bright.Serialization.ByteBuf _buf)
@@ -16,6 +17,7 @@ public sealed class MsgConfig :  Bright.Config.BeanBase
     }
 
     public int Id { get; private set; }
+    public string Msg { get; private set; }
 
     public const int __ID__ = 1145916831;
     public override int GetTypeId() => __ID__;
@@ -32,6 +34,7 @@ public sealed class MsgConfig :  Bright.Config.BeanBase
     {
         return "{ "
         + "Id:" + Id + ","
+        + "Msg:" + Msg + ","
         + "}";
     }
 }

@@ -11,6 +11,8 @@ public sealed class LuaNpcConfig :  Bright.Config.BeanBase
         Name = _buf.ReadString();
         X = _buf.ReadInt();
         Y = _buf.ReadInt();
+        Image = _buf.ReadInt();
+        Floor = _buf.ReadInt();
     }
 
     public static LuaNpcConfig DeserializeLuaNpcConfig(Bright.Serialization.ByteBuf _buf)
@@ -22,6 +24,8 @@ public sealed class LuaNpcConfig :  Bright.Config.BeanBase
     public string Name { get; private set; }
     public int X { get; private set; }
     public int Y { get; private set; }
+    public int Image { get; private set; }
+    public int Floor { get; private set; }
 
     public const int __ID__ = -951224451;
     public override int GetTypeId() => __ID__;
@@ -41,6 +45,8 @@ public sealed class LuaNpcConfig :  Bright.Config.BeanBase
         + "Name:" + Name + ","
         + "X:" + X + ","
         + "Y:" + Y + ","
+        + "Image:" + Image + ","
+        + "Floor:" + Floor + ","
         + "}";
     }
 }

@@ -10,7 +10,7 @@ public sealed class NpcConfig :  Bright.Config.BeanBase
         Id = _buf.ReadInt();
         NPCFUN = _buf.ReadString();
         Argument = _buf.ReadString();
-        NPCCREATENAME = _buf.ReadInt();
+        NPCCREATENAME = _buf.ReadString();
         NPCCREATEFLOORID = _buf.ReadInt();
         NPCCREATEBORNLEFTUPX = _buf.ReadInt();
         NPCCREATEBORNLEFTUPY = _buf.ReadInt();
@@ -24,7 +24,7 @@ public sealed class NpcConfig :  Bright.Config.BeanBase
     public int Id { get; private set; }
     public string NPCFUN { get; private set; }
     public string Argument { get; private set; }
-    public int NPCCREATENAME { get; private set; }
+    public string NPCCREATENAME { get; private set; }
     public int NPCCREATEFLOORID { get; private set; }
     public int NPCCREATEBORNLEFTUPX { get; private set; }
     public int NPCCREATEBORNLEFTUPY { get; private set; }

@@ -8,6 +8,8 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
     public PetResetPriceConfig(Bright.Serialization.ByteBuf _buf) 
     {
         Id = _buf.ReadInt();
+        Flg = _buf.ReadBool();
+        GroomCost = Award_s.DeserializeAward_s(_buf);
     }
 
     public static PetResetPriceConfig DeserializePetResetPriceConfig(Bright.Serialization.ByteBuf _buf)
@@ -16,22 +18,28 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
     }
 
     public int Id { get; private set; }
+    public bool Flg { get; private set; }
+    public Award_s GroomCost { get; private set; }
 
     public const int __ID__ = 1741011404;
     public override int GetTypeId() => __ID__;
 
     public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
     {
+        GroomCost?.Resolve(_tables);
     }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {
+        GroomCost?.TranslateText(translator);
     }
 
     public override string ToString()
     {
         return "{ "
         + "Id:" + Id + ","
+        + "Flg:" + Flg + ","
+        + "GroomCost:" + GroomCost + ","
         + "}";
     }
 }

@@ -8,6 +8,7 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
     public SkillConfig(Bright.Serialization.ByteBuf _buf) 
     {
         Id = _buf.ReadInt();
+        AutoSkillType = _buf.ReadInt();
     }
 
     public static SkillConfig DeserializeSkillConfig(Bright.Serialization.ByteBuf _buf)
@@ -16,6 +17,7 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
     }
 
     public int Id { get; private set; }
+    public int AutoSkillType { get; private set; }
 
     public const int __ID__ = 198882410;
     public override int GetTypeId() => __ID__;
@@ -32,6 +34,7 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
     {
         return "{ "
         + "Id:" + Id + ","
+        + "AutoSkillType:" + AutoSkillType + ","
         + "}";
     }
 }
