@@ -16,7 +16,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var copy = CreateTree(src, map);
-            foreach (var kv in map)
+            foreach (var kv in new List<KeyValuePair<object, object>>(map))
                 if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, kv.Value, map, 0);
             copy.name = src.name + "(Clone)";
             if (parent == null)

@@ -61,7 +61,7 @@ namespace UnityEngine
     {
         bool doneFlag;
         Action<AsyncOperation> completedHandlers;
-        public bool isDone => doneFlag;
+        public virtual bool isDone => doneFlag;
         public float progress { get; protected internal set; }
         public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
@@ -70,6 +70,7 @@ namespace UnityEngine
             add { if (doneFlag) value(this); else completedHandlers += value; }
             remove => completedHandlers -= value;
         }
+        internal void Finish() => Complete();
         protected internal void Complete()
         {
             if (doneFlag) return;

@@ -20,6 +20,8 @@ namespace UnityEngine
         public static event Action<float> FrameUpdate;
         // what the engine does before it draws a frame (canvas rebuilds)
         internal static event Action PreRender;
+        // work finished on other threads (web requests, async loads) reports here, on the frame loop
+        internal static event Action PollAsync;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Behaviour> behaviours = new List<Behaviour>();
@@ -38,6 +40,7 @@ namespace UnityEngine
             if (hasQuit) return false;
             if (quitRequested) { DoQuit(); return false; }
             Time.Advance(deltaTime);
+            try { PollAsync?.Invoke(); } catch (Exception ex) { Debug.LogException(ex); }
             foreach (var b in behaviours.ToArray())
             {
                 if (b.destroyed || !b.enableCalled || b.started || !b.isActiveAndEnabled) continue;
@@ -72,11 +75,12 @@ namespace UnityEngine
             foreach (var go in objects.ToArray())
                 if (!go.destroyed && go.transform.parentT == null) DestroyGameObject(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
-            pendingDestroy.Clear(); timedDestroy.Clear();
+            pendingDestroy.Clear(); timedDestroy.Clear(); assetCache.Clear();
             quitRequested = hasQuit = false;
             Time.Reset();
             Application.ResetEvents();
             Input.Reset();
+            PlayerPrefs.Forget();
             ResetHooks?.Invoke();
         }
         internal static event Action ResetHooks;
@@ -99,7 +103,7 @@ namespace UnityEngine
         // ---- registry ----
         internal static void Register(GameObject g) => objects.Add(g);
         internal static void Register(Behaviour b) => behaviours.Add(b);
-        internal static List<GameObject> AllGameObjects() => objects.FindAll(g => !g.destroyed);
+        internal static List<GameObject> AllGameObjects() => objects.FindAll(g => !g.destroyed && !g.transform.root.gameObject.isAsset);
         internal static int RootIndex(Transform t)
         {
             int i = 0;
@@ -300,6 +304,113 @@ namespace UnityEngine
                     case AsyncOperation op: co.wait = op; return;
                     default: co.resumeFrame = Time.frameCount + 1; return;
                 }
+            }
+        }
+
+        // ---- assets ----
+        static readonly Dictionary<(string, Type), Object> assetCache = new Dictionary<(string, Type), Object>();
+        static readonly List<AsyncOperation> nextFrame = new List<AsyncOperation>();
+        static readonly string[] textExtensions = { ".bytes", ".txt", ".json", ".xml", ".csv", ".lua" };
+
+        // Async loads finish at the start of the next frame.
+        internal static void CompleteNextFrame(AsyncOperation op)
+        {
+            if (nextFrame.Count == 0) PollAsync += FinishLoads;
+            nextFrame.Add(op);
+        }
+        static void FinishLoads()
+        {
+            PollAsync -= FinishLoads;
+            var ops = nextFrame.ToArray();
+            nextFrame.Clear();
+            foreach (var op in ops) op.Finish();
+        }
+
+        // The file that an asset path names under AssetRoot, matched without regard to case; null if none.
+        public static string ResolveAsset(string path)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            var full = Path.IsPathRooted(path) ? path : Path.Combine(AssetRoot, path);
+            if (File.Exists(full)) return full;
+            var dir = Path.IsPathRooted(path) ? Path.GetPathRoot(path) : AssetRoot;
+            var parts = (Path.IsPathRooted(path) ? path.Substring(dir.Length) : path).Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < parts.Length; i++)
+            {
+                if (!Directory.Exists(dir)) return null;
+                string next = null;
+                bool last = i == parts.Length - 1;
+                foreach (var e in last ? Directory.EnumerateFiles(dir) : Directory.EnumerateDirectories(dir))
+                    if (string.Equals(Path.GetFileName(e), parts[i], StringComparison.OrdinalIgnoreCase)) { next = e; break; }
+                if (next == null) return null;
+                dir = next;
+            }
+            return File.Exists(dir) ? dir : null;
+        }
+
+        public static Object LoadAsset(string path, Type type) => LoadAsset(path, type, false);
+
+        // resourcesPath: the path has no extension (Resources.Load); the file is looked for with each likely one.
+        internal static Object LoadAsset(string path, Type type, bool resourcesPath)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            type ??= typeof(Object);
+            string file = null;
+            if (resourcesPath)
+            {
+                var exts = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? new[] { ".prefab" }
+                    : type == typeof(TextAsset) ? textExtensions
+                    : new[] { ".prefab", ".bytes", ".txt", ".json", ".xml", ".png", ".jpg", ".mat", ".asset" };
+                foreach (var e in exts) if ((file = ResolveAsset(path + e)) != null) break;
+            }
+            else file = ResolveAsset(path);
+            string ext = Path.GetExtension(file ?? path).ToLowerInvariant();
+            string name = Path.GetFileNameWithoutExtension(file ?? path);
+            if (type == typeof(Object)) type = TypeForExtension(ext);
+            if (type == null) return null;
+            if (typeof(Component).IsAssignableFrom(type))
+                return (LoadAsset(path, typeof(GameObject), resourcesPath) as GameObject)?.GetComponent(type);
+
+            var key = (file ?? path.ToLowerInvariant(), type);
+            if (assetCache.TryGetValue(key, out var cached) && cached != null) return cached;
+            Object asset;
+            if (type == typeof(GameObject)) asset = file != null ? ViewFile.Build(file) : null;
+            else if (type == typeof(TextAsset)) asset = file != null ? new TextAsset(File.ReadAllBytes(file)) : null;
+            else if (type == typeof(Sprite)) asset = Sprite.Blank(name);
+            else if (type == typeof(Texture2D) || type == typeof(Texture))
+            {
+                var t = new Texture2D(4, 4);
+                if (file != null) t.LoadImage(File.ReadAllBytes(file));
+                asset = t;
+            }
+            else if (type == typeof(Material)) asset = new Material(Shader.Find("Standard"));
+            else if (type == typeof(Shader)) asset = Shader.Find(name);
+            else if (type == typeof(AudioClip)) asset = new AudioClip();
+            else if (type == typeof(Font)) asset = new Font(name);
+            else if (type == typeof(U2D.SpriteAtlas)) asset = new U2D.SpriteAtlas();
+            else if (type == typeof(RuntimeAnimatorController)) asset = new RuntimeAnimatorController();
+            else if (type == typeof(AnimationClip)) asset = new AnimationClip();
+            else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) asset = ScriptableObject.CreateInstance(type);
+            else asset = null;
+            if (asset == null) return null;
+            if (asset.name == "") asset.name = name;
+            assetCache[key] = asset;
+            return asset;
+        }
+
+        static Type TypeForExtension(string ext)
+        {
+            switch (ext)
+            {
+                case ".prefab": return typeof(GameObject);
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": return typeof(Texture2D);
+                case ".mat": return typeof(Material);
+                case ".shader": return typeof(Shader);
+                case ".wav": case ".mp3": case ".ogg": return typeof(AudioClip);
+                case ".ttf": case ".otf": return typeof(Font);
+                case ".spriteatlas": return typeof(U2D.SpriteAtlas);
+                case ".controller": return typeof(RuntimeAnimatorController);
+                case ".anim": return typeof(AnimationClip);
+                default: return Array.IndexOf(textExtensions, ext) >= 0 ? typeof(TextAsset) : null;
             }
         }
 

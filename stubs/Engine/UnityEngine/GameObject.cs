@@ -34,6 +34,8 @@ namespace UnityEngine
         }
 
         internal void SetActiveRaw(bool value) => activeSelfFlag = value;
+        // a loaded prefab: a template outside the scene that gets no messages until it is instantiated
+        internal bool isAsset;
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
         public int layer { get; set; }
@@ -45,7 +47,7 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || !activeSelfFlag) return false;
+                if (destroyed || !activeSelfFlag || isAsset) return false;
                 var p = transform.parent;
                 return p == null || p.gameObject.activeInHierarchy;
             }

@@ -45,6 +45,10 @@ namespace UnityEngine
         public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Vector2[] uv3 { get; set; } = new Vector2[0];
         public Vector2[] uv4 { get; set; } = new Vector2[0];
+        public Vector2[] uv5 { get; set; } = new Vector2[0];
+        public Vector2[] uv6 { get; set; } = new Vector2[0];
+        public Vector2[] uv7 { get; set; } = new Vector2[0];
+        public Vector2[] uv8 { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
         public Color32[] colors32 { get; set; } = new Color32[0];
         public Bounds bounds { get; set; }
@@ -57,7 +61,7 @@ namespace UnityEngine
         public void Clear(bool keepVertexLayout)
         {
             verts = new Vector3[0]; tris = new int[0]; normals = new Vector3[0]; tangents = new Vector4[0];
-            uv = uv2 = uv3 = uv4 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0];
+            uv = uv2 = uv3 = uv4 = uv5 = uv6 = uv7 = uv8 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0];
         }
         public void MarkDynamic() { }
         public void UploadMeshData(bool markNoLongerReadable) { }

@@ -1,0 +1,130 @@
+// Stand-in for the Unity engine's TextMeshPro package: TMP_InputField. It keeps the text (limit, content type checks),
+// shows it in its text component and fires onValueChanged / onEndEdit / onSubmit; keyboard input comes from code or tests.
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_InputField : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public enum InputType { Standard, AutoCorrect, Password }
+        public enum CharacterValidation { None, Digit, Integer, Decimal, Alphanumeric, Name, Regex, EmailAddress, CustomValidator }
+        public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
+        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        [Serializable] public class SelectionEvent : UnityEvent<string> { }
+        [Serializable] public class TextSelectionEvent : UnityEvent<string, int, int> { }
+        [Serializable] public class TouchScreenKeyboardEvent : UnityEvent<TouchScreenKeyboard.Status> { }
+
+        [SerializeField] protected TMP_Text m_TextComponent;
+        [SerializeField] protected Graphic m_Placeholder;
+        [SerializeField] protected RectTransform m_TextViewport;
+        [SerializeField] private ContentType m_ContentType;
+        [SerializeField] private InputType m_InputType;
+        [SerializeField] private LineType m_LineType;
+        [SerializeField] private int m_CharacterLimit;
+        [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+        [SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
+        [SerializeField] private SelectionEvent m_OnSelect = new SelectionEvent();
+        [SerializeField] private SelectionEvent m_OnDeselect = new SelectionEvent();
+        [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+        [SerializeField] protected string m_Text = string.Empty;
+        [SerializeField] private bool m_ReadOnly;
+        [SerializeField] private char m_AsteriskChar = '*';
+        [SerializeField] private float m_PointSize = 14f;
+        bool focused;
+
+        public TMP_Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
+        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
+        public RectTransform textViewport { get => m_TextViewport; set => m_TextViewport = value; }
+        public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
+        public InputType inputType { get => m_InputType; set => m_InputType = value; }
+        public LineType lineType { get => m_LineType; set => m_LineType = value; }
+        public CharacterValidation characterValidation { get; set; }
+        public TouchScreenKeyboardType keyboardType { get; set; }
+        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
+        public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
+        public bool richText { get; set; } = true;
+        public char asteriskChar { get => m_AsteriskChar; set => m_AsteriskChar = value; }
+        public float pointSize { get => m_PointSize; set => m_PointSize = value; }
+        public TMP_FontAsset fontAsset { get; set; }
+        public bool multiLine => m_LineType != LineType.SingleLine;
+        public bool isFocused => focused;
+        public int caretPosition { get; set; }
+        public int stringPosition { get => caretPosition; set => caretPosition = value; }
+        public int selectionAnchorPosition { get; set; }
+        public int selectionFocusPosition { get; set; }
+        public int selectionStringAnchorPosition { get; set; }
+        public int selectionStringFocusPosition { get; set; }
+        public Color caretColor { get; set; } = Color.black;
+        public Color selectionColor { get; set; }
+        public bool shouldHideMobileInput { get; set; }
+        public bool shouldHideSoftKeyboard { get; set; }
+        public bool resetOnDeActivation { get; set; } = true;
+        public bool restoreOriginalTextOnEscape { get; set; } = true;
+        public bool onFocusSelectAll { get; set; } = true;
+        public OnValidateInput onValidateInput { get; set; }
+        public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
+        public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
+        public SelectionEvent onSelect { get => m_OnSelect; set => m_OnSelect = value; }
+        public SelectionEvent onDeselect { get => m_OnDeselect; set => m_OnDeselect = value; }
+        public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public TextSelectionEvent onTextSelection { get; set; } = new TextSelectionEvent();
+        public TextSelectionEvent onEndTextSelection { get; set; } = new TextSelectionEvent();
+        public TouchScreenKeyboardEvent onTouchScreenKeyboardStatusChanged { get; set; } = new TouchScreenKeyboardEvent();
+        public string text { get => m_Text; set => SetText(value, true); }
+        public void SetTextWithoutNotify(string input) => SetText(input, false);
+
+        void SetText(string value, bool sendCallback)
+        {
+            value ??= "";
+            if (m_ContentType == ContentType.IntegerNumber || m_ContentType == ContentType.DecimalNumber || m_ContentType == ContentType.Pin)
+            {
+                var sb = new System.Text.StringBuilder();
+                foreach (var c in value)
+                    if (char.IsDigit(c) || (c == '-' && sb.Length == 0 && m_ContentType != ContentType.Pin) || (c == '.' && m_ContentType == ContentType.DecimalNumber)) sb.Append(c);
+                value = sb.ToString();
+            }
+            if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
+            if (m_Text == value) return;
+            m_Text = value;
+            caretPosition = Math.Min(caretPosition, value.Length);
+            UpdateLabel();
+            if (sendCallback) m_OnValueChanged.Invoke(m_Text);
+        }
+        void UpdateLabel()
+        {
+            if (m_TextComponent != null)
+                m_TextComponent.text = m_ContentType == ContentType.Password || m_InputType == InputType.Password ? new string(m_AsteriskChar, m_Text.Length) : m_Text;
+            if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
+        }
+        protected override void OnEnable() { base.OnEnable(); UpdateLabel(); }
+        protected override void OnDisable() { focused = false; base.OnDisable(); }
+
+        public void ActivateInputField() { if (!m_ReadOnly && IsActive() && IsInteractable()) focused = true; }
+        public void DeactivateInputField(bool clearSelection = false)
+        {
+            if (!focused) return;
+            focused = false;
+            m_OnEndEdit.Invoke(m_Text);
+        }
+        public void ForceLabelUpdate() => UpdateLabel();
+        public void MoveTextEnd(bool shift) => caretPosition = m_Text.Length;
+        public void MoveTextStart(bool shift) => caretPosition = 0;
+        public void SetGlobalPointSize(float size) => m_PointSize = size;
+        public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); m_OnSelect.Invoke(m_Text); }
+        public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); m_OnDeselect.Invoke(m_Text); base.OnDeselect(eventData); }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }
+        public virtual void OnSubmit(BaseEventData eventData)
+        {
+            if (!IsActive() || !IsInteractable()) return;
+            m_OnSubmit.Invoke(m_Text);
+            DeactivateInputField();
+        }
+    }
+}

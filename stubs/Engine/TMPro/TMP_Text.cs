@@ -1,0 +1,223 @@
+// Stand-in for the Unity engine's TextMeshPro package: TMP_Text, TextMeshProUGUI and TextMeshPro. The text keeps its
+// string and style, parses <link> tags into linkInfo, and estimates its preferred size (no glyphs are rendered).
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public enum TextAlignmentOptions
+    {
+        TopLeft = 257, Top = 258, TopRight = 260, TopJustified = 264, TopFlush = 272, TopGeoAligned = 288,
+        Left = 513, Center = 514, Right = 516, Justified = 520, Flush = 528, CenterGeoAligned = 544,
+        BottomLeft = 1025, Bottom = 1026, BottomRight = 1028, BottomJustified = 1032, BottomFlush = 1040, BottomGeoAligned = 1056,
+        BaselineLeft = 2049, Baseline = 2050, BaselineRight = 2052, MidlineLeft = 4097, Midline = 4098, MidlineRight = 4100,
+        CaplineLeft = 8193, Capline = 8194, CaplineRight = 8196, Converted = 65535
+    }
+    public enum HorizontalAlignmentOptions { Left = 1, Center = 2, Right = 4, Justified = 8, Flush = 16, Geometry = 32 }
+    public enum VerticalAlignmentOptions { Top = 256, Middle = 512, Bottom = 1024, Baseline = 2048, Geometry = 4096, Capline = 8192 }
+    [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64, Superscript = 128, Subscript = 256, Highlight = 512 }
+    public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate, ScrollRect, Page, Linked }
+    public enum TextureMappingOptions { Character, Line, Paragraph, MatchAspect }
+
+    public class TMP_Asset : ScriptableObject { public int hashCode; public Material material; }
+    public class TMP_FontAsset : TMP_Asset { public List<TMP_FontAsset> fallbackFontAssetTable = new List<TMP_FontAsset>(); }
+    public class TMP_SpriteAsset : TMP_Asset { public List<TMP_SpriteAsset> fallbackSpriteAssets = new List<TMP_SpriteAsset>(); }
+    public class TMP_ColorGradient : ScriptableObject { }
+    public struct VertexGradient
+    {
+        public Color topLeft, topRight, bottomLeft, bottomRight;
+        public VertexGradient(Color color) { topLeft = topRight = bottomLeft = bottomRight = color; }
+        public VertexGradient(Color color0, Color color1, Color color2, Color color3) { topLeft = color0; topRight = color1; bottomLeft = color2; bottomRight = color3; }
+    }
+
+    public class TMP_Settings : ScriptableObject
+    {
+        static TMP_FontAsset font;
+        public static TMP_FontAsset defaultFontAsset => font ??= new TMP_FontAsset { name = "Default Font Asset", material = new Material(Shader.Find("TextMeshPro/Distance Field")) };
+        public static TMP_SpriteAsset defaultSpriteAsset => null;
+    }
+
+    public struct TMP_LinkInfo
+    {
+        public TMP_Text textComponent;
+        public int hashCode;
+        public int linkIdFirstCharacterIndex, linkIdLength, linkTextfirstCharacterIndex, linkTextLength;
+        internal string id, linkText;
+        public string GetLinkID() => id ?? "";
+        public string GetLinkText() => linkText ?? "";
+    }
+
+    public class TMP_TextInfo
+    {
+        public TMP_Text textComponent;
+        public int characterCount, spriteCount, spaceCount, wordCount, linkCount, lineCount, pageCount, materialCount;
+        public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
+        public TMP_TextInfo() { }
+        public TMP_TextInfo(TMP_Text textComponent) { this.textComponent = textComponent; }
+    }
+
+    public abstract class TMP_Text : MaskableGraphic
+    {
+        [SerializeField] protected string m_text = string.Empty;
+        [SerializeField] protected TMP_FontAsset m_fontAsset;
+        [SerializeField] protected Material m_sharedMaterial;
+        [SerializeField] protected float m_fontSize = 36f;
+        [SerializeField] protected FontStyles m_fontStyle;
+        [SerializeField] protected TextAlignmentOptions m_textAlignment = TextAlignmentOptions.TopLeft;
+        [SerializeField] protected bool m_enableWordWrapping = true;
+        [SerializeField] protected TextOverflowModes m_overflowMode;
+        [SerializeField] protected bool m_isRichText = true;
+        [SerializeField] protected float m_lineSpacing, m_characterSpacing, m_wordSpacing, m_paragraphSpacing;
+        [SerializeField] protected bool m_enableAutoSizing;
+        [SerializeField] protected float m_fontSizeMin = 18f, m_fontSizeMax = 72f;
+        [SerializeField] protected Vector4 m_margin;
+        [SerializeField] protected int m_maxVisibleCharacters = 99999, m_maxVisibleLines = 99999, m_pageToDisplay = 1;
+        [NonSerialized] TMP_TextInfo info;
+
+        public virtual string text
+        {
+            get => m_text;
+            set { value ??= ""; if (m_text == value) return; m_text = value; havePropertiesChanged = true; SetVerticesDirty(); SetLayoutDirty(); }
+        }
+        public TMP_FontAsset font { get => m_fontAsset; set { m_fontAsset = value; SetAllDirty(); } }
+        public virtual Material fontSharedMaterial { get => m_sharedMaterial ?? m_fontAsset?.material; set { m_sharedMaterial = value; SetMaterialDirty(); } }
+        public virtual Material fontMaterial { get => fontSharedMaterial; set => fontSharedMaterial = value; }
+        public virtual Material[] fontSharedMaterials { get => new[] { fontSharedMaterial }; set { if (value.Length > 0) fontSharedMaterial = value[0]; } }
+        public float fontSize { get => m_fontSize; set { m_fontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
+        public float fontSizeMin { get => m_fontSizeMin; set => m_fontSizeMin = value; }
+        public float fontSizeMax { get => m_fontSizeMax; set => m_fontSizeMax = value; }
+        public bool enableAutoSizing { get => m_enableAutoSizing; set => m_enableAutoSizing = value; }
+        public FontStyles fontStyle { get => m_fontStyle; set { m_fontStyle = value; SetVerticesDirty(); } }
+        public bool isUsingBold => (m_fontStyle & FontStyles.Bold) != 0;
+        public TextAlignmentOptions alignment { get => m_textAlignment; set { m_textAlignment = value; SetVerticesDirty(); } }
+        public HorizontalAlignmentOptions horizontalAlignment { get => (HorizontalAlignmentOptions)((int)m_textAlignment & 0xFF); set => m_textAlignment = (TextAlignmentOptions)(((int)m_textAlignment & 0xFF00) | (int)value); }
+        public VerticalAlignmentOptions verticalAlignment { get => (VerticalAlignmentOptions)((int)m_textAlignment & 0xFF00); set => m_textAlignment = (TextAlignmentOptions)(((int)m_textAlignment & 0xFF) | (int)value); }
+        public bool enableWordWrapping { get => m_enableWordWrapping; set { m_enableWordWrapping = value; SetLayoutDirty(); } }
+        public TextOverflowModes overflowMode { get => m_overflowMode; set => m_overflowMode = value; }
+        public bool richText { get => m_isRichText; set => m_isRichText = value; }
+        public float lineSpacing { get => m_lineSpacing; set => m_lineSpacing = value; }
+        public float characterSpacing { get => m_characterSpacing; set => m_characterSpacing = value; }
+        public float wordSpacing { get => m_wordSpacing; set => m_wordSpacing = value; }
+        public float paragraphSpacing { get => m_paragraphSpacing; set => m_paragraphSpacing = value; }
+        public Vector4 margin { get => m_margin; set => m_margin = value; }
+        public int maxVisibleCharacters { get => m_maxVisibleCharacters; set => m_maxVisibleCharacters = value; }
+        public int maxVisibleLines { get => m_maxVisibleLines; set => m_maxVisibleLines = value; }
+        public int pageToDisplay { get => m_pageToDisplay; set => m_pageToDisplay = value; }
+        public int firstVisibleCharacter { get; set; }
+        public Color32 faceColor { get; set; } = new Color32(255, 255, 255, 255);
+        public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
+        public float outlineWidth { get; set; }
+        public bool enableVertexGradient { get; set; }
+        public VertexGradient colorGradient { get; set; } = new VertexGradient(Color.white);
+        public TMP_ColorGradient colorGradientPreset { get; set; }
+        public TMP_SpriteAsset spriteAsset { get; set; }
+        public bool autoSizeTextContainer { get; set; }
+        public bool isTextOverflowing => false;
+        public bool havePropertiesChanged { get; set; }
+        public bool parseCtrlCharacters { get; set; } = true;
+        public bool isOrthographic { get; set; } = true;
+        public bool enableKerning { get; set; } = true;
+        public bool extraPadding { get; set; }
+        public float alpha { get => color.a; set { var c = color; c.a = value; color = c; } }
+        public TextureMappingOptions horizontalMapping { get; set; }
+        public TextureMappingOptions verticalMapping { get; set; }
+        public override Texture mainTexture => null;
+        public static event Action<UnityEngine.Object> OnFontAssetRequest;
+
+        public TMP_TextInfo textInfo { get { if (info == null) ForceMeshUpdate(); return info; } }
+        public float preferredWidth => TextMeasure.Width(m_text, m_fontSize, m_isRichText) + m_margin.x + m_margin.z;
+        public float preferredHeight => TextMeasure.Height(m_text, m_fontSize, 1f, m_enableWordWrapping && rectTransform != null ? rectTransform.rect.width : 0f, m_isRichText);
+        public float renderedWidth => Mathf.Min(preferredWidth, rectTransform != null ? rectTransform.rect.width : preferredWidth);
+        public float renderedHeight => preferredHeight;
+        public float flexibleWidth => -1f;
+        public float flexibleHeight => -1f;
+        public float minWidth => 0f;
+        public float minHeight => 0f;
+        public int layoutPriority => 0;
+        public Vector2 GetPreferredValues() => new Vector2(preferredWidth, preferredHeight);
+        public Vector2 GetPreferredValues(string t) => new Vector2(TextMeasure.Width(t, m_fontSize, m_isRichText), TextMeasure.Height(t, m_fontSize, 1f, 0f, m_isRichText));
+        public Vector2 GetPreferredValues(float width, float height) => GetPreferredValues();
+        public Vector2 GetPreferredValues(string t, float width, float height) => GetPreferredValues(t);
+        public Vector2 GetRenderedValues() => new Vector2(renderedWidth, renderedHeight);
+        public Vector2 GetRenderedValues(bool onlyVisibleCharacters) => GetRenderedValues();
+        public string GetParsedText() => m_isRichText ? TextMeasure.Strip(m_text) : m_text;
+
+        public void SetText(string sourceText) => text = sourceText;
+        public void SetText(string sourceText, bool syncTextInputBox) => text = sourceText;
+        public void SetText(string sourceText, float arg0) => text = Format(sourceText, arg0);
+        public void SetText(string sourceText, float arg0, float arg1) => text = Format(sourceText, arg0, arg1);
+        public void SetText(string sourceText, float arg0, float arg1, float arg2) => text = Format(sourceText, arg0, arg1, arg2);
+        public void SetText(System.Text.StringBuilder sourceText) => text = sourceText.ToString();
+        public void SetText(char[] sourceText) => text = new string(sourceText);
+        // "{0:2}" means argument 0 with 2 decimals, as the package formats it
+        static string Format(string s, params float[] args)
+            => Regex.Replace(s, @"\{(\d)(?::(\d))?\}", m =>
+            {
+                int i = m.Groups[1].Value[0] - '0';
+                if (i >= args.Length) return m.Value;
+                return m.Groups[2].Success ? args[i].ToString("F" + m.Groups[2].Value) : args[i].ToString();
+            });
+
+        public virtual void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false)
+        {
+            var parsed = GetParsedText();
+            info = new TMP_TextInfo(this) { characterCount = parsed.Length, lineCount = parsed.Split('\n').Length };
+            var links = new List<TMP_LinkInfo>();
+            if (m_isRichText)
+            {
+                int plainIndex = 0, pos = 0;
+                foreach (Match m in Regex.Matches(m_text, @"<link(?:=""?([^"">]*)""?)?>(.*?)</link>", RegexOptions.Singleline))
+                {
+                    plainIndex += TextMeasure.Strip(m_text.Substring(pos, m.Index - pos)).Length;
+                    var inner = TextMeasure.Strip(m.Groups[2].Value);
+                    links.Add(new TMP_LinkInfo
+                    {
+                        textComponent = this, id = m.Groups[1].Value, linkText = inner, hashCode = m.Groups[1].Value.GetHashCode(),
+                        linkIdFirstCharacterIndex = m.Groups[1].Index, linkIdLength = m.Groups[1].Length,
+                        linkTextfirstCharacterIndex = plainIndex, linkTextLength = inner.Length
+                    });
+                    plainIndex += inner.Length;
+                    pos = m.Index + m.Length;
+                }
+            }
+            info.linkInfo = links.ToArray();
+            info.linkCount = links.Count;
+            havePropertiesChanged = false;
+        }
+        public void UpdateMeshPadding() { }
+        public void UpdateVertexData() { }
+        public void UpdateFontAsset() { }
+        public virtual void ClearMesh() { }
+        public TMP_TextInfo GetTextInfo(string t) { var old = m_text; m_text = t; ForceMeshUpdate(); var r = info; m_text = old; info = null; return r; }
+    }
+
+    public class TextMeshProUGUI : TMP_Text, ILayoutElement
+    {
+        public virtual void CalculateLayoutInputHorizontal() { }
+        public virtual void CalculateLayoutInputVertical() { }
+    }
+
+    public class TextMeshPro : TMP_Text
+    {
+        public int sortingOrder { get => renderer.sortingOrder; set => renderer.sortingOrder = value; }
+        public int sortingLayerID { get => renderer.sortingLayerID; set => renderer.sortingLayerID = value; }
+        public new Renderer renderer => GetComponent<Renderer>() ?? gameObject.AddComponent<MeshRenderer>();
+    }
+
+    public static class TMP_TextUtilities
+    {
+        // Links are hit by the text's rect only: with no glyph positions, a point in the rect hits the first link.
+        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera)
+        {
+            if (text == null || text.textInfo.linkCount == 0) return -1;
+            return RectTransformUtility.RectangleContainsScreenPoint(text.rectTransform, position, camera) ? 0 : -1;
+        }
+        public static int FindIntersectingCharacter(TMP_Text text, Vector3 position, Camera camera, bool visibleOnly) => -1;
+        public static int FindIntersectingWord(TMP_Text text, Vector3 position, Camera camera) => -1;
+    }
+}
+
+namespace TMPro.SpriteAssetUtilities { internal static class UsingOnlyNamespace { } }
