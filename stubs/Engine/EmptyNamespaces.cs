@@ -61,3 +61,4 @@ namespace gprotobuf { internal static class UsingOnlyNamespace { } }
 namespace protocol.external { internal static class UsingOnlyNamespace { } }
 namespace protocol.net { internal static class UsingOnlyNamespace { } }
 namespace tip { internal static class UsingOnlyNamespace { } }
+namespace DG.Tweening.Plugins.Options { internal static class UsingOnlyNamespace { } }
