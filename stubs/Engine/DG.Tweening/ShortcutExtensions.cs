@@ -80,6 +80,16 @@ namespace DG.Tweening
             return new PathTweener(target, path, duration, pathType).SetTarget(target);
         }
 
+        public static Tweener DOColor(this UnityEngine.UI.Graphic target, Color endValue, float duration)
+        {
+            return DOTween.To(() => target.color, c => target.color = c, endValue, duration).SetTarget(target);
+        }
+
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+        {
+            return FloatTween(() => target.alpha, a => target.alpha = a, endValue, duration).SetTarget(target);
+        }
+
         /// <summary>Kills the running tweens made on this component; returns how many.</summary>
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
 
