@@ -44,6 +44,17 @@ namespace DG.Tweening.Core
         static TweenManager()
         {
             UnityEngine.EngineHost.FrameUpdate += Update;
+            UnityEngine.EngineHost.ResetHooks += Clear;
+        }
+
+        /// <summary>EngineHost.Reset drops every tween without callbacks.</summary>
+        private static void Clear()
+        {
+            foreach (var tween in s_Tweens)
+            {
+                tween.active = false;
+            }
+            s_Tweens.Clear();
         }
 
         internal static void Add(Tween tween) => s_Tweens.Add(tween);

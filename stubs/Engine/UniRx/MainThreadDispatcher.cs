@@ -1,6 +1,6 @@
 // Stand-in for UniRx's MainThreadDispatcher: the hidden behaviour that runs FromCoroutine's
 // coroutines, and the frame loop (EngineHost.FrameUpdate) that drives timers and hands work queued
-// from other threads to the main thread.
+// from other threads to the main thread. EngineHost.Reset drops pending timers and work.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -20,6 +20,11 @@ namespace UniRx
         static MainThreadDispatcher()
         {
             EngineHost.FrameUpdate += OnFrame;
+            EngineHost.ResetHooks += () =>
+            {
+                s_Tickers.Clear();
+                s_Queue.Clear();
+            };
         }
 
         internal static MainThreadDispatcher Instance
