@@ -33,7 +33,7 @@ public sealed class Proto_CS_EquipTierUp : pb::IMessage<Proto_CS_EquipTierUp>
   public static pbr::MessageDescriptor Descriptor {
     // Position of this type in the GameReflection descriptor's message list. It must match that
     // list's order, or reflection and JSON output describe the wrong type.
-    get { return global::GameReflection.Descriptor.MessageTypes[537]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[13]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -327,7 +327,7 @@ public sealed class Proto_SC_EquipTierUp : pb::IMessage<Proto_SC_EquipTierUp>
   [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
     // Index into the same descriptor list as the request; the same ordering rule holds.
-    get { return global::GameReflection.Descriptor.MessageTypes[538]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[14]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

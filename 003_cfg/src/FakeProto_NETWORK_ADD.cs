@@ -46,7 +46,7 @@ public sealed class Proto_SC_JobSwitch : IMessage<Proto_SC_JobSwitch>, IMessage,
   public static MessageDescriptor Descriptor
   {
     get
-    {return (MessageDescriptor) GameReflection.Descriptor.MessageTypes[401];}
+    {return (MessageDescriptor) GameReflection.Descriptor.MessageTypes[0];}
   }
 
   [DebuggerNonUserCode]
@@ -440,7 +440,7 @@ public sealed class Proto_CS_FlashSale : IMessage<Proto_CS_FlashSale>, IMessage,
   public static MessageDescriptor Descriptor
   {
     get
-    {return (MessageDescriptor) GameReflection.Descriptor.MessageTypes[402];}
+    {return (MessageDescriptor) GameReflection.Descriptor.MessageTypes[1];}
   }
 
   [DebuggerNonUserCode]

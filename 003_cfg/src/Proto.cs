@@ -4,7 +4,7 @@ using pbr = global::Google.Protobuf.Reflection;
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public sealed partial class Proto_SC_HundredLayerBattle : pb::IMessage<Proto_SC_HundredLayerBattle> {
+  public sealed partial class Proto_SC_HundredLayerBattle : pb::IMessage<Proto_SC_HundredLayerBattle>, pb::IBufferMessage {
     private pb::UnknownFieldSet _unknownFields;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -16,7 +16,7 @@ using pbr = global::Google.Protobuf.Reflection;
     public static pbr::MessageDescriptor Descriptor {
       // The index into the shared file descriptor's message list must match this message's
       // position in the schema; reordering messages in the schema shifts it.
-      get { return global::GameReflection.Descriptor.MessageTypes[514]; }
+      get { return global::GameReflection.Descriptor.MessageTypes[8]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -549,7 +549,7 @@ using pbr = global::Google.Protobuf.Reflection;
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
-  public sealed partial class Proto_CS_SkinLevelUp : pb::IMessage<Proto_CS_SkinLevelUp> {
+  public sealed partial class Proto_CS_SkinLevelUp : pb::IMessage<Proto_CS_SkinLevelUp>, pb::IBufferMessage {
     private pb::UnknownFieldSet _unknownFields;
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -560,7 +560,7 @@ using pbr = global::Google.Protobuf.Reflection;
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public static pbr::MessageDescriptor Descriptor {
       // Position in the same descriptor list as the message above, one place later.
-      get { return global::GameReflection.Descriptor.MessageTypes[515]; }
+      get { return global::GameReflection.Descriptor.MessageTypes[10]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -19,7 +19,7 @@ public sealed class Proto_CS_ItemUseEffect : pb::IMessage<Proto_CS_ItemUseEffect
   public static pbr::MessageDescriptor Descriptor {
     // 543 is this message's position among the message types of the generated file descriptor. It
     // must follow the order of messages there; the next two types use 544 and 545.
-    get { return global::GameReflection.Descriptor.MessageTypes[543]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[15]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -267,7 +267,7 @@ public sealed class Proto_SC_ItemUseEffect : pb::IMessage<Proto_SC_ItemUseEffect
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::GameReflection.Descriptor.MessageTypes[544]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[16]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -518,7 +518,7 @@ public sealed class Proto_OEquip : pb::IMessage<Proto_OEquip>, pb::IBufferMessag
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::GameReflection.Descriptor.MessageTypes[545]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[17]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

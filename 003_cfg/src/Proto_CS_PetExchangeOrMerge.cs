@@ -27,7 +27,7 @@ public sealed partial class Proto_CS_PetExchangeOrMerge : pb::IMessage<Proto_CS_
   public static pbr::MessageDescriptor Descriptor {
     // Must match this message's index in the generated descriptor, which is the entry directly
     // after the LoopyTrial reply.
-    get { return global::GameReflection.Descriptor.MessageTypes[526]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[12]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

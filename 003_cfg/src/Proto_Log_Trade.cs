@@ -19,7 +19,7 @@ public sealed class Proto_Log_Trade : pb::IMessage<Proto_Log_Trade>, pb::IBuffer
     public static pb::Reflection.MessageDescriptor Descriptor {
       // The index selects this type from the descriptor list of the generated reflection class, so
       // it must stay in step with the order of messages in that file.
-      get { return global::GameReflection.Descriptor.MessageTypes[494]; }
+      get { return global::GameReflection.Descriptor.MessageTypes[5]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -37,7 +37,7 @@ public sealed class Proto_S2S_Logs : pb::IMessage<Proto_S2S_Logs>
     // This is a position in the message list of GameReflection. It has to follow the order in
     // which that descriptor declares its messages, or reflection and JSON output describe the
     // wrong type.
-    get { return global::GameReflection.Descriptor.MessageTypes[496]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[6]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -452,7 +452,7 @@ public sealed class Proto_S2S_Select : pb::IMessage<Proto_S2S_Select>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    get { return global::GameReflection.Descriptor.MessageTypes[497]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[7]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -32,7 +32,7 @@ public sealed partial class Proto_SC_LoopyTrial : pb::IMessage<Proto_SC_LoopyTri
   public static pbr::MessageDescriptor Descriptor {
     // Index into the generated file descriptor's message list; it must match this message's
     // position there, or reflection and JSON output describe the wrong type.
-    get { return global::GameReflection.Descriptor.MessageTypes[525]; }
+    get { return global::GameReflection.Descriptor.MessageTypes[11]; }
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

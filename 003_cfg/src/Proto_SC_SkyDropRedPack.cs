@@ -19,7 +19,7 @@ public sealed class Proto_SC_SkyDropRedPack : IMessage<Proto_SC_SkyDropRedPack>,
     [GeneratedCode("protoc", null)]
     public static Google.Protobuf.Reflection.MessageDescriptor Descriptor {
         get {
-            return GameReflection.Descriptor.MessageTypes[560];
+            return GameReflection.Descriptor.MessageTypes[18];
         }
     }
     

@@ -111,7 +111,7 @@ namespace Proto {
     [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_CGYH_9")]
     PROTO_CURRENCY_CGYH_9 = 38,
     /// <summary>
-    /// Values run contiguously from 0 to 40; the fund entry breaks the run at 999.
+    /// Values run contiguously from 0 to 44; the fund entry breaks the run at 999.
     /// </summary>
     [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_TRUST_SCORE")]
     PROTO_CURRENCY_TRUST_SCORE = 39,
@@ -120,6 +120,14 @@ namespace Proto {
     /// </summary>
     [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_COLLECT_SCORE")]
     PROTO_CURRENCY_COLLECT_SCORE = 40,
+    [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_BIND_COIN")]
+    PROTO_CURRENCY_BIND_COIN = 41,
+    [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_BOUND_GOLD")]
+    PROTO_CURRENCY_BOUND_GOLD = 42,
+    [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_LAND_SCORE")]
+    PROTO_CURRENCY_LAND_SCORE = 43,
+    [Google.Protobuf.Reflection.OriginalNameAttribute("PROTO_CURRENCY_MINUTE")]
+    PROTO_CURRENCY_MINUTE = 44,
 
     /// <summary>
     /// 社团基金

@@ -27,9 +27,9 @@ namespace Proto
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
         public static pbr::MessageDescriptor Descriptor {
-            // Index 12 is this message's position in the file descriptor. Reordering messages in
+            // Index 0 is this message's position in the file descriptor. Reordering messages in
             // the schema changes the index, so it must match the regenerated reflection class.
-            get { return global::Proto.GameReflection.Descriptor.MessageTypes[12]; }
+            get { return global::Proto.GameReflection.Descriptor.MessageTypes[0]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

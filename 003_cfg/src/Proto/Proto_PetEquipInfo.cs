@@ -20,7 +20,7 @@ namespace Proto
         public static pbr::MessageDescriptor Descriptor {
             // Index 13 must match this message's position in the schema, just after
             // Proto_PetEquipAttr at 12.
-            get { return global::Proto.GameReflection.Descriptor.MessageTypes[13]; }
+            get { return global::Proto.GameReflection.Descriptor.MessageTypes[1]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
