@@ -133,7 +133,7 @@ public class Com_PetSkill : IUIGeneral
         var data = pet.data;
         // A copy is passed so that filling empty slots with unit magic does not change the pet's
         // own skill list.
-        var petSkills = SetPetSkillsData(new List<cfg.Common.Proto_TechData>(data.PetSkills), data.Tribe);//在这里修改技能栏信息
+        var petSkills = SetPetSkillsData(new List<Proto_TechData>(data.PetSkills), data.Tribe);//在这里修改技能栏信息
 
         for (int i = 0; i < petSkills.Count; i++)
         {
@@ -161,9 +161,9 @@ public class Com_PetSkill : IUIGeneral
     /// </summary>
     /// <param name="data"></param>
     /// <returns></returns>
-    private List<cfg.Common.Proto_TechData> SetPetSkillsData(List<cfg.Common.Proto_TechData> data, int tribe)
+    private List<Proto_TechData> SetPetSkillsData(List<Proto_TechData> data, int tribe)
     {
-        List<cfg.Common.Proto_TechData> list = new List<cfg.Common.Proto_TechData>();
+        List<Proto_TechData> list = new List<Proto_TechData>();
         for (int i = 0; i < data.Count; i++)
         {
             list.Add(data[i]);
@@ -175,7 +175,7 @@ public class Com_PetSkill : IUIGeneral
             {
                 if (magic.tribe == tribe)
                 {
-                    var petMagic = new cfg.Common.Proto_TechData();
+                    var petMagic = new Proto_TechData();
                     petMagic.SkillId = magic.skillId;
                     petMagic.Name = magic.name;
                     petMagic.Memo = magic.memo;

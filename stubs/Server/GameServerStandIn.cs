@@ -1,0 +1,136 @@
+// Stand-in for the game server, which is not rebuilt here: a plain loopback server that speaks the
+// framing NetManager uses (4-byte big-endian length, 4-byte big-endian LSSPROTO id, protobuf body),
+// answers what the start and login need, and lets the host and tests push any server message.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Google.Protobuf;
+
+public class GameServerStandIn : IDisposable
+{
+    readonly TcpListener m_Listener;
+    readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
+    readonly Dictionary<LSSPROTO, Func<byte[], IMessage>> m_Answers = new Dictionary<LSSPROTO, Func<byte[], IMessage>>();
+
+    /// <summary>Every request received, in order: its id and body.</summary>
+    public readonly List<KeyValuePair<LSSPROTO, byte[]>> Received = new List<KeyValuePair<LSSPROTO, byte[]>>();
+
+    /// <summary>The character the login query answers with.</summary>
+    public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
+
+    public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+
+    public GameServerStandIn(int port = 0)
+    {
+        m_Listener = new TcpListener(IPAddress.Loopback, port);
+        m_Listener.Start();
+        // Login: the character query is answered with the player's info; echo and delay tests
+        // are sent back as they came.
+        Answer(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, _ => Player);
+        Answer(LSSPROTO.LSSPROTO_ECHO_FUNC, body => Proto_SC_Echo.Parser.ParseFrom(body));
+        new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
+    }
+
+    /// <summary>Sets the reply sent back, under the same id, to each request of that id.</summary>
+    public void Answer(LSSPROTO id, Func<byte[], IMessage> reply) { lock (m_Answers) m_Answers[id] = reply; }
+
+    public void Push(LSSPROTO id, IMessage msg) => PushRaw(Frame(id, msg.ToByteArray()));
+
+    /// <summary>Sends bytes as they are to every client, frames or not.</summary>
+    public void PushRaw(byte[] bytes)
+    {
+        lock (m_Clients)
+            foreach (var c in m_Clients.ToArray())
+                try { c.Write(bytes, 0, bytes.Length); } catch (IOException) { m_Clients.Remove(c); }
+    }
+
+    /// <summary>Waits until at least count requests have come in.</summary>
+    public bool WaitReceived(int count, int timeoutMs = 5000)
+    {
+        var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+        while (DateTime.UtcNow < end)
+        {
+            lock (Received) if (Received.Count >= count) return true;
+            Thread.Sleep(5);
+        }
+        return false;
+    }
+
+    public int ClientCount { get { lock (m_Clients) return m_Clients.Count; } }
+
+    public static byte[] Frame(LSSPROTO id, byte[] body)
+    {
+        var frame = new byte[8 + body.Length];
+        WriteInt(frame, 0, body.Length + 4);
+        WriteInt(frame, 4, (int)id);
+        Buffer.BlockCopy(body, 0, frame, 8, body.Length);
+        return frame;
+    }
+
+    void AcceptLoop()
+    {
+        try
+        {
+            while (true)
+            {
+                var client = m_Listener.AcceptTcpClient();
+                var stream = client.GetStream();
+                lock (m_Clients) m_Clients.Add(stream);
+                new Thread(() => ReadLoop(stream)) { IsBackground = true }.Start();
+            }
+        }
+        catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
+    }
+
+    void ReadLoop(NetworkStream stream)
+    {
+        var head = new byte[8];
+        try
+        {
+            while (ReadFully(stream, head))
+            {
+                int length = ReadInt(head, 0);
+                if (length < 4 || length > NetManager.MaxFrame) break;
+                var body = new byte[length - 4];
+                if (!ReadFully(stream, body)) break;
+                var id = (LSSPROTO)ReadInt(head, 4);
+                lock (Received) Received.Add(new KeyValuePair<LSSPROTO, byte[]>(id, body));
+                Func<byte[], IMessage> reply;
+                lock (m_Answers) m_Answers.TryGetValue(id, out reply);
+                if (reply != null)
+                {
+                    var frame = Frame(id, reply(body).ToByteArray());
+                    lock (m_Clients) stream.Write(frame, 0, frame.Length);
+                }
+            }
+        }
+        catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidProtocolBufferException) { }
+        lock (m_Clients) m_Clients.Remove(stream);
+        stream.Close();
+    }
+
+    static bool ReadFully(Stream stream, byte[] buffer)
+    {
+        int read = 0;
+        while (read < buffer.Length)
+        {
+            int n = stream.Read(buffer, read, buffer.Length - read);
+            if (n <= 0) return false;
+            read += n;
+        }
+        return true;
+    }
+
+    static void WriteInt(byte[] b, int o, int v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
+
+    static int ReadInt(byte[] b, int o) => (b[o] << 24) | (b[o + 1] << 16) | (b[o + 2] << 8) | b[o + 3];
+
+    public void Dispose()
+    {
+        m_Listener.Stop();
+        lock (m_Clients) { foreach (var c in m_Clients) c.Close(); m_Clients.Clear(); }
+    }
+}
