@@ -340,6 +340,28 @@ namespace cfg
                             TbWorldBossBaseConfig?.TranslateText(translator);
                             TbSkyDropRedPackListConfig?.TranslateText(translator);
                             TbSkyDropRedPackPoolConfig?.TranslateText(translator);
+                            TbBaseRuneConfig?.TranslateText(translator);
+                            TbBlockDropItemConfig?.TranslateText(translator);
+                            TbCSLandBoosFighterConfig?.TranslateText(translator);
+                            TbCSLandBoosNpcConfig?.TranslateText(translator);
+                            TbDismantleEquipmentConfig?.TranslateText(translator);
+                            TbEquipGroupTierUpConfig?.TranslateText(translator);
+                            TbEquipPowerUpTypenameConfig?.TranslateText(translator);
+                            TbEquipSuitBlackConfig?.TranslateText(translator);
+                            TbEquipSuitConfig?.TranslateText(translator);
+                            TbPetCollectBookBondConfig?.TranslateText(translator);
+                            TbPetCollectBookListConfig?.TranslateText(translator);
+                            TbPetRideActivitConfig?.TranslateText(translator);
+                            TbPetRideUpgradeConfig?.TranslateText(translator);
+                            TbPetUpStarBaseConfig?.TranslateText(translator);
+                            TbPetUpStarCountConfig?.TranslateText(translator);
+                            TbPetUpStarMabyConfig?.TranslateText(translator);
+                            TbRoleHaloLevelConfig?.TranslateText(translator);
+                            TbRuneConfig?.TranslateText(translator);
+                            TbRunePowerConfig?.TranslateText(translator);
+                            TbRuneTypeGroup?.TranslateText(translator);
+                            TbSkyDropGiftBaseConfig?.TranslateText(translator);
+                            TbUniversalWarpTypenameConfig?.TranslateText(translator);
         }
         /// <summary>
         /// Loads the table on first use and keeps it in the TbStudySkillConfig field. Later calls

@@ -987,6 +987,28 @@ namespace cfg
             TbWorldBossBaseConfig = null;
             TbSkyDropRedPackListConfig = null;
             TbSkyDropRedPackPoolConfig = null;
+            TbBaseRuneConfig = null;
+            TbBlockDropItemConfig = null;
+            TbCSLandBoosFighterConfig = null;
+            TbCSLandBoosNpcConfig = null;
+            TbDismantleEquipmentConfig = null;
+            TbEquipGroupTierUpConfig = null;
+            TbEquipPowerUpTypenameConfig = null;
+            TbEquipSuitBlackConfig = null;
+            TbEquipSuitConfig = null;
+            TbPetCollectBookBondConfig = null;
+            TbPetCollectBookListConfig = null;
+            TbPetRideActivitConfig = null;
+            TbPetRideUpgradeConfig = null;
+            TbPetUpStarBaseConfig = null;
+            TbPetUpStarCountConfig = null;
+            TbPetUpStarMabyConfig = null;
+            TbRoleHaloLevelConfig = null;
+            TbRuneConfig = null;
+            TbRunePowerConfig = null;
+            TbRuneTypeGroup = null;
+            TbSkyDropGiftBaseConfig = null;
+            TbUniversalWarpTypenameConfig = null;
         }
     }
 }

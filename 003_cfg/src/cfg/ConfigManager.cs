@@ -692,6 +692,50 @@ namespace cfg
 
 	protected Activity.TbSkyDropRedPackPoolConfig TbSkyDropRedPackPoolConfig;
 
+	protected Item.TbBaseRuneConfig TbBaseRuneConfig;
+
+	protected Item.TbBlockDropItemConfig TbBlockDropItemConfig;
+
+	protected Boos.TbCSLandBoosFighterConfig TbCSLandBoosFighterConfig;
+
+	protected Boos.TbCSLandBoosNpcConfig TbCSLandBoosNpcConfig;
+
+	protected Item.TbDismantleEquipmentConfig TbDismantleEquipmentConfig;
+
+	protected Item.TbEquipGroupTierUpConfig TbEquipGroupTierUpConfig;
+
+	protected Item.TbEquipPowerUpTypenameConfig TbEquipPowerUpTypenameConfig;
+
+	protected Item.TbEquipSuitBlackConfig TbEquipSuitBlackConfig;
+
+	protected Item.TbEquipSuitConfig TbEquipSuitConfig;
+
+	protected Pet.TbPetCollectBookBondConfig TbPetCollectBookBondConfig;
+
+	protected Pet.TbPetCollectBookListConfig TbPetCollectBookListConfig;
+
+	protected Pet.TbPetRideActivitConfig TbPetRideActivitConfig;
+
+	protected Pet.TbPetRideUpgradeConfig TbPetRideUpgradeConfig;
+
+	protected Pet.TbPetUpStarBaseConfig TbPetUpStarBaseConfig;
+
+	protected Pet.TbPetUpStarCountConfig TbPetUpStarCountConfig;
+
+	protected Pet.TbPetUpStarMabyConfig TbPetUpStarMabyConfig;
+
+	protected Other.TbRoleHaloLevelConfig TbRoleHaloLevelConfig;
+
+	protected Item.TbRuneConfig TbRuneConfig;
+
+	protected Item.TbRunePowerConfig TbRunePowerConfig;
+
+	protected Item.TbRuneTypeGroup TbRuneTypeGroup;
+
+	protected Activity.TbSkyDropGiftBaseConfig TbSkyDropGiftBaseConfig;
+
+	protected Other.TbUniversalWarpTypenameConfig TbUniversalWarpTypenameConfig;
+
         /// <summary>
         /// Loader state is private, unlike the tables, so only this class can change how and where
         /// the tables are read. The field starts as null until it is assigned.

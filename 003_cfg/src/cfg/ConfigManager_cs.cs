@@ -1161,5 +1161,379 @@ namespace cfg
             TbPetExchangeConfig = new cfg.Pet.TbPetExchangeConfig(buf);
             return TbPetExchangeConfig;
         }
+        // ---- TbBaseRuneConfig ----
+
+        /// <summary>获取 TbBaseRuneConfig 配置</summary>
+        public cfg.Item.TbBaseRuneConfig GetTbBaseRuneConfig()
+        {
+            if (TbBaseRuneConfig != null)
+            {
+                return TbBaseRuneConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbbaseruneconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbBaseRuneConfig = new cfg.Item.TbBaseRuneConfig(buf);
+            return TbBaseRuneConfig;
+        }
+        // ---- TbBlockDropItemConfig ----
+
+        /// <summary>获取 TbBlockDropItemConfig 配置</summary>
+        public cfg.Item.TbBlockDropItemConfig GetTbBlockDropItemConfig()
+        {
+            if (TbBlockDropItemConfig != null)
+            {
+                return TbBlockDropItemConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbblockdropitemconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbBlockDropItemConfig = new cfg.Item.TbBlockDropItemConfig(buf);
+            return TbBlockDropItemConfig;
+        }
+        // ---- TbCSLandBoosFighterConfig ----
+
+        /// <summary>获取 TbCSLandBoosFighterConfig 配置</summary>
+        public cfg.Boos.TbCSLandBoosFighterConfig GetTbCSLandBoosFighterConfig()
+        {
+            if (TbCSLandBoosFighterConfig != null)
+            {
+                return TbCSLandBoosFighterConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("boos_tbcslandboosfighterconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbCSLandBoosFighterConfig = new cfg.Boos.TbCSLandBoosFighterConfig(buf);
+            return TbCSLandBoosFighterConfig;
+        }
+        // ---- TbCSLandBoosNpcConfig ----
+
+        /// <summary>获取 TbCSLandBoosNpcConfig 配置</summary>
+        public cfg.Boos.TbCSLandBoosNpcConfig GetTbCSLandBoosNpcConfig()
+        {
+            if (TbCSLandBoosNpcConfig != null)
+            {
+                return TbCSLandBoosNpcConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("boos_tbcslandboosnpcconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbCSLandBoosNpcConfig = new cfg.Boos.TbCSLandBoosNpcConfig(buf);
+            return TbCSLandBoosNpcConfig;
+        }
+        // ---- TbDismantleEquipmentConfig ----
+
+        /// <summary>获取 TbDismantleEquipmentConfig 配置</summary>
+        public cfg.Item.TbDismantleEquipmentConfig GetTbDismantleEquipmentConfig()
+        {
+            if (TbDismantleEquipmentConfig != null)
+            {
+                return TbDismantleEquipmentConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbdismantleequipmentconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbDismantleEquipmentConfig = new cfg.Item.TbDismantleEquipmentConfig(buf);
+            return TbDismantleEquipmentConfig;
+        }
+        // ---- TbEquipGroupTierUpConfig ----
+
+        /// <summary>获取 TbEquipGroupTierUpConfig 配置</summary>
+        public cfg.Item.TbEquipGroupTierUpConfig GetTbEquipGroupTierUpConfig()
+        {
+            if (TbEquipGroupTierUpConfig != null)
+            {
+                return TbEquipGroupTierUpConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequipgrouptierupconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipGroupTierUpConfig = new cfg.Item.TbEquipGroupTierUpConfig(buf);
+            return TbEquipGroupTierUpConfig;
+        }
+        // ---- TbEquipPowerUpTypenameConfig ----
+
+        /// <summary>获取 TbEquipPowerUpTypenameConfig 配置</summary>
+        public cfg.Item.TbEquipPowerUpTypenameConfig GetTbEquipPowerUpTypenameConfig()
+        {
+            if (TbEquipPowerUpTypenameConfig != null)
+            {
+                return TbEquipPowerUpTypenameConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequippoweruptypenameconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipPowerUpTypenameConfig = new cfg.Item.TbEquipPowerUpTypenameConfig(buf);
+            return TbEquipPowerUpTypenameConfig;
+        }
+        // ---- TbEquipSuitBlackConfig ----
+
+        /// <summary>获取 TbEquipSuitBlackConfig 配置</summary>
+        public cfg.Item.TbEquipSuitBlackConfig GetTbEquipSuitBlackConfig()
+        {
+            if (TbEquipSuitBlackConfig != null)
+            {
+                return TbEquipSuitBlackConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequipsuitblackconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipSuitBlackConfig = new cfg.Item.TbEquipSuitBlackConfig(buf);
+            return TbEquipSuitBlackConfig;
+        }
+        // ---- TbEquipSuitConfig ----
+
+        /// <summary>获取 TbEquipSuitConfig 配置</summary>
+        public cfg.Item.TbEquipSuitConfig GetTbEquipSuitConfig()
+        {
+            if (TbEquipSuitConfig != null)
+            {
+                return TbEquipSuitConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequipsuitconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipSuitConfig = new cfg.Item.TbEquipSuitConfig(buf);
+            return TbEquipSuitConfig;
+        }
+        // ---- TbPetCollectBookBondConfig ----
+
+        /// <summary>获取 TbPetCollectBookBondConfig 配置</summary>
+        public cfg.Pet.TbPetCollectBookBondConfig GetTbPetCollectBookBondConfig()
+        {
+            if (TbPetCollectBookBondConfig != null)
+            {
+                return TbPetCollectBookBondConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetcollectbookbondconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetCollectBookBondConfig = new cfg.Pet.TbPetCollectBookBondConfig(buf);
+            return TbPetCollectBookBondConfig;
+        }
+        // ---- TbPetCollectBookListConfig ----
+
+        /// <summary>获取 TbPetCollectBookListConfig 配置</summary>
+        public cfg.Pet.TbPetCollectBookListConfig GetTbPetCollectBookListConfig()
+        {
+            if (TbPetCollectBookListConfig != null)
+            {
+                return TbPetCollectBookListConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetcollectbooklistconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetCollectBookListConfig = new cfg.Pet.TbPetCollectBookListConfig(buf);
+            return TbPetCollectBookListConfig;
+        }
+        // ---- TbPetRideActivitConfig ----
+
+        /// <summary>获取 TbPetRideActivitConfig 配置</summary>
+        public cfg.Pet.TbPetRideActivitConfig GetTbPetRideActivitConfig()
+        {
+            if (TbPetRideActivitConfig != null)
+            {
+                return TbPetRideActivitConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetrideactivitconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetRideActivitConfig = new cfg.Pet.TbPetRideActivitConfig(buf);
+            return TbPetRideActivitConfig;
+        }
+        // ---- TbPetRideUpgradeConfig ----
+
+        /// <summary>获取 TbPetRideUpgradeConfig 配置</summary>
+        public cfg.Pet.TbPetRideUpgradeConfig GetTbPetRideUpgradeConfig()
+        {
+            if (TbPetRideUpgradeConfig != null)
+            {
+                return TbPetRideUpgradeConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetrideupgradeconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetRideUpgradeConfig = new cfg.Pet.TbPetRideUpgradeConfig(buf);
+            return TbPetRideUpgradeConfig;
+        }
+        // ---- TbPetUpStarBaseConfig ----
+
+        /// <summary>获取 TbPetUpStarBaseConfig 配置</summary>
+        public cfg.Pet.TbPetUpStarBaseConfig GetTbPetUpStarBaseConfig()
+        {
+            if (TbPetUpStarBaseConfig != null)
+            {
+                return TbPetUpStarBaseConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetupstarbaseconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetUpStarBaseConfig = new cfg.Pet.TbPetUpStarBaseConfig(buf);
+            return TbPetUpStarBaseConfig;
+        }
+        // ---- TbPetUpStarCountConfig ----
+
+        /// <summary>获取 TbPetUpStarCountConfig 配置</summary>
+        public cfg.Pet.TbPetUpStarCountConfig GetTbPetUpStarCountConfig()
+        {
+            if (TbPetUpStarCountConfig != null)
+            {
+                return TbPetUpStarCountConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetupstarcountconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetUpStarCountConfig = new cfg.Pet.TbPetUpStarCountConfig(buf);
+            return TbPetUpStarCountConfig;
+        }
+        // ---- TbPetUpStarMabyConfig ----
+
+        /// <summary>获取 TbPetUpStarMabyConfig 配置</summary>
+        public cfg.Pet.TbPetUpStarMabyConfig GetTbPetUpStarMabyConfig()
+        {
+            if (TbPetUpStarMabyConfig != null)
+            {
+                return TbPetUpStarMabyConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetupstarmabyconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetUpStarMabyConfig = new cfg.Pet.TbPetUpStarMabyConfig(buf);
+            return TbPetUpStarMabyConfig;
+        }
+        // ---- TbRoleHaloLevelConfig ----
+
+        /// <summary>获取 TbRoleHaloLevelConfig 配置</summary>
+        public cfg.Other.TbRoleHaloLevelConfig GetTbRoleHaloLevelConfig()
+        {
+            if (TbRoleHaloLevelConfig != null)
+            {
+                return TbRoleHaloLevelConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("other_tbrolehalolevelconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbRoleHaloLevelConfig = new cfg.Other.TbRoleHaloLevelConfig(buf);
+            return TbRoleHaloLevelConfig;
+        }
+        // ---- TbRuneConfig ----
+
+        /// <summary>获取 TbRuneConfig 配置</summary>
+        public cfg.Item.TbRuneConfig GetTbRuneConfig()
+        {
+            if (TbRuneConfig != null)
+            {
+                return TbRuneConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbruneconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbRuneConfig = new cfg.Item.TbRuneConfig(buf);
+            return TbRuneConfig;
+        }
+        // ---- TbRunePowerConfig ----
+
+        /// <summary>获取 TbRunePowerConfig 配置</summary>
+        public cfg.Item.TbRunePowerConfig GetTbRunePowerConfig()
+        {
+            if (TbRunePowerConfig != null)
+            {
+                return TbRunePowerConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbrunepowerconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbRunePowerConfig = new cfg.Item.TbRunePowerConfig(buf);
+            return TbRunePowerConfig;
+        }
+        // ---- TbRuneTypeGroup ----
+
+        /// <summary>获取 TbRuneTypeGroup 配置</summary>
+        public cfg.Item.TbRuneTypeGroup GetTbRuneTypeGroup()
+        {
+            if (TbRuneTypeGroup != null)
+            {
+                return TbRuneTypeGroup;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbrunetypegroup");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbRuneTypeGroup = new cfg.Item.TbRuneTypeGroup(buf);
+            return TbRuneTypeGroup;
+        }
+        // ---- TbSkyDropGiftBaseConfig ----
+
+        /// <summary>获取 TbSkyDropGiftBaseConfig 配置</summary>
+        public cfg.Activity.TbSkyDropGiftBaseConfig GetTbSkyDropGiftBaseConfig()
+        {
+            if (TbSkyDropGiftBaseConfig != null)
+            {
+                return TbSkyDropGiftBaseConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("activity_tbskydropgiftbaseconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbSkyDropGiftBaseConfig = new cfg.Activity.TbSkyDropGiftBaseConfig(buf);
+            return TbSkyDropGiftBaseConfig;
+        }
+        // ---- TbUniversalWarpTypenameConfig ----
+
+        /// <summary>获取 TbUniversalWarpTypenameConfig 配置</summary>
+        public cfg.Other.TbUniversalWarpTypenameConfig GetTbUniversalWarpTypenameConfig()
+        {
+            if (TbUniversalWarpTypenameConfig != null)
+            {
+                return TbUniversalWarpTypenameConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("other_tbuniversalwarptypenameconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbUniversalWarpTypenameConfig = new cfg.Other.TbUniversalWarpTypenameConfig(buf);
+            return TbUniversalWarpTypenameConfig;
+        }
     }
 }
