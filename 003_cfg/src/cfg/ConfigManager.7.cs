@@ -115,7 +115,7 @@ namespace cfg
         {
             HeaddressFrameConfig config;
             //如果字典为空，则初始化
-            if (dicHeaddressConfig == null)
+            if (dicHeaddressConfig == null || dicHeaddressConfig.Count == 0)
             {
                 dicHeaddressConfig = new Dictionary<uint, HeaddressFrameConfig>();
                 TbHeaddressFrameConfig configTable = GetTbHeaddressFrameConfig();
