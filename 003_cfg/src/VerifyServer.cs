@@ -1,0 +1,11 @@
+/// <summary>
+/// The account service that checks accounts and passwords (login, register, change password)
+/// before a game server is chosen; DataCenterHotfix.verifyServer.
+/// </summary>
+public class VerifyServer
+{
+    public string host;
+    public int port;
+
+    public string Url => $"http://{host}:{port}/";
+}
