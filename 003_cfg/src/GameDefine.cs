@@ -54,6 +54,7 @@ public enum ECameraPPU
 public enum EInnerUpdateState
 {
     WaitDownLoad = 0,
+    None = WaitDownLoad,
     DownLoading = 1,
     PauseDownLoading = 2,
     Decompressing = 3,
