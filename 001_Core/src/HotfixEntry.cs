@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// The hotfix side's start: Launcher.startGame calls Start once this assembly is loaded. It
+/// installs the UI loaders, builds the UI root and layers, creates the game manager and hooks the
+/// hotfix side's beats to MoliEntry's frame calls, then opens the first screen.
+/// </summary>
+public static class HotfixEntry
+{
+    public static void Start()
+    {
+        Debug.Log("HotfixEntry.Start");
+        InitUI();
+        GameManagerHotfix gameManager = GameManagerHotfix.instance;
+    }
+
+    /// <summary>
+    /// UIBaseConfiger loads views through ResourceManager; the UI root holds one canvas a layer.
+    /// </summary>
+    public static void InitUI()
+    {
+        UIBaseConfiger.AssetLoader = ResourceManager.Instance.LoadAssetAsync;
+        UIBaseConfiger.AssetDisposer = ResourceManager.Instance.DisposeAsset;
+        UIBaseConfiger.AssetLoadHandleRemover = ResourceManager.Instance.RemoveAssetLoadHandle;
+        UIManager.Init();
+    }
+
+    public static void Update()
+    {
+        Timer.Update(Time.deltaTime, Time.unscaledDeltaTime);
+        UIManager.CheckResolution();
+        EventCenter.Instance.UpdateBeat.Dispatch();
+        UIBaseConfiger.UpdateBeat.Dispatch(Time.deltaTime);
+    }
+
+    public static void FixedUpdate()
+    {
+        EventCenter.Instance.FixedUpdateBeat.Dispatch();
+    }
+
+    public static void LateUpdate()
+    {
+        EventCenter.Instance.LateUpdateBeat.Dispatch();
+    }
+}
