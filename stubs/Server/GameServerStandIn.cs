@@ -82,7 +82,7 @@ public class GameServerStandIn : IDisposable
                 new Thread(() => ReadLoop(stream)) { IsBackground = true }.Start();
             }
         }
-        catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
+        catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException) { }
     }
 
     void ReadLoop(NetworkStream stream)
