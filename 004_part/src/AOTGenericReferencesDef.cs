@@ -31,7 +31,7 @@ public class AOTGenericReferencesDef : MonoBehaviour
 
 	private Ping ping;
 
-    public static void Init(object obj,bool bl)
+    public static void Init(object obj = null, bool bl = false)
     {
 		// A node is built with a dummy id and default value only to reference the generic
 		// Dijkstra.NET methods.
