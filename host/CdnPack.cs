@@ -22,7 +22,7 @@ static class CdnPack
         }
         structure.SaveData(Path.Combine(folder, "filestructure.bin"), false, false);
 
-        var package = new AssetVersion(Path.Combine(System.AppContext.BaseDirectory, "Resources", "version.bin"));
+        var package = GameManager.softInfo;
         package.assetVersion = assetVersion;
         package.Save(Path.Combine(folder, "version.bin"));
         System.Console.WriteLine($"packed {structure.dicOriginalFiles.Count} files, asset version {assetVersion}");

@@ -18,7 +18,7 @@ namespace MoliAssembly
 
         public static void Start(Action startGame)
         {
-            Log.Debug("MoliEntry.Start: checking for updates");
+            Log.Debug("Launcher.Start -> MoliEntry.Start: checking for updates");
             UpdateManager.Instance.CheckUpdate(ok =>
             {
                 Log.Debug(string.Format("Update check finished: {0}, asset version {1}", ok, GameManager.curAssetVersion?.assetVersion));

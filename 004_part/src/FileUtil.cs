@@ -31,9 +31,10 @@ public static class FileUtil
     public static byte[] LoadBytesFromHotfixOrResources(string path)
     {
         var assetFile = AssetPath + "/" + path;
-        if (File.Exists(assetFile))
-            return File.ReadAllBytes(assetFile);
-        return LoadBytesFromResources(path);
+        var bytes = File.Exists(assetFile) ? File.ReadAllBytes(assetFile) : LoadBytesFromResources(path);
+        if (bytes != null)
+            Log.Debug(string.Format("Loaded {0} ({1} bytes)", path, bytes.Length));
+        return bytes;
     }
 
     /// <summary> A binary resource of the package (a TextAsset), by its path with or without extension. </summary>
