@@ -630,6 +630,7 @@ public enum AutoSelectMode
 public enum AutoSkillEvent
 {
   AutoSkillDataChange,
+  ResetData,
 }
 public enum AvailableHotKey
 {

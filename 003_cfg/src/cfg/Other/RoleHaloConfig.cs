@@ -14,6 +14,7 @@ public sealed class RoleHaloConfig :  Bright.Config.BeanBase
 		Icon = _buf.ReadInt();
 		Name = _buf.ReadString();
 		Memo = _buf.ReadString();
+		ActiveCost = cfg.Award_s.DeserializeAward_s(_buf);
 	}
 
 	public static RoleHaloConfig DeserializeRoleHaloConfig(Bright.Serialization.ByteBuf _buf)
@@ -27,12 +28,14 @@ public sealed class RoleHaloConfig :  Bright.Config.BeanBase
 	public int Icon { get; private set; }
 	public string Name { get; private set; }
 	public string Memo { get; private set; }
+	public cfg.Award_s ActiveCost { get; private set; }
 
 	public const int __ID__ = -773625198;
 	public override int GetTypeId() => __ID__;
 
 	public  void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
 	{
+		ActiveCost?.Resolve(_tables);
 	}
 
 	/// <summary>
@@ -51,6 +54,7 @@ public sealed class RoleHaloConfig :  Bright.Config.BeanBase
 		+ "Icon:" + Icon + ","
 		+ "Name:" + Name + ","
 		+ "Memo:" + Memo + ","
+		+ "ActiveCost:" + ActiveCost + ","
 		+ "}";
 	}
 }
