@@ -5,20 +5,6 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 
 /// <summary>
-/// Events of the login screens (LoginPanel, SelectServerPanel).
-/// </summary>
-public enum LOGIN_TYPE_EVENT
-{
-    UPDATE_ACCOUNT = 0,
-    CLOSE_LOGIN = 1,
-    LOGIN_MAIN = 2,
-    LOGIN_REGISTER = 3,
-    LOGIN_CHANGE_PASSWD = 4,
-    SELECT_SERVER_CLOSE = 5,
-    SERVER_SELECT = 6,
-}
-
-/// <summary>
 /// Account sign-in: checks the account with the account service (NetManager's web requests),
 /// keeps the account's roles and the server list in DataCenterHotfix, lets the player pick a
 /// server, then connects NetManager to it and enters the game.
@@ -241,12 +227,15 @@ public class LoginManager : Manager<LoginManager>
         m_LoadingTimeout = timeout;
         m_LoadingTimer = Timer.Create(OnLoadingTimeout, time, 1);
         m_LoadingTimer.Start();
+        OnEvent.Dispatch(LOGIN_TYPE_EVENT.LOADING, msg);
     }
 
     public bool IsLoading => m_LoadingTimer != null;
 
     public void CloseLoading()
     {
+        if (m_LoadingTimer != null)
+            OnEvent?.Dispatch(LOGIN_TYPE_EVENT.CLOSE_LOADING, null);
         m_LoadingTimer?.Destroy();
         m_LoadingTimer = null;
         m_LoadingTimeout = null;
