@@ -15,4 +15,12 @@ public class CustomToggle : Toggle
     {
         SetIsOnWithoutNotify(value);
     }
+
+    /// <summary>Writes the toggle's label (its text child).</summary>
+    public void SetTitle(string title)
+    {
+        var label = GetComponentInChildren<TMPro.TextMeshProUGUI>(true);
+        if (label != null)
+            label.text = title;
+    }
 }

@@ -184,19 +184,25 @@ public class LoginManager : Manager<LoginManager>
         }
         PlayerDataHolder.accountId = roles[0].cdkey;
         PlayerDataHolder.accountPwd = roles[0].pass;
-        OpenLoading(5, "服务器连接超时,请重试", null);
-        Manager<NetManager>.Instance.Connect(server.host, server.port, OnConnectCallback);
+        OnConnectCallback(Manager<NetManager>.Instance.Connect(server.host, server.port, server.serverid));
     }
 
+    /// <summary>
+    /// Connected: the role is announced to the game server (which answers with the role it lets
+    /// in), the login screens close and the game begins.
+    /// </summary>
     private void OnConnectCallback(bool flg)
     {
-        CloseLoading();
         if (!flg)
         {
             stopwatch.Stop();
             Manager<NotifyManager>.Instance.Tip("服务器连接超时,请重试", false);
             return;
         }
+        var msg = new Proto_CS_SelectPlayerNo();
+        msg.Cdkey = PlayerDataHolder.accountId;
+        msg.Pass = PlayerDataHolder.accountPwd;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, msg);
         Manager<NetManager>.Instance.IsClientLogin = true;
         stopwatch.Stop();
         OnEvent.Dispatch(LOGIN_TYPE_EVENT.CLOSE_LOGIN, null);

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Google.Protobuf;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -60,13 +64,18 @@ public class NetManager : Manager<NetManager>
         m_Lost = false;
         var client = m_Client;
         new Thread(() => ReadLoop(client)) { IsBackground = true, Name = "NetManager" }.Start();
+        StartPump();
+        return true;
+    }
+
+    void StartPump()
+    {
         if (m_Pump == null)
         {
             m_Pump = new GameObject("NetManager");
             m_Pump.AddComponent<NetManagerBehaviour>();
             UnityEngine.Object.DontDestroyOnLoad(m_Pump);
         }
-        return true;
     }
 
     /// <summary>Connects again to the last server; on success every manager is told.</summary>
@@ -132,6 +141,16 @@ public class NetManager : Manager<NetManager>
     /// </summary>
     public void Dispatch()
     {
+        while (true)
+        {
+            Action answer;
+            lock (m_WebAnswers)
+            {
+                if (m_WebAnswers.Count == 0) break;
+                answer = m_WebAnswers.Dequeue();
+            }
+            answer();
+        }
         while (true)
         {
             KeyValuePair<LSSPROTO, byte[]> item;
@@ -215,15 +234,66 @@ public class NetManager : Manager<NetManager>
 
     public int GetZoneId() => m_ZoneId;
 
-    /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>
-    public string GetTel(int type) => m_Tels.TryGetValue(type, out var tel) ? tel : "";
+    #region web
+    readonly Queue<Action> m_WebAnswers = new Queue<Action>();
+    static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+    Dictionary<string, Dictionary<string, string>> m_WWWForm;
 
-    public void SetTel(int type, string tel) => m_Tels[type] = tel;
+    /// <summary>
+    /// Starts the next web request of the given kind: "head" holds its type and zone, the caller
+    /// fills "data"; SendWeb sends it.
+    /// </summary>
+    public Dictionary<string, Dictionary<string, string>> GetWWWFrom(string type)
+    {
+        m_WWWForm = new Dictionary<string, Dictionary<string, string>>
+        {
+            ["head"] = new Dictionary<string, string> { ["type"] = type, ["zone"] = m_ZoneId.ToString() },
+            ["data"] = new Dictionary<string, string>(),
+        };
+        return m_WWWForm;
+    }
+
+    /// <summary>
+    /// Posts the form as JSON to the web service (GameSetting.ServerUrl) and hands (ok, answer
+    /// text) to callback, on the frame loop when onMainThread is set.
+    /// </summary>
+    public void SendWeb(Action<bool, string> callback = null, bool onMainThread = false)
+    {
+        var body = JsonConvert.SerializeObject(m_WWWForm);
+        m_WWWForm = null;
+        var url = GameSetting.Instance.ServerUrl;
+        if (!url.Contains("://")) url = "http://" + url;
+        if (onMainThread) StartPump();
+        s_Http.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json")).ContinueWith(t =>
+        {
+            bool ok = t.Status == TaskStatus.RanToCompletion && t.Result.IsSuccessStatusCode;
+            string text = ok ? t.Result.Content.ReadAsStringAsync().Result : "";
+            if (callback == null) return;
+            if (!onMainThread) callback(ok, text);
+            else lock (m_WebAnswers) m_WebAnswers.Enqueue(() => callback(ok, text));
+        });
+    }
+
+    /// <summary>Asks the web service to text a check code of the given kind to tel.</summary>
+    public void SendCode(MessageCode type, string tel, string uid, Action<bool, string> callback)
+    {
+        var form = GetWWWFrom("验证码");
+        form["data"]["code"] = ((int)type).ToString();
+        form["data"]["tel"] = tel;
+        form["data"]["uid"] = uid;
+        SendWeb(callback, true);
+    }
+    #endregion
+
+    /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>
+    public string GetTel(MessageCode type) => m_Tels.TryGetValue((int)type, out var tel) ? tel : "";
+
+    public void SetTel(MessageCode type, string tel) => m_Tels[(int)type] = tel;
 
     /// <summary>Unix time before which no new code may be asked for this number and kind.</summary>
-    public long GetTelCodeTime(string tel, int type) => m_TelCodeTimes.TryGetValue(type + ":" + tel, out var t) ? t : 0;
+    public long GetTelCodeTime(string tel, MessageCode type) => m_TelCodeTimes.TryGetValue((int)type + ":" + tel, out var t) ? t : 0;
 
-    public void SetTelCodeTime(string tel, int type, long time) => m_TelCodeTimes[type + ":" + tel] = time;
+    public void SetTelCodeTime(string tel, MessageCode type, long time) => m_TelCodeTimes[(int)type + ":" + tel] = time;
 
     protected override void OnDisConnect()
     {

@@ -31,6 +31,8 @@ public class GameServerStandIn : IDisposable
         // are sent back as they came.
         Answer(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, _ => Player);
         Answer(LSSPROTO.LSSPROTO_ECHO_FUNC, body => Proto_SC_Echo.Parser.ParseFrom(body));
+        // Entering with a role: the role the account service handed out is let in as it is named.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
