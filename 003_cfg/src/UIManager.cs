@@ -67,9 +67,11 @@ public static class UIManager
             eventObj.AddComponent<StandaloneInputModule>();
         }
 
-        foreach (EUILayer layer in new[] { EUILayer.Invalid, EUILayer.Lowest, EUILayer.Root, EUILayer.Bottom, EUILayer.Normal, EUILayer.Popup, EUILayer.Top })
+        string[] layerNames = { "Invalid", "Lowest", "Root", "Bottom", "Normal", "Popup", "Top" };
+        foreach (string layerName in layerNames)
         {
-            GameObject layerObj = new GameObject(layer.ToString(), typeof(RectTransform));
+            EUILayer layer = (EUILayer)Enum.Parse(typeof(EUILayer), layerName);
+            GameObject layerObj = new GameObject(layerName, typeof(RectTransform));
             RectTransform rect = layerObj.transform as RectTransform;
             rect.SetParent(canvasObj.transform, false);
             rect.anchorMin = Vector2.zero;

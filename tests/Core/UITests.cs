@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +9,11 @@ namespace Tests.Core
     {
         public UITests()
         {
+            // Another test's EngineHost.Reset destroys the UI root; its layers are then made anew.
+            if (UIManager.UIRoot == null)
+            {
+                typeof(UIBaseConfiger).GetField("mDicUILayer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
             HotfixEntry.InitUI();
         }
 
@@ -31,7 +37,7 @@ namespace Tests.Core
             Assert.Equal(EUIState.IsReady, panel.eUIState);
             Assert.Equal(shown + 1, panel.shown);
             Assert.Equal("Tran_Window", panel.window.name);
-            Assert.Equal(EUILayer.Normal.ToString(), panel.transform.parent.name);
+            Assert.Equal("Normal", panel.transform.parent.name);
             Assert.True(UIManager.IsPanleOpen<NormalPanel>());
 
             GameObject view = panel.gameObject;
@@ -95,6 +101,24 @@ namespace Tests.Core
             parent.Close();
             Assert.Null(UIManager.FindChildPanelByType<TestChildPanel>());
             Assert.Equal(EUIState.Dispose, child.eUIState);
+        }
+
+        [Fact]
+        public void TipFloatsInTheTopLayerAndGoesAfterItsTime()
+        {
+            Transform top = UIManager.UIRoot.transform.Find("Canvas/Top");
+            int before = top.childCount;
+            Manager<NotifyManager>.Instance.Tip("hello", false);
+
+            Assert.Equal(before + 1, top.childCount);
+            ReferenceCollector tip = top.GetChild(before).GetComponent<ReferenceCollector>();
+            Assert.Equal("hello", ((TMPro.TextMeshProUGUI)tip.ReferenceMap[1]).text);
+            for (int i = 0; i < GlobalDefine.HideTime * 60 + 2; i++)
+            {
+                HotfixEntry.Update();
+                EngineHost.Step();
+            }
+            Assert.Equal(before, top.childCount);
         }
     }
 }

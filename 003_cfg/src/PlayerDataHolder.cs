@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// The signed-in account and its players: which player is the main one and which one the screens
+/// show, the server the game runs on and where the main player stands.
+/// </summary>
+public static class PlayerDataHolder
+{
+    public static string account;
+    public static string accountId;
+    public static string accountPwd;
+
+    /// <summary>The uid of the account's main player.</summary>
+    public static string MainPlayerUid;
+    /// <summary>The uid of the player the screens show (the main one or a team member).</summary>
+    public static string SelectPlayerUid;
+
+    public static int serverNumber;
+    /// <summary>The main player's tile, as the client moves it.</summary>
+    public static Vector2Int location;
+    /// <summary>The main player's tile, as the server last placed it.</summary>
+    public static Vector2Int serverLocation;
+}
