@@ -83,6 +83,8 @@ namespace UnityEngine
 
         public bool HasProperty(string name) => true;
         public bool HasProperty(int nameID) => true;
+        public bool HasFloat(string name) => props.Get(Shader.PropertyToID(name)) is float;
+        public bool HasFloat(int nameID) => props.Get(nameID) is float;
         public void SetTexture(string name, Texture value) => props.Set(Shader.PropertyToID(name), value);
         public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
         public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
