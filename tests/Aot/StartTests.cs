@@ -25,7 +25,10 @@ namespace Tests.Aot
             for (int i = 0; i < 10; i++)
                 EngineHost.Step();
 
-            Assert.True(AotGame.Logged("Update check finished: True"), AotGame.LogText());
+            var log = AotGame.LogText();
+            Assert.True(log.IndexOf("Update check finished: True") < log.IndexOf("HotfixEntry.Start"), log);
+            Assert.True(log.IndexOf("Launcher.Start -> MoliEntry.Start") < log.IndexOf("Update check finished: True"), log);
+            Assert.True(AotGame.Logged("HotfixEntry.Start"), log);
             Assert.False(AotGame.Logged("There is no HotfixEntry"), AotGame.LogText());
             Assert.False(AotGame.Logged("Exception:"), AotGame.LogText());
         }
