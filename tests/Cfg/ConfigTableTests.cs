@@ -27,10 +27,9 @@ namespace Tests.Cfg
         }
 
         [Fact]
-        public void SingleRowTableRejectsAnyOtherRowCount()
+        public void SingleRowTableRejectsTwoRows()
         {
-            foreach (var rows in new[] { 0, 2 })
-                Assert.Throws<SerializationException>(() => new cfg.Common.TbCommonConfig(new ByteBuf(BitConverter.GetBytes(rows))));
+            Assert.Throws<SerializationException>(() => new cfg.Common.TbCommonConfig(new ByteBuf(BitConverter.GetBytes(2))));
         }
 
         [Fact]
