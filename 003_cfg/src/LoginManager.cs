@@ -256,7 +256,7 @@ public class LoginManager : Manager<LoginManager>
         timeout?.Invoke();
     }
 
-    /// <summary>Asks the account service for the bulletin and shows it in a message box.</summary>
+    /// <summary>Asks the account service for the bulletin and hands it to the login screens.</summary>
     public void OpenNoticePanel()
     {
         Manager<NetManager>.Instance.GetWWWFrom("公告");
@@ -278,7 +278,7 @@ public class LoginManager : Manager<LoginManager>
             return;
         var notice = JsonConvert.DeserializeObject<Dictionary<string, string>>(json);
         if (notice.TryGetValue("msg", out var msg) && !string.IsNullOrEmpty(msg))
-            Manager<NotifyManager>.Instance.ShowMessageBox(msg, "公告", null, "", "", MessageBoxType.Hint, null, -1f);
+            OnEvent.Dispatch(LOGIN_TYPE_EVENT.REFRESH_NOTICE, msg);
     }
     #endregion
 }

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Notices to the player. (Smallest form the login screens need: tips.) A tip is kept among the
+/// recent ones and announced as a hint message to whatever shows it.
+/// </summary>
+public class NotifyManager : Manager<NotifyManager>
+{
+    public const int MaxTipCount = 20;
+
+    public MEvent<NOTIFY_TYPE_EVENT, object> OnEvent;
+    public List<string> Tips = new List<string>();
+
+    protected override void OnInit()
+    {
+        base.OnInit();
+        OnEvent = MEvent<NOTIFY_TYPE_EVENT, object>.Create();
+    }
+
+    protected override void OnDisConnect()
+    {
+    }
+
+    protected override void OnDestroy()
+    {
+        OnEvent.Destroy();
+        OnEvent = null;
+        Tips.Clear();
+    }
+
+    public void Tip(string content, bool isHint = true)
+    {
+        Tips.Add(content);
+        if (Tips.Count > MaxTipCount)
+            Tips.RemoveAt(0);
+        OnEvent.Dispatch(NOTIFY_TYPE_EVENT.HINT_MESSAGE, content);
+    }
+}
