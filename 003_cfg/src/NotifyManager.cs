@@ -1,33 +1,39 @@
+using System.Collections.Generic;
 using Hotfix.Core;
 using UnityEngine;
 
 /// <summary>
-/// Notices to the player: short tips that float over the screens for a while, and the notice
-/// events that screens listen to.
+/// Notices to the player: short tips that float over the screens for a while (the recent ones
+/// kept), and the notice events that screens listen to.
 /// </summary>
 public class NotifyManager : Manager<NotifyManager>
 {
-    public MEvent<NOTIFY_TYPE_EVENT, object> OnEvent { get; private set; }
+    public const int MaxTipCount = 20;
+
+    public MEvent<NOTIFY_TYPE_EVENT, object> OnEvent;
+    public List<string> Tips = new List<string>();
 
     /// <summary>Set while a broadcast is on screen.</summary>
     public bool IsShowBroadcast;
 
-    /// <summary>The last tip shown.</summary>
-    public string LastTip { get; private set; }
-
     protected override void OnInit()
     {
+        base.OnInit();
         OnEvent = MEvent<NOTIFY_TYPE_EVENT, object>.Create();
     }
 
     /// <summary>
-    /// Shows msg in the top layer for GlobalDefine.HideTime seconds. With toGame the tip is also
-    /// sent to the screens as a HINT_MESSAGE event (the login screens pass false).
+    /// Shows the tip in the top layer for GlobalDefine.HideTime seconds and keeps it among the
+    /// recent ones. With isHint it is also sent to the screens as a HINT_MESSAGE event (the
+    /// login screens pass false).
     /// </summary>
-    public void Tip(string msg, bool toGame = true)
+    public void Tip(string content, bool isHint = true)
     {
-        LastTip = msg;
-        Debug.Log("Tip: " + msg);
+        Tips.Add(content);
+        if (Tips.Count > MaxTipCount)
+        {
+            Tips.RemoveAt(0);
+        }
         UILayer layer = UIManager.UIRoot != null ? UIBaseConfiger.GetUILayer(EUILayer.Top) : null;
         GameObject prefab = ResourceManager.Instance.LoadAsset(Com_Tips.RESPATH, typeof(GameObject)) as GameObject;
         if (layer != null && prefab != null)
@@ -35,13 +41,13 @@ public class NotifyManager : Manager<NotifyManager>
             GameObject tipObj = Object.Instantiate(prefab, layer.transform);
             Com_Tips tips = new Com_Tips();
             tips.InitGeneralObjects(tipObj);
-            tips.m_Txt_Message.text = msg;
+            tips.m_Txt_Message.text = content;
             Timer.AddTimeInvoke(GlobalDefine.HideTime, () => Object.Destroy(tipObj));
         }
         ResourceManager.Instance.DisposeAsset(prefab);
-        if (toGame)
+        if (isHint)
         {
-            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.HINT_MESSAGE, msg);
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.HINT_MESSAGE, content);
         }
     }
 
@@ -52,6 +58,8 @@ public class NotifyManager : Manager<NotifyManager>
 
     protected override void OnDestroy()
     {
-        OnEvent.Clean();
+        OnEvent.Destroy();
+        OnEvent = null;
+        Tips.Clear();
     }
 }
