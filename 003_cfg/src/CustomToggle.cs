@@ -1,3 +1,6 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -5,6 +8,12 @@ using UnityEngine.UI;
 /// </summary>
 public class CustomToggle : Toggle
 {
+    /// <summary>
+    /// Shared by every CustomToggle, as CustomButton's: on each click the subscribers get the world
+    /// position of the toggle.
+    /// </summary>
+    public static event Action<Vector3> OnClickEffect;
+
     public bool IsOn
     {
         get => isOn;
@@ -14,5 +23,11 @@ public class CustomToggle : Toggle
     public void SetIsOnWithoutInvoke(bool value)
     {
         SetIsOnWithoutNotify(value);
+    }
+
+    public override void OnPointerClick(PointerEventData eventData)
+    {
+        base.OnPointerClick(eventData);
+        OnClickEffect?.Invoke(transform.position);
     }
 }
