@@ -30,4 +30,12 @@ public class CustomToggle : Toggle
         base.OnPointerClick(eventData);
         OnClickEffect?.Invoke(transform.position);
     }
+
+    /// <summary>Writes the toggle's label (its text child).</summary>
+    public void SetTitle(string title)
+    {
+        var label = GetComponentInChildren<TMPro.TextMeshProUGUI>(true);
+        if (label != null)
+            label.text = title;
+    }
 }
