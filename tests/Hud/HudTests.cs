@@ -1,0 +1,81 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Hud
+{
+    [Collection("Engine")]
+    public class HudTests
+    {
+        public HudTests()
+        {
+            HotfixEntry.InitUI();
+        }
+
+        [Fact]
+        public void TwoChoiceBoxRunsTheChosenSideAndCloses()
+        {
+            int confirmed = 0, cancelled = 0;
+            var data = new MessageBoxData { msg = "是否继续？", title = "提示", submitname = "继续", cancelname = "放弃", _callback = () => confirmed++, _cancelcallback = () => cancelled++ };
+            TwoChoiceBoxPanel box = UIManager.GetUIPanel<TwoChoiceBoxPanel>();
+
+            box.Open(data);
+            EngineHost.Step();
+            Assert.Equal("是否继续？", box.m_Txt_ContentClient.text);
+            Assert.Equal("继续", box.m_Btn_ChoiceRight.Title.text);
+            box.m_Btn_ChoiceRight.onClick.Invoke();
+            Assert.Equal((1, 0), (confirmed, cancelled));
+            Assert.False(UIManager.IsPanleOpen<TwoChoiceBoxPanel>());
+
+            box.Open(data);
+            EngineHost.Step();
+            box.m_Btn_ChoiceLeft.onClick.Invoke();
+            Assert.Equal((1, 1), (confirmed, cancelled));
+            Assert.False(UIManager.IsPanleOpen<TwoChoiceBoxPanel>());
+        }
+
+        private static IEnumerator Count(int[] counter, int slot)
+        {
+            while (true)
+            {
+                counter[slot]++;
+                yield return null;
+            }
+        }
+
+        [Fact]
+        public void CountdownStartedAgainUnderItsKeyReplacesTheRunningOne()
+        {
+            var counter = new int[2];
+            CountDownManager countDown = MonoSingleton<CountDownManager>.instance;
+            countDown.StartCoroutineDic(Count(counter, 0), "cd");
+            EngineHost.Step();
+            countDown.StartCoroutineDic(Count(counter, 1), "cd");
+            int first = counter[0];
+            EngineHost.Step();
+            EngineHost.Step();
+            Assert.Equal(first, counter[0]);
+            Assert.True(counter[1] >= 2);
+
+            countDown.StopCoroutineDic("cd");
+            int second = counter[1];
+            EngineHost.Step();
+            Assert.Equal(second, counter[1]);
+            Assert.False(countDown.CountDownCoroutineDic.ContainsKey("cd"));
+        }
+
+        [Fact]
+        public void ScreenLockerStaysAboveWhatOpensAfterIt()
+        {
+            ScreenLocker locker = UIManager.GetUIPanel<ScreenLocker>();
+            locker.Open();
+            EngineHost.Step();
+            var other = new GameObject("later", typeof(RectTransform));
+            other.transform.SetParent(locker.transform.parent, false);
+            HotfixEntry.Update();
+            Assert.Equal(locker.transform.parent.childCount - 1, locker.transform.GetSiblingIndex());
+            locker.Close();
+            Object.Destroy(other);
+        }
+    }
+}
