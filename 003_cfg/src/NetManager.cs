@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text.Json;
 using System.Threading;
 using Google.Protobuf;
 using UnityEngine;
@@ -23,9 +25,20 @@ public class NetManager : Manager<NetManager>
     public bool IsClientLogin;
     public bool IsKickFlag;
 
+    /// <summary>
+    /// Address of the web service (the service config's serviceMain.url) that SendWeb posts to;
+    /// set when that config is read.
+    /// </summary>
+    public string WebUrl;
+
+    static readonly HttpClient s_Web = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
     readonly Dictionary<LSSPROTO, Action<byte[]>> m_Handlers = new Dictionary<LSSPROTO, Action<byte[]>>();
     readonly Queue<KeyValuePair<LSSPROTO, byte[]>> m_Inbox = new Queue<KeyValuePair<LSSPROTO, byte[]>>();
-    readonly Dictionary<int, string> m_Tels = new Dictionary<int, string>();
+    readonly Queue<Action> m_WebReplies = new Queue<Action>();
+    readonly Dictionary<MessageCode, string> m_Tels = new Dictionary<MessageCode, string>();
+    string m_WebAction;
+    Dictionary<string, Dictionary<string, string>> m_WebForm;
     readonly Dictionary<string, long> m_TelCodeTimes = new Dictionary<string, long>();
     TcpClient m_Client;
     NetworkStream m_Stream;
@@ -60,13 +73,17 @@ public class NetManager : Manager<NetManager>
         m_Lost = false;
         var client = m_Client;
         new Thread(() => ReadLoop(client)) { IsBackground = true, Name = "NetManager" }.Start();
-        if (m_Pump == null)
-        {
-            m_Pump = new GameObject("NetManager");
-            m_Pump.AddComponent<NetManagerBehaviour>();
-            UnityEngine.Object.DontDestroyOnLoad(m_Pump);
-        }
+        EnsurePump();
         return true;
+    }
+
+    /// <summary>Makes sure an object gives Dispatch its turn each frame.</summary>
+    void EnsurePump()
+    {
+        if (m_Pump != null) return;
+        m_Pump = new GameObject("NetManager");
+        m_Pump.AddComponent<NetManagerBehaviour>();
+        UnityEngine.Object.DontDestroyOnLoad(m_Pump);
     }
 
     /// <summary>Connects again to the last server; on success every manager is told.</summary>
@@ -127,8 +144,55 @@ public class NetManager : Manager<NetManager>
     }
 
     /// <summary>
-    /// Runs on the main thread: hands every frame received so far to its handlers, then reports a
-    /// lost connection to all managers.
+    /// Starts the form of a web request for the given action; callers fill its "data" part, then
+    /// call SendWeb.
+    /// </summary>
+    public Dictionary<string, Dictionary<string, string>> GetWWWFrom(string action)
+    {
+        m_WebAction = action;
+        m_WebForm = new Dictionary<string, Dictionary<string, string>> { ["data"] = new Dictionary<string, string>() };
+        return m_WebForm;
+    }
+
+    /// <summary>
+    /// Posts the form of the last GetWWWFrom to the web service: the action and its data as JSON.
+    /// When a reply is wanted, the callback gets on the main thread whether the request succeeded
+    /// and the reply body.
+    /// </summary>
+    public void SendWeb(Action<bool, string> callback = null, bool needReply = false)
+    {
+        if (m_WebForm == null) return;
+        EnsurePump();
+        var fields = new Dictionary<string, string> { ["action"] = m_WebAction, ["data"] = JsonSerializer.Serialize(m_WebForm["data"]) };
+        m_WebForm = null;
+        Action<bool, string> reply = needReply ? callback : null;
+        if (string.IsNullOrEmpty(WebUrl))
+        {
+            Debug.LogWarning($"NetManager: web request {fields["action"]} not sent, no web service address");
+            if (reply != null) lock (m_WebReplies) m_WebReplies.Enqueue(() => reply(false, ""));
+            return;
+        }
+        s_Web.PostAsync(WebUrl, new FormUrlEncodedContent(fields)).ContinueWith(task =>
+        {
+            bool ok = task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && task.Result.IsSuccessStatusCode;
+            string body = ok ? task.Result.Content.ReadAsStringAsync().Result : "";
+            if (reply != null) lock (m_WebReplies) m_WebReplies.Enqueue(() => reply(ok, body));
+        });
+    }
+
+    /// <summary>Asks the web service to send a verification code of the given kind to a phone.</summary>
+    public void SendCode(MessageCode type, string tel, string uid, Action<bool, string> callback)
+    {
+        var form = GetWWWFrom("sendCode");
+        form["data"]["type"] = ((int)type).ToString();
+        form["data"]["tel"] = tel;
+        form["data"]["uid"] = uid;
+        SendWeb(callback, true);
+    }
+
+    /// <summary>
+    /// Runs on the main thread: hands every frame received so far to its handlers, then web
+    /// replies to their callbacks, then reports a lost connection to all managers.
     /// </summary>
     public void Dispatch()
     {
@@ -150,6 +214,16 @@ public class NetManager : Manager<NetManager>
             {
                 Debug.LogError($"NetManager: handler of {item.Key} failed: {e}");
             }
+        }
+        while (true)
+        {
+            Action reply;
+            lock (m_WebReplies)
+            {
+                if (m_WebReplies.Count == 0) break;
+                reply = m_WebReplies.Dequeue();
+            }
+            reply();
         }
         if (m_Lost && m_Client != null)
         {
@@ -216,14 +290,14 @@ public class NetManager : Manager<NetManager>
     public int GetZoneId() => m_ZoneId;
 
     /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>
-    public string GetTel(int type) => m_Tels.TryGetValue(type, out var tel) ? tel : "";
+    public string GetTel(MessageCode type) => m_Tels.TryGetValue(type, out var tel) ? tel : "";
 
-    public void SetTel(int type, string tel) => m_Tels[type] = tel;
+    public void SetTel(MessageCode type, string tel) => m_Tels[type] = tel;
 
     /// <summary>Unix time before which no new code may be asked for this number and kind.</summary>
-    public long GetTelCodeTime(string tel, int type) => m_TelCodeTimes.TryGetValue(type + ":" + tel, out var t) ? t : 0;
+    public long GetTelCodeTime(string tel, MessageCode type) => m_TelCodeTimes.TryGetValue(type + ":" + tel, out var t) ? t : 0;
 
-    public void SetTelCodeTime(string tel, int type, long time) => m_TelCodeTimes[type + ":" + tel] = time;
+    public void SetTelCodeTime(string tel, MessageCode type, long time) => m_TelCodeTimes[type + ":" + tel] = time;
 
     protected override void OnDisConnect()
     {

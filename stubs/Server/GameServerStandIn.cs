@@ -13,7 +13,7 @@ public class GameServerStandIn : IDisposable
 {
     readonly TcpListener m_Listener;
     readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
-    readonly Dictionary<LSSPROTO, Func<byte[], IMessage>> m_Answers = new Dictionary<LSSPROTO, Func<byte[], IMessage>>();
+    readonly Dictionary<LSSPROTO, List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>> m_Answers = new Dictionary<LSSPROTO, List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>>();
 
     /// <summary>Every request received, in order: its id and body.</summary>
     public readonly List<KeyValuePair<LSSPROTO, byte[]>> Received = new List<KeyValuePair<LSSPROTO, byte[]>>();
@@ -27,15 +27,30 @@ public class GameServerStandIn : IDisposable
     {
         m_Listener = new TcpListener(IPAddress.Loopback, port);
         m_Listener.Start();
-        // Login: the character query is answered with the player's info; echo and delay tests
-        // are sent back as they came.
+        // Login: the character query is answered with the player's info. Echo comes back as it
+        // came; a delay test is answered by the gate first, then by the game server.
         Answer(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, _ => Player);
         Answer(LSSPROTO.LSSPROTO_ECHO_FUNC, body => Proto_SC_Echo.Parser.ParseFrom(body));
+        Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
+        Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
-    /// <summary>Sets the reply sent back, under the same id, to each request of that id.</summary>
-    public void Answer(LSSPROTO id, Func<byte[], IMessage> reply) { lock (m_Answers) m_Answers[id] = reply; }
+    /// <summary>
+    /// Adds a reply sent back to each request of that id, under the same id unless replyId is
+    /// given; the replies to one id go out in the order they were added.
+    /// </summary>
+    public void Answer(LSSPROTO id, Func<byte[], IMessage> reply, LSSPROTO? replyId = null)
+    {
+        lock (m_Answers)
+        {
+            if (!m_Answers.TryGetValue(id, out var list)) m_Answers[id] = list = new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>();
+            list.Add(new KeyValuePair<LSSPROTO, Func<byte[], IMessage>>(replyId ?? id, reply));
+        }
+    }
+
+    /// <summary>Drops the replies to an id, so its requests go unanswered.</summary>
+    public void ClearAnswers(LSSPROTO id) { lock (m_Answers) m_Answers.Remove(id); }
 
     public void Push(LSSPROTO id, IMessage msg) => PushRaw(Frame(id, msg.ToByteArray()));
 
@@ -98,11 +113,12 @@ public class GameServerStandIn : IDisposable
                 if (!ReadFully(stream, body)) break;
                 var id = (LSSPROTO)ReadInt(head, 4);
                 lock (Received) Received.Add(new KeyValuePair<LSSPROTO, byte[]>(id, body));
-                Func<byte[], IMessage> reply;
-                lock (m_Answers) m_Answers.TryGetValue(id, out reply);
-                if (reply != null)
+                List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>> replies;
+                lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
+                if (replies == null) continue;
+                foreach (var reply in replies)
                 {
-                    var frame = Frame(id, reply(body).ToByteArray());
+                    var frame = Frame(reply.Key, reply.Value(body).ToByteArray());
                     lock (m_Clients) stream.Write(frame, 0, frame.Length);
                 }
             }

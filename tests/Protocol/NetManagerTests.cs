@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Google.Protobuf;
 using UnityEngine;
 using Xunit;
@@ -21,6 +25,7 @@ public class NetManagerTests : IDisposable
         net.Unregister(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC);
         net.Unregister(LSSPROTO.LSSPROTO_SHOP_FUNC);
         net.Close();
+        net.WebUrl = null;
         server.Dispose();
     }
 
@@ -79,5 +84,34 @@ public class NetManagerTests : IDisposable
 
         Assert.True(RunUntil(() => !net.IsConnected));
         Assert.Equal(0, calls);
+    }
+
+    [Fact]
+    public void WebFormIsPostedAndReplyReachesCallback()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        using var web = new HttpListener();
+        web.Prefixes.Add($"http://127.0.0.1:{port}/");
+        web.Start();
+        var posted = web.GetContextAsync().ContinueWith(t =>
+        {
+            var body = new StreamReader(t.Result.Request.InputStream).ReadToEnd();
+            var reply = Encoding.UTF8.GetBytes("{\"state\":\"1\"}");
+            t.Result.Response.OutputStream.Write(reply, 0, reply.Length);
+            t.Result.Response.Close();
+            return body;
+        });
+        net.WebUrl = $"http://127.0.0.1:{port}/";
+
+        net.GetWWWFrom("SaveBattle")["data"].Add("tel", "123");
+        string got = null;
+        net.SendWeb((ok, json) => got = ok + json, true);
+
+        Assert.True(RunUntil(() => got != null));
+        Assert.Equal("True{\"state\":\"1\"}", got);
+        Assert.Equal("action=SaveBattle&data=" + Uri.EscapeDataString("{\"tel\":\"123\"}"), posted.Result);
     }
 }
