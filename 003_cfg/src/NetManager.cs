@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Text.Json;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Google.Protobuf;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
@@ -25,20 +27,9 @@ public class NetManager : Manager<NetManager>
     public bool IsClientLogin;
     public bool IsKickFlag;
 
-    /// <summary>
-    /// Address of the web service (the service config's serviceMain.url) that SendWeb posts to;
-    /// set when that config is read.
-    /// </summary>
-    public string WebUrl;
-
-    static readonly HttpClient s_Web = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-
     readonly Dictionary<LSSPROTO, Action<byte[]>> m_Handlers = new Dictionary<LSSPROTO, Action<byte[]>>();
     readonly Queue<KeyValuePair<LSSPROTO, byte[]>> m_Inbox = new Queue<KeyValuePair<LSSPROTO, byte[]>>();
-    readonly Queue<Action> m_WebReplies = new Queue<Action>();
-    readonly Dictionary<MessageCode, string> m_Tels = new Dictionary<MessageCode, string>();
-    string m_WebAction;
-    Dictionary<string, Dictionary<string, string>> m_WebForm;
+    readonly Dictionary<int, string> m_Tels = new Dictionary<int, string>();
     readonly Dictionary<string, long> m_TelCodeTimes = new Dictionary<string, long>();
     TcpClient m_Client;
     NetworkStream m_Stream;
@@ -73,17 +64,18 @@ public class NetManager : Manager<NetManager>
         m_Lost = false;
         var client = m_Client;
         new Thread(() => ReadLoop(client)) { IsBackground = true, Name = "NetManager" }.Start();
-        EnsurePump();
+        StartPump();
         return true;
     }
 
-    /// <summary>Makes sure an object gives Dispatch its turn each frame.</summary>
-    void EnsurePump()
+    void StartPump()
     {
-        if (m_Pump != null) return;
-        m_Pump = new GameObject("NetManager");
-        m_Pump.AddComponent<NetManagerBehaviour>();
-        UnityEngine.Object.DontDestroyOnLoad(m_Pump);
+        if (m_Pump == null)
+        {
+            m_Pump = new GameObject("NetManager");
+            m_Pump.AddComponent<NetManagerBehaviour>();
+            UnityEngine.Object.DontDestroyOnLoad(m_Pump);
+        }
     }
 
     /// <summary>Connects again to the last server; on success every manager is told.</summary>
@@ -144,58 +136,21 @@ public class NetManager : Manager<NetManager>
     }
 
     /// <summary>
-    /// Starts the form of a web request for the given action; callers fill its "data" part, then
-    /// call SendWeb.
-    /// </summary>
-    public Dictionary<string, Dictionary<string, string>> GetWWWFrom(string action)
-    {
-        m_WebAction = action;
-        m_WebForm = new Dictionary<string, Dictionary<string, string>> { ["data"] = new Dictionary<string, string>() };
-        return m_WebForm;
-    }
-
-    /// <summary>
-    /// Posts the form of the last GetWWWFrom to the web service: the action and its data as JSON.
-    /// When a reply is wanted, the callback gets on the main thread whether the request succeeded
-    /// and the reply body.
-    /// </summary>
-    public void SendWeb(Action<bool, string> callback = null, bool needReply = false)
-    {
-        if (m_WebForm == null) return;
-        EnsurePump();
-        var fields = new Dictionary<string, string> { ["action"] = m_WebAction, ["data"] = JsonSerializer.Serialize(m_WebForm["data"]) };
-        m_WebForm = null;
-        Action<bool, string> reply = needReply ? callback : null;
-        if (string.IsNullOrEmpty(WebUrl))
-        {
-            Debug.LogWarning($"NetManager: web request {fields["action"]} not sent, no web service address");
-            if (reply != null) lock (m_WebReplies) m_WebReplies.Enqueue(() => reply(false, ""));
-            return;
-        }
-        s_Web.PostAsync(WebUrl, new FormUrlEncodedContent(fields)).ContinueWith(task =>
-        {
-            bool ok = task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && task.Result.IsSuccessStatusCode;
-            string body = ok ? task.Result.Content.ReadAsStringAsync().Result : "";
-            if (reply != null) lock (m_WebReplies) m_WebReplies.Enqueue(() => reply(ok, body));
-        });
-    }
-
-    /// <summary>Asks the web service to send a verification code of the given kind to a phone.</summary>
-    public void SendCode(MessageCode type, string tel, string uid, Action<bool, string> callback)
-    {
-        var form = GetWWWFrom("sendCode");
-        form["data"]["type"] = ((int)type).ToString();
-        form["data"]["tel"] = tel;
-        form["data"]["uid"] = uid;
-        SendWeb(callback, true);
-    }
-
-    /// <summary>
-    /// Runs on the main thread: hands every frame received so far to its handlers, then web
-    /// replies to their callbacks, then reports a lost connection to all managers.
+    /// Runs on the main thread: hands every frame received so far to its handlers, then reports a
+    /// lost connection to all managers.
     /// </summary>
     public void Dispatch()
     {
+        while (true)
+        {
+            Action answer;
+            lock (m_WebAnswers)
+            {
+                if (m_WebAnswers.Count == 0) break;
+                answer = m_WebAnswers.Dequeue();
+            }
+            answer();
+        }
         while (true)
         {
             KeyValuePair<LSSPROTO, byte[]> item;
@@ -214,16 +169,6 @@ public class NetManager : Manager<NetManager>
             {
                 Debug.LogError($"NetManager: handler of {item.Key} failed: {e}");
             }
-        }
-        while (true)
-        {
-            Action reply;
-            lock (m_WebReplies)
-            {
-                if (m_WebReplies.Count == 0) break;
-                reply = m_WebReplies.Dequeue();
-            }
-            reply();
         }
         if (m_Lost && m_Client != null)
         {
@@ -289,15 +234,66 @@ public class NetManager : Manager<NetManager>
 
     public int GetZoneId() => m_ZoneId;
 
-    /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>
-    public string GetTel(MessageCode type) => m_Tels.TryGetValue(type, out var tel) ? tel : "";
+    #region web
+    readonly Queue<Action> m_WebAnswers = new Queue<Action>();
+    static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+    Dictionary<string, Dictionary<string, string>> m_WWWForm;
 
-    public void SetTel(MessageCode type, string tel) => m_Tels[type] = tel;
+    /// <summary>
+    /// Starts the next web request of the given kind: "head" holds its type and zone, the caller
+    /// fills "data"; SendWeb sends it.
+    /// </summary>
+    public Dictionary<string, Dictionary<string, string>> GetWWWFrom(string type)
+    {
+        m_WWWForm = new Dictionary<string, Dictionary<string, string>>
+        {
+            ["head"] = new Dictionary<string, string> { ["type"] = type, ["zone"] = m_ZoneId.ToString() },
+            ["data"] = new Dictionary<string, string>(),
+        };
+        return m_WWWForm;
+    }
+
+    /// <summary>
+    /// Posts the form as JSON to the web service (GameSetting.ServerUrl) and hands (ok, answer
+    /// text) to callback, on the frame loop when onMainThread is set.
+    /// </summary>
+    public void SendWeb(Action<bool, string> callback = null, bool onMainThread = false)
+    {
+        var body = JsonConvert.SerializeObject(m_WWWForm);
+        m_WWWForm = null;
+        var url = GameSetting.Instance.ServerUrl;
+        if (!url.Contains("://")) url = "http://" + url;
+        if (onMainThread) StartPump();
+        s_Http.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json")).ContinueWith(t =>
+        {
+            bool ok = t.Status == TaskStatus.RanToCompletion && t.Result.IsSuccessStatusCode;
+            string text = ok ? t.Result.Content.ReadAsStringAsync().Result : "";
+            if (callback == null) return;
+            if (!onMainThread) callback(ok, text);
+            else lock (m_WebAnswers) m_WebAnswers.Enqueue(() => callback(ok, text));
+        });
+    }
+
+    /// <summary>Asks the web service to text a check code of the given kind to tel.</summary>
+    public void SendCode(MessageCode type, string tel, string uid, Action<bool, string> callback)
+    {
+        var form = GetWWWFrom("验证码");
+        form["data"]["code"] = ((int)type).ToString();
+        form["data"]["tel"] = tel;
+        form["data"]["uid"] = uid;
+        SendWeb(callback, true);
+    }
+    #endregion
+
+    /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>
+    public string GetTel(MessageCode type) => m_Tels.TryGetValue((int)type, out var tel) ? tel : "";
+
+    public void SetTel(MessageCode type, string tel) => m_Tels[(int)type] = tel;
 
     /// <summary>Unix time before which no new code may be asked for this number and kind.</summary>
-    public long GetTelCodeTime(string tel, MessageCode type) => m_TelCodeTimes.TryGetValue(type + ":" + tel, out var t) ? t : 0;
+    public long GetTelCodeTime(string tel, MessageCode type) => m_TelCodeTimes.TryGetValue((int)type + ":" + tel, out var t) ? t : 0;
 
-    public void SetTelCodeTime(string tel, MessageCode type, long time) => m_TelCodeTimes[type + ":" + tel] = time;
+    public void SetTelCodeTime(string tel, MessageCode type, long time) => m_TelCodeTimes[(int)type + ":" + tel] = time;
 
     protected override void OnDisConnect()
     {

@@ -33,6 +33,8 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_ECHO_FUNC, body => Proto_SC_Echo.Parser.ParseFrom(body));
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
+        // Entering with a role: the role the account service handed out is let in as it is named.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -97,7 +99,7 @@ public class GameServerStandIn : IDisposable
                 new Thread(() => ReadLoop(stream)) { IsBackground = true }.Start();
             }
         }
-        catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
+        catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException) { }
     }
 
     void ReadLoop(NetworkStream stream)
