@@ -157,6 +157,8 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseRaycaster : UIBehaviour
     {
+        protected override void OnEnable() { base.OnEnable(); EventSystem.raycasters.Add(this); }
+        protected override void OnDisable() { EventSystem.raycasters.Remove(this); base.OnDisable(); }
         public abstract Camera eventCamera { get; }
         public virtual int sortOrderPriority => int.MinValue;
         public virtual int renderOrderPriority => int.MinValue;
@@ -168,9 +170,63 @@ namespace UnityEngine.EventSystems
         public abstract void Process();
     }
 
+    // Mouse button 0 and Input.mousePosition become pointer down, up, click, enter/exit and drag events.
     public class StandaloneInputModule : BaseInputModule
     {
-        public override void Process() { }
+        PointerEventData pointer;
+        readonly List<RaycastResult> hits = new List<RaycastResult>();
+
+        public override void Process()
+        {
+            var es = GetComponent<EventSystem>();
+            pointer ??= new PointerEventData(es);
+            Vector2 pos = Input.mousePosition;
+            pointer.delta = pos - pointer.position;
+            pointer.position = pos;
+            pointer.scrollDelta = Input.mouseScrollDelta;
+            es.RaycastAll(pointer, hits);
+            var hit = hits.Count > 0 ? hits[0] : default;
+            pointer.pointerCurrentRaycast = hit;
+            var over = hit.gameObject;
+            if (pointer.pointerEnter != over)
+            {
+                ExecuteEvents.ExecuteHierarchy(pointer.pointerEnter, pointer, ExecuteEvents.pointerExitHandler);
+                pointer.pointerEnter = over;
+                ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.pointerEnterHandler);
+            }
+            if (Input.GetMouseButtonDown(0))
+            {
+                pointer.pressPosition = pos;
+                pointer.pointerPressRaycast = hit;
+                pointer.eligibleForClick = true;
+                pointer.rawPointerPress = over;
+                var press = ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
+                pointer.pointerPress = press;
+                pointer.clickTime = Time.unscaledTime;
+                pointer.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
+                if (pointer.pointerDrag != null) ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.initializePotentialDrag);
+            }
+            if (Input.GetMouseButton(0) && pointer.pointerDrag != null && !pointer.dragging && (pos - pointer.pressPosition).magnitude >= es.pixelDragThreshold)
+            {
+                pointer.dragging = true;
+                pointer.eligibleForClick = false;
+                ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.beginDragHandler);
+            }
+            if (pointer.dragging && pointer.delta.sqrMagnitude > 0f) ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.dragHandler);
+            if (Input.GetMouseButtonUp(0))
+            {
+                ExecuteEvents.Execute(pointer.pointerPress, pointer, ExecuteEvents.pointerUpHandler);
+                var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
+                if (pointer.pointerPress != null && pointer.pointerPress == clickHandler && pointer.eligibleForClick)
+                    ExecuteEvents.Execute(pointer.pointerPress, pointer, ExecuteEvents.pointerClickHandler);
+                if (pointer.dragging) ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.endDragHandler);
+                pointer.dragging = false;
+                pointer.pointerDrag = null;
+                pointer.pointerPress = null;
+                pointer.rawPointerPress = null;
+            }
+            if (pointer.scrollDelta.sqrMagnitude > 0f) ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.scrollHandler);
+        }
     }
 
     public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler, ISelectHandler, IDeselectHandler, ISubmitHandler, ICancelHandler

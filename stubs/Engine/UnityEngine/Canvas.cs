@@ -42,8 +42,39 @@ namespace UnityEngine
         public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
         public static void ForceUpdateCanvases() => UI.CanvasUpdateRegistry.PerformUpdate();
 
+        static readonly List<Canvas> canvases = new List<Canvas>();
+        public Canvas() { canvases.Add(this); }
+
+        // The engine drives a root screen-space canvas's transform so that its rect covers the screen:
+        // in screen pixels (overlay), or facing the camera at planeDistance (camera mode).
+        void DriveRoot()
+        {
+            if (!isActiveAndEnabled || !isRootCanvas || renderMode == RenderMode.WorldSpace || !(transform is RectTransform rt)) return;
+            var size = rt.rect.size;
+            if (size.y <= 0f || Screen.height <= 0) return;
+            var cam = renderMode == RenderMode.ScreenSpaceCamera ? worldCamera : null;
+            if (cam == null)
+            {
+                float s = Screen.height / size.y;
+                rt.localScale = new Vector3(s, s, s);
+                rt.rotation = Quaternion.identity;
+                rt.position = new Vector3(Screen.width * 0.5f + (rt.pivot.x - 0.5f) * size.x * s, Screen.height * 0.5f + (rt.pivot.y - 0.5f) * size.y * s, 0f);
+            }
+            else
+            {
+                float h = cam.orthographic ? cam.orthographicSize * 2f : Mathf.Tan(cam.fieldOfView * Mathf.Deg2Rad / 2f) * planeDistance * 2f;
+                float s = h / size.y;
+                rt.localScale = new Vector3(s, s, s);
+                rt.rotation = cam.transform.rotation;
+                rt.position = cam.transform.position + cam.transform.forward * planeDistance
+                    + cam.transform.rotation * new Vector3((rt.pivot.x - 0.5f) * size.x * s, (rt.pivot.y - 0.5f) * size.y * s, 0f);
+            }
+        }
+
         internal static void RaiseWillRender()
         {
+            canvases.RemoveAll(c => c.destroyed);
+            foreach (var c in canvases.ToArray()) c.DriveRoot();
             preWillRenderCanvases?.Invoke();
             willRenderCanvases?.Invoke();
         }

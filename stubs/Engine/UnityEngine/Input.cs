@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Input and TouchScreenKeyboard. There are no devices: the host or tests set
-// what is pressed and where the pointer is; "down"/"up" hold for the frame in which they were set.
+// what is pressed and where the pointer is; "down" and "up" hold for the frame that follows the change.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -35,16 +35,16 @@ namespace UnityEngine
         public static bool anyKey => held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2];
         public static bool anyKeyDown { get { Expire(); return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
 
-        // What the host or a test sets; "down" and "up" last until the next frame.
+        // What the host or a test sets; "down" and "up" are seen during the next frame, as input is read at a frame's start.
         public static void SetKey(KeyCode key, bool pressed)
         {
-            Expire(); eventFrame = Time.frameCount;
+            Expire(); eventFrame = Time.frameCount + 1;
             if (pressed && held.Add(key)) down.Add(key);
             else if (!pressed && held.Remove(key)) up.Add(key);
         }
         public static void SetMouseButton(int button, bool pressed)
         {
-            Expire(); eventFrame = Time.frameCount;
+            Expire(); eventFrame = Time.frameCount + 1;
             if (pressed && !mouseHeld[button]) mouseDown[button] = true;
             if (!pressed && mouseHeld[button]) mouseUp[button] = true;
             mouseHeld[button] = pressed;
@@ -53,7 +53,7 @@ namespace UnityEngine
         public static void SetTouches(params Touch[] list) { touchList.Clear(); touchList.AddRange(list); }
         static void Expire()
         {
-            if (eventFrame == Time.frameCount || eventFrame < 0) return;
+            if (eventFrame < 0 || Time.frameCount <= eventFrame) return;
             down.Clear(); up.Clear();
             for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
             eventFrame = -1;
