@@ -19,7 +19,6 @@ namespace TMPro
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [Serializable] public class SelectionEvent : UnityEvent<string> { }
         [Serializable] public class TextSelectionEvent : UnityEvent<string, int, int> { }
-        [Serializable] public class TouchScreenKeyboardEvent : UnityEvent<TouchScreenKeyboard.Status> { }
 
         [SerializeField] protected TMP_Text m_TextComponent;
         [SerializeField] protected Graphic m_Placeholder;
@@ -46,7 +45,6 @@ namespace TMPro
         public InputType inputType { get => m_InputType; set => m_InputType = value; }
         public LineType lineType { get => m_LineType; set => m_LineType = value; }
         public CharacterValidation characterValidation { get; set; }
-        public TouchScreenKeyboardType keyboardType { get; set; }
         public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
         public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
         public bool richText { get; set; } = true;
@@ -76,7 +74,6 @@ namespace TMPro
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public TextSelectionEvent onTextSelection { get; set; } = new TextSelectionEvent();
         public TextSelectionEvent onEndTextSelection { get; set; } = new TextSelectionEvent();
-        public TouchScreenKeyboardEvent onTouchScreenKeyboardStatusChanged { get; set; } = new TouchScreenKeyboardEvent();
         public string text { get => m_Text; set => SetText(value, true); }
         public void SetTextWithoutNotify(string input) => SetText(input, false);
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's TextMeshPro package: TMP_Text, TextMeshProUGUI and TextMeshPro. The text keeps its
+// Stand-in for the Unity engine's TextMeshPro package: TMP_Text and TextMeshProUGUI. The text keeps its
 // string and style, parses <link> tags into linkInfo, and estimates its preferred size (no glyphs are rendered).
 using System;
 using System.Collections.Generic;
@@ -198,13 +198,6 @@ namespace TMPro
     {
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
-    }
-
-    public class TextMeshPro : TMP_Text
-    {
-        public int sortingOrder { get => renderer.sortingOrder; set => renderer.sortingOrder = value; }
-        public int sortingLayerID { get => renderer.sortingLayerID; set => renderer.sortingLayerID = value; }
-        public new Renderer renderer => GetComponent<Renderer>() ?? gameObject.AddComponent<MeshRenderer>();
     }
 
     public static class TMP_TextUtilities

@@ -42,12 +42,6 @@ namespace UnityEngine.Networking
         internal override void Finish() { file.Flush(); file.Dispose(); base.Finish(); }
         public override void Dispose() => file.Dispose();
     }
-    public sealed class DownloadHandlerTexture : DownloadHandler
-    {
-        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(data); return t; } }
-        public static Texture2D GetContent(UnityWebRequest www) => (www.downloadHandler as DownloadHandlerTexture)?.texture;
-    }
-
     public class UploadHandler : IDisposable
     {
         public byte[] data { get; protected set; }
@@ -122,14 +116,6 @@ namespace UnityEngine.Networking
             => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
         public static UnityWebRequest Post(string uri, string postData, string contentType)
             => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType });
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data) { contentType = formData.contentType });
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var f = new WWWForm();
-            foreach (var kv in formFields) f.AddField(kv.Key, kv.Value);
-            return Post(uri, f);
-        }
         public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
         public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
 
@@ -239,36 +225,6 @@ namespace UnityEngine.Networking
                 if (!r.finished) continue;
                 lock (running) running.Remove(r);
                 r.operation.Finish();
-            }
-        }
-    }
-
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) => new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null);
-    }
-}
-
-namespace UnityEngine
-{
-    public class WWWForm
-    {
-        readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public string contentType => "application/x-www-form-urlencoded";
-        public Dictionary<string, string> headers => new Dictionary<string, string> { ["Content-Type"] = contentType };
-        public byte[] data
-        {
-            get
-            {
-                var sb = new StringBuilder();
-                foreach (var kv in fields)
-                {
-                    if (sb.Length > 0) sb.Append('&');
-                    sb.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value));
-                }
-                return Encoding.UTF8.GetBytes(sb.ToString());
             }
         }
     }

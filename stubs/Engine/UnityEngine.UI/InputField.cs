@@ -37,7 +37,6 @@ namespace UnityEngine.UI
         public InputType inputType { get => m_InputType; set => m_InputType = value; }
         public LineType lineType { get => m_LineType; set => m_LineType = value; }
         public CharacterValidation characterValidation { get; set; }
-        public TouchScreenKeyboardType keyboardType { get; set; }
         public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
         public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
         public char asteriskChar { get => m_AsteriskChar; set => m_AsteriskChar = value; }

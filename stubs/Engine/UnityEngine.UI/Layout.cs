@@ -353,22 +353,6 @@ namespace UnityEngine.UI
         protected override void OnRectTransformDimensionsChange() { }
     }
 
-    public class AspectRatioFitter : UIBehaviour, ILayoutSelfController
-    {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        [SerializeField] private AspectMode m_AspectMode;
-        [SerializeField] private float m_AspectRatio = 1f;
-        public AspectMode aspectMode { get => m_AspectMode; set { m_AspectMode = value; SetLayoutHorizontal(); } }
-        public float aspectRatio { get => m_AspectRatio; set { m_AspectRatio = value; SetLayoutHorizontal(); } }
-        public virtual void SetLayoutHorizontal()
-        {
-            var rt = (RectTransform)transform;
-            if (m_AspectMode == AspectMode.WidthControlsHeight) rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rt.rect.width / m_AspectRatio);
-            else if (m_AspectMode == AspectMode.HeightControlsWidth) rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rt.rect.height * m_AspectRatio);
-        }
-        public virtual void SetLayoutVertical() { }
-    }
-
     public class LayoutRebuilder : ICanvasElement
     {
         RectTransform root;

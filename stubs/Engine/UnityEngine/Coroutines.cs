@@ -47,16 +47,6 @@ namespace UnityEngine
         public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => predicate();
     }
-    // Real-time waits count the frames' unscaled time, so they follow the host's frame loop.
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.unscaledTime + time; }
-        public override bool keepWaiting => Time.unscaledTime < until;
-        public override void Reset() { until = Time.unscaledTime + waitTime; }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         bool doneFlag;

@@ -377,11 +377,7 @@ namespace UnityEngine
             else if (type == typeof(TextAsset)) asset = file != null ? new TextAsset(File.ReadAllBytes(file)) : null;
             else if (type == typeof(Sprite)) asset = Sprite.Blank(name);
             else if (type == typeof(Texture2D) || type == typeof(Texture))
-            {
-                var t = new Texture2D(4, 4);
-                if (file != null) t.LoadImage(File.ReadAllBytes(file));
-                asset = t;
-            }
+                asset = new Texture2D(4, 4);
             else if (type == typeof(Material)) asset = new Material(Shader.Find("Standard"));
             else if (type == typeof(Shader)) asset = Shader.Find(name);
             else if (type == typeof(AudioClip)) asset = new AudioClip();

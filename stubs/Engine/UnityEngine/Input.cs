@@ -1,37 +1,20 @@
-// Stand-in for the Unity engine: Input and TouchScreenKeyboard. There are no devices: the host or tests set
+// Stand-in for the Unity engine: Input. There are no devices: the host or tests set
 // what is pressed and where the pointer is; "down" and "up" hold for the frame that follows the change.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, Social = 9, Search = 10 }
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
-    }
-
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static readonly List<Touch> touchList = new List<Touch>();
         static int eventFrame = -1;
 
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
-        public static bool touchSupported => false;
-        public static bool multiTouchEnabled { get; set; }
         public static bool mousePresent => true;
         public static string inputString { get; set; } = "";
-        public static int touchCount => touchList.Count;
-        public static Touch[] touches => touchList.ToArray();
-        public static Touch GetTouch(int index) => touchList[index];
         public static bool anyKey => held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2];
         public static bool anyKeyDown { get { Expire(); return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
 
@@ -50,7 +33,6 @@ namespace UnityEngine
             mouseHeld[button] = pressed;
         }
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-        public static void SetTouches(params Touch[] list) { touchList.Clear(); touchList.AddRange(list); }
         static void Expire()
         {
             if (eventFrame < 0 || Time.frameCount <= eventFrame) return;
@@ -60,7 +42,7 @@ namespace UnityEngine
         }
         internal static void Reset()
         {
-            held.Clear(); down.Clear(); up.Clear(); axes.Clear(); touchList.Clear();
+            held.Clear(); down.Clear(); up.Clear(); axes.Clear();
             for (int i = 0; i < 3; i++) mouseHeld[i] = mouseDown[i] = mouseUp[i] = false;
             mousePosition = Vector3.zero; mouseScrollDelta = Vector2.zero; eventFrame = -1;
         }
@@ -91,17 +73,5 @@ namespace UnityEngine
         F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
         RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
         Mouse0 = 323, Mouse1, Mouse2
-    }
-
-    public class TouchScreenKeyboard
-    {
-        public enum Status { Visible, Done, Canceled, LostFocus }
-        public static bool isSupported => false;
-        public static bool visible => false;
-        public static bool hideInput { get; set; }
-        public string text { get; set; } = "";
-        public bool active { get; set; }
-        public Status status => Status.Done;
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default) => new TouchScreenKeyboard { text = text };
     }
 }

@@ -80,27 +80,6 @@ namespace UnityEngine
             }
         }
     }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
-    public class LineRenderer : Renderer
-    {
-        Vector3[] points = new Vector3[0];
-        public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-        public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
-        public void SetPositions(Vector3[] positions) => points = (Vector3[])positions.Clone();
-    }
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
-        public void Clear() { }
-    }
-
     public static class Graphics
     {
         public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { }

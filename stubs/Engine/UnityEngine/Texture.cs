@@ -60,32 +60,17 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length; i++) { b[i * 4] = pixels[i].r; b[i * 4 + 1] = pixels[i].g; b[i * 4 + 2] = pixels[i].b; b[i * 4 + 3] = pixels[i].a; }
             return b;
         }
+        public byte[] EncodeToPNG() => ImageConversion.EncodeToPNG(this);
         public void LoadRawTextureData(byte[] data)
         {
             for (int i = 0; i < pixels.Length && i * 4 + 3 < data.Length; i++) pixels[i] = new Color32(data[i * 4], data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3]);
         }
-        // Image files are not decoded: the size is read from a PNG header, the pixels stay blank.
-        public bool LoadImage(byte[] data) => LoadImage(data, false);
-        public bool LoadImage(byte[] data, bool markNonReadable)
-        {
-            if (data == null || data.Length < 24) return false;
-            if (data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
-                Init(BigEndian(data, 16), BigEndian(data, 20));
-            else if (width == 0) Init(2, 2);
-            return true;
-        }
-        static int BigEndian(byte[] b, int o) => b[o] << 24 | b[o + 1] << 16 | b[o + 2] << 8 | b[o + 3];
-        public byte[] EncodeToPNG() => ImageConversion.EncodeToPNG(this);
-        public byte[] EncodeToJPG() => ImageConversion.EncodeToPNG(this);
-        public byte[] EncodeToJPG(int quality) => ImageConversion.EncodeToPNG(this);
     }
 
-    public static class ImageConversion
+    internal static class ImageConversion
     {
-        public static bool LoadImage(this Texture2D tex, byte[] data, bool markNonReadable) => tex.LoadImage(data, markNonReadable);
-        public static bool LoadImage(this Texture2D tex, byte[] data) => tex.LoadImage(data);
         // A real PNG (RGBA, 8 bits, no filter) of the texture's pixels.
-        public static byte[] EncodeToPNG(this Texture2D tex)
+        internal static byte[] EncodeToPNG(Texture2D tex)
         {
             int w = Math.Max(1, tex.width), h = Math.Max(1, tex.height);
             var raw = new System.IO.MemoryStream();
