@@ -2,7 +2,7 @@
 // and recycles items. The item prefabs are children of the list (found by name, kept inactive);
 // items are laid out in a row or column along the ScrollRect's axis. A list with a count shows
 // every item; an endless one (count < 0) shows the indices that fit in its viewport. Moves and
-// snaps take effect at once.
+// snaps take effect at once. Its runtime state is not copied by Instantiate, as in the engine.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,16 +21,16 @@ namespace SuperScrollView
         private readonly Dictionary<string, GameObject> m_Prefabs = new Dictionary<string, GameObject>();
         private readonly Dictionary<string, Stack<LoopListViewItem2>> m_Pools = new Dictionary<string, Stack<LoopListViewItem2>>();
         private readonly HashSet<GameObject> m_Created = new HashSet<GameObject>();
-        private readonly List<LoopListViewItem2> m_Shown = new List<LoopListViewItem2>();
+        [NonSerialized] private readonly List<LoopListViewItem2> m_Shown = new List<LoopListViewItem2>();
         private Func<LoopListView2, int, LoopListViewItem2> m_OnGetItemByIndex;
         private LoopListViewInitParam m_InitParam;
-        private int m_ItemTotalCount;
-        private float m_Position;
-        private float m_ItemSize;
+        [NonSerialized] private int m_ItemTotalCount;
+        [NonSerialized] private float m_Position;
+        [NonSerialized] private float m_ItemSize;
 
         public ScrollRect ScrollRect => GetComponent<ScrollRect>();
 
-        public int CurSnapNearestItemIndex { get; private set; } = -1;
+        [field: NonSerialized] public int CurSnapNearestItemIndex { get; private set; } = -1;
 
         private bool Horizontal
         {

@@ -1,5 +1,6 @@
 // Stand-in for SuperScrollView: the data types of a looping list view (an item, the init
 // parameters, the corners of an item).
+using System;
 using UnityEngine;
 
 namespace SuperScrollView
@@ -23,11 +24,11 @@ namespace SuperScrollView
     /// <summary>An item of a LoopListView2; it is recycled and handed out again by NewListViewItem.</summary>
     public class LoopListViewItem2 : MonoBehaviour
     {
-        public int ItemIndex { get; set; } = -1;
-        public string ItemPrefabName { get; set; }
-        public LoopListView2 ParentListView { get; set; }
+        [field: NonSerialized] public int ItemIndex { get; set; } = -1;
+        [field: NonSerialized] public string ItemPrefabName { get; set; }
+        [field: NonSerialized] public LoopListView2 ParentListView { get; set; }
 
         /// <summary>Set by the game the first time it fills a freshly created item.</summary>
-        public bool IsInitHandlerCalled { get; set; }
+        [field: NonSerialized] public bool IsInitHandlerCalled { get; set; }
     }
 }

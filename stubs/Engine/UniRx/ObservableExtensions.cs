@@ -54,11 +54,12 @@ namespace UniRx
         }
     }
 
-    /// <summary>Disposes what was added to its GameObject when that is destroyed.</summary>
+    /// <summary>Disposes what was added to its GameObject when that is destroyed; a copy made by
+    /// Instantiate starts empty.</summary>
     public sealed class ObservableDestroyTrigger : MonoBehaviour
     {
-        private readonly List<IDisposable> m_Disposables = new List<IDisposable>();
-        private bool m_Destroyed;
+        [NonSerialized] private readonly List<IDisposable> m_Disposables = new List<IDisposable>();
+        [NonSerialized] private bool m_Destroyed;
 
         internal void Add(IDisposable disposable)
         {
