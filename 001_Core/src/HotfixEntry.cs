@@ -1,3 +1,4 @@
+using MoliAssembly;
 using UnityEngine;
 
 /// <summary>
@@ -7,10 +8,19 @@ using UnityEngine;
 /// </summary>
 public static class HotfixEntry
 {
+    private static bool started;
+
     public static void Start()
     {
         Debug.Log("HotfixEntry.Start");
         InitUI();
+        if (!started)
+        {
+            started = true;
+            MoliEntry.UpdateEvent += Update;
+            MoliEntry.FixedUpdateEvent += FixedUpdate;
+            MoliEntry.LateUpdateEvent += LateUpdate;
+        }
         GameManagerHotfix gameManager = GameManagerHotfix.instance;
     }
 
