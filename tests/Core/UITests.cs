@@ -9,7 +9,9 @@ namespace Tests.Core
     {
         public UITests()
         {
-            // Another test's EngineHost.Reset destroys the UI root; its layers are then made anew.
+            // Each test starts on a fresh engine world (another test may have quit it), where the
+            // UI root and its layers are made anew.
+            EngineHost.Reset();
             if (UIManager.UIRoot == null)
             {
                 typeof(UIBaseConfiger).GetField("mDicUILayer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
