@@ -22,6 +22,8 @@ public static class HotfixEntry
             MoliEntry.LateUpdateEvent += LateUpdate;
         }
         GameManagerHotfix gameManager = GameManagerHotfix.instance;
+        cfg.ConfigManager configManager = cfg.ConfigManager.Instance;
+        UIManager.GetUIPanel<LoginPanel>().Open();
     }
 
     /// <summary>

@@ -105,6 +105,8 @@ namespace Tests.Aot
             GameManager.curAssetVersion = null;
             GameManager.ProcessQuit = false;
             GameSetting.Instance.CDNUrl = cdnUrl;
+            // The login screen that the start opens asks the web service (here: the CDN, which has none).
+            GameSetting.Instance.ServerUrl = cdnUrl;
             GameSetting.Instance.HotfixAssemblyNames = new List<string>();
             AppManager.IsWinMultiRunExemptedCheck = true;
             lock (Logs)
