@@ -125,7 +125,6 @@ namespace TMPro
         public TextureMappingOptions horizontalMapping { get; set; }
         public TextureMappingOptions verticalMapping { get; set; }
         public override Texture mainTexture => null;
-        public static event Action<UnityEngine.Object> OnFontAssetRequest;
 
         public TMP_TextInfo textInfo { get { if (info == null) ForceMeshUpdate(); return info; } }
         public float preferredWidth => TextMeasure.Width(m_text, m_fontSize, m_isRichText) + m_margin.x + m_margin.z;

@@ -186,12 +186,6 @@ namespace UnityEngine
             return Send(mb, name);
         }
 
-        // Sends OnApplicationPause/OnApplicationFocus to every behaviour, as the player does when the window changes.
-        public static void SendApplicationPause(bool paused)
-        {
-            foreach (var b in behaviours.ToArray()) if (!b.destroyed && b.awoken) Send(b, "OnApplicationPause", paused);
-        }
-
         // ---- destroy ----
         internal static void DestroyAtFrameEnd(Object o) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
         internal static void DestroyAt(Object o, float time) => timedDestroy.Add(new KeyValuePair<Object, float>(o, time));
@@ -327,7 +321,7 @@ namespace UnityEngine
         }
 
         // The file that an asset path names under AssetRoot, matched without regard to case; null if none.
-        public static string ResolveAsset(string path)
+        internal static string ResolveAsset(string path)
         {
             if (string.IsNullOrEmpty(path)) return null;
             var full = Path.IsPathRooted(path) ? path : Path.Combine(AssetRoot, path);
