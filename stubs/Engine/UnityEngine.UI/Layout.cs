@@ -363,6 +363,7 @@ namespace UnityEngine.UI
         public static void MarkLayoutForRebuild(RectTransform rect)
         {
             if (rect == null) return;
+            pending.RemoveAll(r => r.root == null);
             var top = rect;
             for (var p = rect.parent as RectTransform; p != null && p.GetComponent<ILayoutGroup>() != null; p = p.parent as RectTransform) top = p;
             if (top.GetComponent<ILayoutController>() == null) return;
