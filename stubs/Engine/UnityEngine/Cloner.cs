@@ -45,7 +45,7 @@ namespace UnityEngine
                 var nc = (Component)Activator.CreateInstance(c.GetType(), true);
                 nc.gameObject = g;
                 g.components.Add(nc);
-                if (nc is Behaviour nb) { nb.enabled = ((Behaviour)c).enabled; EngineHost.Register(nb); }
+                if (nc is Behaviour nb) { nb.SetEnabledRaw(((Behaviour)c).enabled); EngineHost.Register(nb); }
                 map[c] = nc;
             }
             foreach (var child in src.transform.children)

@@ -55,6 +55,7 @@ namespace UnityEngine
                 if (!destroyed && go != null) EngineHost.Awaken(this);
             }
         }
+        internal void SetEnabledRaw(bool value) => enabledFlag = value;
         public bool isActiveAndEnabled => enabledFlag && !destroyed && go != null && go.activeInHierarchy;
     }
 
