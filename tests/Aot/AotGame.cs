@@ -58,8 +58,14 @@ namespace Tests.Aot
         }
     }
 
-    [CollectionDefinition("Engine", DisableParallelization = true)]
-    public class EngineCollection { }
+    /// <summary> Leaves a fresh engine behind (a test may end with the game quit). </summary>
+    public abstract class AotTest : IDisposable
+    {
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+    }
 
     /// <summary>
     /// A fresh engine and data folder for a start of the game, with its log.

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests.Aot
 {
     [Collection("Engine")]
-    public class ReinstallTests
+    public class ReinstallTests : AotTest
     {
         [Fact]
         public void OlderClientDownloadsTheInstallerAndStartsTheUpdaterThenQuits()

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.Aot
 {
     [Collection("Engine")]
-    public class StartTests
+    public class StartTests : AotTest
     {
         [Fact]
         public void LauncherChecksTheCdnThenLoadsTheHotfixDllAndCallsItsEntry()

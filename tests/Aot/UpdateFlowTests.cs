@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.Aot
 {
     [Collection("Engine")]
-    public class UpdateFlowTests
+    public class UpdateFlowTests : AotTest
     {
         static byte[] Bytes(string text) => Encoding.UTF8.GetBytes(text);
 
