@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using Hotfix.Core;
+using UnityEngine;
+
+/// <summary>
+/// Notices to the player: short tips that float over the screens for a while (the recent ones
+/// kept), and the notice events that screens listen to.
+/// </summary>
+public class NotifyManager : Manager<NotifyManager>
+{
+    public const int MaxTipCount = 20;
+
+    public MEvent<NOTIFY_TYPE_EVENT, object> OnEvent;
+    public List<string> Tips = new List<string>();
+
+    /// <summary>Set while a broadcast is on screen.</summary>
+    public bool IsShowBroadcast;
+
+    protected override void OnInit()
+    {
+        base.OnInit();
+        OnEvent = MEvent<NOTIFY_TYPE_EVENT, object>.Create();
+    }
+
+    /// <summary>
+    /// Shows the tip in the top layer for GlobalDefine.HideTime seconds and keeps it among the
+    /// recent ones. With isHint it is also sent to the screens as a HINT_MESSAGE event (the
+    /// login screens pass false).
+    /// </summary>
+    public void Tip(string content, bool isHint = true)
+    {
+        Tips.Add(content);
+        if (Tips.Count > MaxTipCount)
+        {
+            Tips.RemoveAt(0);
+        }
+        UILayer layer = UIManager.UIRoot != null ? UIBaseConfiger.GetUILayer(EUILayer.Top) : null;
+        GameObject prefab = ResourceManager.Instance.LoadAsset(Com_Tips.RESPATH, typeof(GameObject)) as GameObject;
+        if (layer != null && prefab != null)
+        {
+            GameObject tipObj = Object.Instantiate(prefab, layer.transform);
+            Com_Tips tips = new Com_Tips();
+            tips.InitGeneralObjects(tipObj);
+            tips.m_Txt_Message.text = content;
+            Timer.AddTimeInvoke(GlobalDefine.HideTime, () => Object.Destroy(tipObj));
+        }
+        ResourceManager.Instance.DisposeAsset(prefab);
+        if (isHint)
+        {
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.HINT_MESSAGE, content);
+        }
+    }
+
+    protected override void OnDisConnect()
+    {
+        IsShowBroadcast = false;
+    }
+
+    protected override void OnDestroy()
+    {
+        OnEvent.Destroy();
+        OnEvent = null;
+        Tips.Clear();
+    }
+}
