@@ -10,4 +10,5 @@ public enum NOTIFY_TYPE_EVENT
     NEW_MESSAGE,        // 类型(MESSAGE)
     HINT_MESSAGE,       // 游戏中提醒消息
     BROADCAST_ADD,     // 广播消息
+    MESSAGE_BOX,       // 验证码消息框
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -34,5 +35,19 @@ public class NotifyManager : Manager<NotifyManager>
         if (Tips.Count > MaxTipCount)
             Tips.RemoveAt(0);
         OnEvent.Dispatch(NOTIFY_TYPE_EVENT.HINT_MESSAGE, content);
+    }
+
+    /// <summary>
+    /// Asks for a texted check code of the given kind (messageCodePanel); an open box takes the
+    /// new request in its place.
+    /// </summary>
+    public void ShowVerificationMessage(MessageCode type, string uid, string content, string title,
+        string submitText, string cancelText, Action<string> callback)
+    {
+        var data = new VerificationMessageData(type, uid, content, title, submitText, cancelText, callback);
+        if (UIManager.IsPanleOpen<messageCodePanel>())
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.MESSAGE_BOX, data);
+        else
+            UIManager.GetUIPanel<messageCodePanel>().Open(data);
     }
 }
