@@ -20,4 +20,12 @@ public static class PlayerDataHolder
     public static Vector2Int location;
     /// <summary>The main player's tile, as the server last placed it.</summary>
     public static Vector2Int serverLocation;
+
+    /// <summary>Set while a friend request waits for the player's answer.</summary>
+    public static bool haveNewFriend;
+
+    public static bool CheckHaveNewFriend()
+    {
+        return haveNewFriend;
+    }
 }

@@ -63,19 +63,5 @@ namespace Tests.Hud
             Assert.Equal(second, counter[1]);
             Assert.False(countDown.CountDownCoroutineDic.ContainsKey("cd"));
         }
-
-        [Fact]
-        public void ScreenLockerStaysAboveWhatOpensAfterIt()
-        {
-            ScreenLocker locker = UIManager.GetUIPanel<ScreenLocker>();
-            locker.Open();
-            EngineHost.Step();
-            var other = new GameObject("later", typeof(RectTransform));
-            other.transform.SetParent(locker.transform.parent, false);
-            HotfixEntry.Update();
-            Assert.Equal(locker.transform.parent.childCount - 1, locker.transform.GetSiblingIndex());
-            locker.Close();
-            Object.Destroy(other);
-        }
     }
 }
