@@ -62,4 +62,18 @@ public class NotifyManager : Manager<NotifyManager>
         OnEvent = null;
         Tips.Clear();
     }
+
+    /// <summary>
+    /// Asks for a texted check code of the given kind (messageCodePanel); an open box takes the
+    /// new request in its place.
+    /// </summary>
+    public void ShowVerificationMessage(MessageCode type, string uid, string content, string title,
+        string submitText, string cancelText, System.Action<string> callback)
+    {
+        var data = new VerificationMessageData(type, uid, content, title, submitText, cancelText, callback);
+        if (UIManager.IsPanleOpen<messageCodePanel>())
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.MESSAGE_BOX, data);
+        else
+            UIManager.GetUIPanel<messageCodePanel>().Open(data);
+    }
 }
