@@ -62,6 +62,8 @@ public class NetManager : Manager<NetManager>
         }
         m_Stream = m_Client.GetStream();
         m_Lost = false;
+        // A new connection is again kept up, whatever the last one's leaving said.
+        GameConfig.ignoreAutoReconnect = false;
         var client = m_Client;
         new Thread(() => ReadLoop(client)) { IsBackground = true, Name = "NetManager" }.Start();
         StartPump();
@@ -84,6 +86,18 @@ public class NetManager : Manager<NetManager>
         if (m_Host == null || !Connect(m_Host, m_Port, m_ZoneId)) return false;
         ManagerMaster.OnReConnectAllManager();
         return true;
+    }
+
+    /// <summary>
+    /// Drops the connection for a reason (NetworkManager.Client.Close): the next frame handles it
+    /// as a lost connection.
+    /// </summary>
+    public void Drop(CloseReason reason)
+    {
+        if (m_Client == null) return;
+        Debug.Log($"NetManager: connection closed ({reason})");
+        m_Lost = true;
+        m_Client.Close();
     }
 
     public void Close()
@@ -173,6 +187,8 @@ public class NetManager : Manager<NetManager>
         if (m_Lost && m_Client != null)
         {
             Close();
+            // A dropped connection is taken up again, unless the player left on purpose.
+            if (!GameConfig.ignoreAutoReconnect && ReConnect()) return;
             ManagerMaster.DisConnectAllManager();
         }
     }

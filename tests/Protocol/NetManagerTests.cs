@@ -21,6 +21,7 @@ public class NetManagerTests : IDisposable
         net.Unregister(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC);
         net.Unregister(LSSPROTO.LSSPROTO_SHOP_FUNC);
         net.Close();
+        GameConfig.ignoreAutoReconnect = false;
         server.Dispose();
     }
 
@@ -75,9 +76,23 @@ public class NetManagerTests : IDisposable
         Assert.True(RunUntil(() => server.ClientCount == 1));
         var frame = GameServerStandIn.Frame(LSSPROTO.LSSPROTO_SHOP_FUNC, new Proto_SC_Shop { Type = "x" }.ToByteArray());
         frame[0] = 0x7f; // length far beyond the largest frame
+        GameConfig.ignoreAutoReconnect = true;
         server.PushRaw(frame);
 
         Assert.True(RunUntil(() => !net.IsConnected));
         Assert.Equal(0, calls);
+    }
+
+    [Fact]
+    public void LostConnectionIsTakenUpAgain()
+    {
+        int calls = 0;
+        net.Register(LSSPROTO.LSSPROTO_SHOP_FUNC, _ => calls++);
+        Assert.True(RunUntil(() => server.ClientCount == 1));
+        NetworkManager.Client.Close(CloseReason.RoundMonitor);
+        Assert.True(RunUntil(() => net.IsConnected));
+
+        server.Push(LSSPROTO.LSSPROTO_SHOP_FUNC, new Proto_SC_Shop { Type = "again" });
+        Assert.True(RunUntil(() => calls == 1));
     }
 }
