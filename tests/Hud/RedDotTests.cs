@@ -35,7 +35,7 @@ namespace Tests.Hud
             return done();
         }
 
-        static Proto_SC_RedPoint Point(string uid, int status, params (int subtype, bool on)[] dots)
+        static Proto_SC_RedPoint Point(string uid, bool status, params (int subtype, bool on)[] dots)
         {
             var msg = new Proto_SC_RedPoint { KUid = uid, Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, Status = status };
             foreach (var d in dots)
@@ -51,13 +51,13 @@ namespace Tests.Hud
             var handle = redDot.OnRedPointEvent.Add((uid, _) => seen.Add(uid));
             Assert.True(RunUntil(() => server.ClientCount == 1));
 
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", 1, (1, true)));
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", true, (1, true)));
             Assert.True(RunUntil(() => seen.Count == 1));
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", 0, (1, false), (2, true)));
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", false, (1, false), (2, true)));
             Assert.True(RunUntil(() => seen.Count == 2));
 
             Proto_SC_RedPoint kept = redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r1");
-            Assert.Equal(0, kept.Status);
+            Assert.False(kept.Status);
             Assert.Single(kept.Dots);
             Assert.False(kept.Dots[0].Status);
             Assert.Null(redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r2"));
