@@ -299,6 +299,28 @@ public class NetManager : Manager<NetManager>
         form["data"]["uid"] = uid;
         SendWeb(callback, true);
     }
+    /// <summary>
+    /// Asks the web service for the gates of the current server group with their connection
+    /// counts, and keeps the least busy one's port as the group's gate port.
+    /// </summary>
+    public void RefreshGatePort()
+    {
+        var groups = DataCenterHotfix.serverList?.ListServer;
+        int index = Manager<LoginManager>.Instance.GroupIndex;
+        if (groups == null || index >= groups.Count) return;
+        var group = groups[index];
+        GetWWWFrom("网关")["data"]["group"] = group.GroupId.ToString();
+        SendWeb((ok, json) =>
+        {
+            if (!ok) return;
+            var gates = JsonConvert.DeserializeObject<List<GameGate>>(json);
+            if (gates == null || gates.Count == 0) return;
+            GameGate least = gates[0];
+            foreach (var gate in gates)
+                if (gate.connect_count < least.connect_count) least = gate;
+            group.GatePort = least.port;
+        }, true);
+    }
     #endregion
 
     /// <summary>Phone number last bound for a kind of check (login, bind, ...).</summary>

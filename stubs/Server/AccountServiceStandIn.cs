@@ -125,6 +125,9 @@ public class AccountServiceStandIn : IDisposable
                         },
                     },
                 };
+            case "网关":
+                // The one game server on this machine is the group's only gate.
+                return new[] { new Dictionary<string, int> { ["port"] = GamePort, ["connect_count"] = 0 } };
             case "公告":
                 return new Dictionary<string, string> { ["msg"] = Notice };
             case "QQ":

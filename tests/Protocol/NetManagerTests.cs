@@ -95,4 +95,23 @@ public class NetManagerTests : IDisposable
         server.Push(LSSPROTO.LSSPROTO_SHOP_FUNC, new Proto_SC_Shop { Type = "again" });
         Assert.True(RunUntil(() => calls == 1));
     }
+
+    [Fact]
+    public void RefreshGatePortKeepsTheGroupsGateFromTheWebService()
+    {
+        using var accounts = new AccountServiceStandIn(server.Port);
+        GameSetting.Instance.ServerUrl = accounts.Url;
+        var group = new GameServerGroupInfo { GroupId = 1, Servers = new List<GameServerInfo>() };
+        DataCenterHotfix.serverList = new GameServerList { ListServer = new List<GameServerGroupInfo> { group } };
+        Manager<LoginManager>.Instance.GroupIndex = 0;
+        try
+        {
+            net.RefreshGatePort();
+            Assert.True(RunUntil(() => group.GatePort == server.Port));
+        }
+        finally
+        {
+            DataCenterHotfix.serverList = null;
+        }
+    }
 }
