@@ -21,6 +21,7 @@ public class ChatManager : Manager<ChatManager>
         base.OnInit();
         OnEvent = MEvent<CHAT_TYPE_EVENT, object>.Create();
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_TALK_FUNC, OnTalkCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, OnSelectPlayerNoCallback);
     }
 
     protected override void OnDisConnect()
@@ -63,6 +64,14 @@ public class ChatManager : Manager<ChatManager>
         talk.KUid = uid;
         talk.ToUid = toUid;
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_TALK_FUNC, talk);
+    }
+
+    /// <summary>A role that enters the game gets its friends and private chats back from the chat log.</summary>
+    private void OnSelectPlayerNoCallback(byte[] data)
+    {
+        var msg = NetManager.ReadMsg<Proto_SC_SelectPlayerNo>(data);
+        Manager<ChatDBServiceManager>.Instance.InitChatDataByUid(msg.Uid);
+        OnEvent?.Dispatch(CHAT_TYPE_EVENT.REFRESH_FIREND_LIST, msg.Uid);
     }
 
     /// <summary>
