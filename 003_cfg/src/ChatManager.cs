@@ -76,7 +76,7 @@ public class ChatManager : Manager<ChatManager>
 
     /// <summary>
     /// A private line goes to the chat with that friend of the receiving role and is saved;
-    /// every other line goes to the channel lines.
+    /// every other line goes to the channel lines, and a system line also runs as a broadcast.
     /// </summary>
     private void OnTalkCallback(byte[] data)
     {
@@ -96,6 +96,8 @@ public class ChatManager : Manager<ChatManager>
             OnEvent.Dispatch(CHAT_TYPE_EVENT.FRIEND_MESSAGE, info);
             return;
         }
+        if (talk.Channel == (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM)
+            Manager<NotifyManager>.Instance.AddBroadcast(new BroadcastMsg { msg = talk.Msg });
         AddMessage(info);
     }
 }

@@ -12,14 +12,36 @@ public class NotifyManager : Manager<NotifyManager>
     public MEvent<NOTIFY_TYPE_EVENT, object> OnEvent;
     public List<string> Tips = new List<string>();
 
+    /// <summary>Set while a broadcast is on screen.</summary>
+    public bool IsShowBroadcast;
+    /// <summary>Broadcasts waiting to run, the one on screen first.</summary>
+    public Queue<BroadcastMsg> BroadcastMsgs = new Queue<BroadcastMsg>();
+
     protected override void OnInit()
     {
         base.OnInit();
         OnEvent = MEvent<NOTIFY_TYPE_EVENT, object>.Create();
     }
 
+    /// <summary>
+    /// Queues a broadcast; BroadcastPanel opens to run it, or, already running, hears of it.
+    /// </summary>
+    public void AddBroadcast(BroadcastMsg msg)
+    {
+        BroadcastMsgs.Enqueue(msg);
+        if (IsShowBroadcast)
+        {
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.BROADCAST_ADD, msg);
+            return;
+        }
+        IsShowBroadcast = true;
+        UIManager.GetUIPanel<BroadcastPanel>().Open();
+    }
+
     protected override void OnDisConnect()
     {
+        IsShowBroadcast = false;
+        BroadcastMsgs.Clear();
     }
 
     protected override void OnDestroy()

@@ -68,6 +68,25 @@ namespace Tests.Login
         }
 
         [Fact]
+        public void ASystemLineRunsAsABroadcastAndThePanelClosesWhenNoneIsLeft()
+        {
+            HotfixEntry.InitUI();
+            Manager<ChatManager>.Instance.ToString();
+            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
+            var panel = UIManager.GetUIPanel<BroadcastPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            var text = panel.m_Obj_Message.GetComponent<LinkImageText>();
+            Assert.Equal("维护通知", text.text);
+            float start = ((RectTransform)panel.m_Obj_Message.transform).anchoredPosition.x;
+            EngineHost.Step();
+            Assert.True(((RectTransform)panel.m_Obj_Message.transform).anchoredPosition.x < start);
+
+            Assert.True(RunUntil(() => !UIManager.IsPanleOpen<BroadcastPanel>()));
+            Assert.False(Manager<NotifyManager>.Instance.IsShowBroadcast);
+            Assert.Empty(Manager<NotifyManager>.Instance.BroadcastMsgs);
+        }
+
+        [Fact]
         public void PrivateChatIsLoggedAndComesBackWhenTheRoleEntersAgain()
         {
             Enter();
