@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public static class PlayerDataHolder
 {
+    /// <summary>Account (phone number) signed in with.</summary>
     public static string account;
+    /// <summary>The role's cdkey and key, with which it enters the game server.</summary>
     public static string accountId;
     public static string accountPwd;
 
