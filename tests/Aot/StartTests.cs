@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
+using System.Diagnostics;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,33 +10,42 @@ namespace Tests.Aot
     [Collection("Engine")]
     public class StartTests : AotTest
     {
+        /// <summary>
+        /// The host itself, run from a copy of its output with the settings pointed at the test's CDN:
+        /// it is the only program that loads the hotfix dll from bytes, so that copy stays out of this process.
+        /// </summary>
         [Fact]
-        public void LauncherChecksTheCdnThenLoadsTheHotfixDllAndCallsItsEntry()
+        public void HostChecksTheCdnThenLoadsTheHotfixDllAndCallsItsEntry()
         {
             using var cdn = new Cdn();
-            AotGame.Reset(AotGame.Version(100), cdn.Url);
-            AotGame.WriteStreaming(new FileStructure(EFileStructure.InStreamingPath));
             cdn.Publish(AotGame.Version(100));
-            GameSetting.Instance.HotfixAssemblyNames = new List<string> { "Hotfix.dll" };
-            int loadedBefore = HotfixCopies();
+            var built = AppContext.BaseDirectory.Replace("/tests/bin/", "/host/bin/");
+            var host = Directory.CreateTempSubdirectory("host").FullName;
+            foreach (var file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
+            {
+                // A fresh install: the package, without what earlier runs left in the data folder.
+                if (Path.GetRelativePath(built, file).StartsWith("gamedata/persistent"))
+                    continue;
+                var copy = Path.Combine(host, Path.GetRelativePath(built, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            var settings = Path.Combine(host, GameSetting.FileName);
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("http://127.0.0.1:8000/", cdn.Url));
 
-            AotGame.Start();
-            AotGame.StepUntil(() => HotfixCopies() > loadedBefore, "the hotfix dll");
-            for (int i = 0; i < 10; i++)
-                EngineHost.Step();
+            // The host's own executable: under "dotnet" the single-process check would count every dotnet process.
+            var run = Process.Start(new ProcessStartInfo(Path.Combine(host, "host"), "240")
+            {
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            });
+            var log = run.StandardOutput.ReadToEnd();
+            Assert.True(run.WaitForExit(30000), log);
 
-            var log = AotGame.LogText();
-            Assert.True(log.IndexOf("Update check finished: True") < log.IndexOf("HotfixEntry.Start"), log);
-            Assert.True(log.IndexOf("Launcher.Start -> MoliEntry.Start") < log.IndexOf("Update check finished: True"), log);
-            Assert.True(AotGame.Logged("HotfixEntry.Start"), log);
-            Assert.False(AotGame.Logged("There is no HotfixEntry"), AotGame.LogText());
-            Assert.False(AotGame.Logged("Exception:"), AotGame.LogText());
-        }
-
-        /// <summary> Copies of the hotfix assembly loaded from bytes (they have no file location). </summary>
-        static int HotfixCopies()
-        {
-            return AppDomain.CurrentDomain.GetAssemblies().Count(a => a.GetName().Name == "Hotfix" && string.IsNullOrEmpty(a.Location));
+            int start = log.IndexOf("Launcher.Start -> MoliEntry.Start"), checkedOk = log.IndexOf("Update check finished: True");
+            int loaded = log.IndexOf("Loaded hotfixdata/hotfix.dll.bytes"), entry = log.IndexOf("HotfixEntry.Start");
+            Assert.True(start >= 0 && start < checkedOk && checkedOk < loaded && loaded < entry, log);
+            Assert.DoesNotContain("Exception", log);
         }
 
         [Fact]
