@@ -15,6 +15,8 @@ public class NotifyManager : Manager<NotifyManager>
 
     /// <summary>Set while a broadcast is on screen.</summary>
     public bool IsShowBroadcast;
+    /// <summary>Broadcasts waiting to run, the one on screen first.</summary>
+    public Queue<BroadcastMsg> BroadcastMsgs = new Queue<BroadcastMsg>();
 
     protected override void OnInit()
     {
@@ -51,9 +53,25 @@ public class NotifyManager : Manager<NotifyManager>
         }
     }
 
+    /// <summary>
+    /// Queues a broadcast; BroadcastPanel opens to run it, or, already running, hears of it.
+    /// </summary>
+    public void AddBroadcast(BroadcastMsg msg)
+    {
+        BroadcastMsgs.Enqueue(msg);
+        if (IsShowBroadcast)
+        {
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.BROADCAST_ADD, msg);
+            return;
+        }
+        IsShowBroadcast = true;
+        UIManager.GetUIPanel<BroadcastPanel>().Open();
+    }
+
     protected override void OnDisConnect()
     {
         IsShowBroadcast = false;
+        BroadcastMsgs.Clear();
     }
 
     protected override void OnDestroy()
