@@ -14,6 +14,7 @@ public class CameraManager : MonoSingleton<CameraManager>
     private readonly System.Random random = new System.Random();
 
     public int CurPPU { get; private set; } = (int)ECameraPPU.Middle;
+    public RenderFeaturePipeline SceneRenderFeaturePipeline { get; private set; }
     /// <summary>
     /// Set while occlusion is computed against buildings only (in battle it is not).
     /// </summary>
@@ -31,6 +32,7 @@ public class CameraManager : MonoSingleton<CameraManager>
                 cameraObj.transform.position = new Vector3(0, 0, -10);
                 mainCamera = cameraObj.AddComponent<Camera>();
                 mainCamera.orthographic = true;
+                SceneRenderFeaturePipeline = cameraObj.AddComponent<RenderFeaturePipeline>();
                 SetMainCameraPPU(CurPPU);
             }
             return mainCamera;

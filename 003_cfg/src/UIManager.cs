@@ -26,6 +26,7 @@ public static class UIManager
     public static GameObject UIRoot { get; private set; }
     public static Canvas RootCanvas { get; private set; }
     public static Camera UICamera { get; private set; }
+    public static RenderFeaturePipeline UIRenderFeaturePipeline { get; private set; }
     public static float CanvasWidth { get; private set; }
     public static float CanvasHeight { get; private set; }
     /// <summary>
@@ -52,6 +53,7 @@ public static class UIManager
         UICamera = cameraObj.AddComponent<Camera>();
         UICamera.orthographic = true;
         UICamera.clearFlags = CameraClearFlags.Depth;
+        UIRenderFeaturePipeline = cameraObj.AddComponent<RenderFeaturePipeline>();
 
         GameObject canvasObj = new GameObject("Canvas", typeof(RectTransform));
         canvasObj.transform.SetParent(UIRoot.transform);
