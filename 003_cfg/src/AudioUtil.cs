@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by id. (Smallest form the login screen needs: background music.)
+/// Plays the game's sounds by id: background music and sound effects.
 /// </summary>
 public class AudioUtil : Singleton<AudioUtil>
 {
@@ -9,5 +9,11 @@ public class AudioUtil : Singleton<AudioUtil>
     {
         var clip = ResourceManager.Instance.LoadAsset($"assets/res/audio/bgm/{id}.ogg", typeof(AudioClip)) as AudioClip;
         AudioManager.PlayBGM(clip, loop, relativeVolume);
+    }
+
+    public void PlaySE(int id)
+    {
+        var clip = ResourceManager.Instance.LoadAsset($"assets/res/audio/se/{id}.ogg", typeof(AudioClip)) as AudioClip;
+        AudioManager.PlaySE(clip);
     }
 }
