@@ -44,5 +44,25 @@ namespace Tests.Core
             Assert.NotSame(first, CountingManager.Instance);
             Assert.Equal(2, CountingManager.inits);
         }
+
+        [Fact]
+        public void TimerCountsItsLoopsDownAndKilledInvokesNeverRun()
+        {
+            int ticks = 0, invoked = 0;
+            Timer timer = Timer.Create(() => ticks++, 1f, 3);
+            timer.Start();
+            int invoke = Timer.AddTimeInvoke(0.5f, () => invoked++);
+            Timer.KillInvoke(invoke);
+
+            for (int i = 0; i < 10; i++)
+            {
+                Timer.Update(0.5f, 0.5f);
+            }
+
+            Assert.Equal(3, ticks);
+            Assert.Equal(0, timer.CurLoopTimes);
+            Assert.False(timer.IsRunning);
+            Assert.Equal(0, invoked);
+        }
     }
 }
