@@ -80,6 +80,7 @@ namespace UnityEngine
             Time.Reset();
             Application.ResetEvents();
             Input.Reset();
+            Screen.SetResolution(1280, 720, false);
             PlayerPrefs.Forget();
             ResetHooks?.Invoke();
         }
