@@ -73,7 +73,7 @@ public class ChatManager : Manager<ChatManager>
     {
         var talk = NetManager.ReadMsg<Proto_SC_TalkEx>(data);
         var info = new ChatMessageInfo { talk = talk };
-        if (talk.Channel == (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_FRIEND)
+        if (talk.Channel == PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_FRIEND)
         {
             var friends = GetFriendMessageByUid(talk.KUid);
             if (!friends.TryGetValue(talk.Uid, out var friend))
