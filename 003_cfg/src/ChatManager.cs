@@ -21,6 +21,7 @@ public class ChatManager : Manager<ChatManager>
         base.OnInit();
         OnEvent = MEvent<CHAT_TYPE_EVENT, object>.Create();
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_TALK_FUNC, OnTalkCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, OnSelectPlayerNoCallback);
     }
 
     protected override void OnDisConnect()
@@ -65,9 +66,17 @@ public class ChatManager : Manager<ChatManager>
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_TALK_FUNC, talk);
     }
 
+    /// <summary>A role that enters the game gets its friends and private chats back from the chat log.</summary>
+    private void OnSelectPlayerNoCallback(byte[] data)
+    {
+        var msg = NetManager.ReadMsg<Proto_SC_SelectPlayerNo>(data);
+        Manager<ChatDBServiceManager>.Instance.InitChatDataByUid(msg.Uid);
+        OnEvent?.Dispatch(CHAT_TYPE_EVENT.REFRESH_FIREND_LIST, msg.Uid);
+    }
+
     /// <summary>
     /// A private line goes to the chat with that friend of the receiving role and is saved;
-    /// every other line goes to the channel lines.
+    /// every other line goes to the channel lines, and a system line also runs as a broadcast.
     /// </summary>
     private void OnTalkCallback(byte[] data)
     {
@@ -87,6 +96,8 @@ public class ChatManager : Manager<ChatManager>
             OnEvent.Dispatch(CHAT_TYPE_EVENT.FRIEND_MESSAGE, info);
             return;
         }
+        if (talk.Channel == (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM)
+            Manager<NotifyManager>.Instance.AddBroadcast(new BroadcastMsg { msg = talk.Msg });
         AddMessage(info);
     }
 }
