@@ -96,7 +96,7 @@ public class ChatManager : Manager<ChatManager>
             OnEvent.Dispatch(CHAT_TYPE_EVENT.FRIEND_MESSAGE, info);
             return;
         }
-        if (talk.Channel == (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM)
+        if (talk.Channel == PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM)
             Manager<NotifyManager>.Instance.AddBroadcast(new BroadcastMsg { msg = talk.Msg });
         AddMessage(info);
     }

@@ -46,7 +46,7 @@ namespace Tests.Login
 
         Proto_SC_TalkEx Friend(string from, string msg, int time) => new Proto_SC_TalkEx
         {
-            Channel = (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_FRIEND, Uid = from, Name = from, Msg = msg, Time = time, KUid = role,
+            Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_FRIEND, Uid = from, Name = from, Msg = msg, Time = time, KUid = role,
         };
 
         [Fact]
@@ -55,7 +55,7 @@ namespace Tests.Login
             var chat = Manager<ChatManager>.Instance;
             var lines = new List<ChatMessageInfo>();
             chat.OnEvent.Add((type, obj) => { if (type == CHAT_TYPE_EVENT.NEWMESSAGE) lines.Add((ChatMessageInfo)obj); });
-            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_WORLD, Msg = "hello", Uid = "u2" });
+            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_WORLD, Msg = "hello", Uid = "u2" });
 
             Assert.True(RunUntil(() => lines.Count == 1));
             Assert.Equal("hello", lines[0].talk.Msg);
@@ -72,7 +72,7 @@ namespace Tests.Login
         {
             HotfixEntry.InitUI();
             Manager<ChatManager>.Instance.ToString();
-            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = (int)PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
+            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
             var panel = UIManager.GetUIPanel<BroadcastPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
             var text = panel.m_Obj_Message.GetComponent<LinkImageText>();
