@@ -30,4 +30,7 @@ public static class PlayerDataHolder
     {
         return haveNewFriend;
     }
+
+    /// <summary>Set once the player asked not to be reminded before a blind box draw.</summary>
+    public static bool BlindboxTipFlag;
 }

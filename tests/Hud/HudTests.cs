@@ -63,5 +63,28 @@ namespace Tests.Hud
             Assert.Equal(second, counter[1]);
             Assert.False(countDown.CountDownCoroutineDic.ContainsKey("cd"));
         }
-    }
+
+        [Fact]
+        public void BlindboxConfirmDrawsOnlyOnConfirmAndRemembersNoReminder()
+        {
+            int draws = 0;
+            PlayerDataHolder.BlindboxTipFlag = false;
+            BlindboxConfirmPanel confirm = UIManager.GetUIPanel<BlindboxConfirmPanel>();
+
+            confirm.Open(10, () => draws++);
+            EngineHost.Step();
+            Assert.Equal("10", confirm.m_Txt_Num.text);
+            confirm.m_Btn_Cancel.onClick.Invoke();
+            Assert.Equal(0, draws);
+            Assert.False(PlayerDataHolder.BlindboxTipFlag);
+
+            confirm.Open(10, () => draws++);
+            EngineHost.Step();
+            confirm.m_Tog_Select.isOn = true;
+            confirm.m_Btn_Confirm.onClick.Invoke();
+            Assert.Equal(1, draws);
+            Assert.True(PlayerDataHolder.BlindboxTipFlag);
+            Assert.False(UIManager.IsPanleOpen<BlindboxConfirmPanel>());
+        }
+}
 }
