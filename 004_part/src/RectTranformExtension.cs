@@ -20,4 +20,12 @@ public static class RectTranformExtension
 		rectTransform.pivot = pivot;                            // change the pivot
 		rectTransform.localPosition -= deltaPosition;           // reverse the position change
 	}
+
+	/// <summary>
+	/// The transform as a RectTransform (null for a plain Transform).
+	/// </summary>
+	public static RectTransform rectTransform(this Transform transform)
+	{
+		return transform as RectTransform;
+	}
 }
