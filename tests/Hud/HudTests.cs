@@ -86,5 +86,31 @@ namespace Tests.Hud
             Assert.True(PlayerDataHolder.BlindboxTipFlag);
             Assert.False(UIManager.IsPanleOpen<BlindboxConfirmPanel>());
         }
+
+        [Fact]
+        public void ScreenTransitionCoversTheScreenAndUncoversIt()
+        {
+            ScreenTransitionPanel panel = UIManager.GetUIPanel<ScreenTransitionPanel>();
+            panel.Open();
+            EngineHost.Step();
+            int done = 0;
+            CountDownManager runner = MonoSingleton<CountDownManager>.instance;
+
+            runner.StartCoroutine(panel.DoTransition<CrossBlocks>(TransitionDirection.In, () => done++));
+            for (int i = 0; i < 60 && done == 0; i++) EngineHost.Step(0.05f);
+            Transform blocks = panel.collector.transform.Find("CrossBlocks");
+            Assert.Equal(1, done);
+            Assert.True(blocks.gameObject.activeSelf);
+
+            SingletonExt<EventCenter>.Instance.ScreenTransiton.Dispatch(SCREEN_TYPE.HIDE);
+            Assert.False(panel.m_Obj_Bg.activeSelf);
+
+            runner.StartCoroutine(panel.DoTransition<CrossBlocks>(TransitionDirection.Out, () => done++));
+            for (int i = 0; i < 60 && done == 1; i++) EngineHost.Step(0.05f);
+            Assert.Equal(2, done);
+            Assert.False(blocks.gameObject.activeSelf);
+            Assert.Same(blocks, panel.collector.transform.Find("CrossBlocks"));
+            panel.Close();
+        }
 }
 }
