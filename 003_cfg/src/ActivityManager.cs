@@ -3,7 +3,6 @@ using Google.Protobuf;
 using Proto;
 using System;
 using System.Linq;
-using Cysharp.Text;
 using cfg.Active;
 using cfg;
 using Config;
