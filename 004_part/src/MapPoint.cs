@@ -1,16 +1,41 @@
 /// <summary>
-/// A point of the world: map id and tile coordinates.
+/// A point of the world: map index and tile coordinates. The parameterless form (map 0) is the
+/// "no point" value; points compare by value, so they key the navigation graph's dictionaries.
 /// </summary>
 public class MapPoint
 {
-    public ushort mapId;
+    public ushort mapIndex;
     public ushort x;
     public ushort y;
 
-    public MapPoint(ushort mapId, ushort x, ushort y)
+    public MapPoint()
     {
-        this.mapId = mapId;
+    }
+
+    public MapPoint(ushort mapIndex, ushort x, ushort y)
+    {
+        this.mapIndex = mapIndex;
         this.x = x;
         this.y = y;
+    }
+
+    public bool IsValid()
+    {
+        return mapIndex != 0;
+    }
+
+    public override bool Equals(object obj)
+    {
+        return obj is MapPoint p && p.mapIndex == mapIndex && p.x == x && p.y == y;
+    }
+
+    public override int GetHashCode()
+    {
+        return (mapIndex << 16) ^ (x << 8) ^ y;
+    }
+
+    public override string ToString()
+    {
+        return $"{mapIndex}({x},{y})";
     }
 }
