@@ -217,7 +217,7 @@ public class PathFinder
             if (from != null)
             {
                 Edge<MapPoint, int> edge = default;
-                if (from.TryGetEdge(to, ref edge))
+                if (from.TryGetEdge(to, out edge))
                 {
                     // A walk edge following another walk edge drops the middle point, leaving one
                     // point per continuous walk in each map.

@@ -19,10 +19,6 @@ public class MapPoint
         this.y = y;
     }
 
-    public bool IsValid()
-    {
-        return mapIndex != 0;
-    }
 
     public override bool Equals(object obj)
     {
@@ -37,5 +33,16 @@ public class MapPoint
     public override string ToString()
     {
         return $"{mapIndex}({x},{y})";
+    }
+}
+
+public static class MapPointExtension
+{
+    /// <summary>
+    /// A point is valid when it names a map; a missing point (null) is not.
+    /// </summary>
+    public static bool IsValid(this MapPoint point)
+    {
+        return point != null && point.mapIndex != 0;
     }
 }

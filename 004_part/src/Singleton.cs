@@ -21,4 +21,8 @@ public class Singleton<T> where T : class, new()
     protected virtual void OnInit()
     {
     }
+
+    protected virtual void OnDestroy()
+    {
+    }
 }

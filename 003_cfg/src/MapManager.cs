@@ -1,0 +1,113 @@
+using System.IO;
+using System.Linq;
+using cfg;
+using UnityEngine;
+
+/// <summary>
+/// The map the player stands on: its floor, tile data and A* grid, and the tile/world conversions
+/// (isometric tiles, TileHalfWidth by TileHalfHeight world units; depth grows with the row sum).
+/// </summary>
+public class MapManager : MonoSingleton<MapManager>
+{
+    /// <summary>
+    /// The world point type under the name the entity code uses.
+    /// </summary>
+    public class MapPoint : global::MapPoint
+    {
+    }
+
+    public const float TileHalfWidth = 0.32f;
+    public const float TileHalfHeight = 0.16f;
+    public const float DepthPerTile = 0.001f;
+
+    public static MapManager singleton => instance;
+
+    /// <summary>
+    /// True while a floor is being loaded.
+    /// </summary>
+    public static bool MapLoading;
+
+    public int currentFloor;
+    public int currentMapID;
+    public string currentFloorName = "";
+    public MapData currentMapData = new MapData();
+    public FastAStar AStar = new FastAStar();
+
+    /// <summary>
+    /// A floor's tile file: map/{floor}.dat under the data folder (serverNumber and type are kept
+    /// for callers; every server shares the files).
+    /// </summary>
+    public static string GetMapFileNameByFloor(int type, int serverNumber, int floor)
+    {
+        return Path.Combine(FileUtil.DataPath, "map", floor + ".dat");
+    }
+
+    /// <summary>
+    /// Loads a floor's tiles and grid, announcing it through EventCenter Begin/EndLoadMap.
+    /// </summary>
+    public void LoadFloor(int floor, int mapId = 0)
+    {
+        MapLoading = true;
+        EventCenter.Instance.BeginLoadMap.Dispatch(floor);
+        currentFloor = floor;
+        currentMapID = mapId;
+        currentFloorName = ConfigManager.Instance.GetTbMapNameConfig()?.DataMap.TryGetValue(floor, out var name) == true ? name.MapName : "";
+        currentMapData = new MapData();
+        currentMapData.LoadFromFile(false, GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, floor), 0, 0, floor);
+        currentMapData.LoadFullWalkableData();
+        AStar = new FastAStar();
+        AStar.InitializePathfinder(currentMapData.width, currentMapData.height, currentMapData.hitData, currentMapData.eventData);
+        MapLoading = false;
+        EventCenter.Instance.EndLoadMap.Dispatch(floor);
+    }
+
+    /// <summary>
+    /// The warp tiles of this floor (WarpConfig rows from it) become walkable or blocked.
+    /// </summary>
+    public void SetCurrentWarpPointsWalkable(bool walkable)
+    {
+        var warps = ConfigManager.Instance.GetTbWarpConfig()?.DataList;
+        if (warps == null)
+            return;
+        foreach (var warp in warps.Where(w => w.FromMapId == currentFloor))
+        {
+            currentMapData.SetWalkable(warp.FromX, warp.FromY, walkable);
+        }
+    }
+
+    public static Vector2 LocationToWorldPos(int col, int row)
+    {
+        return new Vector2((col - row) * TileHalfWidth, -(col + row) * TileHalfHeight);
+    }
+
+    public static Vector2 LocationToWorldPos(Vector2Int location)
+    {
+        return LocationToWorldPos(location.x, location.y);
+    }
+
+    public static Vector2Int WorldPosToLocation(Vector3 worldPos, bool round)
+    {
+        float col = (worldPos.x / TileHalfWidth - worldPos.y / TileHalfHeight) / 2f;
+        float row = (-worldPos.x / TileHalfWidth - worldPos.y / TileHalfHeight) / 2f;
+        return round ? new Vector2Int(Mathf.RoundToInt(col), Mathf.RoundToInt(row)) : new Vector2Int((int)col, (int)row);
+    }
+
+    public static Vector3 FloatLocationToWorldPosWithDepth(Vector2 location, float zOffset)
+    {
+        var pos = new Vector2((location.x - location.y) * TileHalfWidth, -(location.x + location.y) * TileHalfHeight);
+        return GetPlayerPostionWithDepth(pos, zOffset);
+    }
+
+    /// <summary>
+    /// Lower on screen is nearer: z falls as y falls.
+    /// </summary>
+    public static Vector3 GetPlayerPostionWithDepth(Vector3 pos, float zOffset)
+    {
+        return new Vector3(pos.x, pos.y, pos.y / TileHalfHeight * DepthPerTile + zOffset);
+    }
+
+    public static Vector3 GetPositionWithDepth(Vector3 pos)
+    {
+        return GetPlayerPostionWithDepth(pos, 0f);
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Battle
+{
+    public class MapPathTests
+    {
+        // A floor file as MapData reads it: width, height, hit bytes (0 walkable), event bytes.
+        static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
+        {
+            string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, floor);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var hit = new byte[width * height];
+            foreach (var (x, y) in walls)
+                hit[y * width + x] = 1;
+            using var writer = new BinaryWriter(File.Create(path));
+            writer.Write(width);
+            writer.Write(height);
+            writer.Write(hit);
+            writer.Write(new byte[width * height]);
+        }
+
+        // Floor 1001 is open; floor 1002 is cut in two by the wall column x = 1; a warp joins
+        // (1001,2,2) to (1002,0,0).
+        static PathFinder twoFloors()
+        {
+            writeFloor(1001, 3, 3);
+            writeFloor(1002, 3, 3, (1, 0), (1, 1), (1, 2));
+            MapManager.instance.LoadFloor(1001);
+            string graph = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
+            using (var writer = new BinaryWriter(File.Create(graph)))
+            {
+                writer.Write(2);
+                foreach (var p in new[] { (1001, 2, 2), (1002, 0, 0) })
+                {
+                    writer.Write((ushort)p.Item1);
+                    writer.Write((ushort)p.Item2);
+                    writer.Write((ushort)p.Item3);
+                }
+                writer.Write(1);
+                writer.Write((ushort)0);
+                writer.Write((ushort)1);
+                writer.Write(0);
+            }
+            return new PathFinder { graphDataPath = graph };
+        }
+
+        [Fact]
+        public void RouteCrossesTheWarpToAnotherFloor()
+        {
+            var path = twoFloors().GeneratePath(new MapPoint(1001, 0, 0), new MapPoint(1002, 0, 2));
+            Assert.Equal(new[] { new MapPoint(1001, 0, 0), new MapPoint(1001, 2, 2), new MapPoint(1002, 0, 0), new MapPoint(1002, 0, 2) }, path);
+            Assert.True(PathFinder.CanWarpFromAToB(new MapPoint(1001, 2, 2), new MapPoint(1002, 0, 0)));
+        }
+
+        [Fact]
+        public void WalledOffOrMissingTargetsHaveNoRoute()
+        {
+            var finder = twoFloors();
+            Assert.Empty(finder.GeneratePath(new MapPoint(1001, 0, 0), new MapPoint(1002, 2, 2)));
+            Assert.False(finder.CanReach(new MapPoint(1001, 0, 0), new MapPoint(1003, 0, 0)));
+            Assert.Empty(finder.GeneratePath(new MapPoint(), new MapPoint(1001, 1, 1)));
+            Assert.False(PathFinder.CanWarpFromAToB(new MapPoint(1002, 0, 0), new MapPoint(1001, 2, 2)));
+        }
+
+        [Fact]
+        public void AStarWalksAroundWallsAndDoesNotCutCorners()
+        {
+            writeFloor(1002, 3, 3, (1, 0), (1, 1));
+            MapManager.instance.LoadFloor(1002);
+            var path = MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(2, 0));
+            Assert.Equal(new List<Vector2Int> { new(0, 1), new(0, 2), new(1, 2), new(2, 2), new(2, 1), new(2, 0) }, path);
+            Assert.Null(MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(1, 1)));
+        }
+    }
+}
