@@ -1,3 +1,5 @@
+// Callers name OtherFunctionType without its namespace (and OnHookEfficiencyStruct uses Global).
+global using Global;
 namespace Global
 {
     public enum OtherFunctionType
