@@ -94,4 +94,22 @@ public class NotifyManager : Manager<NotifyManager>
         else
             UIManager.GetUIPanel<messageCodePanel>().Open(data);
     }
+
+    /// <summary>
+    /// A box with two choices: the left button (leftName) runs leftCallback, the right one
+    /// (rightName) rightCallback; either closes the box.
+    /// </summary>
+    public void ShowTowChoicePanel(string leftName, string rightName, string msg, System.Action leftCallback, System.Action rightCallback)
+    {
+        MessageBoxData data = new MessageBoxData
+        {
+            msg = msg,
+            title = string.Empty,
+            cancelname = leftName,
+            submitname = rightName,
+            _cancelcallback = leftCallback,
+            _callback = rightCallback,
+        };
+        UIManager.GetUIPanel<TwoChoiceBoxPanel>().Open(data);
+    }
 }
