@@ -71,7 +71,6 @@ namespace Tests.Login
         public void ASystemLineRunsAsABroadcastAndThePanelClosesWhenNoneIsLeft()
         {
             HotfixEntry.InitUI();
-            HotfixViews.BindReferencedCopy();
             Manager<ChatManager>.Instance.ToString();
             server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
             var panel = UIManager.GetUIPanel<BroadcastPanel>();

@@ -23,7 +23,6 @@ namespace Tests.Login
             GameSetting.Instance.ServerUrl = accounts.Url;
             GameManager.curAssetVersion = new AssetVersion { assetVersion = 7 };
             HotfixEntry.InitUI();
-            HotfixViews.BindReferencedCopy();
             Manager<NotifyManager>.Instance.Tips.Clear();
             panel = UIManager.GetUIPanel<LoginPanel>();
             panel.Open();
