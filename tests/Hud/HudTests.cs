@@ -112,5 +112,22 @@ namespace Tests.Hud
             Assert.Same(blocks, panel.collector.transform.Find("CrossBlocks"));
             panel.Close();
         }
+
+        [Fact]
+        public void TipButtonOpensTheTipsAndAClickClosesThem()
+        {
+            var prefab = (GameObject)ResourceManager.Instance.LoadAsset(Com_TipBtn.RESPATH, typeof(GameObject));
+            var tipBtn = new Com_TipBtn();
+            tipBtn.InitGeneralObjects(Object.Instantiate(prefab));
+            tipBtn.Button.ConfigId = 40;
+
+            tipBtn.Button.onClick.Invoke();
+            EngineHost.Step();
+            TipsPanel tips = UIManager.GetUIPanel<TipsPanel>();
+            Assert.True(UIManager.IsPanleOpen<TipsPanel>());
+            tips.m_Btn_Bg.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<TipsPanel>());
+            tipBtn.ClearGeneralObjects();
+        }
 }
 }
