@@ -32,14 +32,6 @@ public enum ITEM_INFO_PANEL_TYPE
     OTHER_EQUIP_REMOVE = 5,
 }
 
-public enum ITEM_INFO_SHOW_TYPE
-{
-    REAL_DATA = 0,
-    TEMPLATE = 1,
-    TRADE_BUY = 2,
-    TRADE_SELL = 3,
-}
-
 /// <summary>
 /// These values are event codes for item events, so renumbering an entry changes which handler
 /// receives them.
