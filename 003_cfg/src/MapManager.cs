@@ -75,6 +75,29 @@ public class MapManager : MonoSingleton<MapManager>
         }
     }
 
+    /// <summary>
+    /// Whether a WarpConfig row leaves this floor from the tile.
+    /// </summary>
+    public bool IsWarpPoint(int col, int row)
+    {
+        var warps = ConfigManager.Instance.GetTbWarpConfig()?.DataList;
+        return warps != null && warps.Any(w => w.FromMapId == currentFloor && w.FromX == col && w.FromY == row);
+    }
+
+    /// <summary>
+    /// A tile's sprite (assets/res/map/tile/{id}.png), loaded through ResourceManager; the handle
+    /// cancels it.
+    /// </summary>
+    public int LoadTileSprite(uint spriteId, System.Action<Sprite> onLoaded)
+    {
+        return ResourceManager.Instance.LoadAssetAsync($"assets/res/map/tile/{spriteId}.png", typeof(Sprite), asset => onLoaded?.Invoke(asset as Sprite));
+    }
+
+    public void RemoveTileLoadHandle(int handle)
+    {
+        ResourceManager.Instance.RemoveAssetLoadHandle(handle);
+    }
+
     public static Vector2 LocationToWorldPos(int col, int row)
     {
         return new Vector2((col - row) * TileHalfWidth, -(col + row) * TileHalfHeight);
