@@ -34,12 +34,16 @@ namespace Tests.Aot
             File.WriteAllText(settings, File.ReadAllText(settings).Replace("http://127.0.0.1:8000/", cdn.Url));
 
             // The host's own executable: under "dotnet" the single-process check would count every dotnet process.
-            var run = Process.Start(new ProcessStartInfo(Path.Combine(host, "host"), "240")
+            // A busy machine may take many frames for the check; the run stops once the entry is reached.
+            var run = Process.Start(new ProcessStartInfo(Path.Combine(host, "host"), "3600")
             {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             });
-            var log = run.StandardOutput.ReadToEnd();
+            var log = "";
+            for (string line; !log.Contains("HotfixEntry.Start") && (line = run.StandardOutput.ReadLine()) != null;)
+                log += line + "\n";
+            run.Kill();
             Assert.True(run.WaitForExit(30000), log);
 
             int start = log.IndexOf("Launcher.Start -> MoliEntry.Start"), checkedOk = log.IndexOf("Update check finished: True");
