@@ -74,5 +74,34 @@ namespace Tests.Battle
             Assert.Equal(new List<Vector2Int> { new(0, 1), new(0, 2), new(1, 2), new(2, 2), new(2, 1), new(2, 0) }, path);
             Assert.Null(MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(1, 1)));
         }
+    
+        // A table file as the config bundle holds it: the row count, then the rows' ints.
+        static void writeTable(string name, params int[][] rows)
+        {
+            string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
+            using var writer = new BinaryWriter(File.Create(path));
+            writer.Write(rows.Length);
+            foreach (var row in rows)
+                foreach (int value in row)
+                    writer.Write(value);
+        }
+
+        [Fact]
+        public void MiniMapDrawsTheFloorsGroundWallsAndWarps()
+        {
+            writeTable("map_tbworldmapinfoconfig");
+            writeTable("map_tbwarpconfig", new[] { 1, 1002, 1001, 2, 0 });
+            writeFloor(1001, 3, 2, (0, 1));
+            MapManager.instance.LoadFloor(1001);
+            var minimap = Manager<MiniMapManager>.Instance;
+            minimap.MiniMapGenerator.DrawMiniMap(MAP_MIN_TYPE.MINI);
+            var texture = minimap.MiniMapGenerator.miniMapTextureToDraw;
+            Assert.Equal((3, 2), (texture.width, texture.height));
+            Assert.Equal(Color.red, texture.GetPixel(2, 1));
+            Assert.NotEqual(texture.GetPixel(1, 1), texture.GetPixel(0, 0));
+            Assert.Equal(texture.GetPixel(1, 1), texture.GetPixel(1, 0));
+            Assert.True(MapManager.instance.IsWarpPoint(2, 0));
+            Assert.False(MapManager.instance.IsWarpPoint(0, 2));
+        }
     }
 }
