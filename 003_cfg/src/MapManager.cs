@@ -32,6 +32,7 @@ public class MapManager : MonoSingleton<MapManager>
     public string currentFloorName = "";
     public MapData currentMapData = new MapData();
     public FastAStar AStar = new FastAStar();
+    private readonly SquareMapSpriteAtlas spriteAtlas = new SquareMapSpriteAtlas();
 
     /// <summary>
     /// A floor's tile file: map/{floor}.dat under the data folder (serverNumber and type are kept
@@ -57,6 +58,7 @@ public class MapManager : MonoSingleton<MapManager>
         currentMapData.LoadFullWalkableData();
         AStar = new FastAStar();
         AStar.InitializePathfinder(currentMapData.width, currentMapData.height, currentMapData.hitData, currentMapData.eventData);
+        spriteAtlas.Load(floor);
         MapLoading = false;
         EventCenter.Instance.EndLoadMap.Dispatch(floor);
     }
@@ -85,17 +87,16 @@ public class MapManager : MonoSingleton<MapManager>
     }
 
     /// <summary>
-    /// A tile's sprite (assets/res/map/tile/{id}.png), loaded through ResourceManager; the handle
-    /// cancels it.
+    /// A tile's sprite from the floor's tile atlas; the handle cancels a waiting request.
     /// </summary>
     public int LoadTileSprite(uint spriteId, System.Action<Sprite> onLoaded)
     {
-        return ResourceManager.Instance.LoadAssetAsync($"assets/res/map/tile/{spriteId}.png", typeof(Sprite), asset => onLoaded?.Invoke(asset as Sprite));
+        return spriteAtlas.LoadTileSprite(spriteId, onLoaded);
     }
 
     public void RemoveTileLoadHandle(int handle)
     {
-        ResourceManager.Instance.RemoveAssetLoadHandle(handle);
+        spriteAtlas.RemoveTileLoadHandle(handle);
     }
 
     public static Vector2 LocationToWorldPos(int col, int row)

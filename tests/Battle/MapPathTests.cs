@@ -103,5 +103,21 @@ namespace Tests.Battle
             Assert.True(MapManager.instance.IsWarpPoint(2, 0));
             Assert.False(MapManager.instance.IsWarpPoint(0, 2));
         }
+    
+        [Fact]
+        public void TileSpritesComeFromTheFloorsAtlasAndACancelledRequestGetsNone()
+        {
+            writeFloor(1001, 3, 3);
+            MapManager.instance.LoadFloor(1001);
+            Sprite got = null;
+            bool cancelledCalled = false;
+            MapManager.instance.LoadTileSprite(17, sprite => got = sprite);
+            int handle = MapManager.instance.LoadTileSprite(18, sprite => cancelledCalled = true);
+            MapManager.instance.RemoveTileLoadHandle(handle);
+            for (int i = 0; i < 30 && got == null; i++)
+                EngineHost.Step();
+            Assert.Equal("17", got.name);
+            Assert.False(cancelledCalled);
+        }
     }
 }
