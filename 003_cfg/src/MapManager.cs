@@ -33,6 +33,34 @@ public class MapManager : MonoSingleton<MapManager>
     public MapData currentMapData = new MapData();
     public FastAStar AStar = new FastAStar();
     private readonly SquareMapSpriteAtlas spriteAtlas = new SquareMapSpriteAtlas();
+    private MapNavigates navigates;
+
+    /// <summary>
+    /// The route arrows: copies of a blank path node under "PathNodes".
+    /// </summary>
+    private void Awake()
+    {
+        var template = new GameObject("PathNode");
+        template.AddComponent<RenderOcclusionShowEffect>();
+        template.SetActive(false);
+        template.transform.SetParent(transform, false);
+        var parent = new GameObject("PathNodes").transform;
+        parent.SetParent(transform, false);
+        navigates = new MapNavigates(this, template, parent);
+    }
+
+    /// <summary>
+    /// Shows arrows along a walk (tiles); null clears them.
+    /// </summary>
+    public void SetPathNavigate(System.Collections.Generic.List<Vector2Int> pathNodes)
+    {
+        navigates.SetPathNatigate(pathNodes);
+    }
+
+    public void ClearAllPathNavigate()
+    {
+        navigates.ClearAllPathNavigate();
+    }
 
     /// <summary>
     /// A floor's tile file: map/{floor}.dat under the data folder (serverNumber and type are kept
@@ -97,6 +125,29 @@ public class MapManager : MonoSingleton<MapManager>
     public void RemoveTileLoadHandle(int handle)
     {
         spriteAtlas.RemoveTileLoadHandle(handle);
+    }
+
+    /// <summary>
+    /// A tile's id on this floor (row first).
+    /// </summary>
+    public int GetLocId(int row, int col)
+    {
+        return row * currentMapData.width + col;
+    }
+
+    /// <summary>
+    /// The world rectangle that the main (orthographic) camera sees.
+    /// </summary>
+    public Rect curCameraRect
+    {
+        get
+        {
+            Camera camera = CameraManager.instance.MainCamera;
+            float halfHeight = camera.orthographicSize;
+            float halfWidth = halfHeight * camera.aspect;
+            Vector3 center = camera.transform.position;
+            return new Rect(center.x - halfWidth, center.y - halfHeight, halfWidth * 2, halfHeight * 2);
+        }
     }
 
     public static Vector2 LocationToWorldPos(int col, int row)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -118,6 +119,19 @@ namespace Tests.Battle
                 EngineHost.Step();
             Assert.Equal("17", got.name);
             Assert.False(cancelledCalled);
+        }
+    
+        [Fact]
+        public void RouteArrowsFollowTheWalkAndGoWithIt()
+        {
+            writeFloor(1001, 8, 8);
+            MapManager.instance.LoadFloor(1001);
+            var path = MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(0, 5));
+            MapManager.instance.SetPathNavigate(path);
+            var nodes = MapManager.instance.transform.Find("PathNodes");
+            Assert.Equal(4, nodes.childCount); // every fourth tile gets no arrow
+            MapManager.instance.SetPathNavigate(null);
+            Assert.Equal(0, Enumerable.Range(0, nodes.childCount).Count(i => nodes.GetChild(i).gameObject.activeSelf));
         }
     }
 }
