@@ -1,0 +1,6 @@
+/// <summary>The pages of the pet refinement screen (PetSetChildPanel).</summary>
+public enum RefinementPageTab
+{
+    Refinement,
+    Reform,
+}
