@@ -746,7 +746,7 @@ public class PetManager : Manager<PetManager>
     {
         PetInfoData data = new PetInfoData();
         data.info = info;
-        data.type = buy ? PET_INFO_CLICK_TYPE.BUY_TRADE : PET_INFO_CLICK_TYPE.SELL_TRADE;
+        data.type = buy ? PET_INFO_CLICK_TYPE.TRADE_BUY : PET_INFO_CLICK_TYPE.TRADE_SELL;
         data.anchoredPosition = Vector2.zero;
         var panel = UIManager.GetUIPanel<PetInfoPanel>();
         // The trade view is closed and reopened so the new trade data reaches Open.
