@@ -1,6 +1,6 @@
 /// <summary>
-/// Section of the in-game day (GameInnerTime.GetGameTimeSection). GameInnerTime names the
-/// morning section Midnight.
+/// The part of the game day (GameInnerTime.GetGameTimeSection). GameInnerTime names the morning
+/// section Midnight, the screens that show it Morning: one value.
 /// </summary>
 public enum TimeSection
 {
