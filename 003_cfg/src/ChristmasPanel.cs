@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Cysharp.Text;
 using cfg.Activities;
 using cfg.Award;
 using DG.Tweening;

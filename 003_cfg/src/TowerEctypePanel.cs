@@ -4,6 +4,7 @@ using cfg.Activity;
 using cfg.Pet;
 using UnityEngine;
 using UnityEngine.UI;
+using SuperScrollView;
 using UObject = UnityEngine.Object;
 
 /// <summary>

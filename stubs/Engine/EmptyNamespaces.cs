@@ -62,3 +62,4 @@ namespace protocol.external { internal static class UsingOnlyNamespace { } }
 namespace protocol.net { internal static class UsingOnlyNamespace { } }
 namespace tip { internal static class UsingOnlyNamespace { } }
 namespace DG.Tweening.Plugins.Options { internal static class UsingOnlyNamespace { } }
+namespace UnityEngine.Playables { internal static class UsingOnlyNamespace { } }
