@@ -1,5 +1,6 @@
 /// <summary>
-/// The part of the game day (GameInnerTime.GetGameTimeSection).
+/// Section of the in-game day (GameInnerTime.GetGameTimeSection). GameInnerTime names the
+/// morning section Midnight.
 /// </summary>
 public enum TimeSection
 {
@@ -7,5 +8,5 @@ public enum TimeSection
     Noon,
     Evening,
     Night,
-    Midnight,
+    Midnight = Morning,
 }
