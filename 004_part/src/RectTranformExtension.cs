@@ -22,10 +22,10 @@ public static class RectTranformExtension
 	}
 
 	/// <summary>
-	/// The transform as a RectTransform (null for a plain Transform).
+	/// The component's transform as a RectTransform (null for a plain Transform).
 	/// </summary>
-	public static RectTransform rectTransform(this Transform transform)
+	public static RectTransform rectTransform(this Component component)
 	{
-		return transform as RectTransform;
+		return component.transform as RectTransform;
 	}
 }
