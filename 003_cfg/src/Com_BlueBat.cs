@@ -1,0 +1,7 @@
+/// <summary>
+/// The blue value bar (mana): the same bar as Com_RedBat on its own view.
+/// </summary>
+public class Com_BlueBat : Com_RedBat
+{
+    public new const string RESPATH = "assets/res/prefabs/ui/common/com_bluebat.prefab";
+}
