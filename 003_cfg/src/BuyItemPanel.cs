@@ -157,7 +157,7 @@ public class BuyItemPanel : UIPanel, IUIGeneral
         // the name.
         if (m_itemData.awardItem != null)
         {
-            tip.Proto_AwardData awardItem = m_itemData.awardItem;
+            Proto_AwardData awardItem = m_itemData.awardItem;
             //物品
             if (awardItem.Tp == 1)
             {

@@ -164,16 +164,16 @@ public class Com_SubmitResource : IUIGeneral
     /// every request this card makes. Config lookups index DataMap directly, so an id missing from
     /// config throws.
     /// </summary>
-    public void SetData(tip.Proto_TrustTask templateData, int rIndex, string rKuid)
+    public void SetData(Proto_TrustTask templateData, int rIndex, string rKuid)
     {
         m_Id = rIndex;
         m_uid = rKuid;
         // Cards are reused, so the previous task's submit handler must go before a new one is
         // added, or one click would fire both.
         m_Btn_Submit.onClick.RemoveAllListeners();
-        switch ((tip.Proto_TrustTask.Types.EType)templateData.Type)
+        switch ((Proto_TrustTask.Types.EType)templateData.Type)
         {
-            case tip.Proto_TrustTask.Types.EType.ERobot:
+            case Proto_TrustTask.Types.EType.ERobot:
                 TrustTaskNpcConfig trustTaskNpcConfig = Manager<ConfigManager>.Instance.GetTbTrustTaskNpcConfig().DataMap[templateData.Npcidx];
                 LuaNpcConfig npcCfg = Manager<ConfigManager>.Instance.GetTbLuaNpcConfig().DataMap[trustTaskNpcConfig.Npcidx];
                 m_Txt_Name.text = "讨伐任务";
@@ -198,7 +198,7 @@ public class Com_SubmitResource : IUIGeneral
                         offeredPanel.Close();
                 });
                 break;
-            case tip.Proto_TrustTask.Types.EType.EPet:
+            case Proto_TrustTask.Types.EType.EPet:
                 cfg.Trust.TrustRandPetConfig petdata = Manager<ConfigManager>.Instance.GetTbTrustRandPetConfig().DataMap[templateData.Petidx];
                 m_Txt_Name.text = "征缴宠物";
                 m_Txt_Describe.text = petdata.TipMsg ?? "";
@@ -214,7 +214,7 @@ public class Com_SubmitResource : IUIGeneral
                     pet.Open(petSelectStruct);
                 });
                 break;
-            case tip.Proto_TrustTask.Types.EType.EItem:
+            case Proto_TrustTask.Types.EType.EItem:
                 TrustRandItemConfig itemdata = Manager<ConfigManager>.Instance.GetTbTrustRandItemConfig().DataMap[templateData.Itemidx];
                 m_Txt_Name.text = "征缴道具";
                 // A required count above 1 reads as a stack, otherwise as a single piece; only the
