@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// Data for the change-name dialog that NotifyManager.ShowChangeName opens; its type says what is
 /// renamed.
@@ -10,4 +12,11 @@ public class ChangeNameData
         Player,
         Stall,
     }
+
+    public string content;
+    public string title;
+    /// <summary>The name the field starts with.</summary>
+    public string defaultName;
+    public Action<string> callback;
+    public ChangeNameType type;
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Notices to the player: short tips that float over the screens for a while (the recent ones
 /// kept), and the notice events that screens listen to.
 /// </summary>
-public class NotifyManager : Manager<NotifyManager>
+public partial class NotifyManager : Manager<NotifyManager>
 {
     public const int MaxTipCount = 20;
 
@@ -22,6 +22,30 @@ public class NotifyManager : Manager<NotifyManager>
     {
         base.OnInit();
         OnEvent = MEvent<NOTIFY_TYPE_EVENT, object>.Create();
+        RegisterBoxes();
+    }
+
+    /// <summary>The player's answer to a server message box: button 0 confirms, 1 cancels.</summary>
+    public void SendMessageBox(string uid, string type, int button, int index)
+    {
+        var msg = new Proto_CS_MessageBox { Type = type ?? string.Empty, Button = button, Index = index, KUid = uid ?? string.Empty };
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_MESSAGEBOX_FUNC, msg);
+    }
+
+    /// <summary>The rename box: callback gets the name entered.</summary>
+    public void ShowChangeName(string content, string title, string defaultName, System.Action<string> callback,
+        ChangeNameData.ChangeNameType type)
+    {
+        var data = new ChangeNameData { content = content, title = title, defaultName = defaultName, callback = callback, type = type };
+        UIManager.GetUIPanel<ChangeNamePanel>().Open(data);
+    }
+
+    /// <summary>The player of uid lacks num of the currency: says which currency is short.</summary>
+    public void NotCurrencyTip(PROTO_CURRENCY type, int num, string uid)
+    {
+        var table = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig();
+        string name = table.DataMap.TryGetValue((int)type, out var config) ? config.Name : type.ToString();
+        Tip($"您身上的{name}不足{num}", false);
     }
 
     /// <summary>
@@ -68,6 +92,9 @@ public class NotifyManager : Manager<NotifyManager>
         UIManager.GetUIPanel<BroadcastPanel>().Open();
     }
 
+    /// <summary>Registers the handlers of the boxes the server opens (NotifyManagerBoxes.cs).</summary>
+    partial void RegisterBoxes();
+
     protected override void OnDisConnect()
     {
         IsShowBroadcast = false;
@@ -76,6 +103,7 @@ public class NotifyManager : Manager<NotifyManager>
 
     protected override void OnDestroy()
     {
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_MESSAGEBOX_FUNC);
         OnEvent.Destroy();
         OnEvent = null;
         Tips.Clear();
