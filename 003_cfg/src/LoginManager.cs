@@ -182,6 +182,7 @@ public class LoginManager : Manager<LoginManager>
             Manager<NotifyManager>.Instance.Tip("请先选择服务器", false);
             return;
         }
+        PlayerDataHolder.currentServerInfo = server;
         PlayerDataHolder.accountId = roles[0].cdkey;
         PlayerDataHolder.accountPwd = roles[0].pass;
         OnConnectCallback(Manager<NetManager>.Instance.Connect(server.host, server.port, server.serverid));
@@ -206,6 +207,7 @@ public class LoginManager : Manager<LoginManager>
         Manager<NetManager>.Instance.IsClientLogin = true;
         stopwatch.Stop();
         OnEvent.Dispatch(LOGIN_TYPE_EVENT.CLOSE_LOGIN, null);
+        UIGroupLoader.ShowGroup("Main");
         EventCenter.Instance.EnrerGame.Dispatch(ENRER_GAME_TYPE.SWITCH_GAME);
     }
 

@@ -109,6 +109,28 @@ public class DownLoadTask
         }
     }
 
+    /// <summary>
+    /// Loads a file again from the start (it loaded but proved broken): it no longer counts as
+    /// loaded and goes first in the queue.
+    /// </summary>
+    public void ForceReload(DownLoadFileInfo file)
+    {
+        if (disposed)
+            return;
+        LoadedCount--;
+        setLoaded(file, 0);
+        if (file.metaFile != null)
+        {
+            file.metaFile.fileState = EFileState.NotLoad;
+            file.metaFile.SaveData();
+        }
+        file.EFileDownLoadState = EFileDownLoadState.Set;
+        lock (waiting)
+            waiting.AddFirst(file);
+        Interlocked.Increment(ref runningThreads);
+        new Thread(run) { IsBackground = true }.Start();
+    }
+
     private static string requestUrl(DownLoadFileInfo file)
     {
         return file.needEncryptUrl ? FileUtil.GetUrl(file.url) : file.url;
@@ -215,6 +237,8 @@ public class DownLoadTask
     private void update()
     {
         bool done = Volatile.Read(ref runningThreads) == 0;
+        // The task ends a frame after its last file's callback, which may still load a file again.
+        bool processed = false;
         while (true)
         {
             KeyValuePair<bool, DownLoadFileInfo> item;
@@ -224,6 +248,7 @@ public class DownLoadTask
                     break;
                 item = finished.Dequeue();
             }
+            processed = true;
             if (item.Key)
                 LoadedCount++;
             item.Value.completeCallBack?.Invoke(item.Key, item.Value);
@@ -231,7 +256,7 @@ public class DownLoadTask
                 return;
         }
         progressCallBack?.Invoke(TotalFileSize > 0 ? Math.Min(1f, (float)LoadedSize / TotalFileSize) : (float)LoadedCount / Math.Max(1, files.Count));
-        if (disposed || !done)
+        if (disposed || !done || processed)
             return;
         UpdateEvents.UnRegister(update);
         var callBack = completeCallBack;

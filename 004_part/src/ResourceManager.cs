@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -125,6 +126,38 @@ public class ResourceManager
     public Resource LoadResByABName(string abName)
     {
         return new Resource(abName);
+    }
+
+    /// <summary>
+    /// The file an asset is read from: each asset is a file of its own here, known when it lies in
+    /// the asset folders or is still downloading; null otherwise.
+    /// </summary>
+    public BundleData GetBundleData(string assetPath)
+    {
+        string path = assetPath.ToLowerInvariant();
+        if (LocalFileStructure.Instance.IsWaitLoad(path) || IsFileInAssetPath(path))
+            return new BundleData(path);
+        return null;
+    }
+
+    /// <summary>True when the file is in the asset folders and no longer downloading.</summary>
+    public bool IsExistBundleInAssetPath(string name)
+    {
+        return !LocalFileStructure.Instance.IsWaitLoad(name) && IsFileInAssetPath(name);
+    }
+
+    /// <summary>
+    /// True when the asset is still downloading and the downloader now takes it first, so its user
+    /// may wait for it.
+    /// </summary>
+    public bool CanWaitDownLoading(string assetPath)
+    {
+        return LocalFileStructure.Instance.LoadAsSoon(assetPath.ToLowerInvariant());
+    }
+
+    private static bool IsFileInAssetPath(string path)
+    {
+        return File.Exists(Path.Combine(FileUtil.AssetPath, path)) || File.Exists(Path.Combine(EngineHost.AssetRoot, path));
     }
 
     private void onFrame(float deltaTime)

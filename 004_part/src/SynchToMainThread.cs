@@ -16,6 +16,11 @@ public class SynchToMainThread
             queue.Enqueue(action);
     }
 
+    public void Post<T>(Action<T> action, T arg)
+    {
+        Post(() => action(arg));
+    }
+
     internal void Update()
     {
         while (true)
