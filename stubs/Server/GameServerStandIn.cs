@@ -21,6 +21,12 @@ public class GameServerStandIn : IDisposable
     /// <summary>The character the login query answers with.</summary>
     public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
 
+    /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
+    public readonly List<string> Roles = new List<string>();
+
+    /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
+    public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
+
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
     public GameServerStandIn(int port = 0)
@@ -34,8 +40,47 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
-        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Enter(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey) });
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_ServerInfo { KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, Objindex = ObjIndexOf(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), Servertime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, LSSPROTO.LSSPROTO_SERVER_INFO_FUNC);
+        // Several roles on one client: the roles let in are the account's online roles.
+        Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
+        // A party: the first role creates it and leads it alone; leaving empties every slot.
+        Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
+    }
+
+    string Enter(string cdkey)
+    {
+        lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
+        return cdkey;
+    }
+
+    Proto_SC_Multi Multi()
+    {
+        var multi = new Proto_SC_Multi();
+        lock (Roles)
+            foreach (var uid in Roles)
+                multi.Players.Add(new Proto_PlayerInfo { Uid = uid, Online = 1 });
+        return multi;
+    }
+
+    Proto_SC_Team Team(string type)
+    {
+        var team = new Proto_SC_Team { Type = "队伍全部信息" };
+        string leader;
+        lock (Roles) leader = Roles.Count > 0 ? Roles[0] : "";
+        for (int i = 0; i < 5; i++)
+        {
+            var info = new Proto_TeamInfo { Index = i };
+            if (i == 0 && type == "创建队伍")
+            {
+                info.UseFlag = 1;
+                info.ObjIndex = ObjIndexOf(leader);
+                info.Player = new Proto_PlayerInfo { Uid = leader };
+            }
+            team.AllInfo.Add(info);
+        }
+        return team;
     }
 
     /// <summary>
