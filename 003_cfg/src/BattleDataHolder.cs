@@ -6,7 +6,7 @@ using UnityEngine;
 /// to command, and per battle slot (0-9 one side, 10-19 the other) what the server allows each
 /// commanding player this round. BattleProcesser fills it from the battle messages.
 /// </summary>
-public static class BattleDataHolder
+public static partial class BattleDataHolder
 {
     /// <summary>Battle slots: 0-9 one side, 10-19 the other.</summary>
     public const int MaxBattleIndex = 20;
@@ -52,8 +52,6 @@ public static class BattleDataHolder
     public static bool skillUsed;
     public static bool skillSelecting;
     public static bool m_HasSendVariantCmd;
-    /// <summary>The fighter whose marker is shown as selected.</summary>
-    public static BattleUnitUI LastUnit;
 
     public static BP_FLAG[] BPFlagArray = new BP_FLAG[MaxBattleIndex];
     public static int[] PlayerSkillFlagArray = new int[MaxBattleIndex];

@@ -41,11 +41,20 @@ public class FamilyManager : Manager<FamilyManager>
         m_RedPacketRecord.Clear();
     }
 
+    /// <summary>
+    /// The family battle of a zone: an open contest screen takes it; else a battle set between two
+    /// families opens its info (FamilyShowInfoPanel), one still signing up opens the sign-up screen.
+    /// </summary>
     private void OnFamilyBattleCallback(byte[] data)
     {
         var msg = NetManager.ReadMsg<Proto_SC_FamilyBattle>(data);
         FamilyBattleInfo = msg;
-        OnEvent.Dispatch(FamilyEventType.FamilyBattle, msg);
+        if (UIManager.IsPanleOpen<FamilyShowInfoPanel>() || UIManager.IsPanleOpen<FamilyPVPPanel>())
+            OnEvent.Dispatch(FamilyEventType.FamilyBattle, msg);
+        else if (msg.BattleFamily.Count >= 2)
+            UIManager.GetUIPanel<FamilyShowInfoPanel>().Open(msg);
+        else
+            UIManager.GetUIPanel<FamilyPVPPanel>().Open(msg);
     }
 
     /// <summary>

@@ -46,6 +46,8 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        // Security lock: a role sets its code, then must give it again; a wrong one is refused.
+        Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -53,6 +55,28 @@ public class GameServerStandIn : IDisposable
     {
         lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
         return cdkey;
+    }
+
+    readonly Dictionary<string, int> m_Locks = new Dictionary<string, int>();
+
+    Proto_SC_Lock Lock(Proto_CS_Lock request)
+    {
+        lock (m_Locks)
+        {
+            m_Locks.TryGetValue(request.KUid, out int code);
+            bool set = m_Locks.ContainsKey(request.KUid);
+            switch (request.Type)
+            {
+                case "设置密码" when !set:
+                case "更改密码" when set && request.Code == code.ToString():
+                    m_Locks[request.KUid] = request.PassWd;
+                    return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
+                case "验证密码" when set && request.PassWd == code:
+                    return new Proto_SC_Lock { Type = "验证密码成功", Newflag = 2 };
+                default:
+                    return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
+            }
+        }
     }
 
     Proto_SC_Multi Multi()
