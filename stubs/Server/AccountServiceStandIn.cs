@@ -25,10 +25,11 @@ public class AccountServiceStandIn : IDisposable
     public int Port { get; }
     public string Url => $"http://127.0.0.1:{Port}/";
 
-    public AccountServiceStandIn(int gamePort = 0)
+    /// <summary>port 0 takes a free one.</summary>
+    public AccountServiceStandIn(int gamePort = 0, int port = 0)
     {
         GamePort = gamePort;
-        var probe = new TcpListener(IPAddress.Loopback, 0);
+        var probe = new TcpListener(IPAddress.Loopback, port);
         probe.Start();
         Port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
