@@ -15,6 +15,7 @@ public class Com_Money : IUIGeneral
     public bool IsFlag = false;
     private bool m_Compare;
     private int m_ItemId = -1;
+    private bool m_ShowHave;
     private string normalColor;
     private string deficiencyColor;
 
@@ -31,6 +32,7 @@ public class Com_Money : IUIGeneral
         m_Type = type;
         m_Num = num;
         m_ItemId = -1;
+        m_ShowHave = false;
         m_Compare = compare;
         normalColor = normal;
         deficiencyColor = deficiency;
@@ -43,9 +45,21 @@ public class Com_Money : IUIGeneral
         SetData(uid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, num, true);
     }
 
+    /// <summary>What the role owns of the currency, kept up to date as it changes.</summary>
+    public void SetHaveNum(string uid, PROTO_CURRENCY type)
+    {
+        m_Uid = uid;
+        m_Type = type;
+        m_ItemId = -1;
+        m_ShowHave = true;
+        m_Compare = false;
+        Refresh();
+    }
+
     /// <summary>A price paid in an item: the item's icon and the count, compared with the role's bag.</summary>
     public void SetItem(int itemId, int num, string normal, string deficiency, bool compare, string uid)
     {
+        m_ShowHave = false;
         m_Uid = uid;
         m_ItemId = itemId;
         m_Num = num;
@@ -67,6 +81,10 @@ public class Com_Money : IUIGeneral
         {
             have = Manager<RoleManager>.Instance.GetCurrenyNum(m_Uid, m_Type);
             m_Img_MoneyIcon.LoadSpriteFromProject(Manager<RoleManager>.Instance.GetCurrenyRes(m_Type));
+        }
+        if (m_ShowHave)
+        {
+            m_Num = have;
         }
         IsFlag = have >= m_Num;
         string num = m_Num.ToString("N0");
