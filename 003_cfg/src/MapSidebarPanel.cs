@@ -511,18 +511,18 @@ public class MapSidebarPanel : UIPanel, IUIGeneral
         m_Com_GameTime.ChangeState(m_TimeSection);
         switch (m_TimeSection)
         {
-            case TimeSection.DUSK:
+            case TimeSection.Evening:
                 // Each time section gives the weather system a fixed value and a sky colour; dusk
                 // and night share duskSkyColor while noon and morning use white.
                 Manager<WeatherSystem>.Instance.SetWeatherState(1260, duskSkyColor);
                 break;
-            case TimeSection.NOON:
+            case TimeSection.Noon:
                 Manager<WeatherSystem>.Instance.SetWeatherState(360, Color.white);
                 break;
-            case TimeSection.MORNING:
+            case TimeSection.Morning:
                 Manager<WeatherSystem>.Instance.SetWeatherState(720, Color.white);
                 break;
-            case TimeSection.NIGHT:
+            case TimeSection.Night:
                 Manager<WeatherSystem>.Instance.SetWeatherState(1080, duskSkyColor);
                 break;
             default:

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using cfg;
 using cfg.Active;
+using cfg.Other;
 using static Manager<cfg.ConfigManager>;
 
 public class MissionSidebarPanel : UIPanel, IUIGeneral
