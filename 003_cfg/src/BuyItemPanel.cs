@@ -167,7 +167,7 @@ public class BuyItemPanel : UIPanel, IUIGeneral
             //货币
             else if (awardItem.Tp == 3)
             {
-                m_Com_PetAndItem.m_Com_Item.SetCurrencyData((tip.PROTO_CURRENCY)awardItem.Id);
+                m_Com_PetAndItem.m_Com_Item.SetCurrencyData((PROTO_CURRENCY)awardItem.Id);
                 m_Com_PetAndItem.m_Com_PetHead.collector.gameObject.SetActive(false);
                 m_Com_PetAndItem.m_Com_Item.collector.gameObject.SetActive(true);
                 CurrencyTypeConfig ctc = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig().DataMap[awardItem.Id];
