@@ -11,7 +11,7 @@ public class Com_StoreItem : IUIGeneral
 {
     public const string RESPATH = "assets/res/prefabs/ui/panels/stallpanel/com_storeitem.prefab";
     public ReferenceCollector collector;
-    public Toggle toggle;
+    public CustomToggle toggle;
     public Com_PetAndItem m_Com_PetAndItem;
     public TextMeshProUGUI m_Txt_Name;
     public Com_Money m_Com_Money;
@@ -48,7 +48,7 @@ public class Com_StoreItem : IUIGeneral
         m_Com_Money = new Com_Money();
         m_Com_Money.InitGeneralObjects(objs[2] as ExportUI);
         // The toggle sits on the collector's own object.
-        toggle = collector.GetComponent<Toggle>();
+        toggle = collector.GetComponent<CustomToggle>();
         normalColor = m_Txt_Name.color;
     }
 

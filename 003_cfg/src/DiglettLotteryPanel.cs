@@ -118,7 +118,7 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 	private DateTime mEndDate;
 	#endregion
 
-	public DiglettLotteryPanel() : base(EUILayer.Popup, EUIDepth.FullScreenDepth, EUIRepelType.Block, EUIToggleEvent.None)
+	public DiglettLotteryPanel() : base(EUILayer.Popup, EUIRepelType.Block)
 	{
 		base.customRepelGroupId = 511;
 	}

@@ -221,7 +221,7 @@ public class LuckCrystalChildPanel : UIChild, IUIGeneral
             if (index < m_Info.Items.Count)
             {
                 var item = m_Info.Items[index].Item;
-                m_LuckItems[index].m_Com_Item.SetData(item, isShowNum: true, isShowOwnNum: false, showTypeName: true);
+                m_LuckItems[index].m_Com_Item.SetData(item, isNum: true, isName: true);
                 m_LuckItems[index].m_Txt_Name.text = item.Name;
                 m_LuckItems[index].collector.gameObject.SetActive(true);
             }

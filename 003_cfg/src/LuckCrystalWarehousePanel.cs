@@ -250,7 +250,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
                 // own Index field instead.
                 lst.Add(m_ItemDatas[multiTakeOutList[i]].Index);
             }
-            Manager<ActivityManager>.Instance.SendLuckCrystalMsg("仓库取出", m_Uid, takeOutIndex:lst);
+            Manager<ActivityManager>.Instance.SendLuckCrystalMsg("仓库取出", m_Uid, whTakeOutList:lst);
             multiTakeOutList.Clear();
         });
 

@@ -104,7 +104,7 @@ public class MagicCoreRechargePanel : UIPanel, IUIGeneral {
     /// The panel sits on the game layer and is grouped with the upgrade screens for repel handling.
     /// </summary>
     public MagicCoreRechargePanel() : base(EUILayer.Game, EUIRepelType.MainUI, EUIRepelType.Popup, 0) {
-        customRepelGroupId = (int)UIHelper.EUIRepelGroup.Upgrade;
+        customRepelGroupId = 511;
     }
 
     /// <summary>

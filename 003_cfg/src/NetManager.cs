@@ -149,6 +149,14 @@ public class NetManager : Manager<NetManager>
         return msg;
     }
 
+    /// <summary>Reads data into msg, or into a new message when msg is null.</summary>
+    public static T ReadMsg<T>(byte[] data, T msg) where T : IMessage<T>, new()
+    {
+        msg ??= new T();
+        msg.MergeFrom(data);
+        return msg;
+    }
+
     /// <summary>
     /// Runs on the main thread: hands every frame received so far to its handlers, then reports a
     /// lost connection to all managers.

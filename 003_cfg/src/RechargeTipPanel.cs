@@ -142,7 +142,7 @@ public class RechargeTipPanel : UIPanel,IUIGeneral
         EUIRepelType.InstanceInvoke | EUIRepelType.ReverseOrder,
         0)
     {
-        customRepelGroupId = (int)ERepelGroupID.PanelModal;
+        customRepelGroupId = 511;
     }
 
     public void Open(int id, Dictionary<string, string> dic)

@@ -7,7 +7,9 @@ using cfg.Active;
 public enum SHOP_TYPE_EVENT
 {
     REFRESH,
-    REFRESH_ONE
+    REFRESH_ONE,
+    OPEN,
+    SCORESHOP_REFRESH
 }
 
 public class ShopManager : Manager<ShopManager>
@@ -66,6 +68,7 @@ public class ShopManager : Manager<ShopManager>
         base.OnInit();
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_SHOP_FUNC, OnShopCallback);
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_NEWYEARSDAY2025, OnNewYearsDay2025Callback);
+        NetManager.Instance.Register(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, OnScoreShopCallback);
         OnEvent = MEvent< SHOP_TYPE_EVENT, object>.Create();
         shopType = new List<Proto_ShopTabData>();
         mPetCollectStore = new Dictionary<int, string>();
@@ -81,6 +84,7 @@ public class ShopManager : Manager<ShopManager>
         OnEvent.Destroy();
         OnEvent = null;
         NetManager.Instance.Unregister(LSSPROTO.LSSPROTO_SHOP_FUNC);
+        NetManager.Instance.Unregister(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC);
         if (m_eggShopConfig != null)
         {
             m_eggShopConfig.Clear();
@@ -144,7 +148,7 @@ public class ShopManager : Manager<ShopManager>
             {
                 if (UIManager.GetChildPanel<PetCollectStoreChildPanel>().eUIState == EUIState.Opening)
                 {
-                    OnEvent.Dispatch(SHOP_TYPE_EVENT.REFRESH, info);
+                    OnEvent.Dispatch(SHOP_TYPE_EVENT.OPEN, info);
                 }
                 return;
             }
@@ -204,6 +208,37 @@ public class ShopManager : Manager<ShopManager>
         info.TabIndex = tabIndex;
         info.KUid = uid;
         NetManager.Instance.SendMessage(LSSPROTO.LSSPROTO_SHOP_FUNC, info);
+    }
+
+    /// <summary>
+    /// A score store's tabs and goods: the first one opens the score store on its first tab, later
+    /// ones refresh the open store.
+    /// </summary>
+    void OnScoreShopCallback(byte[] data)
+    {
+        var info = NetManager.ReadMsg<Proto_SC_ScoreShop>(data);
+        if (!UIManager.IsPanleOpen<ScoreStorePanel>())
+        {
+            UIManager.GetUIPanel<ScoreStorePanel>().Open(info.KUid, info, 0);
+        }
+        else
+        {
+            OnEvent.Dispatch(SHOP_TYPE_EVENT.SCORESHOP_REFRESH, info);
+        }
+    }
+
+    /// <summary>
+    /// type is "获取配置" (a tab's goods) or "购买商品" (num of goods id on tab tabId).
+    /// </summary>
+    public void SendScoreStore(string type, int tabId, int id, int num, string uid)
+    {
+        Proto_CS_ScoreShop info = new Proto_CS_ScoreShop();
+        info.Type = type;
+        info.TabId = tabId;
+        info.Id = id;
+        info.Num = num;
+        info.KUid = uid;
+        NetManager.Instance.SendMessage(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, info);
     }
 
     public Proto_SC_NewYearsDay2025 m_LimitSaleInfo;

@@ -114,7 +114,7 @@ public class Shuang11RechargePanel : UIPanel, IUIGeneral
         m_Currency = null;
     }
 
-    public Shuang11RechargePanel() : base(EUILayer.Middle, EUIRepelType.Standard, EUIRepelType.Blur, EUIUnfoldingCoveredType.Default)
+    public Shuang11RechargePanel() : base(EUILayer.Middle, EUIRepelType.Standard, EUIRepelType.Blur)
     {
         customRepelGroupId = 511;
     }

@@ -133,7 +133,7 @@ public class StallCheckPanel : UIPanel, IUIGeneral
         m_Currency = null;
     }
 
-    public StallCheckPanel() : base(EUILayer.Middle, EUIRepelType.ALPHA, EUIRepelType.ALPHA, repelCD: 0)
+    public StallCheckPanel() : base(EUILayer.Middle, EUIRepelType.ALPHA, EUIRepelType.ALPHA)
     {
         customRepelGroupId = 511;
     }
