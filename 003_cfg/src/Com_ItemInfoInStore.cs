@@ -1199,6 +1199,27 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
     }
     
     /// <summary>
+    /// A goods known by its item id only (the score store): its icon, name and description from the
+    /// item table, no attribute rows, and a quantity from 1 up to 999.
+    /// </summary>
+    public void SetSimpleData(Int32 itemId, Action<Int32> callback)
+    {
+        maxNum = 999;
+        this.action = callback;
+        m_Txt_limitBuyText.gameObject.SetActive(false);
+        m_Txt_dropDescrib.gameObject.SetActive(false);
+        m_Com_Item.SetDataById(itemId, 1, false, false, true);
+        foreach (var attrData in AttrDict)
+        {
+            attrData.Value.collector.gameObject.SetActive(false);
+        }
+        var info = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataMap[itemId];
+        m_Txt_itemName.text = info.Secretname;
+        discribtion.text = Manager<cfg.ConfigManager>.Instance.GetTbMsgConfig().DataMap[info.Exp2].Msg;
+        m_ITxt_buyNum.text = "1";
+    }
+
+    /// <summary>
     /// 兑换道具
     /// </summary>
     /// <param name="limit">限制数量</param>

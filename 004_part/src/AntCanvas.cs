@@ -25,6 +25,9 @@ public class AntCanvas : MonoBehaviour
     private AntMesh antMesh;
     private AntMaterial antMaterial;
 
+    /// <summary> Whether the batch is drawn: pooled HUDs turn it off while they are despawned. </summary>
+    public bool NeedRender { get; set; } = true;
+
     public Mesh mesh => antMesh?.mesh;
     public Material material => antMaterial?.material;
 
@@ -59,7 +62,7 @@ public class AntCanvas : MonoBehaviour
             rebuildMesh();
         }
         antMesh.Refresh();
-        if (antMaterial != null && antMesh.vertexCount > 0)
+        if (NeedRender && antMaterial != null && antMesh.vertexCount > 0)
             Graphics.DrawMesh(antMesh.mesh, selfTransform.localToWorldMatrix, antMaterial.material, gameObject.layer);
     }
 
