@@ -9,7 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Google.Protobuf;
 
-public class GameServerStandIn : IDisposable
+public partial class GameServerStandIn : IDisposable
 {
     readonly TcpListener m_Listener;
     readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
@@ -35,6 +35,7 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
+        AnswerShop();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 

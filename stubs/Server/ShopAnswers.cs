@@ -1,0 +1,125 @@
+// Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
+// or a test puts in and answers the store requests from them: the store's tabs and goods, buying
+// (the goods' bought count grows), the score store, an NPC's store window, and the stalls.
+using System.Collections.Generic;
+using System.Linq;
+using Google.Protobuf;
+
+public partial class GameServerStandIn
+{
+    /// <summary>The store's tabs, and the goods of each tab by its index.</summary>
+    public readonly List<Proto_ShopTabData> ShopTabs = new List<Proto_ShopTabData>();
+    public readonly Dictionary<int, List<Proto_ShopItemData>> ShopGoods = new Dictionary<int, List<Proto_ShopItemData>>();
+
+    /// <summary>The score store: its tabs and the goods of each tab by the tab's id.</summary>
+    public readonly List<Proto_ShopTabScore> ScoreTabs = new List<Proto_ShopTabScore>();
+    public readonly Dictionary<int, List<Proto_ShopCfgScore>> ScoreGoods = new Dictionary<int, List<Proto_ShopCfgScore>>();
+
+    /// <summary>The store window each NPC (by objindex) opens when talked to.</summary>
+    public readonly Dictionary<int, Proto_Shop> NpcStores = new Dictionary<int, Proto_Shop>();
+
+    /// <summary>The stalls by their owner's id, and each one's sales log.</summary>
+    public readonly Dictionary<string, Proto_SC_Street> Stalls = new Dictionary<string, Proto_SC_Street>();
+    public readonly Dictionary<string, List<Proto_LogInfo>> StallLogs = new Dictionary<string, List<Proto_LogInfo>>();
+
+    const int StallLogPage = 6;
+
+    void AnswerShop()
+    {
+        Answer(LSSPROTO.LSSPROTO_SHOP_FUNC, body => ShopReply(Proto_CS_Shop.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, body => ScoreShopReply(Proto_CS_ScoreShop.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_LOOK_NPC_FUNC, body =>
+        {
+            var look = Proto_CS_LookNpc.Parser.ParseFrom(body);
+            lock (NpcStores)
+                return NpcStores.TryGetValue(look.Objindex, out var store)
+                    ? new Proto_SC_Windows { WindowType = 1 /* NpcManager.WINDOW_SHOP */, Objindex = look.Objindex, Extensions = store.ToByteString() }
+                    : new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
+        }, LSSPROTO.LSSPROTO_WINDOWS_FUNC);
+        Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
+    }
+
+    Proto_SC_Shop ShopReply(Proto_CS_Shop ask)
+    {
+        var reply = new Proto_SC_Shop { Type = ask.Type, TabIndex = ask.TabIndex, KUid = ask.KUid };
+        lock (ShopGoods)
+        {
+            ShopGoods.TryGetValue(ask.TabIndex, out var goods);
+            switch (ask.Type)
+            {
+                case "商店列表":
+                    reply.Tabs.AddRange(ShopTabs);
+                    break;
+                case "商品列表":
+                    if (goods != null) reply.Items.AddRange(goods);
+                    break;
+                case "购买商品":
+                    var bought = goods?.FirstOrDefault(g => g.Index == ask.Infos.Index);
+                    if (bought != null)
+                    {
+                        bought.LimitNum += ask.Infos.Num;
+                        reply.Items.Add(bought);
+                    }
+                    break;
+            }
+        }
+        return reply;
+    }
+
+    Proto_SC_ScoreShop ScoreShopReply(Proto_CS_ScoreShop ask)
+    {
+        var reply = new Proto_SC_ScoreShop { KUid = ask.KUid };
+        lock (ScoreGoods)
+        {
+            reply.Tabs.AddRange(ScoreTabs);
+            int tab = ask.TabId != 0 || ScoreTabs.Count == 0 ? ask.TabId : ScoreTabs[0].Id;
+            if (ScoreGoods.TryGetValue(tab, out var goods)) reply.Cfgs.AddRange(goods);
+        }
+        return reply;
+    }
+
+    /// <summary>
+    /// "摊位状态" answers with the asker's own stall, "查看摊位" with the stall of the id asked for,
+    /// the logs with a page of six entries.
+    /// </summary>
+    Proto_SC_Street StreetReply(Proto_CS_Street ask)
+    {
+        lock (Stalls)
+        {
+            switch (ask.Type)
+            {
+                case "摊位状态":
+                case "查看摊位":
+                    var owner = ask.Type == "摊位状态" ? ask.KUid : ask.Id;
+                    var stall = Stalls.TryGetValue(owner ?? "", out var s) ? s.Clone() : new Proto_SC_Street { Info = new Proto_commodityInfoArr { Id = owner ?? "" } };
+                    stall.Type = ask.Type;
+                    stall.KUid = ask.KUid;
+                    return stall;
+                case "摊位日志":
+                case "全量日志":
+                    StallLogs.TryGetValue(ask.KUid, out var logs);
+                    logs ??= new List<Proto_LogInfo>();
+                    var reply = new Proto_SC_Street { Type = ask.Type, Page = ask.Page, Pages = (logs.Count + StallLogPage - 1) / StallLogPage, KUid = ask.KUid };
+                    reply.Loginfo.AddRange(logs.Skip((ask.Page - 1) * StallLogPage).Take(StallLogPage));
+                    return reply;
+                case "购买商品":
+                    // The goods leave the stall (an item by the count bought), the owner's log gets
+                    // the sale, and the buyer sees the stall again.
+                    if (Stalls.TryGetValue(ask.Buylist.Id, out var sold))
+                    {
+                        var goods = sold.Info.List.FirstOrDefault(c => c.Id == ask.Buylist.Buyid);
+                        if (goods != null)
+                        {
+                            if (goods.Type == 1 && goods.Item.Pile > ask.Buylist.Num) goods.Item.Pile -= ask.Buylist.Num;
+                            else sold.Info.List.Remove(goods);
+                            if (!StallLogs.TryGetValue(ask.Buylist.Id, out var log)) StallLogs[ask.Buylist.Id] = log = new List<Proto_LogInfo>();
+                            log.Add(new Proto_LogInfo { Id = log.Count + 1, ItemType = goods.Type, Item = goods.Item, Pet = goods.Pet, Pric = goods.Pric * ask.Buylist.Num, PricType = goods.PricType });
+                        }
+                    }
+                    return StreetReply(new Proto_CS_Street { Type = "查看摊位", Id = ask.Buylist.Id, KUid = ask.KUid });
+                default:
+                    return new Proto_SC_Street { Type = ask.Type, KUid = ask.KUid };
+            }
+        }
+    }
+}
