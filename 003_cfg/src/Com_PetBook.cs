@@ -656,7 +656,7 @@ public class Com_PetBook : IUIGeneral
 
     void OnEvent(PET_TYPE_EVENT type, object _obj)
     {
-        if (type == PET_TYPE_EVENT.U_SC_PETBOOK)
+        if (type == PET_TYPE_EVENT.BOOK)
         {
             // Book updates for another character are ignored, so only the browsed character's
             // unlocks grey the heads.

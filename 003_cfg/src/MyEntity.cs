@@ -7,6 +7,8 @@ public class MyEntity
     public EntityType entityType;
     public string name;
     public uint avatarID;
+    public int headFrame;
+    public int level;
     public int itemType;
     public object objectData;
 }

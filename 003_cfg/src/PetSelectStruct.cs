@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-/// <summary>A pet offered in the pet picker, by its slot index, and whether it starts out marked.</summary>
+/// <summary>A pet offered in the pet picker, by its slot index (with its level when the picker sorts by level), and whether it starts out marked.</summary>
 public class SelectPetData
 {
     public int Index;
+    public int Level;
     public bool IsSelected;
 }
 
