@@ -70,7 +70,7 @@ public class Com_AttributeBar2 : IUIGeneral
     /// <summary>
     /// 切换按钮后显示
     /// </summary>
-    public void SetData(int min, int max,int status,int star)
+    public void SetData(int min, int max,int status = 0,int star = 0)
     {
 
         
@@ -82,7 +82,7 @@ public class Com_AttributeBar2 : IUIGeneral
     
 
 
-    public void SetReform(int value1, int value2)
+    public void SetReform(int value1 = 0, int value2 = 0)
     {
         StringBuilder builder = new StringBuilder();
 

@@ -135,7 +135,7 @@ public class Com_PetAndItem : IUIGeneral
 		m_Com_PetHead.m_Txt_Level.gameObject.SetActive(false);
 	}
 
-	public void SetData(cfg.Item.ItemConfig item,int num)
+	public void SetData(cfg.Item.ItemConfig item,int num = 1)
 	{
 		m_Com_PetHead.collector.gameObject.SetActive(false);
 		m_Com_Money1.collector.gameObject.SetActive(false);

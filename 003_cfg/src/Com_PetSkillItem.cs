@@ -75,7 +75,7 @@ public class Com_PetSkillItem : IUIGeneral
     /// Unused skills hide the whole item; visible fields are only set for used ones, so a hidden
     /// item keeps its old content.
     /// </summary>
-    public void SetData(Proto_TechData data, Action<object> _callback, int haveIndex = -1, Image dragimg = null, bool isdrag = false)
+    public void SetData(Proto_TechData data, Action<object> _callback = null, int haveIndex = -1, Image dragimg = null, bool isdrag = false)
     {
         if (data.Use)
         {
@@ -83,5 +83,11 @@ public class Com_PetSkillItem : IUIGeneral
             m_Txt_Describe.text = data.Memo;
         }
         collector.gameObject.SetActive(data.Use);
+    }
+
+    /// <summary>A skill as the pet's config lists it (a tech id; 0 is an empty slot, which hides the item).</summary>
+    public void SetDataByConfig(int techId)
+    {
+        SetData(new Proto_TechData { TechId = techId, Use = techId != 0 });
     }
 }

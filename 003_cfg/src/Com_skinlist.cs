@@ -34,7 +34,7 @@ public class Com_skinlist : IUIGeneral {
         } else {
             AnimatorEnity.Animator.ResetData();
             AnimatorEnity.Animator.SetAnimId(animId);
-            AnimatorEnity.Animator.PlayIdle(Direction.E);
+            AnimatorEnity.Animator.PlayIdle(Direction.Right);
         }
     }
 

@@ -14,6 +14,13 @@ public class CustomToggle : Toggle
     /// </summary>
     public static event Action<Vector3> OnClickEffect;
 
+    /// <summary>Raised on a double click with the toggle's state (pet lists open the pet on it).</summary>
+    public event Action<bool> OnDoubleClick;
+
+    /// <summary>The labels shown when on and when off: the children named Name and UnName.</summary>
+    public TMPro.TextMeshProUGUI Txt_Name => transform.Find("Name")?.GetComponent<TMPro.TextMeshProUGUI>();
+    public TMPro.TextMeshProUGUI Txt_UnName => transform.Find("UnName")?.GetComponent<TMPro.TextMeshProUGUI>();
+
     public bool IsOn
     {
         get => isOn;
@@ -29,6 +36,8 @@ public class CustomToggle : Toggle
     {
         base.OnPointerClick(eventData);
         OnClickEffect?.Invoke(transform.position);
+        if (eventData.clickCount == 2)
+            OnDoubleClick?.Invoke(isOn);
     }
 
     /// <summary>Writes the toggle's label (its text child).</summary>

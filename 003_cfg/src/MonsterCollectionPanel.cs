@@ -144,7 +144,7 @@ public partial class MonsterCollectionPanel : UIPanel, IUIGeneral
 				// request is sent.
 				if (!isOpen)
 				{
-							Manager<PetManager>.Instance.SendPetCollect("收藏列表", m_Uid, 0);
+							Manager<PetManager>.Instance.SendPetBook(m_Uid, "收藏列表", 0);
 				}
 	}
 	/// <summary>
@@ -428,7 +428,7 @@ public partial class MonsterCollectionPanel : UIPanel, IUIGeneral
 	/// </summary>
 	private void OnClickActivateCallback()
 	{
-				Manager<PetManager>.Instance.SendPetCollect("激活宠物", m_Uid, m_NowSelectPetID);
+				Manager<PetManager>.Instance.SendPetBook(m_Uid, "激活宠物", m_NowSelectPetID);
 	}
 	#endregion
 	#region 收藏属性

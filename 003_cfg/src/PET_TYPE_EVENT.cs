@@ -29,4 +29,5 @@ public enum PET_TYPE_EVENT
     PET_REFORM,         // 突变强化
     PET_REFORM_REPLACE, // 替换--②刷新永久属性 ③图标闪绿
     PET_COLLECT,        // 图鉴变化
+    PET_COLLECTION,     // 宠物收藏图鉴
 }

@@ -416,7 +416,7 @@ public class PetCollectStoreChildPanel : UIChild,IUIGeneral
     {
         m_Info = arg2 as Proto_SC_Shop;
         m_Uid= m_Info.KUid;
-        if (type == SHOP_TYPE_EVENT.OPEN)
+        if (type == SHOP_TYPE_EVENT.REFRESH)
         {
             commodityList = m_Info.Items.ToList();
         }

@@ -309,7 +309,7 @@ public class PetCompoundPanel : UIPanel, IUIGeneral
     /// Opens on the high layer with lock repel modes. The custom repel group id is set right after
     /// the base constructor.
     /// </summary>
-    public PetCompoundPanel() : base(EUILayer.High, UIRepelTypeMode.Lock, UIRepelTypeMode.LockGroupNormalMask)
+    public PetCompoundPanel() : base(EUILayer.High, EUIRepelType.CustomGroup, EUIRepelType.Default)
     {
         this.customRepelGroupId = 511;
     }

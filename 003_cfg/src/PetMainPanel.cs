@@ -411,7 +411,7 @@ m_Currency = null;
     /// </summary>
     public PetMainPanel()
         : base(EUILayer.Overlay, EUIRepelType.PenetrableCanRepel, EUIRepelType.HideOther) {
-        this.customRepelGroupId = (int)EUIRepelGroupType.PetMainPanel;
+        this.customRepelGroupId = (int)EUIRepelGroup.ALL;
     }
 
     private string m_Uid;

@@ -694,7 +694,7 @@ public class PetManager : Manager<PetManager>
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_CHANGE_PET_NAME_FUNC, msg);
     }
 
-    public void ShowPet(Proto_PetInfo info, Vector2 anchoredPosition, PET_INFO_CLICK_TYPE type = PET_INFO_CLICK_TYPE.NONE, Action<PET_INFO_CLICK_TYPE, int> _callback = null, Action _hidecallback = null)
+    public void ShowPet(Proto_PetInfo info, Vector2 anchoredPosition = default, PET_INFO_CLICK_TYPE type = PET_INFO_CLICK_TYPE.NONE, Action<PET_INFO_CLICK_TYPE, int> _callback = null, Action _hidecallback = null)
     {
         PetInfoData data = new PetInfoData();
         data.info = info;
@@ -1251,6 +1251,28 @@ public class PetManager : Manager<PetManager>
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_CODE_PET_WINDOWS_FUNC, msg);
     }
     /// <summary> 宠物装备 </summary>
+    /// <summary>The pet that the pet-equipment screen has picked to wear equipment, -1 for none.</summary>
+    public int suitUpEquipPet = -1;
+
+    public void SendPetUpStarMessage(string type, int index, string uid)
+    {
+        Proto_CS_PetUpStar msg = new Proto_CS_PetUpStar();
+        msg.Type = type;
+        msg.Index = index;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_PET_UPSTAR_FUNC, msg);
+    }
+
+    /// <summary>The attributes a pet skin gives, by the skin's item id; null when no skin has that id.</summary>
+    public Dictionary<string, double> GetPetSkinAttrData(int skinId)
+    {
+        foreach (var config in Manager<ConfigManager>.Instance.GetTbPetSkinConfig().DataList)
+        {
+            if (config.SkinId == skinId)
+                return config.Attr;
+        }
+        return null;
+    }
     public void SendPetEquip(string type, int itemIndex, int petIndex, string uid)
     {
         Proto_CS_PetEquip msg = new Proto_CS_PetEquip();
@@ -1400,6 +1422,12 @@ public class PetManager : Manager<PetManager>
             }
         }
     }
+    /// <summary>Pet compounds (合成): the exchange-or-merge request with no pets given up.</summary>
+    public List<PetCompoundConfig> CompoundList => Manager<ConfigManager>.Instance.GetTbPetCompoundConfig().DataList;
+    public void SendPetCompound(string uid, string type, int id)
+    {
+        SendPetExchange(uid, type, id, new List<int>());
+    }
     public void SendPetExchange(string uid, string type, int id, List<int> cost)
     {
         Proto_CS_PetExchangeOrMerge msg = new Proto_CS_PetExchangeOrMerge();
@@ -1475,7 +1503,7 @@ public class PetManager : Manager<PetManager>
     /// 回收
     /// </summary>
     /// <param name="itemIndex">物品栏位</param>
-    public void SendPetCollectMsg(string type, string uid, int petIndex, int itemIndex = -1, int useItemNum = 0)
+    public void SendPetCollectMsg(string type, string uid, int petIndex = -1, int itemIndex = -1, int useItemNum = 0)
     {
         Proto_CS_PetRecycleExchange msg = new Proto_CS_PetRecycleExchange();
         msg.Type = type;

@@ -713,6 +713,8 @@ namespace cfg
 	protected Pet.TbPetCollectBookBondConfig TbPetCollectBookBondConfig;
 
 	protected Pet.TbPetCollectBookListConfig TbPetCollectBookListConfig;
+	protected Pet.TbPetSkinConfig TbPetSkinConfig;
+	protected Pet.TbPetCompoundConfig TbPetCompoundConfig;
 
 	protected Pet.TbPetRideActivitConfig TbPetRideActivitConfig;
 

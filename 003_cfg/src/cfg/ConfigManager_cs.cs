@@ -1314,6 +1314,40 @@ namespace cfg
             TbEquipSuitConfig = new cfg.Item.TbEquipSuitConfig(buf);
             return TbEquipSuitConfig;
         }
+        // ---- TbPetSkinConfig ----
+
+        /// <summary>获取 TbPetSkinConfig 配置</summary>
+        public cfg.Pet.TbPetSkinConfig GetTbPetSkinConfig()
+        {
+            if (TbPetSkinConfig != null)
+            {
+                return TbPetSkinConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetskinconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetSkinConfig = new cfg.Pet.TbPetSkinConfig(buf);
+            return TbPetSkinConfig;
+        }
+        // ---- TbPetCompoundConfig ----
+
+        /// <summary>获取 TbPetCompoundConfig 配置</summary>
+        public cfg.Pet.TbPetCompoundConfig GetTbPetCompoundConfig()
+        {
+            if (TbPetCompoundConfig != null)
+            {
+                return TbPetCompoundConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("pet_tbpetcompoundconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbPetCompoundConfig = new cfg.Pet.TbPetCompoundConfig(buf);
+            return TbPetCompoundConfig;
+        }
         // ---- TbPetCollectBookBondConfig ----
 
         /// <summary>获取 TbPetCollectBookBondConfig 配置</summary>

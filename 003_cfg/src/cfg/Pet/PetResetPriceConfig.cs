@@ -10,6 +10,8 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
         Id = _buf.ReadInt();
         Flg = _buf.ReadBool();
         GroomCost = Award_s.DeserializeAward_s(_buf);
+        {int n3 = System.Math.Min(_buf.ReadSize(), _buf.Size);ReformCost = new System.Collections.Generic.List<cfg.Award_s>(n3);for(var i = 0 ; i < n3 ; i++) { cfg.Award_s _e;_e = cfg.Award_s.DeserializeAward_s(_buf); ReformCost.Add(_e);}}
+        {int n4 = System.Math.Min(_buf.ReadSize(), _buf.Size);ReformCostBackup = new System.Collections.Generic.List<cfg.Award_s>(n4);for(var i = 0 ; i < n4 ; i++) { cfg.Award_s _e;_e = cfg.Award_s.DeserializeAward_s(_buf); ReformCostBackup.Add(_e);}}
     }
 
     public static PetResetPriceConfig DeserializePetResetPriceConfig(Bright.Serialization.ByteBuf _buf)
@@ -20,6 +22,8 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
     public int Id { get; private set; }
     public bool Flg { get; private set; }
     public Award_s GroomCost { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> ReformCost { get; private set; }
+    public System.Collections.Generic.List<cfg.Award_s> ReformCostBackup { get; private set; }
 
     public const int __ID__ = 1741011404;
     public override int GetTypeId() => __ID__;
@@ -27,11 +31,15 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
     public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
     {
         GroomCost?.Resolve(_tables);
+        foreach(var _e in ReformCost) { _e?.Resolve(_tables); }
+        foreach(var _e in ReformCostBackup) { _e?.Resolve(_tables); }
     }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {
         GroomCost?.TranslateText(translator);
+        foreach(var _e in ReformCost) { _e?.TranslateText(translator); }
+        foreach(var _e in ReformCostBackup) { _e?.TranslateText(translator); }
     }
 
     public override string ToString()
@@ -40,6 +48,8 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
         + "Id:" + Id + ","
         + "Flg:" + Flg + ","
         + "GroomCost:" + GroomCost + ","
+        + "ReformCost:" + Bright.Common.StringUtil.CollectionToString(ReformCost) + ","
+        + "ReformCostBackup:" + Bright.Common.StringUtil.CollectionToString(ReformCostBackup) + ","
         + "}";
     }
 }
