@@ -550,7 +550,7 @@ m_Currency = null;
             // This flag is set before the bank request is sent, so the bank opened from here knows
             // it came from the pet screen.
             Manager<RoleManager>.Instance.OpenBankFromPet = true;
-            Manager<ActivityManager>.Instance.SendActivity("远程个人宠物仓库", m_Uid, (uint)0,
+            Manager<ActivityManager>.Instance.SendActivity("远程个人宠物仓库", m_Uid, 0,
                                                            (int)EActivityID.S_PetBank, "",
                                                            0);
         });

@@ -89,7 +89,7 @@ public class PetResetConfirmPanel : UIPanel, IUIGeneral
     /// itemid is only read for type 1; the default -1 would make GetOrDefault return null and keep
     /// the previous icon.
     /// </summary>
-    public void Open(Proto_PetInfo petInfo,int num,Action _callback,int type,int itemid=-1)
+    public void Open(Proto_PetInfo petInfo,int num,Action _callback,int type = -1,int itemid=-1)
     {
         m_ConfirmCallback = _callback;
         m_PetInfo = petInfo;

@@ -92,9 +92,9 @@ public class PetSelectPanel : UIPanel, IUIGeneral
         m_Enabled.Clear();
         var pets = PlayerDataHolder.GetPetDatasFromUid(m_Data.uid);
         var shown = new List<KeyValuePair<int, PetData>>();
-        for (int i = 0; i < pets.Count(); i++)
+        for (int i = 0; i < pets.Count; i++)
         {
-            PetData pet = pets.ElementAt(i);
+            PetData pet = pets[i];
             if (pet == null || pet.useFlag == 0 || pet.data == null)
                 continue;
             bool enabled = m_Data.needpetid < 0 || pet.data.Id == m_Data.needpetid;
