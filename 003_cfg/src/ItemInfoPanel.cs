@@ -26,6 +26,7 @@ public enum ITEM_INFO_SHOW_TYPE
 /// </summary>
 public class ItemInfoData
 {
+    public ItemInfoData() { }
     public ItemInfoData(Proto_ItemData info, Vector2 anchoredPosition, Vector2 anchorMin, Vector2 anchorMax, Vector2 Poinv, ITEM_INFO_PANEL_TYPE type, Action<ITEM_INFO_CLICK_TYPE, int> _callback, bool isOpenMask = false, Action _hidecallback = null)
     {
         this.info = info;

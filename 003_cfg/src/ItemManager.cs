@@ -615,6 +615,12 @@ public class ItemManager : Manager<ItemManager>
         }
     }
 
+    /// <summary> The short form: centred on the screen, at anchoredPosition. </summary>
+    public void ShowItem(Proto_ItemData info, Vector2 anchoredPosition = default)
+    {
+        ShowItem(info, anchoredPosition, new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f));
+    }
+
     public void ShowItem(Proto_ItemData info, RectTransform trans, float offectX)
     {
         Vector3 anchoredPosition = UIManager.ScreenToUIPostion(UIManager.UIObjectToScreenPos(trans));
@@ -666,6 +672,11 @@ public class ItemManager : Manager<ItemManager>
         {
             ItemInfoPanel.Open(data);
         }
+    }
+
+    public void ShowItemTemplate(int id, Vector2 anchoredPosition = default)
+    {
+        ShowItemTemplate(id, anchoredPosition, new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f));
     }
 
     public void ShowItemTemplateByTrans(int id, RectTransform trans, float offectX, float offectY, Vector2 poinv, int num = 0)
@@ -887,7 +898,7 @@ public class ItemManager : Manager<ItemManager>
                     RoleManager.Instance.SendHpFp("获取血池道具", PlayerDataHolder.SelectPlayerUid);
                     break;
                 case 22:
-                    ActivityManager.Instance.SendBlindboxDraw("获取数据", PlayerDataHolder.SelectPlayerUid);
+                    ActivityManager.Instance.SendBlindboxDraw("获取数据", PlayerDataHolder.SelectPlayerUid, null);
                     break;
                 default:
                     break;

@@ -377,8 +377,8 @@ public class RoleManager : Manager<RoleManager>
                 magicData.techs[techIndex] = tech;
             }
 
-            magicData.forgetInBatlle = forgetInBatlle;
-            magicData.isCD = isCD;
+            magicData.forgetInBatlle = forgetInBatlle != 0;
+            magicData.isCD = isCD != 0;
         }
     }
 

@@ -383,7 +383,7 @@ namespace Hotfix.Core
         /// <summary>
         /// 派发事件，该参数与MEvent构造方法愿一直
         /// </summary>
-        public void Dispatch(T1 ary1, T2 ary2)
+        public void Dispatch(T1 ary1, T2 ary2 = default)
         {
             // With no handlers, nothing runs and the queued lists are left untouched.
             if (Count == 0) { return; }
