@@ -171,6 +171,7 @@ public enum BOSS_EVENT
 [Flags]
 public enum BP_FLAG
 {
+    NONE = 0,
     PLAYER_SURPRISAL = 1,
     ENEMY_SURPRISAL = 2,
     PLAYER_MENU_NON = 4,

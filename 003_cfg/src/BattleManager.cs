@@ -247,7 +247,7 @@ public class BattleManager : Manager<BattleManager>
     /// <param name="uid"></param>
     /// <param name="type"></param>
     /// <param name="index"></param>
-    public void SendBattleConfig(string uid, int type, int index)
+    public void SendBattleConfig(string uid, int type, int index = 0)
     {
         var pk = new Proto_CS_AutoBattleConfig();
         pk.Type = "自动战斗";

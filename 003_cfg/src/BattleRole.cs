@@ -1435,7 +1435,7 @@ public class BattleRole : System.IDisposable, IDescriptor
         CurrentDirection = InitDirection;
     }
 
-    public IEnumerator Return(float? moveSpeedFactor = null, bool run = true)
+    public IEnumerator Return(float? moveSpeedFactor = null, bool isMove = true)
     {
         // Replays may set ignoreStopState so fighters still walk home after the runner stops.
         if (BattleCommandRunner.runningStatus == RunningStatus.Stop && !Manager<BattleRelpayManager>.Instance.ignoreStopState)
@@ -1456,7 +1456,7 @@ public class BattleRole : System.IDisposable, IDescriptor
         }
         if (CurrentPosition != InitPosition)
         {
-            if (m_Entity.DisplaySys.StartRun && run)
+            if (m_Entity.DisplaySys.StartRun && isMove)
             {
                 Play(ActionType.StartRun);
                 Manager<BattleManager>.Instance.BattleLog($"WaitForAnimationComplete 2");
@@ -1504,7 +1504,7 @@ public class BattleRole : System.IDisposable, IDescriptor
                 CurrentDirection = InitDirection;
             }
 
-            if (m_Entity.DisplaySys.EndRun && run)
+            if (m_Entity.DisplaySys.EndRun && isMove)
             {
                 Play(ActionType.EndRun);
                 AutoBackToIdle();
@@ -1907,6 +1907,14 @@ public class BattleRole : System.IDisposable, IDescriptor
         PlayIdle(CalculateSafeDirection(direction));
         yield return new WaitForSeconds(0.025f / Manager<BattleManager>.Instance.BattleTimeScale);
     }
+    /// <summary>
+    /// Back to normal size.
+    /// </summary>
+    public IEnumerator DoScale()
+    {
+        return DoScale(1.0f);
+    }
+
     public IEnumerator DoScale(float scale)
     {
         // Any scale other than exactly 1 marks the fighter as scaled.

@@ -506,6 +506,31 @@ public class BattleUnitUI : EntityUIBase
         }
     }
 
+    /// <summary>
+    /// Seconds a chat bubble stays over the unit.
+    /// </summary>
+    public const float BUBBLE_TIME = 2f;
+    TextMeshProUGUI m_Bubble;
+    IDisposable m_BubbleDelay;
+
+    /// <summary>
+    /// A line the unit says, over its head for BUBBLE_TIME seconds; a new line replaces the last.
+    /// </summary>
+    public void ShowBubble(string str)
+    {
+        if (m_Bubble == null)
+        {
+            var go = new GameObject("Bubble");
+            go.transform.SetParent(transform, false);
+            go.transform.localPosition = new Vector3(0, 130f, 0);
+            m_Bubble = go.AddComponent<TextMeshProUGUI>();
+        }
+        m_Bubble.text = str;
+        m_Bubble.gameObject.SetActive(true);
+        m_BubbleDelay?.Dispose();
+        m_BubbleDelay = CommonUtils.DelaySecondDoAction(BUBBLE_TIME, () => m_Bubble.gameObject.SetActive(false));
+    }
+
     public BattleUnitUI GenerateIcon(uint mapSpriteID, bool animated = false, float duration = 0.6f, Vector3 offset = default(Vector3))
     {
         // Spawns a temporary map sprite at this unit's position plus offset. It is despawned after
@@ -531,5 +556,7 @@ public class BattleUnitUI : EntityUIBase
         // Kills the infinite pointer loop, which would otherwise outlive this object.
         m_SelectTween?.Kill();
         m_SelectTween = null;
+        m_BubbleDelay?.Dispose();
+        m_BubbleDelay = null;
     }
 }

@@ -13,11 +13,14 @@ public static class CommonUtils
     }
 
     /// <summary>
-    /// Calls the action after the given seconds.
+    /// Calls the action once after the given seconds (real seconds with ignoreTimeScale);
+    /// disposing the result first cancels it.
     /// </summary>
-    public static int DelaySecondDoAction(float seconds, Action action)
+    public static IDisposable DelaySecondDoAction(float seconds, Action action, bool ignoreTimeScale = false)
     {
-        return Timer.AddTimeInvoke(seconds, action);
+        Timer timer = Timer.Create(action, seconds, 1, ignoreTimeScale);
+        timer.Start();
+        return UniRx.Disposable.Create(timer.Stop);
     }
 
     /// <summary>

@@ -340,6 +340,8 @@ public enum FontStyleColor
     Red = 2,
     Yellow = 3,
     Orange = 4,
+    White = 5,
+    Gray = 6,
 }
 
 public enum GAME_TYPE

@@ -4,7 +4,12 @@
 public enum RunningStatus
 {
     /// <summary>
-    /// The only state callers name; actions check it to stop early.
+    /// Playback was stopped (battle left or torn down); actions check it to stop early.
     /// </summary>
     Stop,
+    /// <summary>
+    /// Between commands: a battle is on and no action string plays.
+    /// </summary>
+    Ready,
+    Running,
 }

@@ -9,6 +9,7 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
     {
         Id = _buf.ReadInt();
         AutoSkillType = _buf.ReadInt();
+        SingleAttack = _buf.ReadInt();
     }
 
     public static SkillConfig DeserializeSkillConfig(Bright.Serialization.ByteBuf _buf)
@@ -18,6 +19,10 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
 
     public int Id { get; private set; }
     public int AutoSkillType { get; private set; }
+    /// <summary>
+    /// 1 for a skill that hits one target.
+    /// </summary>
+    public int SingleAttack { get; private set; }
 
     public const int __ID__ = 198882410;
     public override int GetTypeId() => __ID__;
@@ -35,6 +40,7 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
         return "{ "
         + "Id:" + Id + ","
         + "AutoSkillType:" + AutoSkillType + ","
+        + "SingleAttack:" + SingleAttack + ","
         + "}";
     }
 }
