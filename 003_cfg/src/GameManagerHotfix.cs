@@ -8,6 +8,7 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
 {
     public MapProcesser mapProcesser;
     public ChatProcesser chatProcesser;
+    public BattleProcesser battleProcesser;
 
     private readonly List<ProcesserBase> processers = new List<ProcesserBase>();
 
@@ -15,6 +16,7 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
     {
         mapProcesser = add(new MapProcesser(this));
         chatProcesser = add(new ChatProcesser(this));
+        battleProcesser = add(new BattleProcesser(this));
         foreach (ProcesserBase processer in processers)
         {
             processer.OnInit();

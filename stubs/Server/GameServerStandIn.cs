@@ -120,7 +120,10 @@ public class GameServerStandIn : IDisposable
                 if (replies == null) continue;
                 foreach (var reply in replies)
                 {
-                    var frame = Frame(reply.Key, reply.Value(body).ToByteArray());
+                    // A reply that has nothing to say this time gives null and is not sent.
+                    var message = reply.Value(body);
+                    if (message == null) continue;
+                    var frame = Frame(reply.Key, message.ToByteArray());
                     lock (m_Clients) stream.Write(frame, 0, frame.Length);
                 }
             }

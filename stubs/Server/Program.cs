@@ -3,6 +3,7 @@
 //                                                         host/gamesetting.json's ServerUrl names), game server beside it.
 // Each line typed in pushes a server message to every client: <LSSPROTO id name> <message type> <message as JSON>,
 // e.g. LSSPROTO_TALK_FUNC Proto_SC_TalkEx {"msg":"hello","name":"GM"}
+// A line BATTLE <player slot> <uid> <Proto_SC_BattleChar as JSON> starts a battle that BattleStandIn plays.
 using System;
 using Google.Protobuf;
 using Google.Protobuf.Reflection;
@@ -10,6 +11,7 @@ using Google.Protobuf.Reflection;
 int accountPort = args.Length > 0 ? int.Parse(args[0]) : 9000;
 using var game = new GameServerStandIn();
 using var accounts = new AccountServiceStandIn(game.Port, accountPort);
+var battles = new BattleStandIn(game);
 Console.WriteLine($"account service {accounts.Url}, game server 127.0.0.1:{game.Port}");
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -18,6 +20,13 @@ while ((line = Console.ReadLine()) != null)
     if (parts.Length < 3) continue;
     try
     {
+        if (parts[0] == "BATTLE")
+        {
+            var rest = parts[2].Split(' ', 2);
+            battles.Start(int.Parse(parts[1]), rest[0], JsonParser.Default.Parse<Proto_SC_BattleChar>(rest[1]).Chars);
+            Console.WriteLine($"battle started for {game.ClientCount} client(s)");
+            continue;
+        }
         var type = typeof(LSSPROTO).Assembly.GetType(parts[1], true);
         var descriptor = (MessageDescriptor)type.GetProperty("Descriptor").GetValue(null);
         game.Push(Enum.Parse<LSSPROTO>(parts[0]), JsonParser.Default.Parse(parts[2], descriptor));

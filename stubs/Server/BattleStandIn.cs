@@ -1,0 +1,142 @@
+// Stand-in for the game server's battles (the server is not rebuilt here): one battle at a time,
+// between the units it is started with. Slots below 10 are one side, 10 and up the other; the
+// player's side is the side of the player's slot. When every command a round needs has come in
+// (the player's, and the pet's when the player has one), the round is played out: the player's
+// hit ("H|target") lands, then every standing enemy hits the player. The round goes back as the
+// action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|target|flag|hp
+// change", hexadecimal), then the next round's player packet and snapshot; the last snapshot of a
+// battle carries the END field flag.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+public class BattleStandIn
+{
+    public const int FLAG_NORMAL = 1;
+    public const int FLAG_DEATH = 32;
+    public const int BC_FLAG_DEATH = 2;
+    public const int FIELD_END = 32;
+
+    readonly GameServerStandIn m_Server;
+    readonly object m_Lock = new object();
+    public List<Proto_BattleChar> Chars { get; private set; } = new List<Proto_BattleChar>();
+    public int PlayerIndex { get; private set; } = -1;
+    public string Uid { get; private set; }
+    public int Round { get; private set; }
+    public bool Ended { get; private set; }
+    /// <summary>The action string of the last round played.</summary>
+    public string LastAction { get; private set; }
+
+    readonly List<string> m_Commands = new List<string>();
+    string m_Action;
+
+    public BattleStandIn(GameServerStandIn server)
+    {
+        m_Server = server;
+        server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, body => OnCommand(Proto_CS_BattleCommand.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_BATTLE_COMMAND_ACTION_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null || Ended ? null : PlayerPacket(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_PLAYER_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null ? null : Snapshot(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_CHAR_FUNC);
+    }
+
+    /// <summary>
+    /// Starts a battle of these units for the player at playerIndex: the creation, the first
+    /// round's player packet and the snapshot go to every client.
+    /// </summary>
+    public void Start(int playerIndex, string uid, IEnumerable<Proto_BattleChar> chars)
+    {
+        lock (m_Lock)
+        {
+            PlayerIndex = playerIndex;
+            Uid = uid;
+            Chars = chars.Select(c => c.Clone()).ToList();
+            Round = 0;
+            Ended = false;
+            m_Commands.Clear();
+            m_Action = null;
+        }
+        m_Server.Push(LSSPROTO.LSSPROTO_CREATE_BATTLE_FUNC, new Proto_SC_CreateBattle { Result = 1, Index = playerIndex, Battleindex = 1 });
+        m_Server.Push(LSSPROTO.LSSPROTO_BATTLE_COMMAND_PLAYER_FUNC, PlayerPacket());
+        m_Server.Push(LSSPROTO.LSSPROTO_BATTLE_COMMAND_CHAR_FUNC, Snapshot());
+    }
+
+    static bool SameSide(int a, int b) => (a < 10) == (b < 10);
+
+    static bool Dead(Proto_BattleChar c) => c.Hp <= 0;
+
+    Proto_BattleChar Unit(int index) => Chars.FirstOrDefault(c => c.Index == index);
+
+    bool HasPet => Unit(PlayerIndex < 10 ? (PlayerIndex + 5) % 10 : (PlayerIndex - 10 + 5) % 10 + 10) != null;
+
+    Proto_SC_BattlePlayer PlayerPacket()
+    {
+        var packet = new Proto_SC_BattlePlayer();
+        packet.Player.Add(new Proto_BattlePlayer { Index = PlayerIndex, Uid = Uid, Round = Round });
+        return packet;
+    }
+
+    Proto_SC_BattleChar Snapshot()
+    {
+        var snapshot = new Proto_SC_BattleChar { BCFIELDFLAG = Ended ? FIELD_END : 0 };
+        snapshot.Chars.AddRange(Chars.Select(c => c.Clone()));
+        return snapshot;
+    }
+
+    /// <summary>
+    /// Keeps the command; the round's action string once the round has all its commands, else
+    /// nothing.
+    /// </summary>
+    Proto_SC_BattleAction OnCommand(Proto_CS_BattleCommand command)
+    {
+        lock (m_Lock)
+        {
+            m_Action = null;
+            if (PlayerIndex < 0 || Ended) return null;
+            m_Commands.Add(command.Str ?? "");
+            if (m_Commands.Count < (HasPet ? 2 : 1)) return null;
+            m_Action = PlayRound();
+            LastAction = m_Action;
+            m_Commands.Clear();
+            Round++;
+            return new Proto_SC_BattleAction { Str = m_Action };
+        }
+    }
+
+    string PlayRound()
+    {
+        var action = new StringBuilder();
+        var player = Unit(PlayerIndex);
+        string[] fields = m_Commands[0].Split('|');
+        if (fields[0] == "H" && fields.Length > 1 && player != null && !Dead(player))
+        {
+            var target = Unit(Convert.ToInt32(fields[1], 16));
+            if (target != null && !Dead(target) && !SameSide(target.Index, PlayerIndex))
+            {
+                Hit(action, player, target);
+            }
+        }
+        foreach (var enemy in Chars.Where(c => !SameSide(c.Index, PlayerIndex) && !Dead(c)).ToList())
+        {
+            if (player == null || Dead(player)) break;
+            Hit(action, enemy, player);
+        }
+        Ended = player == null || Dead(player) || Chars.All(c => SameSide(c.Index, PlayerIndex) || Dead(c));
+        return action.ToString();
+    }
+
+    /// <summary>
+    /// The attacker takes its level plus ten HP from the defender.
+    /// </summary>
+    static void Hit(StringBuilder action, Proto_BattleChar attacker, Proto_BattleChar defender)
+    {
+        int damage = Math.Min(defender.Hp, attacker.Level + 10);
+        defender.Hp -= damage;
+        int flag = FLAG_NORMAL;
+        if (Dead(defender))
+        {
+            flag |= FLAG_DEATH;
+            defender.Bcflag |= BC_FLAG_DEATH;
+        }
+        action.Append($"A|{attacker.Index:X}|0|0|1|{defender.Index:X}|{flag:X}|-{damage:X}|");
+    }
+}
