@@ -9,7 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Google.Protobuf;
 
-public class GameServerStandIn : IDisposable
+public partial class GameServerStandIn : IDisposable
 {
     readonly TcpListener m_Listener;
     readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
@@ -20,6 +20,10 @@ public class GameServerStandIn : IDisposable
 
     /// <summary>The character the login query answers with.</summary>
     public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
+
+    /// <summary>The player's buffs, and the HP/MP pool with its recovery records.</summary>
+    public Proto_SC_PlayerBuff Buffs = new Proto_SC_PlayerBuff();
+    public readonly Proto_SC_HpFp HpFp = new Proto_SC_HpFp();
 
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
@@ -35,6 +39,21 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
+        // HUD: the player's buffs, chat channel settings kept as sent, and the HP/MP pool: its thresholds
+        // are set by "血池阈值"/"魔池阈值", and every ask is answered with the pool as it stands.
+        Answer(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, body => new Proto_SC_PlayerBuff(Buffs) { Type = Proto_CS_PlayerBuff.Parser.ParseFrom(body).Type, KUid = Player.Uid });
+        Answer(LSSPROTO.LSSPROTO_PLAYER_CONFIG_FUNC, body => Proto_PlayerFlg.Parser.ParseFrom(body));
+        Answer(LSSPROTO.LSSPROTO_HPFP_FUNC, body =>
+        {
+            var ask = Proto_CS_HpFp.Parser.ParseFrom(body);
+            lock (HpFp)
+            {
+                if (ask.Type == "血池阈值") HpFp.LowRateHp = ask.Rate;
+                else if (ask.Type == "魔池阈值") HpFp.LowRateFp = ask.Rate;
+                return new Proto_SC_HpFp(HpFp) { Type = ask.Type, KUid = ask.KUid };
+            }
+        });
+        AnswerShop();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
