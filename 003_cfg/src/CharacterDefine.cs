@@ -207,6 +207,10 @@ public enum Direction : byte
     Down = 5,
     LeftDown = 6,
     Left = 7,
+    /// <summary>The count of directions, for wrapping.</summary>
+    max = 8,
+    /// <summary>East, the right-facing direction.</summary>
+    E = Right,
 }
 
 internal enum ECharacterLayer

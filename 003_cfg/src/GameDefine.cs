@@ -244,6 +244,7 @@ public enum EWalkError
     StateWrong = 7,
     TransportAbort = 8,
     SaveAndStop = 9,
+    Success = 10,
 }
 
 public enum EWalkRequestType

@@ -35,6 +35,56 @@ public class MapManager : MonoSingleton<MapManager>
     private readonly SquareMapSpriteAtlas spriteAtlas = new SquareMapSpriteAtlas();
     private MapNavigates navigates;
 
+    private PathFinder m_PathFinder;
+    private System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>> m_GeneralPointData;
+
+    /// <summary>
+    /// Routes between floors over the warp graph in map/graph.bin under the data folder.
+    /// </summary>
+    public PathFinder pathFinder
+    {
+        get
+        {
+            if (m_PathFinder == null)
+            {
+                m_PathFinder = new PathFinder();
+                m_PathFinder.graphDataPath = Path.Combine(FileUtil.DataPath, "map", "graph.bin");
+            }
+            return m_PathFinder;
+        }
+    }
+
+    /// <summary>
+    /// Answers whether a route leads from one point to the other, handing back the caller's state.
+    /// </summary>
+    public void CanReachTo(global::MapPoint from, global::MapPoint to, object state, System.Action<bool, object> callBack)
+    {
+        callBack?.Invoke(pathFinder.CanReach(from, to), state);
+    }
+
+    /// <summary>
+    /// The way points of each floor (GeneralPointPathConfig rows by their point's floor).
+    /// </summary>
+    public System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>> GeneralPointData
+    {
+        get
+        {
+            if (m_GeneralPointData == null)
+            {
+                m_GeneralPointData = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>>();
+                foreach (var row in ConfigManager.Instance.GetTbGeneralPointPathConfig().DataList)
+                {
+                    if (!m_GeneralPointData.TryGetValue(row.GeneralPoint.Id, out var list))
+                    {
+                        m_GeneralPointData[row.GeneralPoint.Id] = list = new System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>();
+                    }
+                    list.Add(row);
+                }
+            }
+            return m_GeneralPointData;
+        }
+    }
+
     /// <summary>
     /// The route arrows: copies of a blank path node under "PathNodes".
     /// </summary>

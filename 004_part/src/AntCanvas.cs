@@ -10,6 +10,8 @@ public class AntCanvas : MonoBehaviour
     /// <summary> Gives the shared materials; looked up in the parents when not set. </summary>
     public AntMaterialGetter materialGetter;
 
+    /// <summary> The batch is drawn only while set. </summary>
+    public bool NeedRender = true;
     public bool isMaterialDirty = true;
     public bool isVertexDirty = true;
     public bool isRenderListDirty = true;
@@ -59,7 +61,7 @@ public class AntCanvas : MonoBehaviour
             rebuildMesh();
         }
         antMesh.Refresh();
-        if (antMaterial != null && antMesh.vertexCount > 0)
+        if (NeedRender && antMaterial != null && antMesh.vertexCount > 0)
             Graphics.DrawMesh(antMesh.mesh, selfTransform.localToWorldMatrix, antMaterial.material, gameObject.layer);
     }
 

@@ -63,3 +63,4 @@ namespace protocol.net { internal static class UsingOnlyNamespace { } }
 namespace tip { internal static class UsingOnlyNamespace { } }
 namespace DG.Tweening.Plugins.Options { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.Playables { internal static class UsingOnlyNamespace { } }
+namespace UnityEngine.Pool { internal static class UsingOnlyNamespace { } }
