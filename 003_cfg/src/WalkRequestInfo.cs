@@ -1,22 +1,16 @@
 using System;
-using UnityEngine;
 
 /// <summary>
-/// A walk asked of a WalkSystem: where to and whom to tell on arrival. WalkSystem hands out the
-/// request it stops so that it can be asked again later (after a battle); InValid is no request.
+/// A walk that a WalkSystem was asked for: its id, target and reach callback. InValid (the default)
+/// stands for no request; a saved request is walked again with WalkSystem.MoveTo.
 /// </summary>
 public struct WalkRequestInfo
 {
-    public static readonly WalkRequestInfo InValid = default;
-
     public bool isValid;
-    public Vector2Int targetLocation;
-    public Action<bool, EWalkError> reachCallBack;
+    public int id;
+    public MapPoint target;
+    public Action<bool, EWalkError> callBack;
+    public EWalkRequestType type;
 
-    public WalkRequestInfo(Vector2Int targetLocation, Action<bool, EWalkError> reachCallBack)
-    {
-        isValid = true;
-        this.targetLocation = targetLocation;
-        this.reachCallBack = reachCallBack;
-    }
+    public static WalkRequestInfo InValid => default;
 }
