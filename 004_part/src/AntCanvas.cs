@@ -10,7 +10,7 @@ public class AntCanvas : MonoBehaviour
     /// <summary> Gives the shared materials; looked up in the parents when not set. </summary>
     public AntMaterialGetter materialGetter;
 
-    /// <summary> The batch is drawn only while set. </summary>
+    /// <summary> The batch is drawn only while set: pooled HUDs turn it off while they are despawned. </summary>
     public bool NeedRender = true;
     public bool isMaterialDirty = true;
     public bool isVertexDirty = true;
@@ -26,9 +26,6 @@ public class AntCanvas : MonoBehaviour
     private readonly List<AntGraphic> graphics = new List<AntGraphic>();
     private AntMesh antMesh;
     private AntMaterial antMaterial;
-
-    /// <summary> Whether the batch is drawn: pooled HUDs turn it off while they are despawned. </summary>
-    public bool NeedRender { get; set; } = true;
 
     public Mesh mesh => antMesh?.mesh;
     public Material material => antMaterial?.material;
