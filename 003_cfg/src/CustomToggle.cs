@@ -17,10 +17,6 @@ public class CustomToggle : Toggle
     /// <summary>Raised on a double click with the toggle's state (pet lists open the pet on it).</summary>
     public event Action<bool> OnDoubleClick;
 
-    /// <summary>The labels shown when on and when off: the children named Name and UnName.</summary>
-    public TMPro.TextMeshProUGUI Txt_Name => transform.Find("Name")?.GetComponent<TMPro.TextMeshProUGUI>();
-    public TMPro.TextMeshProUGUI Txt_UnName => transform.Find("UnName")?.GetComponent<TMPro.TextMeshProUGUI>();
-
     public bool IsOn
     {
         get => isOn;
