@@ -1,11 +1,15 @@
 using System;
-using System.Collections.Generic;
 using Bian;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.Hud
 {
+    /// <summary>
+    /// Red dots: the server's red points as RedDotManager keeps them for the screens, and the
+    /// dot tree where a child's state reaches its parents.
+    /// </summary>
     [Collection("Engine")]
     public class RedDotTests : IDisposable
     {
@@ -14,12 +18,13 @@ namespace Tests.Hud
 
         public RedDotTests()
         {
-            EngineHost.Reset();
             Assert.True(net.Connect("127.0.0.1", server.Port));
+            Assert.True(RunUntil(() => server.ClientCount == 1));
         }
 
         public void Dispose()
         {
+            Manager<RedDotManager>.Instance.DestroySingleton();
             net.Close();
             server.Dispose();
         }
@@ -35,55 +40,53 @@ namespace Tests.Hud
             return done();
         }
 
-        static Proto_SC_RedPoint Point(string uid, bool status, params (int subtype, bool on)[] dots)
+        static Proto_SC_RedPoint Point(bool status, params (int subtype, bool status)[] dots)
         {
-            var msg = new Proto_SC_RedPoint { KUid = uid, Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, Status = status };
-            foreach (var d in dots)
-                msg.Dots.Add(new Proto_SC_RedPoint.Types.Dots { Subtype = d.subtype, Status = d.on });
+            var msg = new Proto_SC_RedPoint { Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, Status = status, KUid = "role1" };
+            foreach (var d in dots) msg.Dots.Add(new Proto_SC_RedPoint.Types.Dots { Subtype = d.subtype, Status = d.status });
             return msg;
         }
 
         [Fact]
-        public void ServerRedPointIsKeptPerRoleAndLaterOnesUpdateOnlyKnownDots()
+        public void AServerRedPointIsKeptForItsRoleAndALaterOneUpdatesOnlyTheKnownSubtypes()
         {
-            RedDotManager redDot = Manager<RedDotManager>.Instance;
-            var seen = new List<string>();
-            var handle = redDot.OnRedPointEvent.Add((uid, _) => seen.Add(uid));
-            Assert.True(RunUntil(() => server.ClientCount == 1));
+            var dots = Manager<RedDotManager>.Instance;
+            var heard = new List<string>();
+            dots.OnRedPointEvent.Add((uid, obj) => heard.Add(uid));
 
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", true, (1, true)));
-            Assert.True(RunUntil(() => seen.Count == 1));
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", false, (1, false), (2, true)));
-            Assert.True(RunUntil(() => seen.Count == 2));
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point(true, (1, true)));
+            Assert.True(RunUntil(() => heard.Count == 1));
+            var kept = dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role1");
+            Assert.True(kept.Status);
 
-            Proto_SC_RedPoint kept = redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r1");
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point(false, (1, false), (2, true)));
+            Assert.True(RunUntil(() => heard.Count == 2));
+            Assert.Same(kept, dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role1"));
             Assert.False(kept.Status);
             Assert.Single(kept.Dots);
             Assert.False(kept.Dots[0].Status);
-            Assert.Null(redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r2"));
-            handle.Destroy();
+            Assert.Null(dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role2"));
         }
 
         [Fact]
-        public void RedDotLightsItsParentsWhileAnyChildIsOn()
+        public void ADotLightsItsParentsWhichGoOutOnlyWhenNoChildIsLeft()
         {
-            RedDotManager redDot = Manager<RedDotManager>.Instance;
-            var changes = new List<bool>();
-            var handle = redDot.RegistRedEvent(ERedDot.Friend, (_, on) => changes.Add(on));
+            var dots = Manager<RedDotManager>.Instance;
+            var friend = new List<bool>();
+            dots.RegistRedEvent(ERedDot.Friend, (id, on) => friend.Add(on));
 
-            redDot.SetRed(ERedDot.Friend_Add_Group, true);
-            Assert.True(redDot.GetRed(ERedDot.Friend_Add));
-            Assert.True(redDot.GetRed(ERedDot.Friend));
+            dots.SetRed(ERedDot.Friend_Channel_Group, true);
+            dots.SetRed(ERedDot.Friend_Add_Group, true);
+            Assert.True(dots.GetRed(ERedDot.Friend_TempMessage));
+            Assert.True(dots.GetRed(ERedDot.Friend));
 
-            redDot.SetRed(ERedDot.Friend_Channel_Group, true);
-            redDot.SetRed(ERedDot.Friend_Add_Group, false);
-            Assert.False(redDot.GetRed(ERedDot.Friend_Add));
-            Assert.True(redDot.GetRed(ERedDot.Friend));
+            dots.SetRed(ERedDot.Friend_Channel_Group, false);
+            Assert.False(dots.GetRed(ERedDot.Friend_TempMessage));
+            Assert.True(dots.GetRed(ERedDot.Friend));
 
-            redDot.SetRed(ERedDot.Friend_Channel_Group, false);
-            Assert.False(redDot.GetRed(ERedDot.Friend));
-            Assert.Equal(new[] { true, false }, changes);
-            redDot.UnRegistRedEvent(handle);
+            dots.SetRed(ERedDot.Friend_Add_Group, false);
+            Assert.False(dots.GetRed(ERedDot.Friend));
+            Assert.Equal(new[] { true, false }, friend);
         }
     }
 }
