@@ -9,7 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Google.Protobuf;
 
-public class GameServerStandIn : IDisposable
+public partial class GameServerStandIn : IDisposable
 {
     readonly TcpListener m_Listener;
     readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
@@ -53,6 +53,7 @@ public class GameServerStandIn : IDisposable
                 return new Proto_SC_HpFp(HpFp) { Type = ask.Type, KUid = ask.KUid };
             }
         });
+        AnswerShop();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -138,7 +139,10 @@ public class GameServerStandIn : IDisposable
                 if (replies == null) continue;
                 foreach (var reply in replies)
                 {
-                    var frame = Frame(reply.Key, reply.Value(body).ToByteArray());
+                    // A reply that has nothing to say this time gives null and is not sent.
+                    var message = reply.Value(body);
+                    if (message == null) continue;
+                    var frame = Frame(reply.Key, message.ToByteArray());
                     lock (m_Clients) stream.Write(frame, 0, frame.Length);
                 }
             }
