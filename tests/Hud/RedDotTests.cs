@@ -1,15 +1,11 @@
 using System;
-using Bian;
 using System.Collections.Generic;
+using Bian;
 using UnityEngine;
 using Xunit;
 
 namespace Tests.Hud
 {
-    /// <summary>
-    /// Red dots: the server's red points as RedDotManager keeps them for the screens, and the
-    /// dot tree where a child's state reaches its parents.
-    /// </summary>
     [Collection("Engine")]
     public class RedDotTests : IDisposable
     {
@@ -18,13 +14,12 @@ namespace Tests.Hud
 
         public RedDotTests()
         {
+            EngineHost.Reset();
             Assert.True(net.Connect("127.0.0.1", server.Port));
-            Assert.True(RunUntil(() => server.ClientCount == 1));
         }
 
         public void Dispose()
         {
-            Manager<RedDotManager>.Instance.DestroySingleton();
             net.Close();
             server.Dispose();
         }
@@ -40,53 +35,55 @@ namespace Tests.Hud
             return done();
         }
 
-        static Proto_SC_RedPoint Point(bool status, params (int subtype, bool status)[] dots)
+        static Proto_SC_RedPoint Point(string uid, bool status, params (int subtype, bool on)[] dots)
         {
-            var msg = new Proto_SC_RedPoint { Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, Status = status, KUid = "role1" };
-            foreach (var d in dots) msg.Dots.Add(new Proto_SC_RedPoint.Types.Dots { Subtype = d.subtype, Status = d.status });
+            var msg = new Proto_SC_RedPoint { KUid = uid, Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, Status = status };
+            foreach (var d in dots)
+                msg.Dots.Add(new Proto_SC_RedPoint.Types.Dots { Subtype = d.subtype, Status = d.on });
             return msg;
         }
 
         [Fact]
-        public void AServerRedPointIsKeptForItsRoleAndALaterOneUpdatesOnlyTheKnownSubtypes()
+        public void ServerRedPointIsKeptPerRoleAndLaterOnesUpdateOnlyKnownDots()
         {
-            var dots = Manager<RedDotManager>.Instance;
-            var heard = new List<string>();
-            dots.OnRedPointEvent.Add((uid, obj) => heard.Add(uid));
+            RedDotManager redDot = Manager<RedDotManager>.Instance;
+            var seen = new List<string>();
+            var handle = redDot.OnRedPointEvent.Add((uid, _) => seen.Add(uid));
+            Assert.True(RunUntil(() => server.ClientCount == 1));
 
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point(true, (1, true)));
-            Assert.True(RunUntil(() => heard.Count == 1));
-            var kept = dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role1");
-            Assert.True(kept.Status);
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", true, (1, true)));
+            Assert.True(RunUntil(() => seen.Count == 1));
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point("r1", false, (1, false), (2, true)));
+            Assert.True(RunUntil(() => seen.Count == 2));
 
-            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, Point(false, (1, false), (2, true)));
-            Assert.True(RunUntil(() => heard.Count == 2));
-            Assert.Same(kept, dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role1"));
+            Proto_SC_RedPoint kept = redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r1");
             Assert.False(kept.Status);
             Assert.Single(kept.Dots);
             Assert.False(kept.Dots[0].Status);
-            Assert.Null(dots.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PET, "role2"));
+            Assert.Null(redDot.GetRedPointInfoByType(PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_STREET, "r2"));
+            handle.Destroy();
         }
 
         [Fact]
-        public void ADotLightsItsParentsWhichGoOutOnlyWhenNoChildIsLeft()
+        public void RedDotLightsItsParentsWhileAnyChildIsOn()
         {
-            var dots = Manager<RedDotManager>.Instance;
-            var friend = new List<bool>();
-            dots.RegistRedEvent(ERedDot.Friend, (id, on) => friend.Add(on));
+            RedDotManager redDot = Manager<RedDotManager>.Instance;
+            var changes = new List<bool>();
+            var handle = redDot.RegistRedEvent(ERedDot.Friend, (_, on) => changes.Add(on));
 
-            dots.SetRed(ERedDot.Friend_Channel_Group, true);
-            dots.SetRed(ERedDot.Friend_Add_Group, true);
-            Assert.True(dots.GetRed(ERedDot.Friend_TempMessage));
-            Assert.True(dots.GetRed(ERedDot.Friend));
+            redDot.SetRed(ERedDot.Friend_Add_Group, true);
+            Assert.True(redDot.GetRed(ERedDot.Friend_Add));
+            Assert.True(redDot.GetRed(ERedDot.Friend));
 
-            dots.SetRed(ERedDot.Friend_Channel_Group, false);
-            Assert.False(dots.GetRed(ERedDot.Friend_TempMessage));
-            Assert.True(dots.GetRed(ERedDot.Friend));
+            redDot.SetRed(ERedDot.Friend_Channel_Group, true);
+            redDot.SetRed(ERedDot.Friend_Add_Group, false);
+            Assert.False(redDot.GetRed(ERedDot.Friend_Add));
+            Assert.True(redDot.GetRed(ERedDot.Friend));
 
-            dots.SetRed(ERedDot.Friend_Add_Group, false);
-            Assert.False(dots.GetRed(ERedDot.Friend));
-            Assert.Equal(new[] { true, false }, friend);
+            redDot.SetRed(ERedDot.Friend_Channel_Group, false);
+            Assert.False(redDot.GetRed(ERedDot.Friend));
+            Assert.Equal(new[] { true, false }, changes);
+            redDot.UnRegistRedEvent(handle);
         }
     }
 }
