@@ -71,7 +71,7 @@ public class Com_PlayerHead : IUIGeneral
     
     public void SetData(MyEntity info)
     {
-        if (info.entityType == EntityType.Player)
+        if (info.entityType == EntityType.Character)
         {
             var icon= Manager<RoleManager>.Instance.GetHeadidByAnimId((int)info.avatarID);
             this.SetHead(icon);
