@@ -19,6 +19,8 @@ public class AccountServiceStandIn : IDisposable
     /// <summary>Port of the game server that the server list names.</summary>
     public int GamePort;
     public string Notice = "欢迎来到魔力世界";
+    /// <summary>Billing: whether a payment order goes through. Only a test sets it.</summary>
+    public bool Paid;
     /// <summary>Every request received, in order: its type and data.</summary>
     public readonly List<KeyValuePair<string, Dictionary<string, string>>> Received = new List<KeyValuePair<string, Dictionary<string, string>>>();
 
@@ -138,6 +140,12 @@ public class AccountServiceStandIn : IDisposable
                 return tel != null && tel.Length == 11
                     ? new Dictionary<string, string> { ["state"] = "1", ["msg"] = "验证码已发送" }
                     : new Dictionary<string, string> { ["state"] = "0", ["msg"] = "手机号码错误" };
+            case "createPayOrder":
+                // Billing stand-in: an order is refused as unpaid unless a test's own call set Paid;
+                // a paid one answers with the code to scan.
+                return Paid
+                    ? new Dictionary<string, string> { ["state"] = "1", ["msg"] = "", ["trade_no"] = data["orderNo"], ["type"] = "ALI_SCAN_PAY", ["urltype"] = "qrcode", ["url"] = Url + "pay/" + data["orderNo"] }
+                    : new Dictionary<string, string> { ["state"] = "0", ["msg"] = "订单未支付" };
             default:
                 return new Dictionary<string, string> { ["state"] = "0", ["msg"] = "未知请求" };
         }

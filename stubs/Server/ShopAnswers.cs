@@ -24,6 +24,10 @@ public partial class GameServerStandIn
 
     const int StallLogPage = 6;
 
+    /// <summary>The pay platforms a recharge may use (code, shown name); orders are numbered from 1.</summary>
+    public readonly Dictionary<string, string> PayPlats = new Dictionary<string, string> { ["ALI_SCAN_PAY"] = "支付宝", ["WECHAT_SCAN_PAY"] = "微信" };
+    int m_LastOrder;
+
     void AnswerShop()
     {
         Answer(LSSPROTO.LSSPROTO_SHOP_FUNC, body => ShopReply(Proto_CS_Shop.Parser.ParseFrom(body)));
@@ -37,6 +41,21 @@ public partial class GameServerStandIn
                     : new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
         }, LSSPROTO.LSSPROTO_WINDOWS_FUNC);
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
+        // Recharge: the platforms of a recharge, and an order number for the web billing service to
+        // take; the payment itself is the billing service's (AccountServiceStandIn.Paid).
+        Answer(LSSPROTO.LSSPROTO_PAY_LUA, body =>
+        {
+            var ask = Proto_CS_PayLua.Parser.ParseFrom(body);
+            var reply = new Proto_SC_PayLua { Type = ask.Type, Id = ask.Id, KUid = ask.KUid };
+            if (ask.Type == "获取配置" || ask.Type == "自定配置") reply.CanPlats.Add(PayPlats);
+            if (ask.Type == "自定配置") reply.Min = 1;
+            if (ask.Type == "创建订单" || ask.Type == "自定订单")
+            {
+                reply.Type = "创建订单";
+                reply.Orderid = $"{ask.KUid}-{System.Threading.Interlocked.Increment(ref m_LastOrder)}";
+            }
+            return reply;
+        });
     }
 
     Proto_SC_Shop ShopReply(Proto_CS_Shop ask)
