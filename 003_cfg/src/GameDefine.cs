@@ -244,6 +244,7 @@ public enum EWalkError
     StateWrong = 7,
     TransportAbort = 8,
     SaveAndStop = 9,
+    Success = 10,
 }
 
 public enum EWalkRequestType
@@ -340,6 +341,8 @@ public enum FontStyleColor
     Red = 2,
     Yellow = 3,
     Orange = 4,
+    White = 5,
+    Gray = 6,
 }
 
 public enum GAME_TYPE
