@@ -21,6 +21,9 @@ public class GameServerStandIn : IDisposable
     /// <summary>The character the login query answers with.</summary>
     public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
 
+    /// <summary>The player's pets and the pet requests on them.</summary>
+    public readonly PetStandIn Pets;
+
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
     public GameServerStandIn(int port = 0)
@@ -35,6 +38,7 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey });
+        Pets = new PetStandIn(this);
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
