@@ -20,6 +20,9 @@ public class LoopGridScroll : MonoBehaviour
 
     public int Count { get; private set; }
 
+    /// <summary>Whether the grid has been loaded once (and so has a scroll position to keep).</summary>
+    public bool IsLoad => content != null;
+
     private void init()
     {
         if (content != null)
