@@ -21,6 +21,8 @@ public partial class GameServerStandIn : IDisposable
     /// <summary>The character the login query answers with.</summary>
     public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
 
+    /// <summary>The player's pets and the pet requests on them.</summary>
+    public readonly PetStandIn Pets;
     /// <summary>The player's buffs, and the HP/MP pool with its recovery records.</summary>
     public Proto_SC_PlayerBuff Buffs = new Proto_SC_PlayerBuff();
     public readonly Proto_SC_HpFp HpFp = new Proto_SC_HpFp();
@@ -43,6 +45,7 @@ public partial class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
+        Pets = new PetStandIn(this);
         // HUD: the player's buffs, chat channel settings kept as sent, and the HP/MP pool: its thresholds
         // are set by "血池阈值"/"魔池阈值", and every ask is answered with the pool as it stands.
         Answer(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, body => new Proto_SC_PlayerBuff(Buffs) { Type = Proto_CS_PlayerBuff.Parser.ParseFrom(body).Type, KUid = Player.Uid });
