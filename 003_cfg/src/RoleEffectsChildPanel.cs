@@ -192,7 +192,7 @@ public class RoleEffectsChildPanel : UIChild, IUIGeneral
     {
         switch (type)
         {
-            case SKIN_TYPE_EVENT.SEND_FRAME:
+            case SKIN_TYPE_EVENT.FRAME:
                 var _info = (Proto_SC_Frame)_obj;
                 // The uid from the reply replaces the one passed to Open, so child panels see the
                 // server's uid.
