@@ -227,7 +227,7 @@ public class ChoseItemPanel : UIPanel, IUIGeneral
                 if (!m_ComDict.ContainsKey(index))
                 {
                     Com_ChoseItem com = new Com_ChoseItem();
-                    var go = Instantiate(m_Com_ChoseItem.collector.gameObject, m_URollv_ItemScroll.content);
+                    var go = GameObject.Instantiate(m_Com_ChoseItem.collector.gameObject, m_URollv_ItemScroll.content);
                     com.InitGeneralObjects(go);
                     m_ComDict.Add(index, com);
                 }

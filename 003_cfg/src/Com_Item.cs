@@ -18,7 +18,7 @@ public class Com_Item : IUIGeneral {
     public CustomButton m_Button;
     public Proto_MessageBox m_messageInfo;
     private System.Action<Proto_MessageBox, int> m_messageCallback;
-    private int m_Index;
+    public int m_Index;
     private Image m_Bg;
 
     private bool lockflag = false;
@@ -360,7 +360,7 @@ public class Com_Item : IUIGeneral {
         SetQualityBg(0);
     }
 
-    void SetSimpleData(int icon, int num, bool showOne = false, bool isPrayItem = false) {
+    public void SetSimpleData(int icon, int num, bool showOne = false, bool isPrayItem = false) {
         SetEmpty();
         if (!isPrayItem) {
             m_Img_Icon.enabled = true;

@@ -126,4 +126,13 @@ public class Com_attrs : IUIGeneral
         m_Txt_text.text = name;
         m_Txt_num.text = num.ToString();
     }
+
+    /// <summary>
+    /// As SetData(name, num), a rate (isPercent) shown with a percent sign.
+    /// </summary>
+    public void SetCustomData(string name, int num, bool isPercent)
+    {
+        m_Txt_text.text = name;
+        m_Txt_num.text = isPercent ? num + "%" : num.ToString();
+    }
 }

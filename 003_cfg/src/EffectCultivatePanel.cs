@@ -173,11 +173,11 @@ public class EffectCultivatePanel : UIPanel, IUIGeneral
         bool isHQ = EntityFactory.GetPlayerAniMatConfig((int)PlayerDatas.animationDataID, out luaPath);
         m_HoleAnim.SetCharacter(PlayerDatas.animationDataID, 0u, 0u, luaPath);
         m_HoleAnim.SetOutline(isHQ);
-        m_HoleAnim.PlayIdle(Direction.RD);
+        m_HoleAnim.PlayIdle(Direction.RightDown);
     }
     private void OnEvent(EFFECT_TYPE_EVENT type, object _obj)
     {
-        if (type == EFFECT_TYPE_EVENT.Refresh)
+        if (type == EFFECT_TYPE_EVENT.REFRESH_VIEW)
         {
             RefreshEffectCultivate();
         }

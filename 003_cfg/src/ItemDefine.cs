@@ -3,6 +3,7 @@
 /// </summary>
 public enum ITEM_INFO_CLICK_TYPE
 {
+    BLANK = -1, // a click that asks for no action
     USE = 0,
     DISCARD = 1,
     SPLIT = 2,

@@ -1596,7 +1596,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
             m_Img_Quality.LoadSpriteFromProject(imgPath);
         }
         // The count badge is shown only for quantities above one.
-        m_Com_Item.SetDataById(id, m_itemInfoData.num);
+        m_Com_Item.SetDataById(id, (int)m_itemInfoData.num);
         m_Com_Item.m_Obj_Num.SetActive(m_itemInfoData.num>1);
         var typeInfo = Manager<ConfigManager>.Instance.GetTbItemTypeConfig().GetOrDefault(config.Type);
         if(typeInfo == null)

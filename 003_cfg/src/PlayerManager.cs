@@ -229,6 +229,16 @@ public class PlayerManager : Manager<PlayerManager>
     /// Maps an attribute key to its display label. Unknown keys give "未知". Several keys share a
     /// label, such as magic and maxMp.
     /// </summary>
+    /// <summary>
+    /// As below; isPercent tells a rate attribute (the keys that begin with a lower-case "r", such
+    /// as rdmginc or rMaxHp), whose value shows as a percentage.
+    /// </summary>
+    public string GetAttrName(string type, out bool isPercent)
+    {
+        isPercent = type.StartsWith("r", System.StringComparison.Ordinal);
+        return GetAttrName(type);
+    }
+
     public string GetAttrName(string type)
     {
         string name = string.Empty;

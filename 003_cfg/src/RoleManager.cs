@@ -1051,12 +1051,12 @@ public class RoleManager : Manager<RoleManager>
         var metData = NetManager.ReadMsg<Proto_SC_HpFp>(data);
         if (metData.Type == "血魔池状态")
         {
-            PlayerDataHolder.HpMpPoolMax = metData.Max;
+            PlayerDataHolder.HpMpPoolMax = (int)metData.Max;
         }
         else if (metData.Type == "获取血池道具" || metData.Type == "获取魔池道具")
         {
             HpMpAddPanel hpMpAddPanel = UIManager.GetUIPanel<HpMpAddPanel>();
-            PlayerDataHolder.HpMpPoolMax = metData.Max;
+            PlayerDataHolder.HpMpPoolMax = (int)metData.Max;
             int addType = metData.Type == "获取血池道具" ? 0 : 1;
             // A closed panel is opened with the data. An open panel is refreshed by event instead,
             // so it is not reopened.
