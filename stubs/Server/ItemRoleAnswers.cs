@@ -1,0 +1,144 @@
+// Stand-in for the game server (not the game server): the items and role side. It keeps, per
+// character, the bag and the bank that the host or a test puts in, the skills a teacher offers,
+// the titles and cosmetics owned, and the repair price, and answers the requests of the backpack,
+// bank, skill learning, title/cosmetics and repair screens from them.
+using System.Collections.Generic;
+using System.Linq;
+
+public partial class GameServerStandIn
+{
+    /// <summary>Each character's bag, the items by their slot index.</summary>
+    public readonly Dictionary<string, List<Proto_ItemData>> Bags = new Dictionary<string, List<Proto_ItemData>>();
+    /// <summary>Each character's bank: its items ("更新道具") and money ("更新魔币").</summary>
+    public readonly Dictionary<string, List<Proto_ItemData>> BankItems = new Dictionary<string, List<Proto_ItemData>>();
+    public readonly Dictionary<string, long> BankGold = new Dictionary<string, long>();
+    /// <summary>The skills a teacher offers; a learnt one leaves the list.</summary>
+    public readonly List<Proto_SkillItem> SkillsForSale = new List<Proto_SkillItem>();
+    /// <summary>The titles owned (instance id, title id), and the one in use.</summary>
+    public readonly List<Proto_SC_TitleEx.Types.Data> Titles = new List<Proto_SC_TitleEx.Types.Data>();
+    public int TitleInUse;
+    /// <summary>The cosmetics owned by kind (the list reply's type), and the one in use of each kind.</summary>
+    public readonly Dictionary<string, List<int>> Cosmetics = new Dictionary<string, List<int>>();
+    public readonly Dictionary<string, int> CosmeticInUse = new Dictionary<string, int>();
+    public int RepairPrice;
+
+    // Each cosmetics list request, and each use request, with the type of the list reply.
+    static readonly Dictionary<string, string> CosmeticLists = new Dictionary<string, string>
+    {
+        ["获取头像框数据"] = "发送头像框数据", ["使用头像框"] = "发送头像框数据",
+        ["获取聊天框数据"] = "发送聊天框数据", ["使用聊天框"] = "发送聊天框数据",
+        ["头饰列表"] = "发送头饰列表", ["使用头饰"] = "发送头饰列表",
+        ["获取观战弹幕框"] = "发送观战弹幕列表", ["使用观战弹幕框"] = "发送观战弹幕列表",
+    };
+
+    void AnswerItemRole()
+    {
+        Answer(LSSPROTO.LSSPROTO_MOVE_ITEM_FUNC, body =>
+        {
+            var ask = Proto_CS_MoveItem.Parser.ParseFrom(body);
+            lock (Bags)
+            {
+                var bag = Bag(ask.KUid);
+                var from = bag.FirstOrDefault(i => i.Index == ask.Fromindex);
+                if (from == null) return new Proto_SC_ItemMove { Fromindex = -1, Toindex = -1, KUid = ask.KUid };
+                var to = bag.FirstOrDefault(i => i.Index == ask.Toindex);
+                from.Index = ask.Toindex;
+                if (to != null) to.Index = ask.Fromindex;
+            }
+            return new Proto_SC_ItemMove { Fromindex = ask.Fromindex, Toindex = ask.Toindex, KUid = ask.KUid };
+        }, LSSPROTO.LSSPROTO_ITEM_MOVE_FUNC);
+        Answer(LSSPROTO.LSSPROTO_BACKPACK_FUNC, body =>
+        {
+            var ask = Proto_CS_Backpack.Parser.ParseFrom(body);
+            if (ask.Type != "丢弃道具") return null;
+            lock (Bags) return new Proto_SC_Item { Items = { Take(Bag(ask.KUid), ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body =>
+        {
+            var ask = Proto_CS_Skill.Parser.ParseFrom(body);
+            var reply = new Proto_SC_Skill { Type = ask.Type };
+            lock (SkillsForSale)
+            {
+                if (ask.Type.EndsWith("学习技能") && ask.Skillindex >= 0 && ask.Skillindex < SkillsForSale.Count) SkillsForSale.RemoveAt(ask.Skillindex);
+                reply.Skills.AddRange(SkillsForSale);
+            }
+            return reply;
+        });
+        Answer(LSSPROTO.LSSPROTO_TITLEEX_FUNC, body =>
+        {
+            var ask = Proto_CS_TitleEx.Parser.ParseFrom(body);
+            lock (Titles)
+            {
+                if (ask.Type == "使用称号") TitleInUse = ask.Id;
+                var reply = new Proto_SC_TitleEx { Type = ask.Type == "获取称号数据" ? ask.Type : "发送称号数据", KUid = ask.KUid };
+                reply.Data.AddRange(Titles);
+                return reply;
+            }
+        });
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body =>
+        {
+            var ask = Proto_CS_Frame.Parser.ParseFrom(body);
+            if (!CosmeticLists.TryGetValue(ask.Type, out var list)) return null;
+            lock (Cosmetics)
+            {
+                Cosmetics.TryGetValue(list, out var owned);
+                if (ask.Type.StartsWith("使用") && owned != null && owned.Contains(ask.Id)) CosmeticInUse[list] = ask.Id;
+                var reply = new Proto_SC_Frame { Type = list, KUid = ask.KUid, UseId = CosmeticInUse.TryGetValue(list, out var used) ? used : 0 };
+                if (owned != null) reply.Ids.AddRange(owned);
+                return reply;
+            }
+        });
+        Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
+        {
+            var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
+            return ask.Type.EndsWith("价格") ? new Proto_SC_DurRepaire { Type = ask.Type, Gird = ask.Gird, Price = RepairPrice, KUid = ask.KUid } : null;
+        });
+    }
+
+    List<Proto_ItemData> Bag(string uid) => Bags.TryGetValue(uid, out var bag) ? bag : Bags[uid] = new List<Proto_ItemData>();
+
+    /// <summary>
+    /// Takes num (all when 0 or less) of the item in a slot out of a list; gives the slot as it is
+    /// left: the rest of the pile, or an empty slot (UseFlag false).
+    /// </summary>
+    static Proto_ItemData Take(List<Proto_ItemData> items, int index, int num)
+    {
+        var item = items.FirstOrDefault(i => i.Index == index);
+        if (item == null) return new Proto_ItemData { Index = index };
+        if (num > 0 && num < item.Pile)
+        {
+            item.Pile -= num;
+            return item;
+        }
+        items.Remove(item);
+        return new Proto_ItemData { Index = index };
+    }
+
+    Proto_SC_Bank BankReply(Proto_CS_Bank ask)
+    {
+        lock (Bags)
+        {
+            if (!BankItems.TryGetValue(ask.KUid, out var bank)) BankItems[ask.KUid] = bank = new List<Proto_ItemData>();
+            BankGold.TryGetValue(ask.KUid, out var gold);
+            switch (ask.Type)
+            {
+                case "存魔币": gold += ask.Num; break;
+                case "取魔币": if (ask.Num <= gold) gold -= ask.Num; break;
+                case "取道具":
+                    var taken = bank.FirstOrDefault(i => i.Index == ask.Index);
+                    if (taken != null) { bank.Remove(taken); Bag(ask.KUid).Add(taken); }
+                    break;
+                case "存道具":
+                    var stored = Bag(ask.KUid).FirstOrDefault(i => i.Index == ask.Index);
+                    if (stored != null) { Bag(ask.KUid).Remove(stored); bank.Add(stored); }
+                    break;
+            }
+            BankGold[ask.KUid] = gold;
+            bool money = ask.Type.Contains("魔币");
+            var reply = new Proto_SC_Bank { Type = money ? "更新魔币" : "更新道具", KUid = ask.KUid, Gold = gold };
+            if (!money) reply.Items.AddRange(bank);
+            return reply;
+        }
+    }
+}
