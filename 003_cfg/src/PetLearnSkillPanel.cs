@@ -73,9 +73,15 @@ public class PetLearnSkillPanel : UIPanel, IUIGeneral
     {
     }
 
+    /// <summary> A reply while the panel is open refreshes it with the new list. </summary>
     public void Open(Proto_SC_Skill info)
     {
         m_Info = info;
+        if (eUIState == EUIState.Open)
+        {
+            Refresh();
+            return;
+        }
         base.Open();
     }
 
