@@ -67,6 +67,7 @@ public partial class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        AnswerItemRole();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
