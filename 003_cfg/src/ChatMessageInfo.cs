@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// One line of chat: the server's talk message, or a client-side line (messagetype 1) whose text
-/// is tooltip.
+/// One line of chat: the server's talk message, or a client-side line (messagetype 1) with a
+/// reward tooltip (its text is NotifyManager.ToolTipText).
 /// </summary>
 public class ChatMessageInfo
 {
     public int messagetype;
-    public string tooltip;
+    public Proto_SC_ToolTip tooltip;
     public Proto_SC_TalkEx talk;
 }
 

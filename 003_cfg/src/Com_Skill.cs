@@ -118,6 +118,12 @@ public class Com_Skill : IUIGeneral
         }
     }
 
+    /// <summary> Puts the skill in the slot, without a click callback; null leaves the slot empty. </summary>
+    public void Add(Proto_TechData data)
+    {
+        SetData(data, null);
+    }
+
     /// <summary> A role skill; null or an unlearned slot (useFlag 0) shows empty. </summary>
     public void SetMagicData(MagicData magic, Image dragimg = null, Action<object> callback = null, bool isdrag = false, string uid = "")
     {

@@ -8,7 +8,6 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
 {
     public MapProcesser mapProcesser;
     public ChatProcesser chatProcesser;
-    public BattleProcesser battleProcesser;
 
     private readonly List<ProcesserBase> processers = new List<ProcesserBase>();
 
@@ -16,7 +15,6 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
     {
         mapProcesser = add(new MapProcesser(this));
         chatProcesser = add(new ChatProcesser(this));
-        battleProcesser = add(new BattleProcesser(this));
         foreach (ProcesserBase processer in processers)
         {
             processer.OnInit();

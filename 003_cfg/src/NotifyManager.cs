@@ -48,6 +48,31 @@ public partial class NotifyManager : Manager<NotifyManager>
         Tip($"您身上的{name}不足{num}", false);
     }
 
+    /// <summary>A reward tip (experience, level up, item, currency) shown as its line of text.</summary>
+    public void Tip(Proto_SC_ToolTip tip)
+    {
+        Tip(ToolTipText(tip));
+    }
+
+    public static string ToolTipText(Proto_SC_ToolTip tip)
+    {
+        string who(PROTO_EXP_TYPE type) => type == PROTO_EXP_TYPE.PROTO_EXP_TYPE_PET ? "宠物" : type == PROTO_EXP_TYPE.PROTO_EXP_TYPE_SKILL ? "技能" : "人物";
+        switch (tip.Type)
+        {
+            case PROTO_MESSAGETIP_TYPE.PROTO_MESSAGETIP_TYPE_EXP:
+                return tip.Exp.Ex > 0 ? $"{who(tip.Exp.Type)}获得经验{tip.Exp.Total}(额外{tip.Exp.Ex})" : $"{who(tip.Exp.Type)}获得经验{tip.Exp.Total}";
+            case PROTO_MESSAGETIP_TYPE.PROTO_MESSAGETIP_TYPE_LEVELUP:
+                return $"{who(tip.Levelup.Type)}等级提升到{tip.Levelup.Level}";
+            case PROTO_MESSAGETIP_TYPE.PROTO_MESSAGETIP_TYPE_ITEM:
+                return $"获得{tip.Item.Name}x{tip.Item.Num}";
+            case PROTO_MESSAGETIP_TYPE.PROTO_MESSAGETIP_TYPE_CURRENCY:
+                var table = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig();
+                string name = table.DataMap.TryGetValue((int)tip.Currency.Ctype, out var config) ? config.Name : tip.Currency.Ctype.ToString();
+                return $"获得{name}{tip.Currency.Num}";
+        }
+        return string.Empty;
+    }
+
     /// <summary>
     /// Shows the tip in the top layer for GlobalDefine.HideTime seconds and keeps it among the
     /// recent ones. With isHint it is also sent to the screens as a HINT_MESSAGE event (the
