@@ -28,6 +28,8 @@ public class AnimatorBaseSystem : ECSSystem
     /// <summary>Scales the time that drives the frames; 0 freezes them.</summary>
     public float timeScale { get; set; } = 1f;
     public bool IsFlipX => curAnimDirection.IsFlipX();
+    /// <summary>Set for figures that may pause while off screen.</summary>
+    public bool useOptimize { get; set; }
 
     private MEventHandle updateHandle;
 

@@ -81,7 +81,7 @@ public class CharacterEntity : EntityBase
     private CharacterUI mCharacterUI;
     private bool running;
     private MapManager.MapPoint m_currPos;
-    private MapManager.MapPoint m_targetMapPoint;
+    private MapPoint m_targetMapPoint;
     private Action<bool, EWalkError> m_reachCallBack;
     private int currCount = 0;
     private List<GeneralPointPathConfig> currConfig = null;
@@ -278,7 +278,7 @@ public class CharacterEntity : EntityBase
     /// path to the task manager. The fields written here are shared by the callbacks, so a new call
     /// before they finish redirects them.
     /// </summary>
-    public void GeneralPointMoveTo(MapManager.MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
+    public void GeneralPointMoveTo(MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
     {
         if (isFollowModel) return;
         m_currPos = new MapManager.MapPoint

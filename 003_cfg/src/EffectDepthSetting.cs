@@ -61,7 +61,7 @@ public class EffectDepthSetting : MonoBehaviour
                     mat.EnableKeyword("DEPTH_TEXTURE_TEST");
                 }
 
-                if (element.sortType == EArtEffectSortType.None)
+                if (element.sortType == EArtEffectSortType.Back)
                 {
                     mat.SetInt(ForceSortPropertyId, 0);
                     mat.SetInt(ForceSortEnabledPropertyId, 1);

@@ -27,7 +27,7 @@ public class MapManager : MonoSingleton<MapManager>
     /// </summary>
     public static bool MapLoading;
 
-    public int currentFloor;
+    public ushort currentFloor;
     public int currentMapID;
     public string currentFloorName = "";
     public MapData currentMapData = new MapData();
@@ -85,6 +85,115 @@ public class MapManager : MonoSingleton<MapManager>
         }
     }
 
+    /// <summary>Set while the player walks to an NPC to face it.</summary>
+    public bool IsNpcLookFlag;
+    /// <summary>Set when the last walk target came from clicking an NPC.</summary>
+    public bool m_ClickFromNpc;
+    public bool isJoystickMoving;
+    /// <summary>True while ShineBack tints the battle background.</summary>
+    public bool backShining;
+    public int currentMapBGMID;
+    /// <summary>The marker on the tile the player was sent to.</summary>
+    public GameObject clickFlagGameObject { get; private set; }
+    public Transform clickFlagTransform => clickFlagGameObject.transform;
+    /// <summary>The battle background shown over the map during a battle (its index, -1 for none).</summary>
+    public int battleMapIndex { get; private set; } = -1;
+    /// <summary>The element cloud of a battle field (0 for none) and whether it shows.</summary>
+    public uint battleAttrIndex { get; private set; }
+    public bool battleAttrVisible { get; private set; }
+    public Color shineColor { get; private set; } = Color.white;
+    private CharacterEntity player;
+
+    /// <summary>
+    /// Binds the map to the player's entity and loads the player's floor when another is shown.
+    /// </summary>
+    public void InitPlayerReference()
+    {
+        player = Manager<PlayerManager>.Instance.playerEntity;
+        var data = PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.MainPlayerUid);
+        if (data != null && data.floor != currentFloor)
+        {
+            LoadFloor(data.floor, data.mapId);
+        }
+    }
+
+    /// <summary>
+    /// Centres the view on the tile; force redraws even when it is the tile drawn last.
+    /// </summary>
+    public void DrawMapAtLocation(Vector2Int location, bool force = false)
+    {
+        if (!force && location == drawnLocation)
+        {
+            return;
+        }
+        drawnLocation = location;
+        CameraManager.instance.SetCameraPos(LocationToWorldPos(location));
+    }
+    private Vector2Int drawnLocation = new Vector2Int(-1, -1);
+
+    /// <summary>
+    /// Puts the marker on the tile and shows it.
+    /// </summary>
+    public void SetClickFlagLocation(Vector2Int location)
+    {
+        clickFlagTransform.position = GetPositionWithDepth(LocationToWorldPos(location));
+        clickFlagGameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The joystick points at a world position: the player walks to its tile.
+    /// </summary>
+    public void JoyStickUpdateMouse(Vector2 worldPos)
+    {
+        var location = WorldPosToLocation(worldPos, true);
+        if (player == null || location == player.location || !currentMapData.IsWalkable(location.x, location.y))
+        {
+            return;
+        }
+        player.MoveTo(location);
+    }
+
+    public void LoadBattleMapByIndex(int index)
+    {
+        battleMapIndex = index;
+    }
+
+    public void ClearBattleMap()
+    {
+        battleMapIndex = -1;
+        battleAttrIndex = 0;
+        battleAttrVisible = false;
+        backShining = false;
+    }
+
+    public void SetBattleAttr(uint spiritCloudIndex)
+    {
+        battleAttrIndex = spiritCloudIndex;
+        battleAttrVisible = true;
+    }
+
+    public void SetBattleAttrVisible(bool visible)
+    {
+        battleAttrVisible = visible;
+    }
+
+    /// <summary>
+    /// Tints the battle background with the colour for the seconds given.
+    /// </summary>
+    public void ShineBack(Color color, float duration)
+    {
+        shineColor = color;
+        backShining = true;
+        StartCoroutine(endShine(duration));
+    }
+
+    private System.Collections.IEnumerator endShine(float duration)
+    {
+        yield return new WaitForSeconds(duration);
+        backShining = false;
+        shineColor = Color.white;
+    }
+
     /// <summary>
     /// The route arrows: copies of a blank path node under "PathNodes".
     /// </summary>
@@ -97,6 +206,9 @@ public class MapManager : MonoSingleton<MapManager>
         var parent = new GameObject("PathNodes").transform;
         parent.SetParent(transform, false);
         navigates = new MapNavigates(this, template, parent);
+        clickFlagGameObject = new GameObject("ClickFlag");
+        clickFlagGameObject.transform.SetParent(transform, false);
+        clickFlagGameObject.SetActive(false);
     }
 
     /// <summary>
@@ -128,7 +240,7 @@ public class MapManager : MonoSingleton<MapManager>
     {
         MapLoading = true;
         EventCenter.Instance.BeginLoadMap.Dispatch(floor);
-        currentFloor = floor;
+        currentFloor = (ushort)floor;
         currentMapID = mapId;
         currentFloorName = ConfigManager.Instance.GetTbMapNameConfig()?.DataMap.TryGetValue(floor, out var name) == true ? name.MapName : "";
         currentMapData = new MapData();

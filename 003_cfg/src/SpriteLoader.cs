@@ -125,10 +125,10 @@ public static class SpriteLoaderExtension
     /// <summary>
     /// Loads a sprite of the project ("assets/res/...") onto the component's GameObject.
     /// </summary>
-    public static SpriteLoader LoadSpriteFromProject(this Component component, string path)
+    public static SpriteLoader LoadSpriteFromProject(this Component component, string path, Action<Sprite> callBack = null, bool autoSet = true, bool asyncLoad = true)
     {
         SpriteLoader loader = SpriteLoader.Get(component.gameObject);
         loader.resMgr = ResourceManager.Instance;
-        return loader.LoadSprite(path);
+        return loader.LoadSprite(path, callBack, autoSet, asyncLoad);
     }
 }

@@ -16,7 +16,7 @@ public static class Log
         UnityEngine.Debug.Log(msg);
     }
 
-    public static void Error(string msg)
+    public static void Error(string msg, bool show = true)
     {
         UnityEngine.Debug.LogError(msg);
     }
