@@ -2,25 +2,26 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// A battle command read from the fields of a command string: Parse reads its fields from an index
-/// on, Execute plays it and sets IsFinished when done. actionRoleSet holds the role indexes it uses.
+/// One command of a battle action string. The runner splits the string at '|' and hands every
+/// command the whole array; ParseCommand reads the command's own fields from subCmdIndex on and
+/// leaves the index at the next command. Numbers are hexadecimal, as in the commands the client sends.
 /// </summary>
 public abstract class BattleCommandBase
 {
     protected string[] subCmdArr;
     protected CommandEntry topEntry;
-    protected readonly HashSet<int> actionRoleSet = new HashSet<int>();
+    /// <summary>
+    /// Slots that this command touches.
+    /// </summary>
+    protected HashSet<int> actionRoleSet = new HashSet<int>();
+    protected Dictionary<int, BattleRole> roleDic;
 
     public bool IsFinished { get; protected set; }
 
-    /// <summary>
-    /// Reads this command's fields from subCmdIndex on and leaves the index after them.
-    /// </summary>
-    public void Parse(string[] cmdArr, ref int subCmdIndex)
+    public void Parse(string[] arr, ref int subCmdIndex, Dictionary<int, BattleRole> roles)
     {
-        subCmdArr = cmdArr;
-        IsFinished = false;
-        actionRoleSet.Clear();
+        subCmdArr = arr;
+        roleDic = roles;
         ParseCommand(ref subCmdIndex);
     }
 
@@ -28,22 +29,34 @@ public abstract class BattleCommandBase
 
     public abstract IEnumerator Execute();
 
-    /// <summary>
-    /// A field as a number; a field that is no number counts as 0.
-    /// </summary>
-    protected static int getIntNum(string field)
+    public virtual void SetGlobalTimeScale(float value)
     {
-        return int.TryParse(field, out int value) ? value : 0;
     }
 
     /// <summary>
-    /// Binds the entry's attacker and defender to the roles of its indexes in the battle.
+    /// Hexadecimal field, with an optional leading '-'; 0 when unreadable.
+    /// </summary>
+    protected static int getIntNum(string str)
+    {
+        bool negative = str.StartsWith("-");
+        if (!int.TryParse(negative ? str.Substring(1) : str, System.Globalization.NumberStyles.HexNumber, null, out var value))
+        {
+            return 0;
+        }
+        return negative ? -value : value;
+    }
+
+    /// <summary>
+    /// Resolves the entry's slots (and its sub entries') to the roles of the battle.
     /// </summary>
     protected void CheckBattleRole(CommandEntry entry)
     {
-        BattleRoleContainer.BattleRoleDic.TryGetValue(entry.attackerIndex, out var attacker);
-        BattleRoleContainer.BattleRoleDic.TryGetValue(entry.defenderindex, out var defender);
-        entry.attacker = attacker;
-        entry.defender = defender;
+        var roles = roleDic ?? BattleRoleContainer.BattleRoleDic;
+        roles.TryGetValue(entry.attackerIndex, out entry.attacker);
+        roles.TryGetValue(entry.defenderindex, out entry.defender);
+        foreach (var sub in entry.EntryList)
+        {
+            CheckBattleRole(sub);
+        }
     }
 }

@@ -10,7 +10,7 @@ public class AntCanvas : MonoBehaviour
     /// <summary> Gives the shared materials; looked up in the parents when not set. </summary>
     public AntMaterialGetter materialGetter;
 
-    /// <summary> The batch is drawn only while set. </summary>
+    /// <summary> The batch is drawn only while set: pooled HUDs turn it off while they are despawned. </summary>
     public bool NeedRender = true;
     public bool isMaterialDirty = true;
     public bool isVertexDirty = true;
