@@ -676,7 +676,7 @@ public class CharacterEntity : EntityBase
         }
     }
 
-    public void ChangeAction(int action, Direction dir, int effect, int effectArg0, int effectArg1)
+    public void ChangeAction(int action, Direction dir, int effect, int effectArg0 = -1, int effectArg1 = -1)
     {
         // Vendors keep their pose and ignore every action change.
         if (data.IsVender()) return;

@@ -62,6 +62,15 @@ public class EffectEntityBase : ECSEntityMono
         return this;
     }
 
+    /// <summary>
+    /// Handed out again (by its pool or a holder that reuses it): ready to play anew.
+    /// </summary>
+    public virtual void OnSpawned()
+    {
+        isPlaying = false;
+        isStopped = false;
+    }
+
     protected virtual void Start()
     {
         isReady = true;

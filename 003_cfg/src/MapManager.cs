@@ -39,7 +39,7 @@ public class MapManager : MonoSingleton<MapManager>
     private System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>> m_GeneralPointData;
 
     /// <summary>
-    /// Routes between floors over the warp graph in map/graph.bin under the data folder.
+    /// Routes between floors over the warp graph in map/graph.bytes under the data folder.
     /// </summary>
     public PathFinder pathFinder
     {
@@ -48,7 +48,7 @@ public class MapManager : MonoSingleton<MapManager>
             if (m_PathFinder == null)
             {
                 m_PathFinder = new PathFinder();
-                m_PathFinder.graphDataPath = Path.Combine(FileUtil.DataPath, "map", "graph.bin");
+                m_PathFinder.graphDataPath = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
             }
             return m_PathFinder;
         }

@@ -15,6 +15,29 @@ public class MiniMapManager : Manager<MiniMapManager>
 
     public MiniMapGenerator MiniMapGenerator;
     public bool CanDrawMinimap { get; set; }
+    /// <summary>
+    /// The teleport destinations by category (UniversalWarpConfig.Type), categories in ascending order.
+    /// </summary>
+    public SortedDictionary<int, List<cfg.Other.UniversalWarpConfig>> UniversalWarp
+    {
+        get
+        {
+            if (m_UniversalWarp == null)
+            {
+                m_UniversalWarp = new SortedDictionary<int, List<cfg.Other.UniversalWarpConfig>>();
+                foreach (var row in ConfigManager.Instance.GetTbUniversalWarpConfig().DataList)
+                {
+                    if (!m_UniversalWarp.TryGetValue(row.Type, out var list))
+                    {
+                        m_UniversalWarp[row.Type] = list = new List<cfg.Other.UniversalWarpConfig>();
+                    }
+                    list.Add(row);
+                }
+            }
+            return m_UniversalWarp;
+        }
+    }
+    private SortedDictionary<int, List<cfg.Other.UniversalWarpConfig>> m_UniversalWarp;
     private Coroutine m_MiniMapCoroutine;
 
     protected override void OnInit()
@@ -23,6 +46,16 @@ public class MiniMapManager : Manager<MiniMapManager>
         OnEvent = MEvent<MINI_MAP_TYPE_EVENT, object>.Create();
         MiniMapGenerator = new MiniMapGenerator();
         InitMapConfig();
+    }
+
+    /// <summary>
+    /// Asks the server to teleport to a destination (its id); costIndex picks the price tier, 0 for
+    /// a plain map teleport.
+    /// </summary>
+    public void SendMapTransfer(string type, int id, int costIndex)
+    {
+        var info = new Proto_CS_Area { Type = type, Id = id, Num = costIndex, KUid = PlayerDataHolder.MainPlayerUid };
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_AREA_FUNC, info);
     }
 
     protected override void OnDisConnect()

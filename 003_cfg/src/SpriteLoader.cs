@@ -131,14 +131,4 @@ public static class SpriteLoaderExtension
         loader.resMgr = ResourceManager.Instance;
         return loader.LoadSprite(path, callBack, autoSet, asyncLoad);
     }
-
-    /// <summary>
-    /// As above, loaded now unless asyncLoad, set on the GameObject when autoSet, then called back.
-    /// </summary>
-    public static SpriteLoader LoadSpriteFromProject(this Component component, string path, Action<Sprite> callBack, bool asyncLoad = true, bool autoSet = true)
-    {
-        SpriteLoader loader = SpriteLoader.Get(component.gameObject);
-        loader.resMgr = ResourceManager.Instance;
-        return loader.LoadSprite(path, callBack, autoSet, asyncLoad);
-    }
 }

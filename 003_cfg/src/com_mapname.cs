@@ -87,9 +87,22 @@ public class Com_MapName : IUIGeneral
         m_Txt_Name.text = config.Name;
     }
 
+    /// <summary>
+    /// A row of the teleport list: the destination's name; a click hands the destination back.
+    /// </summary>
+    public void SetTransferData(cfg.Other.UniversalWarpConfig config, Action<cfg.Other.UniversalWarpConfig> callback)
+    {
+        this.m_TransferConfig = config;
+        this.m_TransferCallback = callback;
+        m_Txt_Name.text = config.Name;
+    }
+    private cfg.Other.UniversalWarpConfig m_TransferConfig;
+    private Action<cfg.Other.UniversalWarpConfig> m_TransferCallback;
+
     private void OnClickBtn()
     {
         // Does nothing if no data has been set yet or after clear.
         this.m_Callback?.Invoke(this.m_Config);
+        this.m_TransferCallback?.Invoke(this.m_TransferConfig);
     }
 }

@@ -1569,5 +1569,23 @@ namespace cfg
             TbUniversalWarpTypenameConfig = new cfg.Other.TbUniversalWarpTypenameConfig(buf);
             return TbUniversalWarpTypenameConfig;
         }
+        // ---- TbUniversalWarpConfig ----
+        protected cfg.Other.TbUniversalWarpConfig TbUniversalWarpConfig;
+
+        /// <summary>获取 TbUniversalWarpConfig 配置</summary>
+        public cfg.Other.TbUniversalWarpConfig GetTbUniversalWarpConfig()
+        {
+            if (TbUniversalWarpConfig != null)
+            {
+                return TbUniversalWarpConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("other_tbuniversalwarpconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbUniversalWarpConfig = new cfg.Other.TbUniversalWarpConfig(buf);
+            return TbUniversalWarpConfig;
+        }
     }
 }

@@ -110,6 +110,8 @@ namespace TMPro
         public Color32 faceColor { get; set; } = new Color32(255, 255, 255, 255);
         public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
         public float outlineWidth { get; set; }
+        /// <summary>The tint the weather lays over the text (this project's text shader).</summary>
+        public Color WeatherColor { get; set; } = Color.white;
         public bool enableVertexGradient { get; set; }
         public VertexGradient colorGradient { get; set; } = new VertexGradient(Color.white);
         public TMP_ColorGradient colorGradientPreset { get; set; }
