@@ -5,29 +5,29 @@ namespace cfg.Battle
 /// </summary>
 public class TbAutoBattleNavigationConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig> _dataMap;
-    private readonly System.Collections.Generic.List<AutoBattleNavigationConfig> _dataList;
+    private readonly System.Collections.Generic.Dictionary<int, AutoBattleNavigation> _dataMap;
+    private readonly System.Collections.Generic.List<AutoBattleNavigation> _dataList;
     
     public TbAutoBattleNavigationConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig>();
-        _dataList = new System.Collections.Generic.List<AutoBattleNavigationConfig>();
+        _dataMap = new System.Collections.Generic.Dictionary<int, AutoBattleNavigation>();
+        _dataList = new System.Collections.Generic.List<AutoBattleNavigation>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
         {
-            AutoBattleNavigationConfig _v;
-            _v = AutoBattleNavigationConfig.DeserializeAutoBattleNavigationConfig(_buf);
+            AutoBattleNavigation _v;
+            _v = AutoBattleNavigation.DeserializeAutoBattleNavigation(_buf);
             _dataList.Add(_v);
             _dataMap.Add(_v.Id, _v);
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, AutoBattleNavigationConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<AutoBattleNavigationConfig> DataList => _dataList;
+    public System.Collections.Generic.Dictionary<int, AutoBattleNavigation> DataMap => _dataMap;
+    public System.Collections.Generic.List<AutoBattleNavigation> DataList => _dataList;
 
-    public AutoBattleNavigationConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigationConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigationConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public AutoBattleNavigation GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public AutoBattleNavigation Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
+    public AutoBattleNavigation this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
 
     public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
     {
