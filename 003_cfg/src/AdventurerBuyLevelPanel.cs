@@ -109,7 +109,7 @@ public class AdventurerBuyLevelPanel : UIPanel, IUIGeneral
         m_Btn_Confirm = null;
     }
 
-    public AdventurerBuyLevelPanel() : base(EUILayer.Strong, EUIRepelType.NONE, EUIRepelType.NONE, ECurrencyType.None)
+    public AdventurerBuyLevelPanel() : base(EUILayer.Strong, EUIRepelType.NONE, EUIRepelType.NONE)
     {
     }
 

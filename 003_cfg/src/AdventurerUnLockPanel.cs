@@ -75,7 +75,7 @@ public class AdventurerUnLockPanel : UIPanel, IUIGeneral
     protected override void OnShow()
     {
         m_Btn_CloseEx.onClick.AddListener(Close);
-        Config_Recharge mConfig_Recharge = ConfigManager.Instance.GetTbRechargeConfig();
+        TbRechargeConfig mConfig_Recharge = ConfigManager.Instance.GetTbRechargeConfig();
         Dictionary<int, RechargeConfig> DoubleGemDic = mConfig_Recharge.DataMap;
         int _ID = ConfigManager.Instance.GetTbZLAdventrueBaseConfig().RegInt;
         // If the configured recharge id is missing, the price text keeps its prefab value and

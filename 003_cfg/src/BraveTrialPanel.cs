@@ -197,7 +197,7 @@ public class BraveTrialPanel : UIPanel, IUIGeneral
             m_Txt_Notice.text = notice.Msg;
         }
 
-        m_Com_Mulit.Init(OnChangeUid, isMulit: true);
+        m_Com_Mulit.Init(OnChangeUid);
         // InitPageButton reads m_Uid, so m_Com_Mulit.Init, whose callback sets the uid, has to
         // come first.
         InitPageButton();

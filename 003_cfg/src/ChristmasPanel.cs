@@ -87,7 +87,7 @@ public partial class ChristmasPanel : UIPanel
     {
         switch (type)
         {
-            case CHRISTMAS_EVENT.REFRESH_DATA:
+            case CHRISTMAS_EVENT.REFRESH_VIEW:
                 RefreshChristmasShow();
                 break;
         }

@@ -69,7 +69,7 @@ public class Com_DailyTaskProgress :IUIGeneral
 		m_Obj_Dot = null;
 	}
 
-	public void SetData(int index, Award_s awards, int needPoint,Action<int> action, bool up)
+	public void SetData(int index, Award_s awards, int needPoint,Action<int> action, bool up = false)
 	{
 		m_AwardIndex = index;
 		m_Award = awards;

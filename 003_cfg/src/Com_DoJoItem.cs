@@ -297,6 +297,6 @@ public class Com_DoJoItem : IUIGeneral
                 return;
             }
         }
-        Manager<BountyOfferedManager>.Instance.SendHunderdDoJoMsg("百人扫荡", m_Uid, configId: m_Config.Id);
+        Manager<BountyOfferedManager>.Instance.SendHunderdDoJoMsg("百人扫荡", m_Uid, raid: m_Config.Id);
     }
 }

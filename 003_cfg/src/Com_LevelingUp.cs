@@ -6,7 +6,7 @@ using Proto;
 /// </summary>
 public class Com_LevelingUp : Com_OnlineRewards, IUIGeneral
 {
-    public new const string RESPATH = "assets/res/prefabs/ui/panels/activitypanel/com_levelingup.prefab";
+    public new const string RESPATH = "assets/res/prefabs/ui/common/com_levelingup.prefab";
 
     public new string GetResPath()
     {

@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class Com_OnlineRewards : IUIGeneral
 {
-    public const string RESPATH = "assets/res/prefabs/ui/panels/activitypanel/com_onlinerewards.prefab";
+    public const string RESPATH = "assets/res/prefabs/ui/common/com_onlinerewards.prefab";
 
     public ReferenceCollector collector;
     public TextMeshProUGUI m_Txt_Time;

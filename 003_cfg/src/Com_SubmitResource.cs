@@ -286,7 +286,7 @@ public class Com_SubmitResource : IUIGeneral
         for (int i = 0; i < templateData.Awards.Count; i++)
         {
             Proto_AwardData data = templateData.Awards[i];
-            if (data.Tp == (int)Proto_AwardData.Types.Type.Currency && data.Id == (int)PROTO_CURRENCY.CURRENCY_GOLD)
+            if (data.Tp == (int)Proto_AwardData.Types.Type.Currency && data.Id == (int)PROTO_CURRENCY.PROTO_CURRENCY_GOLD)
             {
                 m_Com_Gold.SetData((PROTO_CURRENCY)data.Id, data.Count);
                 m_Com_Gold.SetOnClickCallback((obj, index) =>
@@ -297,7 +297,7 @@ public class Com_SubmitResource : IUIGeneral
 
             // Bounty coin also goes to the gold slot, so when both appear the later award in the
             // list overwrites the earlier one.
-            if (data.Tp == (int)Proto_AwardData.Types.Type.Currency && data.Id == (int)PROTO_CURRENCY.CURRENCY_TRUST)
+            if (data.Tp == (int)Proto_AwardData.Types.Type.Currency && data.Id == (int)PROTO_CURRENCY.PROTO_CURRENCY_TRUST_SCORE)
             {
                 m_Com_Gold.SetData((PROTO_CURRENCY)data.Id, data.Count);
                 m_Com_Gold.SetOnClickCallback((obj, index) =>
@@ -307,7 +307,7 @@ public class Com_SubmitResource : IUIGeneral
             }
 
             if (data.Tp == (int)Proto_AwardData.Types.Type.Currency &&
-                data.Id == (int)PROTO_CURRENCY.CURRENCY_PLAYER_NEED_EXP)
+                data.Id == (int)PROTO_CURRENCY.PROTO_CURRENCY_REXP)
             {
                 // Count is in hundredths of a percent: 250 shows as "2.5%".
                 string per = string.Format("{0}%", data.Count / 100f);
@@ -321,7 +321,7 @@ public class Com_SubmitResource : IUIGeneral
             // Fame and crystal share one place on the card; whichever award comes last decides
             // which is visible.
             if (data.Tp == (int)Proto_AwardData.Types.Type.Currency &&
-                data.Id == (int)PROTO_CURRENCY.CURRENCY_NOBILITY)
+                data.Id == (int)PROTO_CURRENCY.PROTO_CURRENCY_FAME)
             {
                 m_Com_Crystal.collector.gameObject.SetActive(false);
                 m_Com_Fame.collector.gameObject.SetActive(true);
@@ -333,7 +333,7 @@ public class Com_SubmitResource : IUIGeneral
             }
 
             if (data.Tp == (int)Proto_AwardData.Types.Type.Currency &&
-                data.Id == (int)PROTO_CURRENCY.CURRENCY_PET_EXP)
+                data.Id == (int)PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL_EXP)
             {
                 m_Com_Crystal.collector.gameObject.SetActive(true);
                 m_Com_Fame.collector.gameObject.SetActive(false);

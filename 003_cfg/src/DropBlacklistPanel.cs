@@ -62,7 +62,7 @@ public class DropBlacklistPanel:UIPanel,IUIGeneral
     /// <summary>
     /// Uses the same custom repel group as EffectAttributePanel.
     /// </summary>
-    public DropBlacklistPanel() : base(EUILayer.Panel, GUIRepelTool.EXCLUSIVE, GUIRepelTool.NONE)
+    public DropBlacklistPanel() : base(EUILayer.Panel, EUIRepelType.CloseLayer, EUIRepelType.NONE)
     {
         customRepelGroupId = 511;
     }

@@ -93,7 +93,9 @@ public class DropRedPackPanel : UIPanel, IUIGeneral
     /// The idx argument is unused; the packet always comes from RedPackManager.SelectRedPack, which
     /// must be set before this call.
     /// </summary>
-    public void Open(int idx)
+    public enum ViewType { EXplore }
+
+    public void Open(ViewType idx)
     {
         m_RedPackData = Manager<RedPackManager>.Instance.SelectRedPack;
         Open();

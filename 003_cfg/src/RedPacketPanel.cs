@@ -79,7 +79,7 @@ public class RedPacketPanel : UIPanel, IUIGeneral
         m_Obj_NotGet = null;
     }
 
-    public RedPacketPanel() : base(EUILayer.Middle, EUIRepelType.Standard, EUIRepelType.Blur, EUIUnfoldingCoveredType.Default)
+    public RedPacketPanel() : base(EUILayer.Middle, EUIRepelType.Standard, EUIRepelType.Blur)
     {
         customRepelGroupId = 511;
     }

@@ -323,7 +323,7 @@ public class SuppressBossPanel : UIPanel, IUIGeneral
             return;
         }
         var taskDesc = $"<color=#FFD73E>{roleName}</color>没有讨伐时间无法挑战BOSS";
-        UIManager.GetUIPanel<SuppressBossHintPanel>().Open(0, taskDesc, costStr: "你将花费");
+        UIManager.GetUIPanel<SuppressBossHintPanel>().Open(0, taskDesc, expenDesc: "你将花费");
     }
     /// <summary>
     /// Returns early when no timer exists, so it can run both from a refresh and from destroy.

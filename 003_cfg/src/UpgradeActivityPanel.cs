@@ -158,7 +158,7 @@ public class UpgradeActivityPanel : UIPanel, IUIGeneral
         this.m_Currency = null;
     }
 
-    public UpgradeActivityPanel() : base(EUILayer.Normal, EUIRepelType.NONE, EUIRepelType.ALL, ECurrencyType.None)
+    public UpgradeActivityPanel() : base(EUILayer.Normal, EUIRepelType.NONE, EUIRepelType.ALL)
     {
         // Custom repel group used together with the ALL repel type passed to the base constructor.
         this.customRepelGroupId = 511;
