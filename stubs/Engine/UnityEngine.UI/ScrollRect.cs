@@ -27,7 +27,8 @@ namespace UnityEngine.UI
         Vector2 pointerStart, contentStart, prevPosition;
         bool dragging;
 
-        public RectTransform content { get => m_Content; set => m_Content = value; }
+        // A view file gives the content as the child named "Content" (a prefab's serialized reference).
+        public RectTransform content { get => m_Content != null ? m_Content : (m_Content = transform.Find("Content") as RectTransform); set => m_Content = value; }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
