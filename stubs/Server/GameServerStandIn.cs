@@ -54,6 +54,7 @@ public partial class GameServerStandIn : IDisposable
             }
         });
         AnswerShop();
+        AnswerActivity();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 

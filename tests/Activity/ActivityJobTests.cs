@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Activity
+{
+    /// <summary>
+    /// The activity jobs as the program joins them: the managers' handlers on NetManager, the
+    /// screens on their views, the game server stand-in on this machine.
+    /// </summary>
+    [Collection("Engine")]
+    public class ActivityJobTests : IDisposable
+    {
+        const string Uid = "player1";
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly NetManager net = Manager<NetManager>.Instance;
+
+        public ActivityJobTests()
+        {
+            HotfixEntry.InitUI();
+            Assert.True(net.Connect("127.0.0.1", game.Port));
+        }
+
+        public void Dispose()
+        {
+            net.Close();
+            game.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        T LastRequest<T>(LSSPROTO id) where T : Google.Protobuf.IMessage<T>, new()
+        {
+            lock (game.Received)
+            {
+                var body = game.Received.Last(r => r.Key == id).Value;
+                return new Google.Protobuf.MessageParser<T>(() => new T()).ParseFrom(body);
+            }
+        }
+
+        [Fact]
+        public void BlindBoxOpensOnTheServersDataAndShowsEachDraw()
+        {
+            var item = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataList[0];
+            game.BlindBoxGoods.Add(new Proto_ItemData { Id = item.Id, Pile = 2 });
+            PlayerDataHolder.BlindboxTipFlag = true;
+            var panel = UIManager.GetUIPanel<BlindboxDrawPanel>();
+
+            // The sidebar's button asks for the box's data; the reply opens the panel.
+            Manager<ActivityManager>.Instance.SendBlindboxDraw("获取数据", Uid, null, null);
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("100", panel.m_Txt_OneCost.text);
+            Assert.Equal("900", panel.m_Txt_MaxCost.text);   // 10 boxes at the discount price of 90
+
+            panel.m_Btn_DrawOne.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Txt_Result.text.Contains(item.Name)));
+            Assert.Equal("开始抽奖", LastRequest<Proto_CS_BlindBox>(LSSPROTO.LSSPROTO_BLINDBOX_FUNC).Type);
+            Assert.Contains($"{item.Name} x2", panel.m_Txt_Result.text);
+            panel.Close();
+        }
+
+        [Fact]
+        public void BlindBoxDrawWaitsForTheConfirmUnlessTheReminderIsOff()
+        {
+            PlayerDataHolder.BlindboxTipFlag = false;
+            var panel = UIManager.GetUIPanel<BlindboxDrawPanel>();
+            panel.Open(new Proto_SC_BlindBox { Type = "获取数据", KUid = Uid });
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            int sent = game.Received.Count;
+
+            panel.m_Btn_DrawMax.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<BlindboxConfirmPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            Assert.Equal("900", confirm.m_Txt_Num.text);
+            Assert.Equal(sent, game.Received.Count);
+
+            confirm.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(game.WaitReceived(sent + 1));
+            Assert.Equal(10, LastRequest<Proto_CS_BlindBox>(LSSPROTO.LSSPROTO_BLINDBOX_FUNC).ClientIndice.Count);
+            panel.Close();
+        }
+
+        [Fact]
+        public void DailyExpansionOpensOnTheReplyAndTakesTheNextWhileOpen()
+        {
+            var panel = UIManager.GetUIPanel<DailyPanel>();
+            Manager<ActivityManager>.Instance.SendDaily("日常扩展");
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            var first = panel.Info;
+
+            game.Push(LSSPROTO.LSSPROTO_DAILY_EXPAND_FUNC, new Proto_SC_DailyExpand());
+            Assert.True(RunUntil(() => panel.Info != first));
+            panel.m_Btn_Close.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<DailyPanel>());
+        }
+
+        [Fact]
+        public void PeakDuelOpensOnTheServersPageAndAsksForTheRanking()
+        {
+            var panel = UIManager.GetUIPanel<FlurryPKPanel>();
+            Manager<PVPActivityManager>.Instance.SendFlurryPKMsg("FlurryInfo", Uid);
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+
+            int sent = game.Received.Count;
+            panel.m_Btn_Rank.onClick.Invoke();
+            Assert.True(game.WaitReceived(sent + 1));
+            Assert.Equal("ListInfo", LastRequest<Proto_CS_Flurry>(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC).Type);
+
+            var rank = new Proto_SC_FlurryPkRank();
+            game.Push(LSSPROTO.LSSPROTO_FLURRYPK_RANK, rank);
+            Assert.True(RunUntil(() => panel.Rank != null));
+            panel.Close();
+        }
+
+        [Fact]
+        public void TeleportCooldownCountsDownAndDropsItsTimer()
+        {
+            var tasks = Manager<TaskManager>.Instance;
+            Assert.Equal(0, tasks.TransmitCount);
+            tasks.TransmitTimer = Timer.Create(tasks.OnTimeTransmitCall, 1, 10);
+            tasks.TransmitTimer.ReStart();
+            Assert.Equal(10, tasks.TransmitCount);
+            for (int i = 0; i < 3; i++) Timer.Update(1, 1);
+            Assert.Equal(7, tasks.TransmitCount);
+            for (int i = 0; i < 7; i++) Timer.Update(1, 1);
+            Assert.Equal(0, tasks.TransmitCount);
+            Assert.Null(tasks.TransmitTimer);
+        }
+    }
+}
