@@ -389,7 +389,7 @@ public class BountyOfferedPanel : UIPanel, IUIGeneral
                      {
                          item.m_Button.onClick.AddListener(()=>
                          {
-                             Manager<RoleManager>.Instance.ShowMoneyTips((PROTO_CURRENCY)awardData.Id, item.collector.transform.rectTransform(), -80, 50);
+                             Manager<RoleManager>.Instance.ShowMoneyTips((PROTO_CURRENCY)awardData.Id, item.collector.transform.rectTransform(), -80, 50, Vector2.one);
                          });
                      }
                  }

@@ -28,6 +28,15 @@ public class Com_Money1 : IUIGeneral
     }
 
     /// <summary>
+    /// The amount as written, e.g. a share of the experience "2.5%".
+    /// </summary>
+    public void SetData(PROTO_CURRENCY type, string num)
+    {
+        m_Img_MoneyIcon.LoadSpriteFromProject(Manager<RoleManager>.Instance.GetCurrenyRes(type));
+        m_Txt_Money.text = num;
+    }
+
+    /// <summary>
     /// Shows num of the currency, red when the role owns less; isEnough is cleared then (and never
     /// set back, so it stays false once any cost falls short).
     /// </summary>
