@@ -18,7 +18,7 @@ public class Com_OnlineRewards : IUIGeneral
     public RectTransform m_Tran_Root;
     public Line m_Com_Line;
 
-    protected readonly List<Line> m_Lines = new List<Line>();
+    public readonly List<Line> m_Lines = new List<Line>();
 
     /// <summary>
     /// One reward tier: its name, its awards and the claim button.

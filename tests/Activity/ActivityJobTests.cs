@@ -49,6 +49,39 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void ActivityListOpensOnTheFirstPageAndAClaimMarksItsTier()
+        {
+            var item = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataList[0];
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 3, Name = "累计在线" });
+            var page = new Proto_SC_Activity { Type = "累计在线奖励", ActivityId = 3, Status = 1, Showtime = 1800 };
+            for (int i = 0; i < 2; i++)
+            {
+                var awards = new Proto_AwardList();
+                awards.List.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = item.Id, Pile = i + 1 } });
+                page.TopGoods.Add(awards);
+            }
+            game.ActivityPages[3] = page;
+            var panel = UIManager.GetUIPanel<ActivityPanel>();
+
+            // The sidebar's activity button: the list, then the first activity's page opens the panel.
+            Manager<ActivityManager>.Instance.OpenActivity();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            var online = panel.m_Com_OnlineRewards;
+            Assert.True(online.collector.gameObject.activeSelf);
+            Assert.Equal("今日累计在线：30分钟", online.m_Txt_Time.text);
+            Assert.Equal($"{item.Name}x2", online.m_Lines[1].m_Txt_Award.text);
+            Assert.True(online.m_Lines[0].m_Btn_Get.gameObject.activeSelf);    // reached (Status 1)
+            Assert.False(online.m_Lines[1].m_Btn_Get.gameObject.activeSelf);   // not reached
+
+            online.m_Lines[0].m_Btn_Get.onClick.Invoke();
+            Assert.True(RunUntil(() => online.m_Lines[0].m_Obj_Got.activeSelf));
+            var claim = LastRequest<Proto_CS_Activity>(LSSPROTO.LSSPROTO_ACTIVITY_FUNC);
+            Assert.Equal(("领取累计在线奖励", 1, 3), (claim.Type, claim.Id, claim.ActivityId));
+            Assert.False(online.m_Lines[0].m_Btn_Get.gameObject.activeSelf);
+            panel.Close();
+        }
+
+        [Fact]
         public void BlindBoxOpensOnTheServersDataAndShowsEachDraw()
         {
             var item = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataList[0];
