@@ -68,6 +68,7 @@ public partial class GameServerStandIn : IDisposable
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
         AnswerItemRole();
+        AnswerActivity();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
