@@ -36,6 +36,17 @@ public class CustomToggle : Toggle
             OnDoubleClick?.Invoke(isOn);
     }
 
+    /// <summary>The label shown while on: the text named Txt_Name under the toggle.</summary>
+    public TMPro.TextMeshProUGUI Txt_Name => Label("Txt_Name");
+
+    /// <summary>The label shown while off: the text named Txt_UnName under the toggle.</summary>
+    public TMPro.TextMeshProUGUI Txt_UnName => Label("Txt_UnName");
+
+    private TMPro.TextMeshProUGUI Label(string name)
+    {
+        return Array.Find(GetComponentsInChildren<TMPro.TextMeshProUGUI>(true), t => t.name == name);
+    }
+
     /// <summary>Writes the toggle's label (its text child).</summary>
     public void SetTitle(string title)
     {
