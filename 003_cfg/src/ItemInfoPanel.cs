@@ -26,6 +26,7 @@ public enum ITEM_INFO_SHOW_TYPE
 /// </summary>
 public class ItemInfoData
 {
+    public ItemInfoData() { }
     public ItemInfoData(Proto_ItemData info, Vector2 anchoredPosition, Vector2 anchorMin, Vector2 anchorMax, Vector2 Poinv, ITEM_INFO_PANEL_TYPE type, Action<ITEM_INFO_CLICK_TYPE, int> _callback, bool isOpenMask = false, Action _hidecallback = null)
     {
         this.info = info;
@@ -1595,7 +1596,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
             m_Img_Quality.LoadSpriteFromProject(imgPath);
         }
         // The count badge is shown only for quantities above one.
-        m_Com_Item.SetDataById(id, m_itemInfoData.num);
+        m_Com_Item.SetDataById(id, (int)m_itemInfoData.num);
         m_Com_Item.m_Obj_Num.SetActive(m_itemInfoData.num>1);
         var typeInfo = Manager<ConfigManager>.Instance.GetTbItemTypeConfig().GetOrDefault(config.Type);
         if(typeInfo == null)

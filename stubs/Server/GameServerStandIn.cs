@@ -9,7 +9,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Google.Protobuf;
 
-public class GameServerStandIn : IDisposable
+public partial class GameServerStandIn : IDisposable
 {
     readonly TcpListener m_Listener;
     readonly List<NetworkStream> m_Clients = new List<NetworkStream>();
@@ -21,12 +21,11 @@ public class GameServerStandIn : IDisposable
     /// <summary>The character the login query answers with.</summary>
     public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
 
-    /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
-    public readonly List<string> Roles = new List<string>();
-
-    /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
-    public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
-
+    /// <summary>The player's pets and the pet requests on them.</summary>
+    public readonly PetStandIn Pets;
+    /// <summary>The player's buffs, and the HP/MP pool with its recovery records.</summary>
+    public Proto_SC_PlayerBuff Buffs = new Proto_SC_PlayerBuff();
+    public readonly Proto_SC_HpFp HpFp = new Proto_SC_HpFp();
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
     public GameServerStandIn(int port = 0)
@@ -40,71 +39,27 @@ public class GameServerStandIn : IDisposable
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
         // Entering with a role: the role the account service handed out is let in as it is named.
+        Pets = new PetStandIn(this);
+        // HUD: the player's buffs, chat channel settings kept as sent, and the HP/MP pool: its thresholds
+        // are set by "血池阈值"/"魔池阈值", and every ask is answered with the pool as it stands.
+        Answer(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, body => new Proto_SC_PlayerBuff(Buffs) { Type = Proto_CS_PlayerBuff.Parser.ParseFrom(body).Type, KUid = Player.Uid });
+        Answer(LSSPROTO.LSSPROTO_PLAYER_CONFIG_FUNC, body => Proto_PlayerFlg.Parser.ParseFrom(body));
+        Answer(LSSPROTO.LSSPROTO_HPFP_FUNC, body =>
+        {
+            var ask = Proto_CS_HpFp.Parser.ParseFrom(body);
+            lock (HpFp)
+            {
+                if (ask.Type == "血池阈值") HpFp.LowRateHp = ask.Rate;
+                else if (ask.Type == "魔池阈值") HpFp.LowRateFp = ask.Rate;
+                return new Proto_SC_HpFp(HpFp) { Type = ask.Type, KUid = ask.KUid };
+            }
+        });
+        AnswerShop();
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Enter(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey) });
-        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_ServerInfo { KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, Objindex = ObjIndexOf(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), Servertime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, LSSPROTO.LSSPROTO_SERVER_INFO_FUNC);
-        // Several roles on one client: the roles let in are the account's online roles.
-        Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
-        // A party: the first role creates it and leads it alone; leaving empties every slot.
-        Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
-        // Security lock: a role sets its code, then must give it again; a wrong one is refused.
-        Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
+        AnswerLoginSocial();
+        AnswerItemRole();
+        AnswerActivity();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
-    }
-
-    string Enter(string cdkey)
-    {
-        lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
-        return cdkey;
-    }
-
-    readonly Dictionary<string, int> m_Locks = new Dictionary<string, int>();
-
-    Proto_SC_Lock Lock(Proto_CS_Lock request)
-    {
-        lock (m_Locks)
-        {
-            m_Locks.TryGetValue(request.KUid, out int code);
-            bool set = m_Locks.ContainsKey(request.KUid);
-            switch (request.Type)
-            {
-                case "设置密码" when !set:
-                case "更改密码" when set && request.Code == code.ToString():
-                    m_Locks[request.KUid] = request.PassWd;
-                    return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
-                case "验证密码" when set && request.PassWd == code:
-                    return new Proto_SC_Lock { Type = "验证密码成功", Newflag = 2 };
-                default:
-                    return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
-            }
-        }
-    }
-
-    Proto_SC_Multi Multi()
-    {
-        var multi = new Proto_SC_Multi();
-        lock (Roles)
-            foreach (var uid in Roles)
-                multi.Players.Add(new Proto_PlayerInfo { Uid = uid, Online = 1 });
-        return multi;
-    }
-
-    Proto_SC_Team Team(string type)
-    {
-        var team = new Proto_SC_Team { Type = "队伍全部信息" };
-        string leader;
-        lock (Roles) leader = Roles.Count > 0 ? Roles[0] : "";
-        for (int i = 0; i < 5; i++)
-        {
-            var info = new Proto_TeamInfo { Index = i };
-            if (i == 0 && type == "创建队伍")
-            {
-                info.UseFlag = 1;
-                info.ObjIndex = ObjIndexOf(leader);
-                info.Player = new Proto_PlayerInfo { Uid = leader };
-            }
-            team.AllInfo.Add(info);
-        }
-        return team;
     }
 
     /// <summary>
@@ -189,7 +144,10 @@ public class GameServerStandIn : IDisposable
                 if (replies == null) continue;
                 foreach (var reply in replies)
                 {
-                    var frame = Frame(reply.Key, reply.Value(body).ToByteArray());
+                    // A reply that has nothing to say this time gives null and is not sent.
+                    var message = reply.Value(body);
+                    if (message == null) continue;
+                    var frame = Frame(reply.Key, message.ToByteArray());
                     lock (m_Clients) stream.Write(frame, 0, frame.Length);
                 }
             }
