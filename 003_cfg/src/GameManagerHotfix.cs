@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The hotfix side's game object: it owns the processers, starts them with it and ends them when
 /// it is destroyed.
 /// </summary>
-public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
+public partial class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
 {
     public MapProcesser mapProcesser;
     public ChatProcesser chatProcesser;
@@ -14,12 +14,22 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
     private void Awake()
     {
         mapProcesser = add(new MapProcesser(this));
+        addWorldProcessers();
         chatProcesser = add(new ChatProcesser(this));
         foreach (ProcesserBase processer in processers)
         {
             processer.OnInit();
         }
+        startWorld();
     }
+
+    /// <summary>The map's entities and the battles (GameManagerHotfixWorld.cs).</summary>
+    partial void addWorldProcessers();
+
+    /// <summary>What hears the game server from its first message on (GameManagerHotfixWorld.cs).</summary>
+    partial void startWorld();
+
+    partial void stopWorld();
 
     private T add<T>(T processer) where T : ProcesserBase
     {
@@ -34,5 +44,6 @@ public class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
             processer.OnDestroy();
         }
         processers.Clear();
+        stopWorld();
     }
 }

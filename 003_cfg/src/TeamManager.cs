@@ -483,6 +483,8 @@ public class TeamManager : Manager<TeamManager>
     {
         Proto_SC_Multi info = NetManager.ReadMsg<Proto_SC_Multi>(data);
         MultiInfo = info;
+        // This client's roles are kept in the machine's list of clients from now on.
+        _ = Manager<MultiClientManager>.Instance;
         foreach (var player in info.Players)
         {
             // Called for every listed character, online or not.

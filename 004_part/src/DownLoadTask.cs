@@ -117,7 +117,8 @@ public class DownLoadTask
     {
         if (disposed)
             return;
-        LoadedCount--;
+        if (file.EFileDownLoadState == EFileDownLoadState.Complete)
+            LoadedCount--;
         setLoaded(file, 0);
         if (file.metaFile != null)
         {
