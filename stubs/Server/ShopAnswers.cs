@@ -4,11 +4,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
+using Proto;
 
 public partial class GameServerStandIn
 {
-    /// <summary>The store's tabs, and the goods of each tab by its index.</summary>
-    public readonly List<Proto_ShopTabData> ShopTabs = new List<Proto_ShopTabData>();
+    /// <summary>The store's tabs (one, priced in crystal, to start with), and the goods of each tab by its index.</summary>
+    public readonly List<Proto_ShopTabData> ShopTabs = new List<Proto_ShopTabData> { new Proto_ShopTabData { Index = 1, Name = "商城", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL } };
     public readonly Dictionary<int, List<Proto_ShopItemData>> ShopGoods = new Dictionary<int, List<Proto_ShopItemData>>();
 
     /// <summary>The score store: its tabs and the goods of each tab by the tab's id.</summary>
