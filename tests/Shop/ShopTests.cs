@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Bian;
+using Proto;
 using UnityEngine;
 using Xunit;
 
