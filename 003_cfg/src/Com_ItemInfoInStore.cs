@@ -1199,8 +1199,8 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
     }
     
     /// <summary>
-    /// A goods known by its item id only (the score store): its icon, name and description from the
-    /// item table, no attribute rows, and a quantity from 1 up to 999.
+    /// A goods known by its item id only (the score store): its icon and name from the item table,
+    /// no attribute rows, and a quantity from 1 up to 999.
     /// </summary>
     public void SetSimpleData(Int32 itemId, Action<Int32> callback)
     {
@@ -1215,7 +1215,7 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
         }
         var info = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataMap[itemId];
         m_Txt_itemName.text = info.Secretname;
-        discribtion.text = Manager<cfg.ConfigManager>.Instance.GetTbMsgConfig().DataMap[info.Exp2].Msg;
+        discribtion.text = "";
         m_ITxt_buyNum.text = "1";
     }
 

@@ -737,6 +737,7 @@ public class NPCStorePanel : UIPanel, IUIGeneral
                 price = buyItemData.Price;
 
                 buyItem = new Proto_ItemData();
+                buyItem.Id = buyItemData.Itemid;
                 buyItem.Name = buyItemData.Name;
                 buyItem.Grano = buyItemData.Grano;
                 buyItem.Equip = buyItemData.Equips;

@@ -74,7 +74,7 @@ namespace Tests.Shop
         public void AnNpcOpensItsStoreAndBuyingIsAskedOnlyWhenTheMoneySuffices()
         {
             var store = new Proto_Shop { Type = PROTO_SHOP_TYPE.PROTO_SHOP_TYPE_BUY, Currency = (int)PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL, WelcomeMsg = "欢迎\\n光临" };
-            store.Buys.Add(new Proto_Shop.Types.Buys { Itemid = AnItem, Name = "药水", Price = 50, Grano = 3, Pile = 1, Durable = "0/0" });
+            store.Buys.Add(new Proto_Shop.Types.Buys { Itemid = AnItem, Name = "药水", Price = 50, Grano = 3, Pile = 1, Durable = "0/0", Equips = new Proto_EquipData() });
             server.NpcStores[7] = store;
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 30;
 
@@ -118,7 +118,7 @@ namespace Tests.Shop
         {
             server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
             var goods = new Proto_ShopItemData { Index = 4, Price = 20, LimitMax = 5, Type = 1 };
-            goods.Item.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 1 } });
+            goods.Item.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 1, Type = 30 } });
             server.ShopGoods[2] = new System.Collections.Generic.List<Proto_ShopItemData> { goods };
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 100;
 
@@ -166,7 +166,7 @@ namespace Tests.Shop
         public void ALookedAtStallListsItsGoodsAndItsOwnersLogPagesThroughTheRecord()
         {
             var stall = new Proto_SC_Street { Name = "杂货摊", Owner = "老板", Info = new Proto_commodityInfoArr { Id = "owner1" } };
-            stall.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2 } });
+            stall.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
             server.Stalls["owner1"] = stall;
 
             Manager<StallManager>.Instance.lookStall("owner1", uid);
