@@ -67,7 +67,7 @@ public partial class NotifyManager : Manager<NotifyManager>
                 return $"获得{tip.Item.Name}x{tip.Item.Num}";
             case PROTO_MESSAGETIP_TYPE.PROTO_MESSAGETIP_TYPE_CURRENCY:
                 var table = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig();
-                string name = table.DataMap.TryGetValue((int)tip.Currency.Ctype, out var config) ? config.Name : tip.Currency.Ctype.ToString();
+                string name = table != null && table.DataMap.TryGetValue((int)tip.Currency.Ctype, out var config) ? config.Name : tip.Currency.Ctype.ToString();
                 return $"获得{name}{tip.Currency.Num}";
         }
         return string.Empty;
