@@ -7,7 +7,7 @@ using UnityEngine;
 /// The map the player stands on: its floor, tile data and A* grid, and the tile/world conversions
 /// (isometric tiles, TileHalfWidth by TileHalfHeight world units; depth grows with the row sum).
 /// </summary>
-public class MapManager : MonoSingleton<MapManager>
+public partial class MapManager : MonoSingleton<MapManager>
 {
     /// <summary>
     /// The world point type under the name the entity code uses.
@@ -102,21 +102,6 @@ public class MapManager : MonoSingleton<MapManager>
     public uint battleAttrIndex { get; private set; }
     public bool battleAttrVisible { get; private set; }
     public Color shineColor { get; private set; } = Color.white;
-    private CharacterEntity player;
-
-    /// <summary>
-    /// Binds the map to the player's entity and loads the player's floor when another is shown.
-    /// </summary>
-    public void InitPlayerReference()
-    {
-        player = Manager<PlayerManager>.Instance.playerEntity;
-        var data = PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.MainPlayerUid);
-        if (data != null && data.floor != currentFloor)
-        {
-            LoadFloor(data.floor, data.mapId);
-        }
-    }
-
     /// <summary>
     /// Centres the view on the tile; force redraws even when it is the tile drawn last.
     /// </summary>
@@ -138,19 +123,6 @@ public class MapManager : MonoSingleton<MapManager>
     {
         clickFlagTransform.position = GetPositionWithDepth(LocationToWorldPos(location));
         clickFlagGameObject.SetActive(true);
-    }
-
-    /// <summary>
-    /// The joystick points at a world position: the player walks to its tile.
-    /// </summary>
-    public void JoyStickUpdateMouse(Vector2 worldPos)
-    {
-        var location = WorldPosToLocation(worldPos, true);
-        if (player == null || location == player.location || !currentMapData.IsWalkable(location.x, location.y))
-        {
-            return;
-        }
-        player.MoveTo(location);
     }
 
     public void LoadBattleMapByIndex(int index)
