@@ -164,6 +164,10 @@ public class ActivityManager : Manager<ActivityManager>
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, OnAdventurerCallback);
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, OnDiglettLotteryCallback);
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_HERO_TRIALS_FUNC, OnBraveTrialCallback);
+        // The activity managers that only their own screens read start with this one, so their
+        // handlers are registered before the server opens those screens.
+        _ = Manager<PVPActivityManager>.Instance;
+        _ = Manager<LandBossManager>.Instance;
     }
 
     protected override void OnDisConnect()
