@@ -1,8 +1,8 @@
 // Stand-in for the game server (not the game server): its activities. It keeps the activities, their
 // pages and the blind box's goods that the host or a test puts in and answers from them: the
 // activity list, an activity's page, a tier's claim (marked on the page), the month card's daily
-// claim, the blind box's data and draws (each box the next goods in turn), the daily expansion and
-// the peak duel's page.
+// claim, the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
+// for, then opened once each for their award), the daily expansion and the peak duel's page.
 using System.Collections.Generic;
 
 public partial class GameServerStandIn
@@ -15,10 +15,16 @@ public partial class GameServerStandIn
     public readonly List<Proto_ItemData> BlindBoxGoods = new List<Proto_ItemData>();
     int m_BlindBoxNext;
 
+    /// <summary>The sky red packs by id, and the award each one gives when opened.</summary>
+    public readonly Dictionary<int, Proto_SkyRedPackStatus> RedPacks = new Dictionary<int, Proto_SkyRedPackStatus>();
+    public readonly Dictionary<int, Proto_AwardData> RedPackAwards = new Dictionary<int, Proto_AwardData>();
+    readonly HashSet<int> m_RedPacksOpened = new HashSet<int>();
+
     void AnswerActivity()
     {
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_BLINDBOX_FUNC, body => BlindBoxReply(Proto_CS_BlindBox.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_SKY_DORP_RED_PACK, body => RedPackReply(Proto_CS_SkyDropRedPack.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_DAILY_EXPAND_FUNC, _ => new Proto_SC_DailyExpand());
         Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, _ => new Proto_SC_Flurry());
     }
@@ -69,6 +75,22 @@ public partial class GameServerStandIn
                 var goods = BlindBoxGoods[m_BlindBoxNext++ % BlindBoxGoods.Count];
                 reply.BagInfo.Add(new Proto_BlindBoxBag { Index = index, Item = goods.Clone() });
             }
+        }
+        return reply;
+    }
+
+    Proto_SC_SkyDropRedPack RedPackReply(Proto_CS_SkyDropRedPack ask)
+    {
+        var reply = new Proto_SC_SkyDropRedPack { Type = ask.Type, Id = ask.Id, KUid = ask.KUid, NowSec = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+        lock (RedPacks)
+        {
+            reply.Map.Add(RedPacks);
+            // A pack is opened once: the first opening gets its award, a later one nothing.
+            if (ask.Type == "开启红包" && RedPackAwards.TryGetValue(ask.Id, out var award) && m_RedPacksOpened.Add(ask.Id))
+            {
+                reply.Ret.Add(award);
+            }
+            reply.Got = m_RedPacksOpened.Contains(ask.Id);
         }
         return reply;
     }

@@ -156,6 +156,36 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void SkyRedPackOpensOnItsStateAndGivesItsAwardOnce()
+        {
+            var status = new Proto_SkyRedPackStatus { Sky = 2, Name = "天降红包", Sec = int.MaxValue };
+            game.RedPacks[7] = status;
+            game.RedPackAwards[7] = new Proto_AwardData { Tp = 3, Id = 0, Count = 500 };
+            var manager = Manager<RedPackManager>.Instance;
+            var list = new Proto_SC_SkyDropRedPack { Type = "天降红包" };
+            list.Map.Add(7, status);
+            game.Push(LSSPROTO.LSSPROTO_SKY_DORP_RED_PACK, list);
+            Assert.True(RunUntil(() => manager.GetRedPackData(7) != null));
+
+            // The sidebar's red pack: the pack is selected, its state asked for, the reply opens it.
+            manager.SelectRedPack = manager.GetRedPackData(7);
+            manager.RequestRedPackState(7);
+            var panel = UIManager.GetUIPanel<DropRedPackPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("天降红包", panel.m_Txt_NotName.text);
+            Assert.True(panel.m_Obj_NotIcon2.activeSelf);
+            Assert.True(panel.m_Obj_NotRoot.activeSelf);
+
+            panel.m_Btn_Open.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Obj_OpenRoot.activeSelf));
+            Assert.Single(manager.Proto_SkyDropRedPack.Ret);
+
+            manager.RequestRedPack(7);   // a second opening gets nothing
+            Assert.True(RunUntil(() => manager.Proto_SkyDropRedPack.Ret.Count == 0));
+            panel.Close();
+        }
+
+        [Fact]
         public void TeleportCooldownCountsDownAndDropsItsTimer()
         {
             var tasks = Manager<TaskManager>.Instance;
