@@ -24,6 +24,8 @@ public class ActivityManager : Manager<ActivityManager>
     public int OpenActivityId = -1;
     public Dictionary<int, int> OpenActivityDic = null;
     public Proto_SC_Activity activeListInfo;
+    // The last page reply of each activity, by its id.
+    public Dictionary<int, Proto_SC_Activity> ActivityDataDic = new Dictionary<int, Proto_SC_Activity>();
 
     private bool isOpenWorldBossPanel = false; //是否显示世界BOSS
     public int PVPSkyActivityID = 0;
@@ -417,6 +419,7 @@ public class ActivityManager : Manager<ActivityManager>
                 CiviActivityID = msg.ActivityId;
             }
 
+            ActivityDataDic[msg.ActivityId] = msg;
             ActivityPanel panel = UIManager.GetUIPanel<ActivityPanel>();
             if (panel.eUIState == EUIState.Open)
             {

@@ -121,7 +121,7 @@ public partial class ChristmasPanel : UIPanel
             if (data.State == (int) CHRISTMAS_STATE.FINISH)
             {
                 var item = data.Proto_ChristmasWish;
-                wishItem.m_Com_PetAndItem.SetData(item.Type,item.Id,item.Count,isNeedShowCount:false);
+                wishItem.m_Com_PetAndItem.SetData(item.Type,item.Id,item.Count);
                 if (item.Type == (int)AWARD_TYPE.ITEM)
                 {
                     // Throws if the item id is missing from ItemDic; award ids must exist in

@@ -48,7 +48,7 @@ public partial class ChristmasPreviewPanel : UIChild
         
         // Rebinding happens every time because a recycled row may have shown a different award
         // before.
-        com.m_Com_PetAndItem.SetData(item,isNeedShowCount:false);
+        com.m_Com_PetAndItem.SetData(item);
         if (item.Type == (int)AWARD_TYPE.ITEM)
         {
             ItemConfig itemCfg = Manager<ItemManager>.Instance.ItemDic[item.Id];

@@ -194,7 +194,7 @@ public class DailyTaskInfoPanel : UIPanel, IUIGeneral
 			// the template held.
 			if (taskAwards[i].Type == 1)
 			{
-				value.SetDataById(taskAwards[i].Id, taskAwards[i].Count, jumpable: false, showCount: false, showName: true);
+				value.SetDataById(taskAwards[i].Id, taskAwards[i].Count, showOne: false, showName: true);
 				value.m_Button.onClick.AddListener(delegate
 				{
 					Manager<ItemManager>.Instance.ShowItemTemplate(taskAwards[index].Id, new Vector2(409f, -74f), new Vector2(0.5f, 1f), new Vector2(0.5f, 1f), new Vector2(0.5f, 1f));
