@@ -24,6 +24,8 @@ public class ActivityManager : Manager<ActivityManager>
     public int OpenActivityId = -1;
     public Dictionary<int, int> OpenActivityDic = null;
     public Proto_SC_Activity activeListInfo;
+    // The last page reply of each activity, by its id.
+    public Dictionary<int, Proto_SC_Activity> ActivityDataDic = new Dictionary<int, Proto_SC_Activity>();
 
     private bool isOpenWorldBossPanel = false; //是否显示世界BOSS
     public int PVPSkyActivityID = 0;
@@ -164,6 +166,10 @@ public class ActivityManager : Manager<ActivityManager>
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, OnAdventurerCallback);
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, OnDiglettLotteryCallback);
         NetManager.Instance.Register(LSSPROTO.LSSPROTO_HERO_TRIALS_FUNC, OnBraveTrialCallback);
+        // The activity managers that only their own screens read start with this one, so their
+        // handlers are registered before the server opens those screens.
+        _ = Manager<PVPActivityManager>.Instance;
+        _ = Manager<LandBossManager>.Instance;
     }
 
     protected override void OnDisConnect()
@@ -413,6 +419,7 @@ public class ActivityManager : Manager<ActivityManager>
                 CiviActivityID = msg.ActivityId;
             }
 
+            ActivityDataDic[msg.ActivityId] = msg;
             ActivityPanel panel = UIManager.GetUIPanel<ActivityPanel>();
             if (panel.eUIState == EUIState.Open)
             {
