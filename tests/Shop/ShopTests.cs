@@ -36,6 +36,7 @@ namespace Tests.Shop
             UIManager.GetUIPanel<ScoreStorePanel>().Close();
             UIManager.GetUIPanel<StallCheckPanel>().Close();
             UIManager.GetUIPanel<TradeRecordPanel>().Close();
+            UIManager.GetUIPanel<RechargeTipPanel>().Close();
             Manager<NpcManager>.Instance.DestroySingleton();
             Manager<ShopManager>.Instance.DestroySingleton();
             Manager<StallManager>.Instance.DestroySingleton();
@@ -193,17 +194,22 @@ namespace Tests.Shop
         }
 
         [Fact]
-        public void ARechargeOrderGoesToBillingAndIsRefusedAsUnpaid()
+        public void ARechargeGoesFromItsPayScreenToBillingAndIsRefusedAsUnpaid()
         {
             using var accounts = new AccountServiceStandIn(server.Port);
             GameSetting.Instance.ServerUrl = accounts.Url;
             Manager<NotifyManager>.Instance.Tips.Clear();
 
-            Manager<RechargeManager>.Instance.SendC2SRecharge(uid, "ALI_SCAN_PAY", 3);
+            Manager<RechargeManager>.Instance.SendS2CGetPlats(uid, new RechargeTip { ID = 3, Uid = uid, Type = RechargeTipType.common, MoneyNum = 6, CommodityNum = 60 });
+            var panel = UIManager.GetUIPanel<RechargeTipPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal(new[] { "支付宝", "微信" }, panel.m_Drd_PayWay.options.Select(o => o.text));
+
+            panel.m_Btn_Confirm.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.Contains("订单未支付")));
             var order = accounts.Received.Single(r => r.Key == "createPayOrder").Value;
             Assert.Equal(uid + "-1", order["orderNo"]);
-            Assert.False(UIManager.IsPanleOpen<RechargeTipPanel>());
+            Assert.False(panel.m_Obj_PayCode.activeSelf);
         }
 
         [Fact]
