@@ -330,11 +330,14 @@ public class WalkSystem : ECSSystem
     }
 
     /// <summary>
-    /// Puts the character on the tile at once, ending any walk.
+    /// Puts the character on the tile at once, ending any walk but one waiting for its warp.
     /// </summary>
     public void CorrectLocation(Vector2Int location)
     {
-        StopMove(true, EWalkError.Abort);
+        if (state != EWalkState.WaitTransport)
+        {
+            StopMove(true, EWalkError.Abort);
+        }
         owner.InternalSetLocation(location);
         member?.CorrectLocation(location);
     }
