@@ -431,6 +431,9 @@ public class Com_Item : IUIGeneral {
     }
 
 
+    /// <summary>Whether the count that SetDataWithColor showed reached the count needed.</summary>
+    public bool m_Enough;
+
     public void SetDataWithColor(int id, int num, int maxNum = 1, string red = "#f7534b", string green = "#04ed1a", bool showName = false) {
         cfg.Item.ItemConfig cfg = Manager<ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(id);
         if (cfg != null) {
@@ -439,6 +442,7 @@ public class Com_Item : IUIGeneral {
             SetQualityBg(cfg.Quality);
             m_Obj_Num.SetActive(true);
             bool isEnough = num >= maxNum;
+            m_Enough = isEnough;
             // The "have/need" text is colored by rich-text tags. Green means num reaches maxNum,
             // for example 3/3. Red means it does not, for example 2/3.
             m_Txt_Num.text = isEnough ? string.Format("<color={0}>{1}/{2}</color>", green, num, maxNum) : string.Format("<color={0}>{1}/{2}</color>", red, num, maxNum);
