@@ -30,19 +30,26 @@ namespace Tests.Shop
 
         public void Dispose()
         {
-            UIManager.GetUIPanel<BuyItemPanel>().Close();
-            UIManager.GetUIPanel<NPCStorePanel>().Close();
-            UIManager.GetUIPanel<StoreMainPanel>().Close();
-            UIManager.GetUIPanel<ScoreStorePanel>().Close();
-            UIManager.GetUIPanel<StallCheckPanel>().Close();
-            UIManager.GetUIPanel<TradeRecordPanel>().Close();
-            UIManager.GetUIPanel<RechargeTipPanel>().Close();
+            Close<BuyItemPanel>();
+            Close<NPCStorePanel>();
+            Close<StoreMainPanel>();
+            Close<ScoreStorePanel>();
+            Close<StallCheckPanel>();
+            Close<TradeRecordPanel>();
+            Close<RechargeTipPanel>();
             Manager<NpcManager>.Instance.DestroySingleton();
             Manager<ShopManager>.Instance.DestroySingleton();
             Manager<StallManager>.Instance.DestroySingleton();
             Manager<RechargeManager>.Instance.DestroySingleton();
             net.Close();
             server.Dispose();
+        }
+
+        /// <summary>Closes a screen that finished opening (one still loading has nothing to tear down).</summary>
+        static void Close<T>() where T : UIPanel, new()
+        {
+            var panel = UIManager.GetUIPanel<T>();
+            if (panel.eUIState == EUIState.IsReady) panel.Close();
         }
 
         static bool RunUntil(Func<bool> done)
