@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Bian;
+using Proto;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Shop
+{
+    /// <summary>
+    /// The store jobs whose rows draw item icons, which need the static picture table that
+    /// ExternalAbManager.Init loads from the downloaded animation data.
+    /// </summary>
+    public partial class ShopTests
+    {
+        [Fact]
+        public void AnNpcOpensItsStoreAndBuyingIsAskedOnlyWhenTheMoneySuffices()
+        {
+            var store = new Proto_Shop { Type = PROTO_SHOP_TYPE.PROTO_SHOP_TYPE_BUY, Currency = (int)PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL, WelcomeMsg = "欢迎\\n光临" };
+            store.Buys.Add(new Proto_Shop.Types.Buys { Itemid = AnItem, Name = "药水", Price = 50, Grano = 3, Pile = 1, Durable = "0/0", Equips = new Proto_EquipData() });
+            server.NpcStores[7] = store;
+            PlayerDataHolder.GetPlayerFromUid(uid).crystal = 30;
+
+            Manager<NpcManager>.Instance.SendLookNpc(0, 7);
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<NPCStorePanel>()));
+            var panel = UIManager.GetUIPanel<NPCStorePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("欢迎\n光临", panel.m_Txt_Msg.text);
+
+            Select(panel.m_GRoll_itemList, 0);
+            panel.m_Btn_Buy.onClick.Invoke();
+            EngineHost.Step();
+            Assert.False(UIManager.IsPanleOpen<BuyItemPanel>());
+            Assert.Equal(0, Sent(LSSPROTO.LSSPROTO_WINDOWS_FUNC));
+
+            PlayerDataHolder.GetPlayerFromUid(uid).crystal = 120;
+            Select(panel.m_GRoll_itemList, 0);
+            panel.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<BuyItemPanel>()));
+            var confirm = UIManager.GetUIPanel<BuyItemPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Sent(LSSPROTO.LSSPROTO_WINDOWS_FUNC) == 1));
+            var answer = Proto_CS_Windows.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_WINDOWS_FUNC).Value);
+            Assert.Equal(("0|1", 7, uid), (answer.Data, answer.Objindex, answer.KUid));
+        }
+
+        [Fact]
+        public void AScoreStoreFromTheServerOpensAndBuysTheChosenGoodsOnItsTab()
+        {
+            var scores = new Proto_SC_ScoreShop { KUid = uid };
+            scores.Tabs.Add(new Proto_ShopTabScore { Id = 11, Name = "积分", Tcost = (int)PROTO_CURRENCY.PROTO_CURRENCY_COINS });
+            var goods = new Proto_ShopCfgScore { Id = 5, Price = 10 };
+            goods.Shop.Add(new Proto_AwardData { Tp = 1, Id = AnItem, Count = 1 });
+            scores.Cfgs.Add(goods);
+            server.ScoreTabs.Add(scores.Tabs[0]);
+            server.ScoreGoods[11] = scores.Cfgs.ToList();
+
+            Assert.NotNull(Manager<ShopManager>.Instance);
+            server.Push(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, scores);
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<ScoreStorePanel>()));
+            var panel = UIManager.GetUIPanel<ScoreStorePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_GRoll_itemList.Count == 1));
+            Select(panel.m_GRoll_itemList, 0);
+            panel.m_Btn_Buy.onClick.Invoke();
+
+            Assert.True(RunUntil(() => server.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC && Proto_CS_ScoreShop.Parser.ParseFrom(r.Value).Type == "购买商品")));
+            var buy = Proto_CS_ScoreShop.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC).Value);
+            Assert.Equal((11, 5, 1), (buy.TabId, buy.Id, buy.Num));
+        }
+
+        [Fact]
+        public void ALookedAtStallListsItsGoodsAndItsOwnersLogPagesThroughTheRecord()
+        {
+            var stall = new Proto_SC_Street { Name = "杂货摊", Owner = "老板", Info = new Proto_commodityInfoArr { Id = "owner1" } };
+            stall.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
+            server.Stalls["owner1"] = stall;
+
+            Manager<StallManager>.Instance.lookStall("owner1", uid);
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<StallCheckPanel>()));
+            var check = UIManager.GetUIPanel<StallCheckPanel>();
+            Assert.True(RunUntil(() => check.eUIState == EUIState.IsReady && check.m_GRoll_itemList.Count == 1));
+            Assert.Equal("杂货摊", check.m_Txt_Name.text);
+
+            var logs = server.StallLogs[uid] = new System.Collections.Generic.List<Proto_LogInfo>();
+            for (int i = 1; i <= 7; i++)
+                logs.Add(new Proto_LogInfo { Id = i, ItemType = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水" + i }, Pric = i, PricType = 6, Flg = i % 2 });
+            Manager<StallManager>.Instance.SendStallMessage(uid, "摊位日志", "", 1);
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<TradeRecordPanel>()));
+            var record = UIManager.GetUIPanel<TradeRecordPanel>();
+            Assert.True(RunUntil(() => record.eUIState == EUIState.IsReady && record.m_Txt_ViewNum.text == "1/2"));
+            Assert.Equal("药水1", record.m_Com_TradeItem0.m_Txt_Name.text);
+            Assert.False(record.m_Com_TradeItem0.m_Btn_GetReward.gameObject.activeSelf);
+            Assert.True(record.m_Com_TradeItem1.m_Btn_GetReward.gameObject.activeSelf);
+
+            record.m_Btn_Next.onClick.Invoke();
+            Assert.True(RunUntil(() => record.m_Txt_ViewNum.text == "2/2"));
+            Assert.Equal("药水7", record.m_Com_TradeItem0.m_Txt_Name.text);
+            Assert.False(record.m_Com_TradeItem1.collector.gameObject.activeSelf);
+        }
+    }
+}
