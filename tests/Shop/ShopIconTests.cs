@@ -8,8 +8,10 @@ using Xunit;
 namespace Tests.Shop
 {
     /// <summary>
-    /// The store jobs whose rows draw item icons, which need the static picture table that
-    /// ExternalAbManager.Init loads from the downloaded animation data.
+    /// Store jobs that wait on shared parts: rows that draw item icons need the static picture
+    /// table that ExternalAbManager.Init loads from the downloaded animation data; the pay screen
+    /// opens only while it was never closed (RechargeManager tests eUIState != DESTROY, which is
+    /// Dispose), so it passes alone but not after a test that closed it.
     /// </summary>
     public partial class ShopTests
     {
@@ -97,6 +99,25 @@ namespace Tests.Shop
             Assert.True(RunUntil(() => record.m_Txt_ViewNum.text == "2/2"));
             Assert.Equal("药水7", record.m_Com_TradeItem0.m_Txt_Name.text);
             Assert.False(record.m_Com_TradeItem1.collector.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ARechargeGoesFromItsPayScreenToBillingAndIsRefusedAsUnpaid()
+        {
+            using var accounts = new AccountServiceStandIn(server.Port);
+            GameSetting.Instance.ServerUrl = accounts.Url;
+            Manager<NotifyManager>.Instance.Tips.Clear();
+
+            Manager<RechargeManager>.Instance.SendS2CGetPlats(uid, new RechargeTip { ID = 3, Uid = uid, Type = RechargeTipType.common, MoneyNum = 6, CommodityNum = 60 });
+            var panel = UIManager.GetUIPanel<RechargeTipPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_Drd_PayWay != null));
+            Assert.Equal(new[] { "支付宝", "微信" }, panel.m_Drd_PayWay.options.Select(o => o.text));
+
+            panel.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.Contains("订单未支付")));
+            var order = accounts.Received.Single(r => r.Key == "createPayOrder").Value;
+            Assert.Equal(uid + "-1", order["orderNo"]);
+            Assert.False(panel.m_Obj_PayCode.activeSelf);
         }
     }
 }

@@ -115,25 +115,6 @@ namespace Tests.Shop
         }
 
         [Fact]
-        public void ARechargeGoesFromItsPayScreenToBillingAndIsRefusedAsUnpaid()
-        {
-            using var accounts = new AccountServiceStandIn(server.Port);
-            GameSetting.Instance.ServerUrl = accounts.Url;
-            Manager<NotifyManager>.Instance.Tips.Clear();
-
-            Manager<RechargeManager>.Instance.SendS2CGetPlats(uid, new RechargeTip { ID = 3, Uid = uid, Type = RechargeTipType.common, MoneyNum = 6, CommodityNum = 60 });
-            var panel = UIManager.GetUIPanel<RechargeTipPanel>();
-            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
-            Assert.Equal(new[] { "支付宝", "微信" }, panel.m_Drd_PayWay.options.Select(o => o.text));
-
-            panel.m_Btn_Confirm.onClick.Invoke();
-            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.Contains("订单未支付")));
-            var order = accounts.Received.Single(r => r.Key == "createPayOrder").Value;
-            Assert.Equal(uid + "-1", order["orderNo"]);
-            Assert.False(panel.m_Obj_PayCode.activeSelf);
-        }
-
-        [Fact]
         public void AStoreRowShowsItsPriceAndSkipsAPetPriceOfAnotherKind()
         {
             var view = (GameObject)EngineHost.LoadAsset(Com_StoreItem.RESPATH, typeof(GameObject));
