@@ -16,7 +16,11 @@ public partial class GameManagerHotfix
     partial void startWorld()
     {
         GroupManager.Init();
-        // Resources still missing download in the game; the party and the family hear the server.
+        // The role, its items and pets, the party and the family hear the server from its first
+        // message on; resources still missing download in the game.
+        _ = Manager<RoleManager>.Instance;
+        _ = Manager<ItemManager>.Instance;
+        _ = Manager<PetManager>.Instance;
         _ = Manager<HotfixUpdateManager>.Instance;
         _ = Manager<TeamManager>.Instance;
         _ = Manager<FamilyManager>.Instance;

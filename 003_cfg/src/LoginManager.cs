@@ -30,6 +30,13 @@ public class LoginManager : Manager<LoginManager>
     {
         base.OnInit();
         OnEvent = MEvent<LOGIN_TYPE_EVENT, object>.Create();
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, OnSelectPlayerNoCallback);
+    }
+
+    /// <summary>The game server let the role in: the HUD around the map shows.</summary>
+    private void OnSelectPlayerNoCallback(byte[] data)
+    {
+        UIGroupLoader.ShowGroup("Main");
     }
 
     protected override void OnDisConnect()
@@ -207,7 +214,6 @@ public class LoginManager : Manager<LoginManager>
         Manager<NetManager>.Instance.IsClientLogin = true;
         stopwatch.Stop();
         OnEvent.Dispatch(LOGIN_TYPE_EVENT.CLOSE_LOGIN, null);
-        UIGroupLoader.ShowGroup("Main");
         EventCenter.Instance.EnrerGame.Dispatch(ENRER_GAME_TYPE.SWITCH_GAME);
     }
 
