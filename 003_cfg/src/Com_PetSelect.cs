@@ -181,7 +181,7 @@ public class Com_PetSelect : IUIGeneral
           }
       }
 
-      public void SetUseFlg(int index, bool used)
+      public void SetUseFlg(int index, bool used = true)
       {
           selectedPet = -1;
           OnChangeSelect?.Invoke(-1);
