@@ -81,7 +81,7 @@ public class CharacterEntity : EntityBase
     private CharacterUI mCharacterUI;
     private bool running;
     private MapManager.MapPoint m_currPos;
-    private MapManager.MapPoint m_targetMapPoint;
+    private MapPoint m_targetMapPoint;
     private Action<bool, EWalkError> m_reachCallBack;
     private int currCount = 0;
     private List<GeneralPointPathConfig> currConfig = null;
@@ -278,7 +278,7 @@ public class CharacterEntity : EntityBase
     /// path to the task manager. The fields written here are shared by the callbacks, so a new call
     /// before they finish redirects them.
     /// </summary>
-    public void GeneralPointMoveTo(MapManager.MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
+    public void GeneralPointMoveTo(MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
     {
         if (isFollowModel) return;
         m_currPos = new MapManager.MapPoint
@@ -676,7 +676,7 @@ public class CharacterEntity : EntityBase
         }
     }
 
-    public void ChangeAction(int action, Direction dir, int effect, int effectArg0, int effectArg1)
+    public void ChangeAction(int action, Direction dir, int effect, int effectArg0 = -1, int effectArg1 = -1)
     {
         // Vendors keep their pose and ignore every action change.
         if (data.IsVender()) return;

@@ -4,11 +4,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
+using Proto;
 
 public partial class GameServerStandIn
 {
-    /// <summary>The store's tabs, and the goods of each tab by its index.</summary>
-    public readonly List<Proto_ShopTabData> ShopTabs = new List<Proto_ShopTabData>();
+    /// <summary>The store's tabs (one, priced in crystal, to start with), and the goods of each tab by its index.</summary>
+    public readonly List<Proto_ShopTabData> ShopTabs = new List<Proto_ShopTabData> { new Proto_ShopTabData { Index = 1, Name = "商城", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL } };
     public readonly Dictionary<int, List<Proto_ShopItemData>> ShopGoods = new Dictionary<int, List<Proto_ShopItemData>>();
 
     /// <summary>The score store: its tabs and the goods of each tab by the tab's id.</summary>
@@ -24,6 +25,10 @@ public partial class GameServerStandIn
 
     const int StallLogPage = 6;
 
+    /// <summary>The pay platforms a recharge may use (code, shown name); orders are numbered from 1.</summary>
+    public readonly Dictionary<string, string> PayPlats = new Dictionary<string, string> { ["ALI_SCAN_PAY"] = "支付宝", ["WECHAT_SCAN_PAY"] = "微信" };
+    int m_LastOrder;
+
     void AnswerShop()
     {
         Answer(LSSPROTO.LSSPROTO_SHOP_FUNC, body => ShopReply(Proto_CS_Shop.Parser.ParseFrom(body)));
@@ -37,6 +42,21 @@ public partial class GameServerStandIn
                     : new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
         }, LSSPROTO.LSSPROTO_WINDOWS_FUNC);
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
+        // Recharge: the platforms of a recharge, and an order number for the web billing service to
+        // take; the payment itself is the billing service's (AccountServiceStandIn.Paid).
+        Answer(LSSPROTO.LSSPROTO_PAY_LUA, body =>
+        {
+            var ask = Proto_CS_PayLua.Parser.ParseFrom(body);
+            var reply = new Proto_SC_PayLua { Type = ask.Type, Id = ask.Id, KUid = ask.KUid };
+            if (ask.Type == "获取配置" || ask.Type == "自定配置") reply.CanPlats.Add(PayPlats);
+            if (ask.Type == "自定配置") reply.Min = 1;
+            if (ask.Type == "创建订单" || ask.Type == "自定订单")
+            {
+                reply.Type = "创建订单";
+                reply.Orderid = $"{ask.KUid}-{System.Threading.Interlocked.Increment(ref m_LastOrder)}";
+            }
+            return reply;
+        });
     }
 
     Proto_SC_Shop ShopReply(Proto_CS_Shop ask)

@@ -1,0 +1,80 @@
+// Stand-in for the game server (continued): what the login and social jobs ask of it.
+using System;
+using System.Collections.Generic;
+
+public partial class GameServerStandIn
+{
+    /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
+    public readonly List<string> Roles = new List<string>();
+
+    /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
+    public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
+
+    void AnswerLoginSocial()
+    {
+        // Entering with a role: it gets its map object index and the server time.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_ServerInfo { KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, Objindex = ObjIndexOf(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), Servertime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, LSSPROTO.LSSPROTO_SERVER_INFO_FUNC);
+        // Several roles on one client: the roles let in are the account's online roles.
+        Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
+        // A party: the first role creates it and leads it alone; leaving empties every slot.
+        Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        // Security lock: a role sets its code, then must give it again; a wrong one is refused.
+        Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
+    }
+
+    string Enter(string cdkey)
+    {
+        lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
+        return cdkey;
+    }
+
+    readonly Dictionary<string, int> m_Locks = new Dictionary<string, int>();
+
+    Proto_SC_Lock Lock(Proto_CS_Lock request)
+    {
+        lock (m_Locks)
+        {
+            m_Locks.TryGetValue(request.KUid, out int code);
+            bool set = m_Locks.ContainsKey(request.KUid);
+            switch (request.Type)
+            {
+                case "设置密码" when !set:
+                case "更改密码" when set && request.Code == code.ToString():
+                    m_Locks[request.KUid] = request.PassWd;
+                    return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
+                case "验证密码" when set && request.PassWd == code:
+                    return new Proto_SC_Lock { Type = "验证密码成功", Newflag = 2 };
+                default:
+                    return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
+            }
+        }
+    }
+
+    Proto_SC_Multi Multi()
+    {
+        var multi = new Proto_SC_Multi();
+        lock (Roles)
+            foreach (var uid in Roles)
+                multi.Players.Add(new Proto_PlayerInfo { Uid = uid, Online = 1 });
+        return multi;
+    }
+
+    Proto_SC_Team Team(string type)
+    {
+        var team = new Proto_SC_Team { Type = "队伍全部信息" };
+        string leader;
+        lock (Roles) leader = Roles.Count > 0 ? Roles[0] : "";
+        for (int i = 0; i < 5; i++)
+        {
+            var info = new Proto_TeamInfo { Index = i };
+            if (i == 0 && type == "创建队伍")
+            {
+                info.UseFlag = 1;
+                info.ObjIndex = ObjIndexOf(leader);
+                info.Player = new Proto_PlayerInfo { Uid = leader };
+            }
+            team.AllInfo.Add(info);
+        }
+        return team;
+    }
+}
