@@ -14,6 +14,7 @@ namespace Tests.Login
     {
         readonly GameServerStandIn server = new GameServerStandIn();
         readonly NetManager net = Manager<NetManager>.Instance;
+        readonly string main = PlayerDataHolder.MainPlayerUid;
 
         public SecurityTests()
         {
@@ -28,7 +29,7 @@ namespace Tests.Login
         public void Dispose()
         {
             UIManager.GetUIPanel<SecurityCodePanel>().Close();
-            PlayerDataHolder.MainPlayerUid = null;
+            PlayerDataHolder.MainPlayerUid = main;
             net.Close();
             server.Dispose();
         }

@@ -14,6 +14,7 @@ namespace Tests.Social
     {
         readonly GameServerStandIn server = new GameServerStandIn();
         readonly NetManager net = Manager<NetManager>.Instance;
+        readonly string main = PlayerDataHolder.MainPlayerUid, select = PlayerDataHolder.SelectPlayerUid;
 
         public MultiTests()
         {
@@ -27,7 +28,7 @@ namespace Tests.Social
         public void Dispose()
         {
             Manager<TeamManager>.Instance.MultiInfo = null;
-            PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = null;
+            (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid) = (main, select);
             net.Close();
             server.Dispose();
         }

@@ -80,6 +80,7 @@ namespace Tests.Social
         [Fact]
         public void AFamilyBattleOpensItsInfoWithThePlayersFamilyOnTheLeft()
         {
+            string main = PlayerDataHolder.MainPlayerUid;
             PlayerDataHolder.MainPlayerUid = "r1";
             PlayerDataHolder.GetPlayerFromUid("r1").familyName = "乙";
             Manager<FamilyManager>.Instance.ToString();
@@ -98,7 +99,7 @@ namespace Tests.Social
             server.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, battle);
             Assert.True(RunUntil(() => info.m_Txt_RightFamilyName.text == "丙"));
             info.Close();
-            PlayerDataHolder.MainPlayerUid = null;
+            PlayerDataHolder.MainPlayerUid = main;
         }
     }
 }
