@@ -504,7 +504,7 @@ public class PetRideUpgradePanel : UIPanel,  IUIGeneral
 
     /// <summary>
     /// Sums the speed bonus of every owned pet at its current level. For a team leader it also
-    /// shows RideSpeed minus that sum: for example, RideSpeed 30 and add 20 displays 10.
+    /// shows the player's walk speed minus that sum: for example, 30 and add 20 displays 10.
     /// </summary>
     private void RefreshSpeedAdd()
     {
@@ -521,7 +521,7 @@ public class PetRideUpgradePanel : UIPanel,  IUIGeneral
         if (Manager<TeamManager>.Instance.IsTeam(m_Uid) && Manager<TeamManager>.Instance.IsLeader(m_Uid))
         {
             var p = PlayerDataHolder.GetPlayerFromUid(m_Uid);
-            t = $",队员移速{p.RideSpeed - add}%";
+            t = $",队员移速{p.walkSpeed - add}%";
         }
         m_Txt_NowAdd.text = $"当前累计移速+{add}%" + t;
     }
