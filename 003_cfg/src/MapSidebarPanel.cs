@@ -378,8 +378,8 @@ public class MapSidebarPanel : UIPanel, IUIGeneral
         // changes them only when the section changes.
         setGameTimeSection(GameInnerTime.GetGameTimeSection());
         // Runs the minimap UPDATE path by hand so the map name shows without waiting for an event;
-        // the cast in OnEvent needs currentFloor to be an int.
-        OnEvent(MINI_MAP_TYPE_EVENT.UPDATE, MonoSingleton<MapManager>.instance.currentFloor);
+        // the floor is boxed as the int that OnEvent unboxes.
+        OnEvent(MINI_MAP_TYPE_EVENT.UPDATE, (int)MonoSingleton<MapManager>.instance.currentFloor);
         OnEvent(MINI_MAP_TYPE_EVENT.MAP_CHANGE, null);
         m_Shuang11CloseTime = Manager<ConfigManager>.Instance.GetTbCommonConfig().Shuang11EndTime;
         OnRefreshGiftBagShow();

@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Hud
+{
+    /// <summary>
+    /// The HP/MP pool: its recovery records as the server keeps them, shown in HpMpNoticePanel.
+    /// </summary>
+    [Collection("Engine")]
+    public class HpMpTests : IDisposable
+    {
+        readonly GameServerStandIn server = new GameServerStandIn();
+        readonly NetManager net = Manager<NetManager>.Instance;
+
+        public HpMpTests()
+        {
+            HotfixEntry.InitUI();
+            Manager<RoleManager>.Instance.ToString();
+            Assert.True(net.Connect("127.0.0.1", server.Port));
+            Assert.True(RunUntil(() => server.ClientCount == 1));
+        }
+
+        public void Dispose()
+        {
+            net.Close();
+            server.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void ThePoolRecordsOpenNewestFirst()
+        {
+            server.HpFp.Logs.Add(new Proto_HpFpLog { Time = 1700000000, Hp = 100, CurHp = 900, Fp = 20, CurFp = 300 });
+            server.HpFp.Logs.Add(new Proto_HpFpLog { Time = 1700000600, Hp = 50, CurHp = 950, Fp = 0, CurFp = 300 });
+            Manager<RoleManager>.Instance.SendHpFp("血魔池记录", "role1");
+            var panel = UIManager.GetUIPanel<HpMpNoticePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+
+            var rows = panel.m_URollv_Log.content;
+            Assert.Equal(2, rows.childCount);
+            var first = new Com_HpMpLog();
+            first.InitGeneralObjects(rows.GetChild(0).gameObject);
+            Assert.Equal("50/950", first.m_Txt_HP.text);
+            Assert.Equal("战后恢复", first.m_Txt_Detail.text);
+            panel.m_Btn_Close.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<HpMpNoticePanel>());
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using Bian;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Hud
+{
+    /// <summary>
+    /// The HUD ("Main" group) as the game shows it on entering: its panels open on their views and
+    /// follow what the server sends.
+    /// </summary>
+    [Collection("Engine")]
+    public class HudMainTests : IDisposable
+    {
+        readonly GameServerStandIn server = new GameServerStandIn();
+        readonly NetManager net = Manager<NetManager>.Instance;
+        const string Uid = "player1";
+
+        public HudMainTests()
+        {
+            HotfixEntry.InitUI();
+            PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = Uid;
+            Manager<RoleManager>.Instance.ToString();
+            Manager<RedDotManager>.Instance.ToString();
+            Assert.True(net.Connect("127.0.0.1", server.Port));
+            Assert.True(RunUntil(() => server.ClientCount == 1));
+        }
+
+        public void Dispose()
+        {
+            UIGroupLoader.HideGroup("Main");
+            net.Close();
+            server.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void TheHudOpensOnEnteringAndShowsTheServersBuffsAndRedPoints()
+        {
+            UIGroupLoader.ShowGroup("Main");
+            var player = UIManager.GetUIPanel<PlayerSidebarPanel>();
+            var map = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady && map.eUIState == EUIState.IsReady
+                && UIManager.GetUIPanel<MissionSidebarPanel>().eUIState == EUIState.IsReady
+                && UIManager.GetUIPanel<MiddleBtnsPanel>().eUIState == EUIState.IsReady));
+
+            var buffs = new Proto_SC_PlayerBuff { Type = "玩家BUFF数据", KUid = Uid };
+            buffs.Info.Add(new Proto_BuffInfo { Id = 5, Icon = 12, Time = 3600, Str2 = "血池" });
+            buffs.Info.Add(new Proto_BuffInfo { Id = 7, Icon = 13, Time = -1, Str2 = "经验加成" });
+            server.Push(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, buffs);
+            Assert.True(RunUntil(() => player.m_URollv_Buffs.content.childCount == 2));
+
+            player.m_URollv_Buffs.GetComponent<CustomButton>().onClick.Invoke();
+            var list = UIManager.GetUIPanel<PlayerBuffPanel>();
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            Assert.Equal(2, list.m_URollv_Buffs.content.childCount);
+            Assert.False(list.m_Txt_Empty.gameObject.activeSelf);
+            list.m_Btn_Close.onClick.Invoke();
+
+            var dot = player.m_Com_PlayerHead.collector.transform.Find("dot").gameObject;
+            dot.SetActive(false);
+            server.Push(LSSPROTO.LSSPROTO_RED_POINT_FUNC, new Proto_SC_RedPoint { Type = PROTO_REDPOINT_TYPE.PROTO_REDPOINT_TYPE_PLAYER, Status = true, KUid = Uid });
+            Assert.True(RunUntil(() => dot.activeSelf));
+
+            map.m_Btn_Top.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<LeaderboardPanel>()));
+        }
+
+        [Fact]
+        public void TheBuffListPutsTheAskedBuffFirstAndSaysWhenThereIsNone()
+        {
+            var list = UIManager.GetUIPanel<PlayerBuffPanel>();
+            list.Open();
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            Assert.True(list.m_Txt_Empty.gameObject.activeSelf);
+            list.Close();
+
+            var buffs = new Proto_SC_PlayerBuff { Type = "玩家BUFF数据", KUid = Uid };
+            buffs.Info.Add(new Proto_BuffInfo { Id = 7, Icon = 13, Time = -1, Str2 = "经验加成" });
+            buffs.Info.Add(new Proto_BuffInfo { Id = 5, Icon = 12, Time = 3600, Str2 = "血池" });
+            server.Push(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, buffs);
+            Assert.True(RunUntil(() => Manager<RoleManager>.Instance.m_buffInfo.ContainsKey(Uid)));
+            list.Open(5);
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            var first = new Com_Buff();
+            first.InitGeneralObjects(list.m_URollv_Buffs.content.GetChild(0).gameObject);
+            Assert.Equal("血池 01:00", first.m_Txt_Value.text);
+            list.Close();
+        }
+    }
+}
