@@ -1,0 +1,213 @@
+using System;
+using System.Linq;
+using Hotfix.Core;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Pet
+{
+    /// <summary>
+    /// The pet jobs as the program joins them: PetManager registered with NetManager, the game server
+    /// stand-in on this machine pushing pets and answering pet requests, the pet screens on their views.
+    /// </summary>
+    [Collection("Engine")]
+    public class PetTests : IDisposable
+    {
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly NetManager net = Manager<NetManager>.Instance;
+        readonly string uid = "pet" + Guid.NewGuid().ToString("N");
+
+        public PetTests()
+        {
+            EngineHost.Reset();
+            HotfixEntry.InitUI();
+            game.Player.Uid = uid;
+            PlayerDataHolder.SelectPlayerUid = uid;
+            Assert.NotNull(Manager<PetManager>.Instance);
+            Assert.True(net.Connect("127.0.0.1", game.Port));
+            Assert.True(RunUntil(() => game.ClientCount == 1));
+        }
+
+        public void Dispose()
+        {
+            net.Close();
+            game.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        PetData Pet(int slot) => PlayerDataHolder.GetPetDatasFromUid(uid)[slot];
+
+        void SendPet(int slot, int id, string name, int points = 0)
+        {
+            game.Pets.SendPet(new Proto_PetInfo { Index = slot, Id = id, Name = name, Level = 10 + slot, Pointvalue = points, BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 } });
+            Assert.True(RunUntil(() => Pet(slot).useFlag == 1 && Pet(slot).data.Name == name));
+        }
+
+        [Fact]
+        public void APetTheServerSendsFillsItsSlotAndAnUpdateOutsideTheFiveSlotsIsDropped()
+        {
+            SendPet(2, 1, "乌力");
+            Assert.Equal(1, Pet(2).data.Id);
+            Assert.Equal(12, Pet(2).data.Level);
+            Assert.Equal(0, Pet(0).useFlag);
+
+            var stray = new Proto_PetInfo { Name = "越界" };
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, new Proto_SC_UpdatePet { KUid = uid, Index = 5, Useflg = true, Pets = { new Proto_PetData { Type = PROTO_PET_TYPE.PROTO_PET_TYPE_NAME, Pet = stray } } });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, new Proto_SC_UpdatePet { KUid = uid, Index = 2, Useflg = false });
+            Assert.True(RunUntil(() => Pet(2).useFlag == 0));
+            Assert.Equal(5, PlayerDataHolder.GetPetDatasFromUid(uid).Count);
+            Assert.DoesNotContain(PlayerDataHolder.GetPetDatasFromUid(uid), p => p.data.Name == "越界");
+        }
+
+        [Fact]
+        public void TheServersPetPickerOffersItsPetsAndSendsBackTheOneChosen()
+        {
+            SendPet(0, 1, "乌力");
+            SendPet(1, 2, "猛犸");
+            game.Push(LSSPROTO.LSSPROTO_SELECT_PET_WINDOWS_FUNC, new Proto_SC_PetSelectWindows { KUid = uid, Type = "献祭", List = { 1 } });
+            var picker = UIManager.GetUIPanel<PetSelectPanel>();
+            Assert.True(RunUntil(() => picker.eUIState == EUIState.IsReady));
+            Assert.Equal("猛犸", picker.m_PetTogs[0].m_Txt_Name.text);
+            Assert.False(picker.m_PetTogs[1].collector.gameObject.activeSelf);
+
+            // Nothing chosen: nothing is sent and the picker stays.
+            picker.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(UIManager.IsPanleOpen<PetSelectPanel>());
+
+            picker.m_PetTogs[0].Toggle.isOn = true;
+            picker.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_SELECT_PET_WINDOWS_FUNC)));
+            var sent = Proto_CS_PetSelectWindows.Parser.ParseFrom(game.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SELECT_PET_WINDOWS_FUNC).Value);
+            Assert.Equal("献祭", sent.Type);
+            Assert.Equal(1, sent.PetIndex);
+            Assert.Equal(uid, sent.KUid);
+            Assert.False(UIManager.IsPanleOpen<PetSelectPanel>());
+        }
+
+        [Fact]
+        public void APetThatDoesNotMeetThePickersRuleCannotBeChosen()
+        {
+            SendPet(0, 1, "乌力");
+            int chosen = -1;
+            var picker = UIManager.GetUIPanel<PetSelectPanel>();
+            picker.Open(new PetSelectStruct { uid = uid, callback = i => chosen = i, type = EPetSelectType.NORMAL, needpetid = 3 });
+            Assert.True(RunUntil(() => picker.eUIState == EUIState.IsReady));
+            Assert.False(picker.m_PetTogs[0].Toggle.interactable);
+            picker.m_PetTogs[0].Toggle.isOn = true;
+            picker.m_Btn_Confirm.onClick.Invoke();
+            Assert.Equal(-1, chosen);
+            Assert.True(UIManager.IsPanleOpen<PetSelectPanel>());
+            picker.Close();
+        }
+
+        [Fact]
+        public void BpPointsGivenOnTheBpScreenAreSpentByTheServerAndShownBack()
+        {
+            SendPet(0, 1, "乌力", points: 3);
+            var bp = UIManager.GetUIPanel<PetBpPanel>();
+            bp.Open(new PetBpData { uid = uid, index = 0 });
+            Assert.True(RunUntil(() => bp.eUIState == EUIState.IsReady));
+            Assert.Equal("3", bp.m_Txt_Point.text);
+
+            for (int i = 0; i < 4; i++)
+                bp.m_Btn_Adds[1].onClick.Invoke();
+            Assert.Equal("0", bp.m_Txt_Point.text);
+            bp.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(0).data.BpAtk == 3));
+            Assert.Equal(0, Pet(0).data.Pointvalue);
+            Assert.True(RunUntil(() => bp.m_Txt_Values[1].text == "3"));
+
+            bp.m_Btn_Reset.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(0).data.Pointvalue == 3));
+            Assert.Equal(0, Pet(0).data.BpAtk);
+            bp.Close();
+        }
+
+        [Fact]
+        public void PointsBeyondWhatThePetHasAreRefusedByTheServer()
+        {
+            SendPet(0, 1, "乌力", points: 2);
+            int answers = 0;
+            MEventHandle handle = Manager<PetManager>.Instance.OnEvent.Add((type, obj) => { if (type == PET_TYPE_EVENT.BP_ADD) answers++; });
+            try
+            {
+                Manager<PetManager>.Instance.SendResetPoint(uid, "加点", 0, 2, 1);
+                Assert.True(RunUntil(() => answers == 1));
+                Assert.Equal(2, Pet(0).data.Pointvalue);
+                Assert.Equal(0, Pet(0).data.BpVital);
+            }
+            finally
+            {
+                Manager<PetManager>.Instance.OnEvent.Remove(handle);
+            }
+        }
+
+        [Fact]
+        public void BondGroupsComeFromTheBondTableAndTheBondScreenLightsThePetsLevels()
+        {
+            var bonds = Manager<PetManager>.Instance.AllBondDic;
+            Assert.Equal(new[] { 1, 2 }, bonds[1].SubData.Keys.OrderBy(k => k));
+            Assert.Equal(5, bonds[1].SubData[1].NeedPoint);
+            Assert.Equal(new[] { 3 }, bonds[2].SubData[1].PetList);
+
+            SendPet(0, 2, "猛犸");
+            SendPet(1, 4, "无羁绊");
+            var panel = UIManager.GetUIPanel<PetBondPanel>();
+            panel.Open(uid);
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.True(panel.m_Heads[0].collector.gameObject.activeSelf);
+            Assert.Equal("猛犸", panel.m_Heads[0].m_Txt_Name.text);
+            Assert.False(panel.m_Heads[1].collector.gameObject.activeSelf);
+            Assert.Equal("已激活", panel.m_Levels[0].m_Txt_State.text);
+            Assert.Equal("未激活", panel.m_Levels[1].m_Txt_State.text);
+            Assert.False(panel.m_Levels[2].collector.gameObject.activeSelf);
+            panel.Close();
+        }
+
+        [Fact]
+        public void TheBookKeepsTheFullUnlockListAndMergesLaterOnesButNotBeforeIt()
+        {
+            var book = Manager<PetManager>.Instance;
+            game.Push(LSSPROTO.LSSPROTO_PETBOOK_FUNC, new Proto_SC_PetBook { KUid = uid, Type = "发送宠物图鉴增量", Data2 = { { 1, 1 } } });
+            game.Push(LSSPROTO.LSSPROTO_PETBOOK_FUNC, new Proto_SC_PetBook { KUid = uid, Type = "发送宠物图鉴全量", Data2 = { { 2, 1 } } });
+            game.Push(LSSPROTO.LSSPROTO_PETBOOK_FUNC, new Proto_SC_PetBook { KUid = uid, Type = "发送宠物图鉴增量", Data2 = { { 3, 1 } } });
+            Assert.True(RunUntil(() => book.GetPetBoodUnlockData(uid).ContainsKey(3)));
+            Assert.Equal(new[] { 2, 3 }, book.GetPetBoodUnlockData(uid).Keys.OrderBy(k => k));
+        }
+
+        [Fact]
+        public void ThePrayAnswerOpensThePrayScreen()
+        {
+            game.Push(LSSPROTO.LSSPROTO_PRAY_FUNC, new Proto_SC_Pray());
+            var pray = UIManager.GetUIPanel<PrayPanel>();
+            Assert.True(RunUntil(() => pray.eUIState == EUIState.IsReady));
+            pray.m_Btn_Close.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<PrayPanel>());
+        }
+
+        [Fact]
+        public void APetsTemplateShowsTheTablesValuesAndAnUnknownPetOpensNothing()
+        {
+            int closed = 0;
+            Manager<PetManager>.Instance.ShowPetTemplate(99);
+            Assert.False(UIManager.IsPanleOpen<PetInfoTemplatePanel>());
+            Manager<PetManager>.Instance.ShowPetTemplate(3, () => closed++);
+            var panel = UIManager.GetUIPanel<PetInfoTemplatePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("火龙", panel.m_Txt_Name.text);
+            Assert.Equal("24", panel.m_Txt_Str.text);
+            panel.m_Btn_Close.onClick.Invoke();
+            Assert.Equal(1, closed);
+        }
+    }
+}
