@@ -19,6 +19,8 @@ public class Com_Item : IUIGeneral {
     public Proto_MessageBox m_messageInfo;
     private System.Action<Proto_MessageBox, int> m_messageCallback;
     public int m_Index;
+    /// <summary>Whether the count SetDataWithColor last showed reached the need.</summary>
+    public bool m_Enough;
     private Image m_Bg;
 
     private bool lockflag = false;
@@ -439,6 +441,7 @@ public class Com_Item : IUIGeneral {
             SetQualityBg(cfg.Quality);
             m_Obj_Num.SetActive(true);
             bool isEnough = num >= maxNum;
+            m_Enough = isEnough;
             // The "have/need" text is colored by rich-text tags. Green means num reaches maxNum,
             // for example 3/3. Red means it does not, for example 2/3.
             m_Txt_Num.text = isEnough ? string.Format("<color={0}>{1}/{2}</color>", green, num, maxNum) : string.Format("<color={0}>{1}/{2}</color>", red, num, maxNum);

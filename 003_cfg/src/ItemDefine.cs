@@ -21,6 +21,7 @@ public enum ITEM_INFO_CLICK_TYPE
     CHOSE_PET_USE = 14,
     WAY_FINDING = 15,
     BATCH_USE = 16,
+    PET_EQUIP_ACTION = 17,
 }
 
 public enum ITEM_INFO_PANEL_TYPE
@@ -31,6 +32,7 @@ public enum ITEM_INFO_PANEL_TYPE
     WAREHOUSE_TAKEOUT = 3,
     BATTLE = 4,
     OTHER_EQUIP_REMOVE = 5,
+    PET_EQUIP_BACKPACK = 6,
 }
 
 /// <summary>
