@@ -433,6 +433,9 @@ public class Com_Item : IUIGeneral {
     }
 
 
+    /// <summary>Whether the count that SetDataWithColor showed reached the count needed.</summary>
+    public bool m_Enough;
+
     public void SetDataWithColor(int id, int num, int maxNum = 1, string red = "#f7534b", string green = "#04ed1a", bool showName = false) {
         cfg.Item.ItemConfig cfg = Manager<ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(id);
         if (cfg != null) {
