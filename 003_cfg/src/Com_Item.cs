@@ -19,8 +19,6 @@ public class Com_Item : IUIGeneral {
     public Proto_MessageBox m_messageInfo;
     private System.Action<Proto_MessageBox, int> m_messageCallback;
     public int m_Index;
-    /// <summary>Whether the count SetDataWithColor last showed reached the need.</summary>
-    public bool m_Enough;
     private Image m_Bg;
 
     private bool lockflag = false;
