@@ -266,7 +266,7 @@ public class CharacterEntity : EntityBase
         return walkSys.MoveTo(targetLoc, reachCallBack);
     }
 
-    public int MoveTo(MapManager.MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
+    public int MoveTo(MapPoint targetMapPoint, Action<bool, EWalkError> reachCallBack = null)
     {
         if (isFollowModel) return 0;
         return walkSys.MoveTo(targetMapPoint, reachCallBack);
