@@ -35,7 +35,9 @@ namespace Tests.Mapent
             body.transform.SetParent(go.transform, false);
             var entity = go.AddComponent<CharacterEntity>();
             typeof(CharacterEntity).GetField("characterObj", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(entity, body);
+            typeof(CharacterEntity).GetField("VariantEffects", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(entity, new EffectEntity[0]);
             entity.Init();
+            entity.OnSpawned();
             entity.SetLocation(at);
             return entity;
         }
