@@ -19,6 +19,7 @@ namespace Tests.Activity
         public ActivityJobTests()
         {
             HotfixEntry.InitUI();
+            PlayerDataHolder.SelectPlayerUid = Uid;
             Assert.True(net.Connect("127.0.0.1", game.Port));
         }
 

@@ -20,6 +20,7 @@ namespace Tests.Activity
         public ActivityPageTests()
         {
             HotfixEntry.InitUI();
+            PlayerDataHolder.SelectPlayerUid = Uid;
             Assert.True(net.Connect("127.0.0.1", game.Port));
         }
 
