@@ -23,6 +23,8 @@ namespace Tests.Login
         {
             EngineHost.Reset();
             EngineHost.DataFolder = Directory.CreateTempSubdirectory("gamedata").FullName;
+            // A manager left by an earlier start looked at another data folder.
+            Manager<HotfixUpdateManager>.Instance.DestroySingleton();
             typeof(LocalFileStructure).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             AppManager.IsWinMultiRunExemptedCheck = true;
             GameSetting.Instance.CDNUrl = cdn.Url;
