@@ -16,8 +16,9 @@ public partial class GameManagerHotfix
     partial void startWorld()
     {
         GroupManager.Init();
-        // The role, its items and pets, the party and the family hear the server from its first
+        // The map's objects, the role, its items and pets, the party and the family hear the server from its first
         // message on; resources still missing download in the game.
+        _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;
         _ = Manager<PetManager>.Instance;
