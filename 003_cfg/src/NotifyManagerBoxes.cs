@@ -12,7 +12,11 @@ public partial class NotifyManager
     private void OnMessageBoxCallback(byte[] data)
     {
         var msg = NetManager.ReadMsg<Proto_SC_MessageBox>(data);
-        UIManager.GetUIPanel<MessageBoxPanel>().Open(msg, MessageNotify.Server);
+        // An open box takes the new message in place (or closes on Rfclose).
+        if (UIManager.IsPanleOpen<MessageBoxPanel>())
+            OnEvent.Dispatch(NOTIFY_TYPE_EVENT.NEW_MESSAGE, msg);
+        else
+            UIManager.GetUIPanel<MessageBoxPanel>().Open(msg, MessageNotify.Server);
     }
 
     /// <summary>

@@ -56,6 +56,18 @@ namespace Tests.Hud
         }
 
         [Fact]
+        public void ALaterServerBoxReplacesTheOpenOneOrClosesIt()
+        {
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            server.Push(LSSPROTO.LSSPROTO_MESSAGEBOX_FUNC, new Proto_SC_MessageBox { Type = "组队", Msg = "等待队长", KUid = "role1" });
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            server.Push(LSSPROTO.LSSPROTO_MESSAGEBOX_FUNC, new Proto_SC_MessageBox { Type = "组队", Msg = "队长已同意", KUid = "role1" });
+            Assert.True(RunUntil(() => box.m_Txt_ContentClient.text == "队长已同意"));
+            server.Push(LSSPROTO.LSSPROTO_MESSAGEBOX_FUNC, new Proto_SC_MessageBox { Type = "组队", Rfclose = true });
+            Assert.True(RunUntil(() => !UIManager.IsPanleOpen<MessageBoxPanel>()));
+        }
+
+        [Fact]
         public void AServerBoxWithoutATypeIsNotAnsweredAndStaysOpen()
         {
             var box = UIManager.GetUIPanel<MessageBoxPanel>();
