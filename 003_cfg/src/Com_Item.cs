@@ -19,8 +19,6 @@ public class Com_Item : IUIGeneral {
     public Proto_MessageBox m_messageInfo;
     private System.Action<Proto_MessageBox, int> m_messageCallback;
     public int m_Index;
-    /// <summary>Whether the count SetDataWithColor last showed reached the need.</summary>
-    public bool m_Enough;
     private Image m_Bg;
 
     private bool lockflag = false;
@@ -432,6 +430,9 @@ public class Com_Item : IUIGeneral {
         }
     }
 
+
+    /// <summary>Whether the count that SetDataWithColor showed reached the count needed.</summary>
+    public bool m_Enough;
 
     public void SetDataWithColor(int id, int num, int maxNum = 1, string red = "#f7534b", string green = "#04ed1a", bool showName = false) {
         cfg.Item.ItemConfig cfg = Manager<ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(id);
