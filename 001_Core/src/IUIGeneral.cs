@@ -81,7 +81,9 @@ public enum EUIState
     idle = Init, PreOpen = Init,
     Opening = Loading, Showing = Loading,
     Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,
-    Close = Dispose, DESTROY = Dispose, Recycled = Dispose,
+    Close = Dispose, Recycled = Dispose,
+    // RechargeManager opens its tip panel while it is not DESTROY and closes it while it is: the shown state.
+    DESTROY = IsReady,
     Closing = 5,
 }
 public interface IUIGeneral

@@ -183,13 +183,17 @@ public class NetManager : Manager<NetManager>
             }
             if (!m_Handlers.TryGetValue(item.Key, out var handler)) continue;
             MsgType = item.Key;
-            try
+            // Each manager's handler of the id runs, even when another one fails.
+            foreach (Action<byte[]> each in handler.GetInvocationList())
             {
-                handler(item.Value);
-            }
-            catch (Exception e)
-            {
-                Debug.LogError($"NetManager: handler of {item.Key} failed: {e}");
+                try
+                {
+                    each(item.Value);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError($"NetManager: handler of {item.Key} failed: {e}");
+                }
             }
         }
         if (m_Lost && m_Client != null)

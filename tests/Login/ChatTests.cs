@@ -21,6 +21,8 @@ namespace Tests.Login
         {
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));
+            // The chat processer creates the chat at the start; an earlier test may have ended it.
+            _ = Manager<ChatManager>.Instance;
         }
 
         public void Dispose()
