@@ -1,3 +1,6 @@
+using PathologicalGames;
+using UnityEngine;
+
 /// <summary>
 /// GameManagerHotfix's game world: the processers of the map's entities and of the battles, the
 /// party's follow chain, and the managers that hear the game server from its first message on.
@@ -16,6 +19,9 @@ public partial class GameManagerHotfix
     partial void startWorld()
     {
         GroupManager.Init();
+        // The figures' animation and picture data, then the pool that the map's and the battles' figures spawn from.
+        ExternalAbManager.Init();
+        createEntityPool();
         // The map's objects, the role, its items and pets, the party and the family hear the server from its first
         // message on; resources still missing download in the game.
         _ = Manager<EntityManager>.Instance;
@@ -25,6 +31,25 @@ public partial class GameManagerHotfix
         _ = Manager<HotfixUpdateManager>.Instance;
         _ = Manager<TeamManager>.Instance;
         _ = Manager<FamilyManager>.Instance;
+    }
+
+    /// <summary>
+    /// The "Entity" pool of EntityFactory: its prefabs (view files) under it, the spawned figures under Game and
+    /// Battle.
+    /// </summary>
+    private static void createEntityPool()
+    {
+        var pool = new GameObject("Entity");
+        DontDestroyOnLoad(pool);
+        new GameObject("Game").transform.SetParent(pool.transform, false);
+        new GameObject("Battle").transform.SetParent(pool.transform, false);
+        foreach (string prefabName in new[] { EntityFactory.CHARACTER_ENTITY, EntityFactory.NPC_ENTITY, EntityFactory.ITEM_ENTITY,
+            EntityFactory.VENDER_ENTITY, EntityFactory.SIMPLE_ENTITY, EntityFactory.WARP_ENTITY, EntityFactory.BATTLE_ENTITY })
+        {
+            var asset = ResourceManager.Instance.LoadAsset("assets/res/prefabs/entity/" + prefabName.ToLower() + ".prefab", typeof(GameObject));
+            Instantiate(asset, pool.transform).name = prefabName;
+        }
+        pool.AddComponent<SpawnPool>();
     }
 
     partial void stopWorld()

@@ -1,0 +1,72 @@
+using System;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Mapent
+{
+    /// <summary>
+    /// The map's figures after a role enters the game through the game server stand-in: they spawn from the "Entity"
+    /// pool that the world start makes.
+    /// </summary>
+    [Collection("Engine")]
+    public class EnterTests : IDisposable
+    {
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly AccountServiceStandIn accounts;
+
+        public EnterTests()
+        {
+            accounts = new AccountServiceStandIn(game.Port);
+            accounts.AddAccount("13800000000", "secret");
+            GameSetting.Instance.ServerUrl = accounts.Url;
+            HotfixEntry.InitUI();
+        }
+
+        public void Dispose()
+        {
+            Manager<NetManager>.Instance.Close();
+            accounts.Dispose();
+            game.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done)
+        {
+            var end = DateTime.UtcNow.AddSeconds(5);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void AnItemTheServerPutsOnTheMapSpawnsFromTheEntityPool()
+        {
+            _ = GameManagerHotfix.instance;
+            var login = UIManager.GetUIPanel<LoginPanel>();
+            login.Open();
+            Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
+            login.m_Com_Login.m_ITxt_Account.text = "13800000000";
+            login.m_Com_Login.m_ITxt_Password.text = "secret";
+            login.m_Com_Login.m_Btn_Login.onClick.Invoke();
+            var select = UIManager.GetUIPanel<SelectServerPanel>();
+            Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
+            select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
+
+            var update = new Proto_SC_UpdateObj();
+            update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_ITEM, Item = new Proto_Obj_Item { Index = 4321, X = 12, Y = 7, Name = "stone", Pile = 1 } });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
+
+            Assert.True(RunUntil(() => EntityContainer.entities.ContainsKey(4321)));
+            var item = Assert.IsType<ItemEntity>(EntityContainer.entities[4321]);
+            Assert.Equal(new Vector2Int(12, 7), item.location);
+            Assert.Equal("Game", item.transform.parent.name);
+            Assert.True(PoolManager.Pools["Entity"].IsSpawned(item.transform));
+            EntityContainer.Remove(4321);
+            login.Close();
+        }
+    }
+}
