@@ -78,6 +78,8 @@ namespace Tests.Shop
             stall.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
             server.Stalls["owner1"] = stall;
 
+            // Stalls are looked at from the stall town (floor 1000).
+            PlayerDataHolder.GetPlayerFromUid(uid).floor = 1000;
             Manager<StallManager>.Instance.lookStall("owner1", uid);
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<StallCheckPanel>()));
             var check = UIManager.GetUIPanel<StallCheckPanel>();
