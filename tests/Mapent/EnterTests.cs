@@ -55,6 +55,9 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
+            // The entering role gets its figure from the pool, under Entity/Game.
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            Assert.Equal("Game", Manager<PlayerManager>.Instance.playerEntity.transform.parent.name);
 
             var update = new Proto_SC_UpdateObj();
             update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_ITEM, Item = new Proto_Obj_Item { Index = 4321, X = 12, Y = 7, Name = "stone", Pile = 1 } });

@@ -37,8 +37,8 @@ namespace UnityEngine
         int[] tris = new int[0];
         public Mesh() { }
 
-        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
-        public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
+        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value?.Clone() ?? new Vector3[0]; }
+        public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value?.Clone() ?? new int[0]; }
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector4[] tangents { get; set; } = new Vector4[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
