@@ -31,6 +31,21 @@ public partial class GameManagerHotfix
         _ = Manager<HotfixUpdateManager>.Instance;
         _ = Manager<TeamManager>.Instance;
         _ = Manager<FamilyManager>.Instance;
+        SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
+    }
+
+    /// <summary>
+    /// The screen transition of entering or leaving a battle: its panel opens with the first one and stays open (it
+    /// keeps its transition effects); its cover shows with each front effect and hides with the back one.
+    /// </summary>
+    private static void followScreenEffect(SCREEN_EFFECT_TYPE type)
+    {
+        bool front = type == SCREEN_EFFECT_TYPE.BATTLE_ENTER_FRONT || type == SCREEN_EFFECT_TYPE.BATTLE_OUT_FRONT;
+        var panel = UIManager.GetUIPanel<ScreenTransitionPanel>();
+        if (front && !panel.alived)
+            panel.Open();
+        else
+            SingletonExt<EventCenter>.Instance.ScreenTransiton.Dispatch(front ? SCREEN_TYPE.SHOW : SCREEN_TYPE.HIDE);
     }
 
     /// <summary>

@@ -211,9 +211,9 @@ public partial class MapManager : MonoSingleton<MapManager>
     public void LoadFloor(int floor, int mapId = 0)
     {
         MapLoading = true;
+        currentMapID = mapId;
         EventCenter.Instance.BeginLoadMap.Dispatch(floor);
         currentFloor = (ushort)floor;
-        currentMapID = mapId;
         currentFloorName = ConfigManager.Instance.GetTbMapNameConfig()?.DataMap.TryGetValue(floor, out var name) == true ? name.MapName : "";
         currentMapData = new MapData();
         currentMapData.LoadFromFile(false, GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, floor), 0, 0, floor);
