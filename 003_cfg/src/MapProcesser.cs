@@ -2,7 +2,8 @@ using Hotfix.Core;
 
 /// <summary>
 /// The current map: its client and server ids, and whether the last warp to it has finished (a
-/// floor that begins loading is a warp under way until it has loaded).
+/// floor that begins loading is a warp under way until it has loaded). The server warps the player
+/// by changing his floor: the map then loads it.
 /// </summary>
 public class MapProcesser : ProcesserBase
 {
@@ -25,11 +26,21 @@ public class MapProcesser : ProcesserBase
             CurServerMapId = MapManager.instance.currentMapID;
         });
         endLoadHandle = EventCenter.Instance.EndLoadMap.AddFirst(_ => warpCompleted = true);
+        PlayerDataHolder.OnPlayerDataChanged += onPlayerDataChanged;
+    }
+
+    private void onPlayerDataChanged(string uid)
+    {
+        if (uid == PlayerDataHolder.MainPlayerUid && Manager<PlayerManager>.Instance.playerEntity != null)
+        {
+            MapManager.instance.InitPlayerReference();
+        }
     }
 
     public override void OnDestroy()
     {
         EventCenter.Instance.BeginLoadMap.Remove(beginLoadHandle);
         EventCenter.Instance.EndLoadMap.Remove(endLoadHandle);
+        PlayerDataHolder.OnPlayerDataChanged -= onPlayerDataChanged;
     }
 }

@@ -41,8 +41,8 @@ namespace Tests.Mapent
             return done();
         }
 
-        [Fact]
-        public void AnItemTheServerPutsOnTheMapSpawnsFromTheEntityPool()
+        // Logs in and enters with the account's role; the login screen is handed back.
+        LoginPanel enter()
         {
             _ = GameManagerHotfix.instance;
             var login = UIManager.GetUIPanel<LoginPanel>();
@@ -55,8 +55,15 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
-            // The entering role gets its figure from the pool, under Entity/Game.
             Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            return login;
+        }
+
+        [Fact]
+        public void AnItemTheServerPutsOnTheMapSpawnsFromTheEntityPool()
+        {
+            var login = enter();
+            // The entering role gets its figure from the pool, under Entity/Game.
             Assert.Equal("Game", Manager<PlayerManager>.Instance.playerEntity.transform.parent.name);
 
             var update = new Proto_SC_UpdateObj();
@@ -69,6 +76,25 @@ namespace Tests.Mapent
             Assert.Equal("Game", item.transform.parent.name);
             Assert.True(PoolManager.Pools["Entity"].IsSpawned(item.transform));
             EntityContainer.Remove(4321);
+            login.Close();
+        }
+
+        [Fact]
+        public void TheServerWarpsThePlayerByChangingHisFloorAndTheMapLoadsIt()
+        {
+            var login = enter();
+            string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, 1003);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllBytes(path, new byte[] { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0 });
+            var update = new Proto_SC_UpdatePlayer { KUid = PlayerDataHolder.MainPlayerUid };
+            update.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_MAPID, MapId = 4 });
+            update.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_FLOOR, Floor = 1003 });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, update);
+
+            Assert.True(RunUntil(() => MapManager.instance.currentFloor == 1003));
+            var map = GameManagerHotfix.instance.mapProcesser;
+            Assert.Equal((1003, 4, true), (map.CurMapId, map.CurServerMapId, map.warpCompleted));
+            Assert.Equal(2, MapManager.instance.currentMapData.width);
             login.Close();
         }
     }
