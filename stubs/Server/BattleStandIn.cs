@@ -1,11 +1,12 @@
 // Stand-in for the game server's battles (the server is not rebuilt here): one battle at a time,
 // between the units it is started with. Slots below 10 are one side, 10 and up the other; the
-// player's side is the side of the player's slot. When every command a round needs has come in
-// (the player's, and the pet's when the player has one), the round is played out: the player's
-// hit ("H|target") lands, then every standing enemy hits the player. The round goes back as the
+// player's side is the side of the player's slot. A round takes two commands: the player's, then the
+// pet's when the player has one (slot 5 away), else the player's second (the player packet says which).
+// Then the round is played out: each hit ("H|target") lands, then every standing enemy hits the player. The round goes back as the
 // action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|target|flag|hp
 // change", hexadecimal), then the next round's player packet and snapshot; the last snapshot of a
-// battle carries the END field flag.
+// battle carries the END field flag. A role entering the game gets its auto battle settings (its first and second
+// action, nothing chosen yet); a change it sends is kept and comes back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +38,17 @@ public class BattleStandIn
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, body => OnCommand(Proto_CS_BattleCommand.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_BATTLE_COMMAND_ACTION_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null || Ended ? null : PlayerPacket(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_PLAYER_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null ? null : Snapshot(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_CHAR_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => AutoSettings(PROTO_MESSAGE_TYPE.PROTO_MESSAGE_TYPE_ALL, Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey,
+            new Proto_AutoBattle { Config = { new Proto_BattleConfig(), new Proto_BattleConfig() } }), LSSPROTO.LSSPROTO_BATTLE_CONFIG_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_BATTLE_CONFIG_FUNC, body =>
+        {
+            var change = Proto_CS_AutoBattleConfig.Parser.ParseFrom(body);
+            return change.Auto == null ? null : AutoSettings(PROTO_MESSAGE_TYPE.PROTO_MESSAGE_TYPE_ADD, change.KUid, change.Auto);
+        });
     }
+
+    static Proto_SC_AutoBattleConfig AutoSettings(PROTO_MESSAGE_TYPE type, string uid, Proto_AutoBattle auto) =>
+        new Proto_SC_AutoBattleConfig { Type = type, Stype = "自动战斗", KUid = uid, Autos = { auto } };
 
     /// <summary>
     /// Starts a battle of these units for the player at playerIndex: the creation, the first
@@ -66,12 +77,14 @@ public class BattleStandIn
 
     Proto_BattleChar Unit(int index) => Chars.FirstOrDefault(c => c.Index == index);
 
-    bool HasPet => Unit(PlayerIndex < 10 ? (PlayerIndex + 5) % 10 : (PlayerIndex - 10 + 5) % 10 + 10) != null;
+    int PetIndex => PlayerIndex < 10 ? (PlayerIndex + 5) % 10 : (PlayerIndex - 10 + 5) % 10 + 10;
+
+    bool HasPet => Unit(PetIndex) != null;
 
     Proto_SC_BattlePlayer PlayerPacket()
     {
         var packet = new Proto_SC_BattlePlayer();
-        packet.Player.Add(new Proto_BattlePlayer { Index = PlayerIndex, Uid = Uid, Round = Round });
+        packet.Player.Add(new Proto_BattlePlayer { Index = PlayerIndex, Uid = Uid, Round = Round, BpFlg = (int)(HasPet ? BP_FLAG.PET : BP_FLAG.PET_MENU_NON) });
         return packet;
     }
 
@@ -93,7 +106,7 @@ public class BattleStandIn
             m_Action = null;
             if (PlayerIndex < 0 || Ended) return null;
             m_Commands.Add(command.Str ?? "");
-            if (m_Commands.Count < (HasPet ? 2 : 1)) return null;
+            if (m_Commands.Count < 2) return null;
             m_Action = PlayRound();
             LastAction = m_Action;
             m_Commands.Clear();
@@ -106,13 +119,18 @@ public class BattleStandIn
     {
         var action = new StringBuilder();
         var player = Unit(PlayerIndex);
-        string[] fields = m_Commands[0].Split('|');
-        if (fields[0] == "H" && fields.Length > 1 && player != null && !Dead(player))
+        var second = HasPet ? Unit(PetIndex) : player;
+        for (int i = 0; i < m_Commands.Count; i++)
         {
-            var target = Unit(Convert.ToInt32(fields[1], 16));
-            if (target != null && !Dead(target) && !SameSide(target.Index, PlayerIndex))
+            var attacker = i == 0 ? player : second;
+            string[] fields = m_Commands[i].Split('|');
+            if (fields[0] == "H" && fields.Length > 1 && attacker != null && !Dead(attacker))
             {
-                Hit(action, player, target);
+                var target = Unit(Convert.ToInt32(fields[1], 16));
+                if (target != null && !Dead(target) && !SameSide(target.Index, PlayerIndex))
+                {
+                    Hit(action, attacker, target);
+                }
             }
         }
         foreach (var enemy in Chars.Where(c => !SameSide(c.Index, PlayerIndex) && !Dead(c)).ToList())

@@ -58,12 +58,13 @@ namespace Tests.Aot
         }
     }
 
-    /// <summary> Leaves a fresh engine behind (a test may end with the game quit). </summary>
+    /// <summary> Leaves a fresh engine behind (a test may end with the game quit), on the tests' own data folder. </summary>
     public abstract class AotTest : IDisposable
     {
         public void Dispose()
         {
             EngineHost.Reset();
+            EngineHost.DataFolder = null;
         }
     }
 

@@ -28,7 +28,7 @@ namespace Tests.Hud
 
         public void Dispose()
         {
-            UIGroupLoader.HideGroup("Main");
+            GameHud.Close();
             net.Close();
             server.Dispose();
         }

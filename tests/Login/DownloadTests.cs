@@ -42,6 +42,7 @@ namespace Tests.Login
             Manager<HotfixUpdateManager>.Instance.DestroySingleton();
             cdn.Dispose();
             EngineHost.Reset();
+            EngineHost.DataFolder = null;
         }
 
         /// <summary>Frames as the Launcher runs them (MoliEntry's beat drives the downloads).</summary>

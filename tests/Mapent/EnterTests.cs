@@ -21,6 +21,8 @@ namespace Tests.Mapent
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
             HotfixEntry.InitUI();
+            // An earlier test's HUD, its views gone with that test's engine, would hear the player's data first.
+            GameHud.Close();
         }
 
         public void Dispose()

@@ -47,22 +47,18 @@ namespace UniRx
             });
         }
 
-        /// <summary>Runs the coroutine on the main thread; emits Unit once it ends, or its exception as an error.</summary>
+        /// <summary>
+        /// Runs the coroutine on the main thread; emits Unit once it ends, or its exception as an error. Disposing
+        /// stops it before its next own step: a coroutine it is running (a yielded IEnumerator) runs to its end.
+        /// </summary>
         public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine)
         {
             return new AnonymousObservable<Unit>(observer =>
             {
                 var cancel = new BooleanDisposable();
                 var dispatcher = MainThreadDispatcher.Instance;
-                var running = dispatcher.StartCoroutine(RunCoroutine(coroutine(), observer, cancel));
-                return new AnonymousDisposable(() =>
-                {
-                    cancel.Dispose();
-                    if (dispatcher != null && running != null)
-                    {
-                        dispatcher.StopCoroutine(running);
-                    }
-                });
+                dispatcher.StartCoroutine(RunCoroutine(coroutine(), observer, cancel));
+                return cancel;
             });
         }
 
@@ -72,7 +68,7 @@ namespace UniRx
             stack.Push(root);
             while (stack.Count > 0)
             {
-                if (cancel.IsDisposed)
+                if (stack.Count == 1 && cancel.IsDisposed)
                 {
                     yield break;
                 }

@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Battle
+{
+    /// <summary>
+    /// A battle the game server stand-in starts for a role that entered the game: its field, its screen and its end.
+    /// </summary>
+    [Collection("Engine")]
+    public class BattleFieldTests : IDisposable
+    {
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly AccountServiceStandIn accounts;
+        readonly BattleStandIn battle;
+
+        public BattleFieldTests()
+        {
+            battle = new BattleStandIn(game);
+            accounts = new AccountServiceStandIn(game.Port);
+            accounts.AddAccount("13800000000", "secret");
+            GameSetting.Instance.ServerUrl = accounts.Url;
+            HotfixEntry.InitUI();
+        }
+
+        public void Dispose()
+        {
+            GameHud.Close();
+            UIManager.GetUIPanel<BattlePanel>().Close();
+            var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
+            transition.Close();
+            // Its transition effects stay cached with the view just closed (the game keeps it open).
+            ((System.Collections.IDictionary)typeof(ScreenTransitionPanel).GetField("m_TransitionEffectDic",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transition)).Clear();
+            Manager<NetManager>.Instance.Close();
+            accounts.Dispose();
+            game.Dispose();
+        }
+
+        static bool RunUntil(Func<bool> done, int seconds = 5)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void ABattleTheServerStartsIsFoughtFromTheBattleScreenAndTheMapComesBack()
+        {
+            _ = GameManagerHotfix.instance;
+            var login = UIManager.GetUIPanel<LoginPanel>();
+            login.Open();
+            Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
+            login.m_Com_Login.m_ITxt_Account.text = "13800000000";
+            login.m_Com_Login.m_ITxt_Password.text = "secret";
+            login.m_Com_Login.m_Btn_Login.onClick.Invoke();
+            var select = UIManager.GetUIPanel<SelectServerPanel>();
+            Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
+            select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+
+            // The figures take the placeholder animation data that the client ships.
+            battle.Start(2, PlayerDataHolder.MainPlayerUid, new[]
+            {
+                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
+                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
+            });
+            var panel = UIManager.GetUIPanel<BattlePanel>();
+            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
+            Assert.Equal("Battle", BattleRoleContainer.BattleRoleDic[12].Entity.transform.parent.name);
+
+            // Without a pet the player acts twice a round; each time he attacks and taps the enemy.
+            var enemy = BattleRoleContainer.BattleRoleDic[12];
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(RunUntil(() => panel.m_Btn_Attack.gameObject.activeSelf));
+                panel.m_Btn_Attack.onClick.Invoke();
+                enemy.OnPointerDown.Invoke(enemy);
+                enemy.OnPointerUp.Invoke(enemy);
+            }
+            // The first hit, 15 at most, takes the enemy's 10 HP; the round plays, the battle ends and the map comes back.
+            Assert.True(RunUntil(() => battle.LastAction != null));
+            Assert.Equal("A|2|0|0|1|C|21|-A|", battle.LastAction);
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
+            Assert.Equal(BATTLE_TYPE.NONE, BattleDataHolder.battleModeFlag);
+            Assert.True(Manager<PlayerManager>.Instance.playerEntity.gameObject.activeSelf);
+            Assert.True(panel.isHided);
+            login.Close();
+        }
+    }
+}
