@@ -5,8 +5,8 @@
 // Then the round is played out: each hit ("H|target") lands, then every standing enemy hits the player. The round goes back as the
 // action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|target|flag|hp
 // change", hexadecimal), then the next round's player packet and snapshot; the last snapshot of a
-// battle carries the END field flag. A role entering the game gets its auto battle settings (its first and second
-// action, nothing chosen yet); a change it sends is kept and comes back.
+// battle carries the END field flag. A role entering the game gets its auto battle settings (the first and second
+// action of the role and of each of its five pet slots, nothing chosen yet); a change it sends comes back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +39,8 @@ public class BattleStandIn
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null || Ended ? null : PlayerPacket(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_PLAYER_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_COMMAND_FUNC, _ => m_Action == null ? null : Snapshot(), LSSPROTO.LSSPROTO_BATTLE_COMMAND_CHAR_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => AutoSettings(PROTO_MESSAGE_TYPE.PROTO_MESSAGE_TYPE_ALL, Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey,
-            new Proto_AutoBattle { Config = { new Proto_BattleConfig(), new Proto_BattleConfig() } }), LSSPROTO.LSSPROTO_BATTLE_CONFIG_FUNC);
+            Enumerable.Range(-1, 6).Select(pet => new Proto_AutoBattle { Type = pet < 0 ? 0 : 1, Index = Math.Max(pet, 0), Config = { new Proto_BattleConfig(), new Proto_BattleConfig() } }).ToArray()),
+            LSSPROTO.LSSPROTO_BATTLE_CONFIG_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_BATTLE_CONFIG_FUNC, body =>
         {
             var change = Proto_CS_AutoBattleConfig.Parser.ParseFrom(body);
@@ -47,8 +48,8 @@ public class BattleStandIn
         });
     }
 
-    static Proto_SC_AutoBattleConfig AutoSettings(PROTO_MESSAGE_TYPE type, string uid, Proto_AutoBattle auto) =>
-        new Proto_SC_AutoBattleConfig { Type = type, Stype = "自动战斗", KUid = uid, Autos = { auto } };
+    static Proto_SC_AutoBattleConfig AutoSettings(PROTO_MESSAGE_TYPE type, string uid, params Proto_AutoBattle[] autos) =>
+        new Proto_SC_AutoBattleConfig { Type = type, Stype = "自动战斗", KUid = uid, Autos = { autos } };
 
     /// <summary>
     /// Starts a battle of these units for the player at playerIndex: the creation, the first

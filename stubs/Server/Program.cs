@@ -3,7 +3,9 @@
 //                                                         host/gamesetting.json's ServerUrl names), game server beside it.
 // Each line typed in pushes a server message to every client: <LSSPROTO id name> <message type> <message as JSON>,
 // e.g. LSSPROTO_TALK_FUNC Proto_SC_TalkEx {"msg":"hello","name":"GM"}
-// A line BATTLE <player slot> <uid> <Proto_SC_BattleChar as JSON> starts a battle that BattleStandIn plays.
+// A line BATTLE <player slot> <uid> <Proto_SC_BattleChar as JSON> starts a battle that BattleStandIn plays, e.g.
+// BATTLE 2 role_13800000000 {"chars":[{"index":2,"name":"me","level":5,"hp":50,"maxHp":50,"bcflag":4,"animationId":100001},{"index":12,"name":"x","level":1,"hp":10,"maxHp":10,"animationId":100001}]}
+// (100001: the placeholder figure that assets/clientres/animdata holds).
 using System;
 using Google.Protobuf;
 using Google.Protobuf.Reflection;

@@ -73,14 +73,15 @@ namespace Tests.Battle
             Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
             Assert.Equal("Battle", BattleRoleContainer.BattleRoleDic[12].Entity.transform.parent.name);
 
-            // Without a pet the player acts twice a round; each time he attacks and taps the enemy.
+            // Without a pet the player acts twice a round; each time he attacks and taps the enemy's figure.
             var enemy = BattleRoleContainer.BattleRoleDic[12];
             for (int i = 0; i < 2; i++)
             {
                 Assert.True(RunUntil(() => panel.m_Btn_Attack.gameObject.activeSelf));
                 panel.m_Btn_Attack.onClick.Invoke();
-                enemy.OnPointerDown.Invoke(enemy);
-                enemy.OnPointerUp.Invoke(enemy);
+                var tap = new UnityEngine.EventSystems.PointerEventData(null);
+                ((UnityEngine.EventSystems.IPointerDownHandler)enemy.frame).OnPointerDown(tap);
+                ((UnityEngine.EventSystems.IPointerUpHandler)enemy.frame).OnPointerUp(tap);
             }
             // The first hit, 15 at most, takes the enemy's 10 HP; the round plays, the battle ends and the map comes back.
             Assert.True(RunUntil(() => battle.LastAction != null));

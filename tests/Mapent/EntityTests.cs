@@ -9,9 +9,23 @@ using Xunit;
 namespace Tests.Mapent
 {
     [Collection("Engine")]
-    public class EntityTests
+    public class EntityTests : IDisposable
     {
-        const uint AnimId = 100001;
+        const uint AnimId = 100002;
+        static string animDir => Path.Combine(GlobalDefine.ClientResourcePath, "animdata");
+        static byte[] shippedInfo, shippedData;
+
+        // The animation data that the client ships comes back for the tests after these.
+        public void Dispose()
+        {
+            if (shippedInfo == null)
+                return;
+            File.WriteAllBytes(Path.Combine(animDir, "animdatainfo.bin"), shippedInfo);
+            File.WriteAllBytes(Path.Combine(animDir, "animdata.bin"), shippedData);
+            shippedInfo = shippedData = null;
+            ExternalAbManager.Destroy();
+            ExternalAbManager.Init();
+        }
 
         // A table file as the config bundle holds it: the row count, then the rows' ints.
         static void writeTable(string name, params int[][] rows)
@@ -28,7 +42,7 @@ namespace Tests.Mapent
         // Left, 4 frames over 400 ms; the frame after the first carries attack sound 7.
         static void writeAnimation()
         {
-            string dir = Path.Combine(GlobalDefine.ClientResourcePath, "animdata");
+            string dir = animDir;
             Directory.CreateDirectory(dir);
             using (var info = new BinaryWriter(File.Create(Path.Combine(dir, "animdatainfo.bin"))))
             {
@@ -62,6 +76,8 @@ namespace Tests.Mapent
             writeTable("acessory_tbaccessoryconfig");
             writeTable("other_tbanimatormirrorconfig");
             ExternalAbManager.Destroy();
+            shippedInfo = File.ReadAllBytes(Path.Combine(animDir, "animdatainfo.bin"));
+            shippedData = File.ReadAllBytes(Path.Combine(animDir, "animdata.bin"));
             writeAnimation();
             ExternalAbManager.Init();
             var go = new GameObject("Figure");
