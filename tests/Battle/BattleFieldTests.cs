@@ -73,6 +73,12 @@ namespace Tests.Battle
             Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
             Assert.Equal("Battle", BattleRoleContainer.BattleRoleDic[12].Entity.transform.parent.name);
 
+            // The skill button lists the player's skills to pick from.
+            Assert.True(RunUntil(() => panel.m_Btn_Skill.gameObject.activeSelf));
+            panel.m_Btn_Skill.onClick.Invoke();
+            var skills = UIManager.GetUIPanel<BattleSkillPanel>();
+            Assert.True(RunUntil(() => skills.eUIState == EUIState.IsReady));
+            skills.Close();
             // Without a pet the player acts twice a round; each time he attacks and taps the enemy's figure.
             var enemy = BattleRoleContainer.BattleRoleDic[12];
             for (int i = 0; i < 2; i++)
