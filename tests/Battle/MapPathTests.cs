@@ -80,11 +80,16 @@ namespace Tests.Battle
         static void writeTable(string name, params int[][] rows)
         {
             string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
-            using var writer = new BinaryWriter(File.Create(path));
-            writer.Write(rows.Length);
-            foreach (var row in rows)
-                foreach (int value in row)
-                    writer.Write(value);
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write(rows.Length);
+                foreach (var row in rows)
+                    foreach (int value in row)
+                        writer.Write(value);
+            }
+            // A table that an earlier test read is read again.
+            typeof(cfg.ConfigManager).GetField(name.Substring(name.IndexOf('_') + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)
+                ?.SetValue(Manager<cfg.ConfigManager>.Instance, null);
         }
 
         [Fact]
