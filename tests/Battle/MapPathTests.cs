@@ -87,8 +87,11 @@ namespace Tests.Battle
                     foreach (int value in row)
                         writer.Write(value);
             }
-            // A table that an earlier test read is read again.
-            typeof(cfg.ConfigManager).GetField(name.Substring(name.IndexOf('_') + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)
+            // A table that an earlier test read is read again: the loaded assets and the table go.
+            var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            foreach (string cache in new[] { "loaded", "loadedKeys" })
+                ((System.Collections.IDictionary)typeof(ResourceManager).GetField(cache, hidden).GetValue(ResourceManager.Instance)).Clear();
+            typeof(cfg.ConfigManager).GetField(name.Substring(name.IndexOf('_') + 1), hidden | System.Reflection.BindingFlags.IgnoreCase)
                 ?.SetValue(Manager<cfg.ConfigManager>.Instance, null);
         }
 
