@@ -31,7 +31,7 @@ public class MapProcesser : ProcesserBase
 
     private void onPlayerDataChanged(string uid)
     {
-        if (uid == PlayerDataHolder.MainPlayerUid && Manager<PlayerManager>.Instance.playerEntity != null)
+        if (uid == PlayerDataHolder.MainPlayerUid)
         {
             MapManager.instance.InitPlayerReference();
         }

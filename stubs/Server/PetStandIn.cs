@@ -20,11 +20,12 @@ public class PetStandIn
         server.Answer(LSSPROTO.LSSPROTO_PET_POINT_FUNC, body => new Proto_SC_PetPoint { Type = Proto_CS_PetPoint.Parser.ParseFrom(body).Type });
     }
 
-    /// <summary>Sends a pet to the client whole (every field of the pet update), and keeps it.</summary>
+    /// <summary>Sends a pet to the client whole (every field of the pet update, then its skills), and keeps it.</summary>
     public void SendPet(Proto_PetInfo pet)
     {
         Pets[pet.Index] = pet.Clone();
         m_Server.Push(LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, Update(pet.Index));
+        m_Server.Push(LSSPROTO.LSSPROTO_PET_TECH_FUNC, new Proto_SC_PetTech { KUid = m_Server.Player.Uid, Petindex = pet.Index, Skills = { pet.PetSkills } });
     }
 
     // The slot whose pet the request changed, or -1 when nothing changed.

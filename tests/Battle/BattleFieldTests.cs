@@ -26,6 +26,9 @@ namespace Tests.Battle
         public void Dispose()
         {
             GameHud.Close();
+            // Each test's battle is the world's first: the battle pool shows as the world start made it (a later
+            // battle makes its figures while the pool is still hidden from the last exit; see README, Battle).
+            EntityFactory.ShowBattlePool();
             UIManager.GetUIPanel<BattlePanel>().Close();
             var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
             transition.Close();
@@ -48,8 +51,10 @@ namespace Tests.Battle
             return done();
         }
 
-        [Fact]
-        public void ABattleTheServerStartsIsFoughtFromTheBattleScreenAndTheMapComesBack()
+        // Enters the game with the account's role, and the server starts a battle of the player (slot 2, 50 HP), and
+        // his fighting pet when he has one (slot 7), against one enemy (slot 12, 10 HP); the figures take the
+        // placeholder animation data that the client ships.
+        BattlePanel enterAndStartBattle(bool withPet = false)
         {
             _ = GameManagerHotfix.instance;
             var login = UIManager.GetUIPanel<LoginPanel>();
@@ -62,15 +67,40 @@ namespace Tests.Battle
             Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            login.Close();
 
-            // The figures take the placeholder animation data that the client ships.
-            battle.Start(2, PlayerDataHolder.MainPlayerUid, new[]
+            var chars = new System.Collections.Generic.List<Proto_BattleChar>
             {
                 new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
                 new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
-            });
+            };
+            if (withPet)
+            {
+                game.Player.Uid = PlayerDataHolder.MainPlayerUid;
+                game.Pets.SendPet(new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 3, DepartureBattleStatus = (int)CHAR_PET_BATTLE.FIGHT,
+                    PetSkills = { new Proto_TechData { Use = true, Index = 0, SkillId = 1, Name = "攻击" } } });
+                Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(PlayerDataHolder.MainPlayerUid)[0]?.data.PetSkills.Count == 1));
+                chars.Add(new Proto_BattleChar { Index = 7, Name = "乌力", Level = 3, Hp = 20, MaxHp = 20, AnimationId = 100001 });
+            }
+            battle.Start(2, PlayerDataHolder.MainPlayerUid, chars);
             var panel = UIManager.GetUIPanel<BattlePanel>();
-            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
+            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == chars.Count && panel.eUIState == EUIState.IsReady));
+            return panel;
+        }
+
+        // The round plays, the battle ends and the map comes back.
+        void assertTheBattleEndsAndTheMapComesBack(BattlePanel panel)
+        {
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
+            Assert.Equal(BATTLE_TYPE.NONE, BattleDataHolder.battleModeFlag);
+            Assert.True(Manager<PlayerManager>.Instance.playerEntity.gameObject.activeSelf);
+            Assert.True(panel.isHided);
+        }
+
+        [Fact]
+        public void ABattleTheServerStartsIsFoughtFromTheBattleScreenAndTheMapComesBack()
+        {
+            var panel = enterAndStartBattle();
             Assert.Equal("Battle", BattleRoleContainer.BattleRoleDic[12].Entity.transform.parent.name);
 
             // The skill button lists the player's skills to pick from.
@@ -92,11 +122,21 @@ namespace Tests.Battle
             // The first hit, 15 at most, takes the enemy's 10 HP; the round plays, the battle ends and the map comes back.
             Assert.True(RunUntil(() => battle.LastAction != null));
             Assert.Equal("A|2|0|0|1|C|21|-A|", battle.LastAction);
-            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
-            Assert.Equal(BATTLE_TYPE.NONE, BattleDataHolder.battleModeFlag);
-            Assert.True(Manager<PlayerManager>.Instance.playerEntity.gameObject.activeSelf);
-            Assert.True(panel.isHided);
-            login.Close();
+            assertTheBattleEndsAndTheMapComesBack(panel);
+        }
+
+        [Fact]
+        public void AutoFightActsForThePlayerAndHisPetUntilTheBattleEnds()
+        {
+            var panel = enterAndStartBattle(withPet: true);
+            Assert.True(RunUntil(() => panel.m_Btn_Auto.gameObject.activeSelf));
+            panel.m_Btn_Auto.onClick.Invoke();
+            Assert.True(Manager<BattleManager>.Instance.IsAutoBattle);
+            // The player's attack on the standing enemy takes its 10 HP.
+            Assert.True(RunUntil(() => battle.LastAction != null));
+            Assert.StartsWith("A|2|0|0|1|C|21|-A|", battle.LastAction);
+            assertTheBattleEndsAndTheMapComesBack(panel);
+            Manager<BattleManager>.Instance.IsAutoBattle = false;
         }
     }
 }

@@ -57,7 +57,6 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
-            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
             return login;
         }
 
@@ -66,6 +65,7 @@ namespace Tests.Mapent
         {
             var login = enter();
             // The entering role gets its figure from the pool, under Entity/Game.
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
             Assert.Equal("Game", Manager<PlayerManager>.Instance.playerEntity.transform.parent.name);
 
             var update = new Proto_SC_UpdateObj();
@@ -85,6 +85,7 @@ namespace Tests.Mapent
         public void TheServerWarpsThePlayerByChangingHisFloorAndTheMapLoadsIt()
         {
             var login = enter();
+            Assert.True(RunUntil(() => PlayerDataHolder.MainPlayerUid == AccountServiceStandIn.RoleOf("13800000000")));
             string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, 1003);
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
             System.IO.File.WriteAllBytes(path, new byte[] { 2, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0 });
