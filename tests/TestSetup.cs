@@ -5,10 +5,38 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The HUD that entering the game opens (the "Main" group), closed between tests.</summary>
-    static class GameHud
+    /// <summary>The game as a role enters it: the login, and the HUD it opens (the "Main" group), closed between tests.</summary>
+    static class GameWorld
     {
-        public static void Close()
+        static bool RunUntil(System.Func<bool> done)
+        {
+            var end = System.DateTime.UtcNow.AddSeconds(5);
+            while (!done() && System.DateTime.UtcNow < end)
+            {
+                UnityEngine.EngineHost.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        /// <summary>Logs in with the account and enters with its role on the first server; the login screen is handed back.</summary>
+        public static LoginPanel Enter(string account, string password)
+        {
+            _ = GameManagerHotfix.instance;
+            var login = UIManager.GetUIPanel<LoginPanel>();
+            login.Open();
+            Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
+            login.m_Com_Login.m_ITxt_Account.text = account;
+            login.m_Com_Login.m_ITxt_Password.text = password;
+            login.m_Com_Login.m_Btn_Login.onClick.Invoke();
+            var select = UIManager.GetUIPanel<SelectServerPanel>();
+            Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
+            select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
+            return login;
+        }
+
+        public static void CloseHud()
         {
             // Its delayed work (the line label, 0.2 s after it shows) runs before its panels close.
             Timer.Update(0.5f, 0.5f);

@@ -25,7 +25,7 @@ namespace Tests.Battle
 
         public void Dispose()
         {
-            GameHud.Close();
+            GameWorld.CloseHud();
             // Each test's battle is the world's first: the battle pool shows as the world start made it (a later
             // battle makes its figures while the pool is still hidden from the last exit; see README, Battle).
             EntityFactory.ShowBattlePool();
@@ -56,16 +56,7 @@ namespace Tests.Battle
         // placeholder animation data that the client ships.
         BattlePanel enterAndStartBattle(bool withPet = false)
         {
-            _ = GameManagerHotfix.instance;
-            var login = UIManager.GetUIPanel<LoginPanel>();
-            login.Open();
-            Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
-            login.m_Com_Login.m_ITxt_Account.text = "13800000000";
-            login.m_Com_Login.m_ITxt_Password.text = "secret";
-            login.m_Com_Login.m_Btn_Login.onClick.Invoke();
-            var select = UIManager.GetUIPanel<SelectServerPanel>();
-            Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
-            select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
+            var login = GameWorld.Enter("13800000000", "secret");
             Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
             login.Close();
 

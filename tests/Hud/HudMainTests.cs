@@ -28,7 +28,7 @@ namespace Tests.Hud
 
         public void Dispose()
         {
-            GameHud.Close();
+            GameWorld.CloseHud();
             net.Close();
             server.Dispose();
         }

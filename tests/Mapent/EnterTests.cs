@@ -22,7 +22,7 @@ namespace Tests.Mapent
             GameSetting.Instance.ServerUrl = accounts.Url;
             HotfixEntry.InitUI();
             // An earlier test's HUD, its views gone with that test's engine, would hear the player's data first.
-            GameHud.Close();
+            GameWorld.CloseHud();
         }
 
         public void Dispose()
@@ -43,27 +43,10 @@ namespace Tests.Mapent
             return done();
         }
 
-        // Logs in and enters with the account's role; the login screen is handed back.
-        LoginPanel enter()
-        {
-            _ = GameManagerHotfix.instance;
-            var login = UIManager.GetUIPanel<LoginPanel>();
-            login.Open();
-            Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
-            login.m_Com_Login.m_ITxt_Account.text = "13800000000";
-            login.m_Com_Login.m_ITxt_Password.text = "secret";
-            login.m_Com_Login.m_Btn_Login.onClick.Invoke();
-            var select = UIManager.GetUIPanel<SelectServerPanel>();
-            Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
-            select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
-            Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
-            return login;
-        }
-
         [Fact]
         public void AnItemTheServerPutsOnTheMapSpawnsFromTheEntityPool()
         {
-            var login = enter();
+            var login = GameWorld.Enter("13800000000", "secret");
             // The entering role gets its figure from the pool, under Entity/Game.
             Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
             Assert.Equal("Game", Manager<PlayerManager>.Instance.playerEntity.transform.parent.name);
@@ -84,7 +67,7 @@ namespace Tests.Mapent
         [Fact]
         public void TheServerWarpsThePlayerByChangingHisFloorAndTheMapLoadsIt()
         {
-            var login = enter();
+            var login = GameWorld.Enter("13800000000", "secret");
             Assert.True(RunUntil(() => PlayerDataHolder.MainPlayerUid == AccountServiceStandIn.RoleOf("13800000000")));
             string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, 1003);
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
