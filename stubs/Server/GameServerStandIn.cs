@@ -56,6 +56,7 @@ public partial class GameServerStandIn : IDisposable
         });
         AnswerShop();
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_SelectPlayerNo { Uid = Enter(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey) });
+        Pets.AnswerEntering();
         AnswerLoginSocial();
         AnswerItemRole();
         AnswerActivity();

@@ -20,6 +20,24 @@ public class PetStandIn
         server.Answer(LSSPROTO.LSSPROTO_PET_POINT_FUNC, body => new Proto_SC_PetPoint { Type = Proto_CS_PetPoint.Parser.ParseFrom(body).Type });
     }
 
+    /// <summary>
+    /// Entering with a role: each of its five pet slots follows the enter reply, the empty ones as empty (so a role
+    /// without pets has none fighting).
+    /// </summary>
+    public void AnswerEntering()
+    {
+        for (int slot = 0; slot < 5; slot++)
+        {
+            int index = slot;
+            m_Server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+            {
+                var msg = Pets.ContainsKey(index) ? Update(index) : new Proto_SC_UpdatePet { Index = index, Useflg = false };
+                msg.KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+                return msg;
+            }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        }
+    }
+
     /// <summary>Sends a pet to the client whole (every field of the pet update, then its skills), and keeps it.</summary>
     public void SendPet(Proto_PetInfo pet)
     {
