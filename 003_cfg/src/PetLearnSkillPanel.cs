@@ -1,105 +1,43 @@
-using System;
 using System.Collections.Generic;
-using Proto;
 using TMPro;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The skills a pet may learn (type "宠物学习技能": the reply's skills with their price) or forget (type "宠物技能遗忘": its own skills); the pet is picked in the dropdown and Confirm sends the chosen skill for it.
 /// </summary>
-public class PetLearnSkillPanel : UIPanel, IUIGeneral
+public class PetLearnSkillPanel : PlayerLearnSkillPanel
 {
-    public const string RESPATH = "assets/res/prefabs/ui/panels/skillpanel/petlearnskillpanel.prefab";
-    public ReferenceCollector collector;
-    public Button m_Btn_Bg;
-    public CustomButton m_Btn_Close;
-    public TextMeshProUGUI m_Txt_Title;
-    public GameObject m_Obj_List;
-    public Com_LearnSkillList m_Com_LearnSkillList;
-    public CustomButton m_Btn_Confirm;
+    public new const string RESPATH = "assets/res/prefabs/ui/panels/skillpanel/petlearnskillpanel.prefab";
     public TMP_Dropdown m_Drop_Pet;
 
-    public string GetResPath()
+    public override string GetResPath()
     {
         return RESPATH;
     }
 
-    public void InitGeneralObjects(GameObject collectorObj)
+    public override void InitGeneralObjects(ReferenceCollector collector)
     {
-        ReferenceCollector collector = collectorObj.GetComponent<ReferenceCollector>();
-        if (collector != null)
-        {
-            InitGeneralObjects(collector);
-        }
+        base.InitGeneralObjects(collector);
+        m_Drop_Pet = collector.ReferenceMap[6] as TMP_Dropdown;
     }
 
-    public void InitGeneralObjects(ReferenceCollector collector)
+    public override void ClearGeneralObjects()
     {
-        this.collector = collector;
-        var objs = collector.ReferenceMap;
-        m_Btn_Bg = objs[0] as Button;
-        m_Btn_Close = objs[1] as CustomButton;
-        m_Txt_Title = objs[2] as TextMeshProUGUI;
-        m_Obj_List = objs[3] as GameObject;
-        m_Com_LearnSkillList = new Com_LearnSkillList();
-        m_Com_LearnSkillList.InitGeneralObjects(objs[4] as ExportUI);
-        m_Btn_Confirm = objs[5] as CustomButton;
-        m_Drop_Pet = objs[6] as TMP_Dropdown;
-    }
-
-    public void ClearGeneralObjects()
-    {
-        collector = null;
-        m_Btn_Bg = null;
-        m_Btn_Close = null;
-        m_Txt_Title = null;
-        m_Obj_List = null;
-        m_Com_LearnSkillList.ClearGeneralObjects();
-        m_Com_LearnSkillList = null;
-        m_Btn_Confirm = null;
+        base.ClearGeneralObjects();
         m_Drop_Pet = null;
     }
 
-    private Proto_SC_Skill m_Info;
-    private string m_Uid;
-    private int m_Select = -1;
-    private readonly List<Com_LearnSkillList> m_Rows = new List<Com_LearnSkillList>();
     private int m_PetIndex;
     private readonly List<int> m_PetIndexes = new List<int>();
-    private readonly List<int> m_Forget = new List<int>();
 
-    public PetLearnSkillPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
-    {
-    }
+    protected override SKILL_EVENT_TYPE EventType => SKILL_EVENT_TYPE.PET;
 
-    /// <summary> A reply while the panel is open refreshes it with the new list. </summary>
-    public void Open(Proto_SC_Skill info)
-    {
-        m_Info = info;
-        if (eUIState == EUIState.Open)
-        {
-            Refresh();
-            return;
-        }
-        base.Open();
-    }
+    protected override string LearnType => "宠物学习技能";
 
-    protected override void OnShow()
+    protected override int Target => m_PetIndex;
+
+    /// <summary>The pets in use, the first one chosen.</summary>
+    protected override void ShowChoices()
     {
-        m_Uid = string.IsNullOrEmpty(m_Info.KUid) ? PlayerDataHolder.SelectPlayerUid : m_Info.KUid;
-        m_Btn_Bg.onClick.AddListener(Close);
-        m_Btn_Close.onClick.AddListener(Close);
-        m_Btn_Confirm.onClick.AddListener(() => OnClickConfirm());
-        m_Com_LearnSkillList.collector.gameObject.SetActive(false);
-        TrustEventHandle(Manager<SkillManager>.Instance.OnEvent.Add((type, obj) =>
-        {
-            if (type == SKILL_EVENT_TYPE.PET)
-            {
-                m_Info = (Proto_SC_Skill)obj;
-                Refresh();
-            }
-        }));
         m_PetIndexes.Clear();
         m_Drop_Pet.options.Clear();
         var pets = PlayerDataHolder.GetPetDatasFromUid(m_Uid);
@@ -111,81 +49,33 @@ public class PetLearnSkillPanel : UIPanel, IUIGeneral
         }
         m_PetIndex = m_PetIndexes.Count > 0 ? m_PetIndexes[0] : -1;
         m_Drop_Pet.onValueChanged.AddListener(i => { m_PetIndex = m_PetIndexes[i]; Refresh(); });
-        Refresh();
     }
 
-    protected override void OnDestroy()
+    protected override int AddForgetRows()
     {
-        foreach (var row in m_Rows) row.ClearGeneralObjects();
-        m_Rows.Clear();
-    }
-
-    private bool IsLearn => m_Info.Type == "宠物学习技能";
-
-    private Com_LearnSkillList GetRow(int i)
-    {
-        if (i >= m_Rows.Count)
-        {
-            var row = new Com_LearnSkillList();
-            row.InitGeneralObjects(GameObject.Instantiate(m_Com_LearnSkillList.collector.gameObject, m_Obj_List.transform));
-            int index = i;
-            row.toggle.onValueChanged.AddListener(ison => { if (ison) Select(index); });
-            m_Rows.Add(row);
-        }
-        m_Rows[i].collector.gameObject.SetActive(true);
-        return m_Rows[i];
-    }
-
-    private void Select(int index)
-    {
-        m_Select = index;
-        for (int i = 0; i < m_Rows.Count; i++) m_Rows[i].SetSelectBg(i == index);
-    }
-
-    private void Refresh()
-    {
-        m_Txt_Title.text = m_Info.Type;
-        m_Select = -1;
-        m_Forget.Clear();
         int count = 0;
-        if (IsLearn)
+        var pets = PlayerDataHolder.GetPetDatasFromUid(m_Uid);
+        if (m_PetIndex >= 0)
         {
-            foreach (var skill in m_Info.Skills) GetRow(count++).SetData(skill, m_Uid);
-        }
-        else
-        {
-            var pets = PlayerDataHolder.GetPetDatasFromUid(m_Uid);
-            if (m_PetIndex >= 0)
+            foreach (var tech in pets[m_PetIndex].data.PetSkills)
             {
-                foreach (var tech in pets[m_PetIndex].data.PetSkills)
-                {
-                    if (!tech.Use) continue;
-                    m_Forget.Add(tech.Index);
-                    var row = GetRow(count++);
-                    row.m_Txt_Name.text = tech.Name;
-                    row.m_Com_Skill.SetData(tech, null, -1, null, false, false, true);
-                }
+                if (!tech.Use) continue;
+                m_Forget.Add(tech.Index);
+                var row = GetRow(count++);
+                row.m_Txt_Name.text = tech.Name;
+                row.m_Com_Skill.SetData(tech, null, -1, null, false, false, true);
             }
         }
-        for (int i = count; i < m_Rows.Count; i++) m_Rows[i].collector.gameObject.SetActive(false);
+        return count;
     }
 
-    /// <summary> Learns or forgets the chosen row; with no row chosen nothing is sent. </summary>
-    public bool OnClickConfirm()
+    protected override bool HasTarget()
     {
-        if (m_Select < 0)
-        {
-            Manager<NotifyManager>.Instance.Tip("请选择技能");
-            return false;
-        }
         if (m_PetIndex < 0)
         {
             Manager<NotifyManager>.Instance.Tip("请选择宠物");
             return false;
         }
-        var skill = Manager<SkillManager>.Instance;
-        if (IsLearn) skill.SendSkillMessage(m_Info.Type, m_Select, 0, m_PetIndex);
-        else skill.SendSkillMessage(m_Info.Type, m_Forget[m_Select], 0, m_PetIndex);
         return true;
     }
 }

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The skills a character may learn from a teacher (type "人物学习技能": the reply's skills with their price) or may forget (type "人物技能遗忘": its learned skills); Confirm sends the chosen one.
+/// PetLearnSkillPanel is this list for a pet.
 /// </summary>
 public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
 {
@@ -19,7 +20,7 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
     public Com_LearnSkillList m_Com_LearnSkillList;
     public CustomButton m_Btn_Confirm;
 
-    public string GetResPath()
+    public virtual string GetResPath()
     {
         return RESPATH;
     }
@@ -33,7 +34,7 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         }
     }
 
-    public void InitGeneralObjects(ReferenceCollector collector)
+    public virtual void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
         var objs = collector.ReferenceMap;
@@ -46,7 +47,7 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         m_Btn_Confirm = objs[5] as CustomButton;
     }
 
-    public void ClearGeneralObjects()
+    public virtual void ClearGeneralObjects()
     {
         collector = null;
         m_Btn_Bg = null;
@@ -59,11 +60,21 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
     }
 
     private Proto_SC_Skill m_Info;
-    private string m_Uid;
+    protected string m_Uid;
     private int m_Select = -1;
     private readonly List<Com_LearnSkillList> m_Rows = new List<Com_LearnSkillList>();
 
-    private readonly List<int> m_Forget = new List<int>();
+    /// <summary>The index each forget row sends.</summary>
+    protected readonly List<int> m_Forget = new List<int>();
+
+    /// <summary>The skill replies this list follows.</summary>
+    protected virtual SKILL_EVENT_TYPE EventType => SKILL_EVENT_TYPE.PLAYER;
+
+    /// <summary>The reply type of a learn list; any other type is a forget list.</summary>
+    protected virtual string LearnType => "人物学习技能";
+
+    /// <summary>The pet the skill is for, -1 for the character.</summary>
+    protected virtual int Target => -1;
 
     public PlayerLearnSkillPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
     {
@@ -90,13 +101,19 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         m_Com_LearnSkillList.collector.gameObject.SetActive(false);
         TrustEventHandle(Manager<SkillManager>.Instance.OnEvent.Add((type, obj) =>
         {
-            if (type == SKILL_EVENT_TYPE.PLAYER)
+            if (type == EventType)
             {
                 m_Info = (Proto_SC_Skill)obj;
                 Refresh();
             }
         }));
+        ShowChoices();
         Refresh();
+    }
+
+    /// <summary>What is chosen besides the skill: nothing for the character.</summary>
+    protected virtual void ShowChoices()
+    {
     }
 
     protected override void OnDestroy()
@@ -105,9 +122,9 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         m_Rows.Clear();
     }
 
-    private bool IsLearn => m_Info.Type == "人物学习技能";
+    private bool IsLearn => m_Info.Type == LearnType;
 
-    private Com_LearnSkillList GetRow(int i)
+    protected Com_LearnSkillList GetRow(int i)
     {
         if (i >= m_Rows.Count)
         {
@@ -127,7 +144,7 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         for (int i = 0; i < m_Rows.Count; i++) m_Rows[i].SetSelectBg(i == index);
     }
 
-    private void Refresh()
+    protected void Refresh()
     {
         m_Txt_Title.text = m_Info.Type;
         m_Select = -1;
@@ -139,14 +156,28 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
         }
         else
         {
-            foreach (var magic in PlayerDataHolder.GetMagicDatasFromUid(m_Uid).Values)
-            {
-                if (magic.useFlag != 1) continue;
-                m_Forget.Add(magic.index);
-                GetRow(count++).SetData(magic);
-            }
+            count = AddForgetRows();
         }
         for (int i = count; i < m_Rows.Count; i++) m_Rows[i].collector.gameObject.SetActive(false);
+    }
+
+    /// <summary>The rows of the skills that may be forgotten, with their indexes in m_Forget; their count.</summary>
+    protected virtual int AddForgetRows()
+    {
+        int count = 0;
+        foreach (var magic in PlayerDataHolder.GetMagicDatasFromUid(m_Uid).Values)
+        {
+            if (magic.useFlag != 1) continue;
+            m_Forget.Add(magic.index);
+            GetRow(count++).SetData(magic);
+        }
+        return count;
+    }
+
+    /// <summary>Whether the one the skill is for is chosen.</summary>
+    protected virtual bool HasTarget()
+    {
+        return true;
     }
 
     /// <summary> Learns or forgets the chosen row; with no row chosen nothing is sent. </summary>
@@ -157,9 +188,13 @@ public class PlayerLearnSkillPanel : UIPanel, IUIGeneral
             Manager<NotifyManager>.Instance.Tip("请选择技能");
             return false;
         }
+        if (!HasTarget())
+        {
+            return false;
+        }
         var skill = Manager<SkillManager>.Instance;
-        if (IsLearn) skill.SendSkillMessage(m_Info.Type, m_Select, 0, -1);
-        else skill.SendSkillMessage(m_Info.Type, m_Forget[m_Select], 0, -1);
+        if (IsLearn) skill.SendSkillMessage(m_Info.Type, m_Select, 0, Target);
+        else skill.SendSkillMessage(m_Info.Type, m_Forget[m_Select], 0, Target);
         return true;
     }
 }
