@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A first-level tab of the auto battle navigation tree (a region): its name, the tree index it stands for and its highlight; a click hands the index to the panel.
+/// Com_AutoBattleNavPageSecondBtn is the second-level tab on its own view.
 /// </summary>
 public class Com_AutoBattleNavPageBtn : IUIGeneral
 {
@@ -35,7 +36,7 @@ public class Com_AutoBattleNavPageBtn : IUIGeneral
         onClick?.Invoke(m_TreeIndex);
     }
 
-    public string GetResPath()
+    public virtual string GetResPath()
     {
         return RESPATH;
     }

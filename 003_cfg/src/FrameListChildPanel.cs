@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One cosmetics list of RoleEffectsChildPanel: the frames the character owns (the reply's ids) with the one in use
-/// marked; clicking another sends UseRequest with its id.
+/// marked; clicking another sends UseRequest with its id. HoleChildPanel lists the halos the same way.
 /// </summary>
 public abstract class FrameListChildPanel : UIChild, IUIGeneral
 {
@@ -48,7 +48,7 @@ public abstract class FrameListChildPanel : UIChild, IUIGeneral
     }
 
     private string m_Uid;
-    private Proto_SC_Frame m_Info;
+    protected Proto_SC_Frame m_Info;
     private readonly List<CustomButton> m_Items = new List<CustomButton>();
 
     public void Open(UIBase ui, Transform trans, string uid, Proto_SC_Frame info)
@@ -76,33 +76,40 @@ public abstract class FrameListChildPanel : UIChild, IUIGeneral
         RefreshUI();
     }
 
+    /// <summary>The list's rows: each one's text, the value its click sends, and whether it is the one in use.</summary>
+    protected virtual List<(string text, int value, bool inUse)> Rows()
+    {
+        var rows = new List<(string text, int value, bool inUse)>();
+        foreach (int id in m_Info.Ids)
+        {
+            rows.Add((id.ToString(), id, id == m_Info.UseId));
+        }
+        return rows;
+    }
+
     private void RefreshUI()
     {
-        m_Txt_Count.text = m_Info.Ids.Count.ToString();
-        for (int i = 0; i < m_Info.Ids.Count; i++)
+        var rows = Rows();
+        m_Txt_Count.text = rows.Count.ToString();
+        for (int i = 0; i < rows.Count; i++)
         {
             if (i >= m_Items.Count)
             {
                 m_Items.Add(GameObject.Instantiate(m_Btn_Item.gameObject, m_Obj_List.transform).GetComponent<CustomButton>());
             }
-            int id = m_Info.Ids[i];
+            var row = rows[i];
             var btn = m_Items[i];
             btn.gameObject.SetActive(true);
-            btn.GetComponentInChildren<TextMeshProUGUI>().text = id == m_Info.UseId ? id + " (使用中)" : id.ToString();
+            btn.GetComponentInChildren<TextMeshProUGUI>().text = row.inUse ? row.text + " (使用中)" : row.text;
             btn.onClick.RemoveAllListeners();
-            btn.onClick.AddListener(() => OnClickItem(id));
+            btn.onClick.AddListener(() =>
+            {
+                if (!row.inUse) Manager<SkinManager>.Instance.SendFrame(UseRequest, m_Uid, row.value);
+            });
         }
-        for (int i = m_Info.Ids.Count; i < m_Items.Count; i++)
+        for (int i = rows.Count; i < m_Items.Count; i++)
         {
             m_Items[i].gameObject.SetActive(false);
-        }
-    }
-
-    private void OnClickItem(int id)
-    {
-        if (id != m_Info.UseId)
-        {
-            Manager<SkinManager>.Instance.SendFrame(UseRequest, m_Uid, id);
         }
     }
 }

@@ -1,105 +1,27 @@
-using System;
 using System.Collections.Generic;
-using Proto;
-using TMPro;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The halos the character owns (roleHalo) with their levels, the one at haloUseIndex marked; clicking another sends "使用角色光环" with its index.
 /// </summary>
-public class HoleChildPanel : UIChild, IUIGeneral
+public class HoleChildPanel : FrameListChildPanel
 {
     public const string RESPATH = "assets/res/prefabs/ui/panels/effectspanel/holechildpanel.prefab";
-    public ReferenceCollector collector;
-    public TextMeshProUGUI m_Txt_Count;
-    public GameObject m_Obj_List;
-    public CustomButton m_Btn_Item;
 
-    public string GetResPath()
+    public override string GetResPath()
     {
         return RESPATH;
     }
 
-    public void InitGeneralObjects(GameObject collectorObj)
-    {
-        ReferenceCollector collector = collectorObj.GetComponent<ReferenceCollector>();
-        if (collector != null)
-        {
-            InitGeneralObjects(collector);
-        }
-    }
+    protected override string UseRequest => "使用角色光环";
 
-    public void InitGeneralObjects(ReferenceCollector collector)
+    protected override List<(string text, int value, bool inUse)> Rows()
     {
-        this.collector = collector;
-        var objs = collector.ReferenceMap;
-        m_Txt_Count = objs[0] as TextMeshProUGUI;
-        m_Obj_List = objs[1] as GameObject;
-        m_Btn_Item = objs[2] as CustomButton;
-    }
-
-    public void ClearGeneralObjects()
-    {
-        collector = null;
-        m_Txt_Count = null;
-        m_Obj_List = null;
-        m_Btn_Item = null;
-    }
-
-    private string m_Uid;
-    private Proto_SC_Frame m_Info;
-    private readonly List<CustomButton> m_Items = new List<CustomButton>();
-
-    public void Open(UIBase ui, Transform trans, string uid, Proto_SC_Frame info)
-    {
-        m_Uid = uid;
-        m_Info = info;
-        Open(ui, trans);
-    }
-
-    protected override void OnShow()
-    {
-        m_Btn_Item.gameObject.SetActive(false);
-        RefreshUI();
-    }
-
-    protected override void OnDestroy()
-    {
-        m_Items.Clear();
-    }
-
-    public void RefreshUI(string uid, Proto_SC_Frame info)
-    {
-        m_Uid = uid;
-        m_Info = info;
-        RefreshUI();
-    }
-
-    private void RefreshUI()
-    {
+        var rows = new List<(string text, int value, bool inUse)>();
         var halos = m_Info.RoleHalo;
-        m_Txt_Count.text = halos.Count.ToString();
         for (int i = 0; i < halos.Count; i++)
         {
-            if (i >= m_Items.Count)
-            {
-                m_Items.Add(GameObject.Instantiate(m_Btn_Item.gameObject, m_Obj_List.transform).GetComponent<CustomButton>());
-            }
-            int index = i;
-            var btn = m_Items[i];
-            btn.gameObject.SetActive(true);
-            string text = string.Format("{0} Lv.{1}", halos[i].Id, halos[i].Level);
-            btn.GetComponentInChildren<TextMeshProUGUI>().text = i == m_Info.HaloUseIndex ? text + " (使用中)" : text;
-            btn.onClick.RemoveAllListeners();
-            btn.onClick.AddListener(() =>
-            {
-                if (index != m_Info.HaloUseIndex) Manager<SkinManager>.Instance.SendFrame("使用角色光环", m_Uid, index);
-            });
+            rows.Add((string.Format("{0} Lv.{1}", halos[i].Id, halos[i].Level), i, i == m_Info.HaloUseIndex));
         }
-        for (int i = halos.Count; i < m_Items.Count; i++)
-        {
-            m_Items[i].gameObject.SetActive(false);
-        }
+        return rows;
     }
 }

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The trade buy part of an item or pet info screen (ITEM_INFO_SHOW_TYPE.TRADE_BUY), under its main object; it closes with its screen. The TradeData it is handed carries nothing in this version.
+/// TradeSellChildPanel is the same part on its own view.
 /// </summary>
 public class TradeBuyChildPanel : UIChild, IUIGeneral
 {
@@ -14,7 +15,7 @@ public class TradeBuyChildPanel : UIChild, IUIGeneral
     public ReferenceCollector collector;
     public CustomButton m_Btn_Close;
 
-    public string GetResPath()
+    public virtual string GetResPath()
     {
         return RESPATH;
     }

@@ -1,61 +1,12 @@
-using System;
-using System.Collections.Generic;
-using Proto;
-using TMPro;
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
 /// The trade sell part of an item or pet info screen (ITEM_INFO_SHOW_TYPE.TRADE_SELL), under its main object; it closes with its screen. The TradeData it is handed carries nothing in this version.
 /// </summary>
-public class TradeSellChildPanel : UIChild, IUIGeneral
+public class TradeSellChildPanel : TradeBuyChildPanel
 {
-    public const string RESPATH = "assets/res/prefabs/ui/panels/exchangepanel/tradesellchildpanel.prefab";
-    public ReferenceCollector collector;
-    public CustomButton m_Btn_Close;
+    public new const string RESPATH = "assets/res/prefabs/ui/panels/exchangepanel/tradesellchildpanel.prefab";
 
-    public string GetResPath()
+    public override string GetResPath()
     {
         return RESPATH;
-    }
-
-    public void InitGeneralObjects(GameObject collectorObj)
-    {
-        ReferenceCollector collector = collectorObj.GetComponent<ReferenceCollector>();
-        if (collector != null)
-        {
-            InitGeneralObjects(collector);
-        }
-    }
-
-    public void InitGeneralObjects(ReferenceCollector collector)
-    {
-        this.collector = collector;
-        var objs = collector.ReferenceMap;
-        m_Btn_Close = objs[0] as CustomButton;
-    }
-
-    public void ClearGeneralObjects()
-    {
-        collector = null;
-        m_Btn_Close = null;
-    }
-
-    private TradeData m_TradeData;
-
-    public void Open(UIBase ui, Transform trans, TradeData tradeData)
-    {
-        m_TradeData = tradeData;
-        Open(ui, trans);
-    }
-
-    protected override void OnShow()
-    {
-        m_Btn_Close.onClick.AddListener(Close);
-    }
-
-    protected override void OnDestroy()
-    {
-        m_TradeData = null;
     }
 }
