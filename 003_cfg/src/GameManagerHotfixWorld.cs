@@ -9,6 +9,7 @@ public partial class GameManagerHotfix
 {
     public EntityProcesser entityProcesser;
     public BattleProcesser battleProcesser;
+    private Hotfix.Core.MEventHandle screenEffectHandle;
 
     partial void addWorldProcessers()
     {
@@ -31,7 +32,7 @@ public partial class GameManagerHotfix
         _ = Manager<HotfixUpdateManager>.Instance;
         _ = Manager<TeamManager>.Instance;
         _ = Manager<FamilyManager>.Instance;
-        SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
+        screenEffectHandle = SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
     }
 
     /// <summary>
@@ -70,5 +71,6 @@ public partial class GameManagerHotfix
     partial void stopWorld()
     {
         GroupManager.Destroy();
+        SingletonExt<EventCenter>.Instance.ScreenEffect.Remove(screenEffectHandle);
     }
 }
