@@ -5,10 +5,13 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The game as a role enters it: the login, and the HUD it opens (the "Main" group), closed between tests.</summary>
+    /// <summary>
+    /// The game as a role enters it: the login, and the HUD it opens (the "Main" group), closed between tests; and the
+    /// frames a test runs until what it waits for holds (5 s at most).
+    /// </summary>
     static class GameWorld
     {
-        static bool RunUntil(System.Func<bool> done)
+        public static bool RunUntil(System.Func<bool> done)
         {
             var end = System.DateTime.UtcNow.AddSeconds(5);
             while (!done() && System.DateTime.UtcNow < end)

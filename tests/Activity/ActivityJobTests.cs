@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Activity
 {
@@ -27,17 +28,6 @@ namespace Tests.Activity
         {
             net.Close();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         T LastRequest<T>(LSSPROTO id) where T : Google.Protobuf.IMessage<T>, new()

@@ -2,13 +2,12 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Activity
 {
     /// <summary>
-    /// The jobs of ActivityManager, RedPackManager and TaskManager, as ActivityJobTests. Kept out of
-    /// the test build (Tests.csproj) while those managers wait for ItemManager, RoleManager and
-    /// PlayerManager.
+    /// The jobs of ActivityManager, RedPackManager and TaskManager, as ActivityJobTests.
     /// </summary>
     [Collection("Engine")]
     public class ActivityPageTests : IDisposable
@@ -28,17 +27,6 @@ namespace Tests.Activity
         {
             net.Close();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         T LastRequest<T>(LSSPROTO id) where T : Google.Protobuf.IMessage<T>, new()

@@ -1,23 +1,13 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Battle
 {
     [Collection("Engine")]
     public class BattleScreenTests
     {
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
-        }
-
         [Fact]
         public void ElementTipOpensOnItsViewAndItsBackgroundClosesIt()
         {

@@ -2,6 +2,7 @@ using System;
 using Bian;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Hud
 {
@@ -31,17 +32,6 @@ namespace Tests.Hud
             GameWorld.CloseHud();
             net.Close();
             server.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Hud
 {
@@ -26,17 +27,6 @@ namespace Tests.Hud
         {
             net.Close();
             server.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Bian;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Hud
 {
@@ -22,17 +23,6 @@ namespace Tests.Hud
         {
             net.Close();
             server.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         static Proto_SC_RedPoint Point(string uid, bool status, params (int subtype, bool on)[] dots)

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Login
 {
@@ -36,17 +37,6 @@ namespace Tests.Login
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         string LastTip => Manager<NotifyManager>.Instance.Tips.LastOrDefault();

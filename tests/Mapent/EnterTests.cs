@@ -2,6 +2,7 @@ using System;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Mapent
 {
@@ -30,17 +31,6 @@ namespace Tests.Mapent
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Linq;
 using Hotfix.Core;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Pet
 {
@@ -32,17 +33,6 @@ namespace Tests.Pet
         {
             net.Close();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         PetData Pet(int slot) => PlayerDataHolder.GetPetDatasFromUid(uid)[slot];

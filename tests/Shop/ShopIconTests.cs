@@ -4,6 +4,7 @@ using Bian;
 using Proto;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Shop
 {

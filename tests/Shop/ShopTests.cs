@@ -4,6 +4,7 @@ using Bian;
 using Proto;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Shop
 {
@@ -50,17 +51,6 @@ namespace Tests.Shop
         {
             var panel = UIManager.GetUIPanel<T>();
             if (panel.eUIState == EUIState.IsReady) panel.Close();
-        }
-
-        static bool RunUntil(Func<bool> done)
-        {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         static int AnItem => Manager<ItemManager>.Instance.ItemDic.Keys.First();
