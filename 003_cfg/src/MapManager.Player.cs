@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The map's side of the player: the player's entity, the floor it stands on, and the joystick's
-/// walk.
+/// The map's side of the player: the player's entity, the floor it stands on, and his walks by the
+/// joystick and by a press on the map.
 /// </summary>
 public partial class MapManager
 {
@@ -32,5 +32,29 @@ public partial class MapManager
             return;
         }
         player.MoveTo(location);
+    }
+
+    /// <summary>
+    /// A press on the map (InputManager leaves out those on the UI) sends the player to the tile
+    /// under it and marks it, unless he is just turning to an NPC he clicked; only the walk to an NPC
+    /// that stands on that tile goes on waiting for him.
+    /// </summary>
+    private void onClickMap(Vector2 screenPos)
+    {
+        if (player == null || IsNpcLookFlag)
+        {
+            return;
+        }
+        var location = WorldPosToLocation(CameraManager.instance.MainCamera.ScreenToWorldPoint(screenPos), true);
+        NPCEntity.checkNpcDown(location);
+        if (player.MoveTo(location) != 0)
+        {
+            SetClickFlagLocation(location);
+        }
+    }
+
+    private void OnDestroy()
+    {
+        Manager<InputManager>.Instance.OnClickDown -= onClickMap;
     }
 }

@@ -181,6 +181,7 @@ public partial class MapManager : MonoSingleton<MapManager>
         clickFlagGameObject = new GameObject("ClickFlag");
         clickFlagGameObject.transform.SetParent(transform, false);
         clickFlagGameObject.SetActive(false);
+        Manager<InputManager>.Instance.OnClickDown += onClickMap;
     }
 
     /// <summary>

@@ -92,6 +92,8 @@ public class MiddleBtnsPanel : UIPanel, IUIGeneral
 		m_Btn_RedPacket.onClick.AddListener(OnClickRedPacketBtn);
 		m_Btn_Mail.onClick.AddListener(OnClickMail);
 		m_Btn_HpMp.onClick.AddListener(OnClickHpMp);
+		Manager<InputManager>.Instance.OnDrage += OnDrage;
+		Manager<InputManager>.Instance.OnClickUp += OnClickUp;
 		
 		if (AppManager.NeedsMainUIScale())
 		{
@@ -106,6 +108,8 @@ public class MiddleBtnsPanel : UIPanel, IUIGeneral
 
 	protected override void OnDestroy()
 	{
+		Manager<InputManager>.Instance.OnDrage -= OnDrage;
+		Manager<InputManager>.Instance.OnClickUp -= OnClickUp;
 		showMail = false;
 		// Resets the shake timer so a reopened panel waits the full interval before the mail
 		// button swings again.
@@ -232,8 +236,18 @@ public class MiddleBtnsPanel : UIPanel, IUIGeneral
 		}
 	}
 
+	/// <summary>
+	/// With the joystick on (system settings), a drag on the map shows it where the press began and
+	/// steers the player; later frames of the same drag move its handle.
+	/// </summary>
 	private void OnDrage(Vector2 startPos, Vector2 endPos)
 	{
+		if (!GameConfig.systemConfig.joystickSwitch)
+			return;
+		if (MonoSingleton<MapManager>.instance.isJoystickMoving)
+			m_Com_Joystick.OnDrag(endPos);
+		else
+			m_Com_Joystick.SetAlive(startPos, endPos);
 	}
 
 	private void OnClickUp(Vector2 upPos)

@@ -103,6 +103,8 @@ public class WalkSystem : ECSSystem
             req.callBack?.Invoke(false, EWalkError.StateWrong);
             return 0;
         }
+        // A walk that starts during a step goes on from the tile being stepped to, so the step is not lost.
+        Vector2Int? stepTile = path != null ? path[pathIndex] : (Vector2Int?)null;
         if (request.isValid)
         {
             endRequest(false, EWalkError.Abort);
@@ -127,7 +129,7 @@ public class WalkSystem : ECSSystem
             request = req;
             OnBeginRequest.Dispatch(req.id);
             state = EWalkState.BeginGeneralPath;
-            if (!walkTo(new Vector2Int(exit.x, exit.y)))
+            if (!walkTo(new Vector2Int(exit.x, exit.y), stepTile))
             {
                 endRequest(false, EWalkError.CannotFindPath);
                 return 0;
@@ -135,7 +137,7 @@ public class WalkSystem : ECSSystem
             return req.id;
         }
         var target = new Vector2Int(req.target.x, req.target.y);
-        if (owner.location == target)
+        if (owner.location == target && stepTile == null)
         {
             req.callBack?.Invoke(false, EWalkError.HaveAtTarget);
             return 0;
@@ -143,7 +145,7 @@ public class WalkSystem : ECSSystem
         request = req;
         OnBeginRequest.Dispatch(req.id);
         state = EWalkState.BeginFindPath;
-        if (!walkTo(target))
+        if (!walkTo(target, stepTile))
         {
             endRequest(false, EWalkError.TargetCannotReach);
             return 0;
@@ -152,14 +154,20 @@ public class WalkSystem : ECSSystem
     }
 
     /// <summary>
-    /// Finds the tiles to the target on this floor and starts along them; false when there is no way.
+    /// Finds the tiles to the target on this floor and starts along them, or goes on along them after
+    /// the step to stepTile; false when there is no way.
     /// </summary>
-    private bool walkTo(Vector2Int target)
+    private bool walkTo(Vector2Int target, Vector2Int? stepTile = null)
     {
-        var found = MapManager.instance.AStar.FindPath(owner.location, target);
-        if (found == null || found.Count == 0)
+        var from = stepTile ?? owner.location;
+        var found = from == target ? new List<Vector2Int>() : MapManager.instance.AStar.FindPath(from, target);
+        if (found == null || (found.Count == 0 && stepTile == null))
         {
             return false;
+        }
+        if (stepTile != null)
+        {
+            found.Insert(0, from);
         }
         path = found;
         pathIndex = 0;
@@ -170,7 +178,10 @@ public class WalkSystem : ECSSystem
         {
             sendPath();
         }
-        beginStep();
+        if (stepTile == null)
+        {
+            beginStep();
+        }
         return true;
     }
 

@@ -48,6 +48,7 @@ namespace UnityEngine
                 if (Send(b, "Start") is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e, "Start");
             }
             SendAll("FixedUpdate");
+            SendMouseEvents();
             SendAll("Update");
             RunInvokes();
             RunCoroutines(false);
@@ -93,6 +94,29 @@ namespace UnityEngine
             hasQuit = true;
             foreach (var b in behaviours.ToArray()) if (!b.destroyed) Send(b, "OnApplicationQuit");
             Application.RaiseQuitting();
+        }
+
+        // Mouse messages: a press sends OnMouseDown to the object of the 2D collider under the pointer (the nearest
+        // to the main camera), its release OnMouseUp to the same object.
+        static GameObject mouseDownObject;
+        static void SendMouseEvents()
+        {
+            if (Input.GetMouseButtonDown(0) && Camera.main != null)
+            {
+                Vector2 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Collider2D hit = null;
+                foreach (var b in behaviours.ToArray())
+                    if (b is Collider2D c && !c.destroyed && c.isActiveAndEnabled && c.OverlapPoint(point)
+                        && (hit == null || c.transform.position.z < hit.transform.position.z)) hit = c;
+                mouseDownObject = hit == null ? null : hit.gameObject;
+                if (mouseDownObject != null) SendToObject(mouseDownObject, "OnMouseDown");
+            }
+            if (Input.GetMouseButtonUp(0) && mouseDownObject != null)
+            {
+                var up = mouseDownObject;
+                mouseDownObject = null;
+                if (!up.destroyed) SendToObject(up, "OnMouseUp");
+            }
         }
 
         static void SendAll(string message)
