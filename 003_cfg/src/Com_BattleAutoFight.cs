@@ -27,6 +27,7 @@ public class Com_BattleAutoFight : IUIGeneral
     public CustomButton m_Btn_Auto;
     public GameObject m_Obj_Time;
     public TextMeshProUGUI m_Txt_Time;
+    public CustomButton m_Btn_More;
 
     /// <summary>
     /// Slot 0 is skill one and slot 1 is skill two; event handlers index m_ComSkills by this.
@@ -40,6 +41,7 @@ public class Com_BattleAutoFight : IUIGeneral
         this.m_Btn_Auto.onClick.AddListener(this.OnClickAuto);
         this.m_Btn_Skill1.onClick.AddListener(this.OnClickSkill1);
         this.m_Btn_Skill2.onClick.AddListener(this.OnClickSkill2);
+        this.m_Btn_More.onClick.AddListener(this.OnClickMore);
         // Per uid, two remembered card skills: index 0 for skill one and index 1 for skill two.
         this.vipSkillRecord = new Dictionary<string, Proto_TechData[]>();
     }
@@ -91,6 +93,7 @@ public class Com_BattleAutoFight : IUIGeneral
         this.m_Btn_Auto = objs[6] as CustomButton;
         this.m_Obj_Time = objs[7] as GameObject;
         this.m_Txt_Time = objs[8] as TextMeshProUGUI;
+        this.m_Btn_More = objs[9] as CustomButton;
         this.OnInit();
     }
 
@@ -109,6 +112,7 @@ public class Com_BattleAutoFight : IUIGeneral
         this.m_Btn_Auto = null;
         this.m_Obj_Time = null;
         this.m_Txt_Time = null;
+        this.m_Btn_More = null;
     }
     #endregion
 

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The common settings: page 0 the system settings, page 1 the auto-battle skill settings of the
-/// main character. Open(page) turns that page's tab on, which opens its screen.
+/// main character. Open(page) turns that page's tab on, which opens its screen; the tabs stay open beside the
+/// screens they open (it takes no repel from them).
 /// </summary>
 public class CommonlyPanel : UIPanel, IUIGeneral
 {
@@ -16,7 +17,7 @@ public class CommonlyPanel : UIPanel, IUIGeneral
 
     private int m_Page;
 
-    public CommonlyPanel() : base(EUILayer.Normal, EUIRepelType.None)
+    public CommonlyPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
     {
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the account (sign-in) web service, which is not rebuilt here: a plain loopback HTTP
 // server taking the JSON forms NetManager.SendWeb posts ({"head":{"type":..},"data":{..}}). It
-// keeps accounts in memory, checks them, lists the game servers (on this machine) and answers the
-// small requests of the login screens.
+// keeps accounts in memory, checks them, lists the game servers (on this machine), keeps the battle
+// records the game uploads and answers the small requests of the login screens.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,8 @@ public class AccountServiceStandIn : IDisposable
     public bool Paid;
     /// <summary>Every request received, in order: its type and data.</summary>
     public readonly List<KeyValuePair<string, Dictionary<string, string>>> Received = new List<KeyValuePair<string, Dictionary<string, string>>>();
+    /// <summary>The battle records uploaded, in order: the role's cdkey and the record.</summary>
+    public readonly List<KeyValuePair<string, byte[]>> Battles = new List<KeyValuePair<string, byte[]>>();
 
     public int Port { get; }
     public string Url => $"http://127.0.0.1:{Port}/";
@@ -146,6 +148,13 @@ public class AccountServiceStandIn : IDisposable
                 return Paid
                     ? new Dictionary<string, string> { ["state"] = "1", ["msg"] = "", ["trade_no"] = data["orderNo"], ["type"] = "ALI_SCAN_PAY", ["urltype"] = "qrcode", ["url"] = Url + "pay/" + data["orderNo"] }
                     : new Dictionary<string, string> { ["state"] = "0", ["msg"] = "订单未支付" };
+            case "SaveBattle":
+                data.TryGetValue("cdkey", out var cdkey);
+                data.TryGetValue("info", out var info);
+                if (string.IsNullOrEmpty(cdkey) || string.IsNullOrEmpty(info))
+                    return new Dictionary<string, string> { ["state"] = "0", ["msg"] = "没有战斗数据" };
+                lock (Battles) Battles.Add(new KeyValuePair<string, byte[]>(cdkey, Convert.FromBase64String(info)));
+                return new Dictionary<string, string> { ["state"] = "1", ["msg"] = "" };
             default:
                 return new Dictionary<string, string> { ["state"] = "0", ["msg"] = "未知请求" };
         }

@@ -6,7 +6,10 @@
 // action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|target|flag|hp
 // change", hexadecimal), then the next round's player packet and snapshot; the last snapshot of a
 // battle carries the END field flag. A role entering the game gets its auto battle settings (the first and second
-// action of the role and of each of its five pet slots, nothing chosen yet); a change it sends comes back.
+// action of the role and of each of its five pet slots, nothing chosen yet); a change it sends comes back. The auto
+// skills of each role (LSSPROTO_JOBSWITCH_FUNC) are kept as the role last sent them and answered when asked for. A
+// role enters with RepairsADay battle repairs; a repair it asks for in its battle takes it out of the battle, which
+// the client then leaves and uploads. AskUpload asks the clients for their record of the battle.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +35,11 @@ public class BattleStandIn
     readonly List<string> m_Commands = new List<string>();
     string m_Action;
 
+    /// <summary>The auto skills of each role, as it last sent them.</summary>
+    public readonly Dictionary<string, Proto_SC_JobSwitch> AutoSkills = new Dictionary<string, Proto_SC_JobSwitch>();
+    public int RepairsADay = 3;
+    readonly Dictionary<string, int> m_RepairsUsed = new Dictionary<string, int>();
+
     public BattleStandIn(GameServerStandIn server)
     {
         m_Server = server;
@@ -46,7 +54,50 @@ public class BattleStandIn
             var change = Proto_CS_AutoBattleConfig.Parser.ParseFrom(body);
             return change.Auto == null ? null : AutoSettings(PROTO_MESSAGE_TYPE.PROTO_MESSAGE_TYPE_ADD, change.KUid, change.Auto);
         });
+        server.Answer(LSSPROTO.LSSPROTO_JOBSWITCH_FUNC, body => AutoSkill(Proto_CS_JobSwitch.Parser.ParseFrom(body)));
+        server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => Repair(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, false), LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC, body => Repair(Proto_CS_RepairBattle.Parser.ParseFrom(body).KUid, true));
     }
+
+    /// <summary>
+    /// "自动技能设置" keeps the role's auto skills as sent and echoes them; "请求自动技能设置" answers them as kept.
+    /// </summary>
+    Proto_SC_JobSwitch AutoSkill(Proto_CS_JobSwitch ask)
+    {
+        lock (AutoSkills)
+        {
+            if (ask.Type == "自动技能设置")
+                AutoSkills[ask.KUid] = new Proto_SC_JobSwitch { PlayerAutoSkills = { ask.PlayerAutoSkills }, PetsAutoSkills = { ask.PetsAutoSkills },
+                    PlayerAutoSkillFlg = ask.PlayerAutoSkillFlg, PetAutoSkillFlg = ask.PetAutoSkillFlg };
+            else if (ask.Type != "请求自动技能设置")
+                return null;
+            var kept = AutoSkills.TryGetValue(ask.KUid, out var skills) ? skills.Clone() : new Proto_SC_JobSwitch();
+            kept.Type = "自动技能设置";
+            kept.KUid = ask.KUid;
+            return kept;
+        }
+    }
+
+    /// <summary>
+    /// The role's repairs left; a repair asked for in the role's battle, with one left, is spent and ends the battle
+    /// for the role ("战斗修复").
+    /// </summary>
+    Proto_SC_RepairBattle Repair(string uid, bool asked)
+    {
+        lock (m_Lock)
+        {
+            m_RepairsUsed.TryGetValue(uid, out int used);
+            if (!asked || used >= RepairsADay || uid != Uid || PlayerIndex < 0 || Ended)
+                return new Proto_SC_RepairBattle { Times = RepairsADay - used, KUid = uid };
+            m_RepairsUsed[uid] = ++used;
+            PlayerIndex = -1;
+            m_Commands.Clear();
+            m_Action = null;
+            return new Proto_SC_RepairBattle { Type = "战斗修复", Times = RepairsADay - used, KUid = uid };
+        }
+    }
+
+    public void AskUpload() => m_Server.PushRaw(GameServerStandIn.Frame(LSSPROTO.LSSPROTO_BATTLE_UPLOAD, new byte[0]));
 
     static Proto_SC_AutoBattleConfig AutoSettings(PROTO_MESSAGE_TYPE type, string uid, params Proto_AutoBattle[] autos) =>
         new Proto_SC_AutoBattleConfig { Type = type, Stype = "自动战斗", KUid = uid, Autos = { autos } };

@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using Xunit;
+using static Tests.GameWorld;
+
+namespace Tests.Battle
+{
+    /// <summary>
+    /// In a battle the game server stand-in starts: the auto-skill settings and the battle repair that the auto-fight
+    /// bar's "more" button leads to (CommonlyPanel), and the battle's record that the server asks to be uploaded.
+    /// </summary>
+    [Collection("Engine")]
+    public class BattleSettingsTests : IDisposable
+    {
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly AccountServiceStandIn accounts;
+        readonly BattleStandIn battle;
+
+        public BattleSettingsTests()
+        {
+            battle = new BattleStandIn(game);
+            accounts = new AccountServiceStandIn(game.Port);
+            accounts.AddAccount("13800000000", "secret");
+            GameSetting.Instance.ServerUrl = accounts.Url;
+            HotfixEntry.InitUI();
+        }
+
+        public void Dispose()
+        {
+            Manager<BattleManager>.Instance.IsAutoBattle = false;
+            CloseHud();
+            EntityFactory.ShowBattlePool();
+            UIManager.GetUIPanel<BattlePanel>().Close();
+            UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
+            UIManager.GetUIPanel<SystemSettingPanel>().Close();
+            UIManager.GetUIPanel<CommonlyPanel>().Close();
+            var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
+            transition.Close();
+            ((System.Collections.IDictionary)typeof(ScreenTransitionPanel).GetField("m_TransitionEffectDic",
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transition)).Clear();
+            Manager<NetManager>.Instance.Close();
+            accounts.Dispose();
+            game.Dispose();
+        }
+
+        // Enters with the account's role; the server starts a battle of the player (slot 2, 50 HP) against one enemy
+        // (slot 12, 10 HP).
+        BattlePanel enterAndStartBattle()
+        {
+            var login = Enter("13800000000", "secret");
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            login.Close();
+            battle.Start(2, PlayerDataHolder.MainPlayerUid, new[]
+            {
+                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
+                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
+            });
+            var panel = UIManager.GetUIPanel<BattlePanel>();
+            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
+            return panel;
+        }
+
+        [Fact]
+        public void AutoSkillsOpenWithTheServersAndAChangeIsKeptByTheServerAndComesBack()
+        {
+            var panel = enterAndStartBattle();
+            string uid = PlayerDataHolder.MainPlayerUid;
+            battle.AutoSkills[uid] = new Proto_SC_JobSwitch { PlayerAutoSkills = { [73] = new Proto_AutoSkillInfo { SkillId = 73, Priority = 0 } } };
+            panel.m_Btn_Auto.onClick.Invoke();
+            panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
+            var settings = UIManager.GetUIPanel<AutoSkillSettingPanel>();
+            Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+            Assert.Equal("攻击", settings.m_Com_PlayerAutoSkill1.m_Com_Skill.m_Txt_Name.text);
+
+            // Defence goes in the second slot; closing the screen sends the settings, the server keeps them and echoes.
+            settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
+            settings.m_Com_Defense.m_Com_Skill.Button.onClick.Invoke();
+            Assert.Equal("防御", settings.m_Com_PlayerAutoSkill2.m_Com_Skill.m_Txt_Name.text);
+            settings.Close();
+            Assert.True(RunUntil(() => Manager<BattleAutoSkillManager>.Instance.GetSortedSkillDataByUid(uid, uid).Count == 2));
+            Assert.Equal(1, battle.AutoSkills[uid].PlayerAutoSkills[74].Priority);
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+        }
+
+        [Fact]
+        public void AfterABattleTheServerAsksForItsRecordAndTheAccountServiceGetsOneThatReadsBack()
+        {
+            var panel = enterAndStartBattle();
+            panel.m_Btn_Auto.onClick.Invoke();
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+            battle.AskUpload();
+            Assert.True(RunUntil(() => accounts.Battles.Count == 1));
+            var file = Path.Combine(FileUtil.TempPath, "uploaded.dat");
+            File.WriteAllBytes(file, accounts.Battles[0].Value);
+            var record = Manager<BattleRelpayManager>.Instance;
+            record.createBattleInfo = null;
+            record.LoadBattleData(file);
+            var created = Proto_SC_CreateBattle.Parser.ParseFrom(record.createBattleInfo);
+            Assert.Equal((2, 1), (created.Index, created.Battleindex));
+            Assert.Equal(battle.LastAction, Proto_SC_BattleAction.Parser.ParseFrom(record.roundActionInfo[0]).Str);
+        }
+
+        [Fact]
+        public void RepairFromTheSettingsTakesThePlayerOutOfHisBattleButNotWhileWatchingNorTwiceInTwoSeconds()
+        {
+            var panel = enterAndStartBattle();
+            var record = Manager<BattleRelpayManager>.Instance;
+            var mode = BattleDataHolder.battleModeFlag;
+            BattleDataHolder.battleModeFlag = BATTLE_TYPE.WATCH;
+            record.RepareBattle();
+            BattleDataHolder.battleModeFlag = mode;
+
+            panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<AutoSkillSettingPanel>().eUIState == EUIState.IsReady));
+            UIManager.GetUIPanel<CommonlyPanel>().m_Tog_System.isOn = true;
+            var settings = UIManager.GetUIPanel<SystemSettingPanel>();
+            Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+            Assert.Equal(3, PlayerDataHolder.playerData.repairBattle);
+            settings.m_Btn_RepareBattle.onClick.Invoke();
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            box.m_Btn_Confirm.onClick.Invoke();
+            record.RepareBattle();
+
+            // The server spends a repair and takes the player out; the map comes back and his record is uploaded.
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+            Assert.Equal(2, PlayerDataHolder.playerData.repairBattle);
+            Assert.True(RunUntil(() => accounts.Battles.Count == 1));
+            lock (game.Received) Assert.Single(game.Received, r => r.Key == LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
+        }
+    }
+}
