@@ -11,9 +11,9 @@ namespace Tests
     /// </summary>
     static class GameWorld
     {
-        public static bool RunUntil(System.Func<bool> done)
+        public static bool RunUntil(System.Func<bool> done, int seconds = 5)
         {
-            var end = System.DateTime.UtcNow.AddSeconds(5);
+            var end = System.DateTime.UtcNow.AddSeconds(seconds);
             while (!done() && System.DateTime.UtcNow < end)
             {
                 UnityEngine.EngineHost.Step();

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Tests.GameWorld;
 
 namespace Tests.Battle
 {
@@ -26,9 +27,6 @@ namespace Tests.Battle
         public void Dispose()
         {
             GameWorld.CloseHud();
-            // Each test's battle is the world's first: the battle pool shows as the world start made it (a later
-            // battle makes its figures while the pool is still hidden from the last exit; see README, Battle).
-            EntityFactory.ShowBattlePool();
             UIManager.GetUIPanel<BattlePanel>().Close();
             var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
             transition.Close();
@@ -38,17 +36,6 @@ namespace Tests.Battle
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();
             game.Dispose();
-        }
-
-        static bool RunUntil(Func<bool> done, int seconds = 5)
-        {
-            var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!done() && DateTime.UtcNow < end)
-            {
-                EngineHost.Step();
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
         }
 
         // Enters the game with the account's role, and the server starts a battle of the player (slot 2, 50 HP), and
@@ -73,6 +60,11 @@ namespace Tests.Battle
                 Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(PlayerDataHolder.MainPlayerUid)[0]?.data.PetSkills.Count == 1));
                 chars.Add(new Proto_BattleChar { Index = 7, Name = "乌力", Level = 3, Hp = 20, MaxHp = 20, AnimationId = 100001 });
             }
+            return startBattle(chars);
+        }
+
+        BattlePanel startBattle(System.Collections.Generic.List<Proto_BattleChar> chars)
+        {
             battle.Start(2, PlayerDataHolder.MainPlayerUid, chars);
             var panel = UIManager.GetUIPanel<BattlePanel>();
             Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == chars.Count && panel.eUIState == EUIState.IsReady));
@@ -113,6 +105,8 @@ namespace Tests.Battle
             // The first hit, 15 at most, takes the enemy's 10 HP; the round plays, the battle ends and the map comes back.
             Assert.True(RunUntil(() => battle.LastAction != null));
             Assert.Equal("A|2|0|0|1|C|21|-A|", battle.LastAction);
+            // The hit's damage floats up over the enemy.
+            Assert.True(RunUntil(() => GameObject.Find("FloatingText")?.GetComponent<TMPro.TextMeshProUGUI>().text == "-10"));
             assertTheBattleEndsAndTheMapComesBack(panel);
         }
 
@@ -126,6 +120,13 @@ namespace Tests.Battle
             // The player's attack on the standing enemy takes its 10 HP.
             Assert.True(RunUntil(() => battle.LastAction != null));
             Assert.StartsWith("A|2|0|0|1|C|21|-A|", battle.LastAction);
+            assertTheBattleEndsAndTheMapComesBack(panel);
+            // The session's next battle makes its figures while the battle pool still hides from the last exit.
+            panel = startBattle(new System.Collections.Generic.List<Proto_BattleChar>
+            {
+                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
+                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
+            });
             assertTheBattleEndsAndTheMapComesBack(panel);
             Manager<BattleManager>.Instance.IsAutoBattle = false;
         }

@@ -136,12 +136,13 @@ namespace UnityEngine
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var list = new List<Component>();
-            Collect(this, type, includeInactive, list);
+            Collect(this, type, includeInactive, list, true);
             return list.ToArray();
         }
-        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> list)
+        // As Unity does, the object asked is always searched; its children only while active unless includeInactive.
+        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> list, bool asked = false)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!asked && !includeInactive && !go.activeInHierarchy) return;
             foreach (var c in go.components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
             foreach (var child in go.transform.children) Collect(child.gameObject, type, includeInactive, list);

@@ -22,16 +22,16 @@ namespace UnityEngine
 
         public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set => mats = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
-        // The first read of material gives this renderer its own copy, as the engine does.
+        // The first read of material after it is set gives this renderer its own copy, as the engine does.
         public Material material
         {
             get { Instance(); return sharedMaterial; }
-            set { mats = new[] { value }; instanced = true; }
+            set { mats = new[] { value }; instanced = false; }
         }
         public Material[] materials
         {
             get { Instance(); return sharedMaterials; }
-            set { mats = (Material[])value.Clone(); instanced = true; }
+            set { mats = (Material[])value.Clone(); instanced = false; }
         }
         void Instance()
         {
