@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set => mats = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
-        // The first read of material gives this renderer its own copy, as the engine does, also of one set through it.
+        // The first read of material after it is set gives this renderer its own copy, as the engine does.
         public Material material
         {
             get { Instance(); return sharedMaterial; }
