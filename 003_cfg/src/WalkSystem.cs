@@ -9,7 +9,9 @@ using UnityEngine;
 /// run. A target on another floor is reached through the warps that the PathFinder routes over:
 /// the walk ends at the floor's warp tile and goes on when the next floor is loaded. The local
 /// player sends each path to the server. Each request has an id; OnBeginRequest, OnEndRequest and
-/// OnPathNodesChange tell about it. A follower (SetMember) steps onto each tile it leaves.
+/// OnPathNodesChange tell about it (a new path on the next frame, once the caller knows the id that
+/// MoveTo hands back: PlayerManager's route arrows wait for it). A follower (SetMember) steps onto
+/// each tile it leaves.
 /// </summary>
 public class WalkSystem : ECSSystem
 {
@@ -31,6 +33,7 @@ public class WalkSystem : ECSSystem
     private float stepProgress;
     private bool frozen;
     private bool stopAtNextTile;
+    private bool pathToTell;
     private EWalkError pendingStopError;
     private FollowSystem member;
     private MEventHandle updateHandle;
@@ -165,7 +168,7 @@ public class WalkSystem : ECSSystem
         pathIndex = 0;
         stopAtNextTile = false;
         state = EWalkState.Moving;
-        OnPathNodesChange.Dispatch(request.id, path);
+        pathToTell = true;
         if (owner.isPlayer && request.type != EWalkRequestType.ServerSyncMove)
         {
             sendPath();
@@ -204,6 +207,11 @@ public class WalkSystem : ECSSystem
         if (path == null || frozen || owner == null)
         {
             return;
+        }
+        if (pathToTell)
+        {
+            pathToTell = false;
+            OnPathNodesChange.Dispatch(request.id, path);
         }
         stepProgress += deltaTime * owner.MoveSpeed;
         if (stepProgress < 1f)

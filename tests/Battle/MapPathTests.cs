@@ -25,7 +25,7 @@ namespace Tests.Battle
 
         // Floor 1001 is open; floor 1002 is cut in two by the wall column x = 1; a warp joins
         // (1001,2,2) to (1002,0,0).
-        static PathFinder twoFloors()
+        internal static PathFinder twoFloors()
         {
             writeFloor(1001, 3, 3);
             writeFloor(1002, 3, 3, (1, 0), (1, 1), (1, 2));
@@ -76,16 +76,24 @@ namespace Tests.Battle
             Assert.Null(MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(1, 1)));
         }
     
-        // A table file as the config bundle holds it: the row count, then the rows' ints.
-        static void writeTable(string name, params int[][] rows)
+        // A table file as the config bundle holds it: the row count, then the rows' values (ints, floats, texts).
+        internal static void writeTable(string name, params System.Array[] rows)
         {
             string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
             using (var writer = new BinaryWriter(File.Create(path)))
             {
                 writer.Write(rows.Length);
                 foreach (var row in rows)
-                    foreach (int value in row)
-                        writer.Write(value);
+                    foreach (object value in row)
+                        if (value is string text)
+                        {
+                            writer.Write(System.Text.Encoding.UTF8.GetByteCount(text));
+                            writer.Write(System.Text.Encoding.UTF8.GetBytes(text));
+                        }
+                        else if (value is float real)
+                            writer.Write(real);
+                        else
+                            writer.Write((int)value);
             }
             // A table that an earlier test read is read again: the loaded assets and the table go.
             var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;

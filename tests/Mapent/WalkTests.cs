@@ -72,8 +72,8 @@ namespace Tests.Mapent
 
             Assert.NotEqual(0, id);
             Assert.True(walker.walkSys.IsMoving);
-            Assert.Equal(new Vector2Int(2, 0), shown[0][shown[0].Count - 1]);
             Assert.True(frames(() => result.called > 0));
+            Assert.Equal(new Vector2Int(2, 0), shown[0][shown[0].Count - 1]);
             Assert.Equal((true, EWalkError.Success, 1), result);
             Assert.Equal(new Vector2Int(2, 0), walker.location);
             Assert.False(walker.walkSys.IsMoving);

@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Tests.Battle.MapPathTests;
+using static Tests.GameWorld;
+
+namespace Tests.Mapent
+{
+    /// <summary>
+    /// Navigation after a role enters the game through the stand-ins: a walk to another floor's point with its
+    /// auto path finding screen, and the auto battle navigation screen of the HUD.
+    /// </summary>
+    [Collection("Engine")]
+    public class NavigationTests : IDisposable
+    {
+        readonly GameServerStandIn game = new GameServerStandIn();
+        readonly AccountServiceStandIn accounts;
+
+        public NavigationTests()
+        {
+            // A new world (the map reads its route graph once a game).
+            EngineHost.Reset();
+            accounts = new AccountServiceStandIn(game.Port);
+            accounts.AddAccount("13800000000", "secret");
+            GameSetting.Instance.ServerUrl = accounts.Url;
+            HotfixEntry.InitUI();
+            GameWorld.CloseHud();
+        }
+
+        public void Dispose()
+        {
+            writeTable("item_tbitemresourceconfig");
+            writeTable("battle_tbautobattlenavigationconfig");
+            GameWorld.CloseHud();
+            Manager<NetManager>.Instance.Close();
+            accounts.Dispose();
+            game.Dispose();
+        }
+
+        // Frames of 0.1 s with the hotfix side's beat, as MoliEntry drives it (a walk of 4 tiles a second).
+        static bool walkUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++)
+            {
+                EngineHost.Step(0.1f);
+                HotfixEntry.Update();
+                System.Threading.Thread.Sleep(1);
+            }
+            return done();
+        }
+
+        [Fact]
+        public void AnItemSourceWalksThePlayerAcrossTheWarpWithTheAutoPathScreenShown()
+        {
+            // The auto path screen hears the walk of the player it was made with (once a game): an earlier world's
+            // screen gives way to a new one.
+            ((System.Collections.IDictionary)typeof(UIManager).GetField("panels", System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(typeof(AutoPathFindingPanel));
+            var login = GameWorld.Enter("13800000000", "secret");
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<MapSidebarPanel>().eUIState == EUIState.IsReady));
+            login.Close();
+            // The HUD's minimap draws in the Launcher's coroutines, and no Launcher runs here.
+            GameWorld.CloseHud();
+            var player = Manager<PlayerManager>.Instance.playerEntity;
+            twoFloors();
+            player.CorrectLocation(new Vector2Int(0, 0));
+            // Source 5 is "go to a map" (type 6) at floor 1002, (0,2): past the warp (1001,2,2) -> (1002,0,0).
+            writeTable("item_tbitemresourceconfig", new object[] { 5, 6, 0, "", 3, 1002, 0, 2 });
+
+            Manager<ItemManager>.Instance.GoToSource(5);
+            var screen = UIManager.GetUIPanel<AutoPathFindingPanel>();
+            Assert.True(walkUntil(() => screen.eUIState == EUIState.IsReady && !screen.isHided));
+            // Its route shows as arrows on the map.
+            Assert.True(MapManager.instance.transform.Find("PathNodes").childCount > 0);
+            Assert.True(walkUntil(() => player.walkSys.state == EWalkState.WaitTransport));
+            Assert.Equal(new Vector2Int(2, 2), player.location);
+
+            // The server warps the player onto the next floor's warp tile.
+            game.Push(LSSPROTO.LSSPROTO_FIX_POS_FUNC, new Proto_SC_PlayerFixPos { KUid = PlayerDataHolder.MainPlayerUid, X = 0, Y = 0 });
+            var update = new Proto_SC_UpdatePlayer { KUid = PlayerDataHolder.MainPlayerUid };
+            update.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_FLOOR, Floor = 1002 });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, update);
+            Assert.True(walkUntil(() => !player.walkSys.IsMoving && MapManager.instance.currentFloor == 1002));
+            Assert.Equal(new Vector2Int(0, 2), player.location);
+            Assert.True(screen.isHided);
+        }
+
+        [Fact]
+        public void TheBattleNavigationScreenListsTheTablesSpotsAndGoesOnlyWhereTheLevelAllows()
+        {
+            // Two spots of the 1-10 range: the first asks level 99, the second none; their monster is row 1 of the
+            // shipped enemy table.
+            writeTable("battle_tbautobattlenavigationconfig",
+                new object[] { 7, "雪原", 2, 1, 10, 1, 99, 0, -1, 1, 1, 1, 1f, 5f, 11 },
+                new object[] { 8, "山洞", 2, 1, 10, 1, 0, 1, "fire", 3, -1, 1, 1, 1, 1f, 5f, 12 });
+            Manager<TaskManager>.Instance.DestroySingleton(); // it groups the spots once
+            var login = GameWorld.Enter("13800000000", "secret");
+            var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
+            login.Close();
+
+            sidebar.m_Btn_BattleNavigation.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<AutoBattleNavigationPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Timer.Update(0.1f, 0.1f);
+            var rows = panel.m_Rollv_NameScrollView.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+            Assert.Equal(new[] { "1-10级", "雪原", "山洞" }, rows.Select(t => t.Find("Txt_Name").GetComponent<TMPro.TextMeshProUGUI>().text));
+            panel.m_Btn_Go.onClick.Invoke();
+            Assert.True(UIManager.IsPanleOpen<AutoBattleNavigationPanel>());
+
+            rows[2].Find("Btn_Select").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.Contains(panel.m_Rollv_ScrollView.content.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "乌力");
+            Assert.True(panel.m_Img_AttributeFire.gameObject.activeSelf);
+            panel.m_Btn_Go.onClick.Invoke();
+            Assert.Equal(12, Manager<TaskManager>.Instance.WayId);
+            Assert.False(UIManager.IsPanleOpen<AutoBattleNavigationPanel>());
+            // The HUD slides back a few frames after the screen that pushed it aside closes.
+            for (int i = 0; i < 5; i++)
+                Timer.Update(0.1f, 0.1f);
+        }
+    }
+}
