@@ -5,10 +5,14 @@ using UnityEngine.UI;
 /// <summary>
 /// The marks over a map character (leader, in battle, duel, injury, watching, talking...): one
 /// child a kind, shown while its effect value is above 0 and the effect setting is on. A value that
-/// is an animation id (100000 and up) plays that animation. The marks sit over the head.
+/// is an animation id (100000 and up) plays that animation. The marks sit over the head, under
+/// effectRoot; the manager stands on the character itself, where CharacterEntity finds it even
+/// while the character's pool is hidden.
 /// </summary>
 public class CharacterEffectManager : MonoBehaviour
 {
+    public Transform effectRoot;
+
     private class EffectState
     {
         public int effect;
@@ -35,7 +39,7 @@ public class CharacterEffectManager : MonoBehaviour
         if (!effects.TryGetValue(type, out var state))
         {
             state = new EffectState { go = new GameObject("Effect_" + type) };
-            state.go.transform.SetParent(transform, false);
+            state.go.transform.SetParent(effectRoot, false);
             state.go.AddComponent<Image>();
             effects[type] = state;
         }
@@ -108,12 +112,12 @@ public class CharacterEffectManager : MonoBehaviour
     /// </summary>
     public void RefreshPosition()
     {
-        var character = GetComponentInParent<CharacterEntity>();
+        var character = GetComponent<CharacterEntity>();
         if (character == null || character.DisplaySys == null)
         {
             return;
         }
-        transform.localPosition = new Vector3(0, character.DisplaySys.GetHeight() * 0.01f, transform.localPosition.z);
+        effectRoot.localPosition = new Vector3(0, character.DisplaySys.GetHeight() * 0.01f, effectRoot.localPosition.z);
     }
 
     private void refresh(EffectState state)

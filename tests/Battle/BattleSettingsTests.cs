@@ -29,9 +29,6 @@ namespace Tests.Battle
         {
             Manager<BattleManager>.Instance.IsAutoBattle = false;
             CloseHud();
-            // A later battle with more figures than the pool holds makes the new ones under the pool still hidden from
-            // the last exit, where their CharacterEffectManager is not found: the pool shows as the world start made it.
-            EntityFactory.ShowBattlePool();
             UIManager.GetUIPanel<BattlePanel>().Close();
             UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
