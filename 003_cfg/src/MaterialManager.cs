@@ -32,11 +32,10 @@ public class MaterialManager : Singleton<MaterialManager>
             {
                 string key = "Sprites_Default";
                 // The default material is also registered under its key, so GetMaterial with the
-                // same key returns this instance instead of loading again; one loaded again after
-                // the first was unloaded takes its place.
+                // same key returns this instance instead of loading again.
                 s_DefaultMat = ResourceManager.Instance.LoadAsset(string.Format(matPathF, key), typeof(Material)) as Material;
                 s_DefaultMat.hideFlags = HideFlags.DontSaveInEditor; // 不需要保存
-                m_MaterialDic[key] = s_DefaultMat;
+                m_MaterialDic.Add(key, s_DefaultMat);
             }
 
             return s_DefaultMat;
