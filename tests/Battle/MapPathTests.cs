@@ -95,8 +95,10 @@ namespace Tests.Battle
                         else
                             writer.Write((int)value);
             }
-            // A table that an earlier test read is read again: the loaded assets and the table go.
+            // A table that an earlier test read is read again: the loaded assets, the engine's copy and the table go.
             var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            ((System.Collections.IDictionary)typeof(EngineHost).GetField("assetCache", System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Static).GetValue(null)).Remove((path, typeof(TextAsset)));
             foreach (string cache in new[] { "loaded", "loadedKeys" })
                 ((System.Collections.IDictionary)typeof(ResourceManager).GetField(cache, hidden).GetValue(ResourceManager.Instance)).Clear();
             typeof(cfg.ConfigManager).GetField(name.Substring(name.IndexOf('_') + 1), hidden | System.Reflection.BindingFlags.IgnoreCase)

@@ -3,6 +3,7 @@ using PathologicalGames;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
+using static Tests.Battle.MapPathTests;
 
 namespace Tests.Mapent
 {
@@ -71,6 +72,29 @@ namespace Tests.Mapent
             var map = GameManagerHotfix.instance.mapProcesser;
             Assert.Equal((1003, 4, true), (map.CurMapId, map.CurServerMapId, map.warpCompleted));
             Assert.Equal(2, MapManager.instance.currentMapData.width);
+            login.Close();
+        }
+
+        [Fact]
+        public void ThePlayersFigureRidesTheSkinTheServerGivesAndGetsOffAtNone()
+        {
+            var login = GameWorld.Enter("13800000000", "secret");
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            // Ride skin 1 is the placeholder figure 100001.
+            writeTable("other_tbridepetskinconfig", new object[] { 1, 100001, 0, 0, "", "", 0 });
+            var player = Manager<PlayerManager>.Instance.playerEntity;
+            void update(int rideSkin)
+            {
+                var update = new Proto_SC_UpdateObj();
+                update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA, Char = new Proto_Obj_Char
+                    { Index = PlayerDataHolder.playerData.objindex, Grano = 100001, X = player.location.x, Y = player.location.y, Rideskin = rideSkin } });
+                game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
+            }
+            update(1);
+            Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() != null));
+            update(0);
+            Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() == null));
+            writeTable("other_tbridepetskinconfig");
             login.Close();
         }
     }
