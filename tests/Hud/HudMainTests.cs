@@ -64,6 +64,13 @@ namespace Tests.Hud
 
             map.m_Btn_Top.onClick.Invoke();
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<LeaderboardPanel>()));
+
+            // The minimap opens the world map, which closes on its button.
+            map.m_Btn_Bg.onClick.Invoke();
+            var world = UIManager.GetUIPanel<WorldMapPanel>();
+            Assert.True(RunUntil(() => world.eUIState == EUIState.IsReady));
+            world.m_Btn_Close.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<WorldMapPanel>());
         }
 
         [Fact]
