@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
@@ -9,49 +8,14 @@ namespace Tests.Battle
     /// A battle the game server stand-in starts for a role that entered the game: its field, its screen and its end.
     /// </summary>
     [Collection("Engine")]
-    public class BattleFieldTests : IDisposable
+    public class BattleFieldTests : BattleWorld
     {
-        readonly GameServerStandIn game = new GameServerStandIn();
-        readonly AccountServiceStandIn accounts;
-        readonly BattleStandIn battle;
-
-        public BattleFieldTests()
-        {
-            battle = new BattleStandIn(game);
-            accounts = new AccountServiceStandIn(game.Port);
-            accounts.AddAccount("13800000000", "secret");
-            GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
-        }
-
-        public void Dispose()
-        {
-            GameWorld.CloseHud();
-            UIManager.GetUIPanel<BattlePanel>().Close();
-            var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
-            transition.Close();
-            // Its transition effects stay cached with the view just closed (the game keeps it open).
-            ((System.Collections.IDictionary)typeof(ScreenTransitionPanel).GetField("m_TransitionEffectDic",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transition)).Clear();
-            Manager<NetManager>.Instance.Close();
-            accounts.Dispose();
-            game.Dispose();
-        }
-
-        // Enters the game with the account's role, and the server starts a battle of the player (slot 2, 50 HP), and
-        // his fighting pet when he has one (slot 7), against one enemy (slot 12, 10 HP); the figures take the
-        // placeholder animation data that the client ships.
+        // Enters the game with the account's role, and the server starts a battle of the player and his fighting pet
+        // when he has one (slot 7) against one enemy.
         BattlePanel enterAndStartBattle(bool withPet = false)
         {
-            var login = GameWorld.Enter("13800000000", "secret");
-            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
-            login.Close();
-
-            var chars = new System.Collections.Generic.List<Proto_BattleChar>
-            {
-                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
-                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
-            };
+            enter();
+            var chars = playerAndEnemy();
             if (withPet)
             {
                 game.Player.Uid = PlayerDataHolder.MainPlayerUid;
@@ -61,14 +25,6 @@ namespace Tests.Battle
                 chars.Add(new Proto_BattleChar { Index = 7, Name = "乌力", Level = 3, Hp = 20, MaxHp = 20, AnimationId = 100001 });
             }
             return startBattle(chars);
-        }
-
-        BattlePanel startBattle(System.Collections.Generic.List<Proto_BattleChar> chars)
-        {
-            battle.Start(2, PlayerDataHolder.MainPlayerUid, chars);
-            var panel = UIManager.GetUIPanel<BattlePanel>();
-            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == chars.Count && panel.eUIState == EUIState.IsReady));
-            return panel;
         }
 
         // The round plays, the battle ends and the map comes back.
@@ -122,11 +78,7 @@ namespace Tests.Battle
             Assert.StartsWith("A|2|0|0|1|C|21|-A|", battle.LastAction);
             assertTheBattleEndsAndTheMapComesBack(panel);
             // The session's next battle makes its figures while the battle pool still hides from the last exit.
-            panel = startBattle(new System.Collections.Generic.List<Proto_BattleChar>
-            {
-                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
-                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
-            });
+            panel = startBattle(playerAndEnemy());
             assertTheBattleEndsAndTheMapComesBack(panel);
             Manager<BattleManager>.Instance.IsAutoBattle = false;
         }

@@ -10,53 +10,22 @@ namespace Tests.Battle
     /// bar's "more" button leads to (CommonlyPanel), and the battle's record that the server asks to be uploaded.
     /// </summary>
     [Collection("Engine")]
-    public class BattleSettingsTests : IDisposable
+    public class BattleSettingsTests : BattleWorld
     {
-        readonly GameServerStandIn game = new GameServerStandIn();
-        readonly AccountServiceStandIn accounts;
-        readonly BattleStandIn battle;
-
-        public BattleSettingsTests()
-        {
-            battle = new BattleStandIn(game);
-            accounts = new AccountServiceStandIn(game.Port);
-            accounts.AddAccount("13800000000", "secret");
-            GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             Manager<BattleManager>.Instance.IsAutoBattle = false;
-            CloseHud();
-            UIManager.GetUIPanel<BattlePanel>().Close();
             UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
             UIManager.GetUIPanel<CommonlyPanel>().Close();
-            var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();
-            transition.Close();
-            ((System.Collections.IDictionary)typeof(ScreenTransitionPanel).GetField("m_TransitionEffectDic",
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(transition)).Clear();
-            Manager<NetManager>.Instance.Close();
-            accounts.Dispose();
-            game.Dispose();
+            base.Dispose();
         }
 
-        // Enters with the account's role; the server starts a battle of the player (slot 2, 50 HP) against one enemy
-        // (slot 12, 10 HP).
+        // Enters with the account's role; the server starts a battle of the player against one enemy.
         BattlePanel enterAndStartBattle()
         {
-            var login = Enter("13800000000", "secret");
-            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
-            login.Close();
-            battle.Start(2, PlayerDataHolder.MainPlayerUid, new[]
-            {
-                new Proto_BattleChar { Index = 2, Name = "me", Level = 5, Hp = 50, MaxHp = 50, Bcflag = (int)BC_FLAG.PLAYER, AnimationId = 100001 },
-                new Proto_BattleChar { Index = 12, Name = "乌力", Level = 1, Hp = 10, MaxHp = 10, AnimationId = 100001 },
-            });
-            var panel = UIManager.GetUIPanel<BattlePanel>();
-            Assert.True(RunUntil(() => BattleRoleContainer.BattleRoleDic.Count == 2 && panel.eUIState == EUIState.IsReady));
-            return panel;
+            enter();
+            return startBattle(playerAndEnemy());
         }
 
         [Fact]

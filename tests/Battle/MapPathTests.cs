@@ -9,7 +9,7 @@ namespace Tests.Battle
     public class MapPathTests
     {
         // A floor file as MapData reads it: width, height, hit bytes (0 walkable), event bytes.
-        static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
+        internal static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
         {
             string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, floor);
             Directory.CreateDirectory(Path.GetDirectoryName(path));

@@ -5,27 +5,13 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static Tests.Battle.MapPathTests;
 
 namespace Tests.Mapent
 {
     [Collection("Engine")]
     public class WalkTests
     {
-        // A floor file as MapData reads it: width, height, hit bytes (0 walkable), event bytes.
-        static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
-        {
-            string path = MapManager.GetMapFileNameByFloor(0, PlayerDataHolder.serverNumber, floor);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            var hit = new byte[width * height];
-            foreach (var (x, y) in walls)
-                hit[y * width + x] = 1;
-            using var writer = new BinaryWriter(File.Create(path));
-            writer.Write(width);
-            writer.Write(height);
-            writer.Write(hit);
-            writer.Write(new byte[width * height]);
-        }
-
         // A map character as its prefab holds it: the entity with its figure below it.
         static CharacterEntity character(string name, Vector2Int at)
         {
