@@ -51,6 +51,41 @@ namespace Tests.Aot
         }
 
         [Fact]
+        public void BrokenPackedDownloadIsLoadedAgainAsThePackAndUnpacked()
+        {
+            using var cdn = new Cdn();
+            AotGame.Reset(AotGame.Version(100), cdn.Url);
+            AotGame.WriteStreaming(new FileStructure(EFileStructure.InStreamingPath));
+            var one = Bytes("one packed file " + new string('z', 3000));
+            var lz = Lzma(one);
+            var broken = (byte[])lz.Clone();
+            broken[broken.Length / 2] ^= 0x5a;
+            cdn.Write("lz/one.lz", broken);
+            var structure = new FileStructure(EFileStructure.InWeb);
+            structure.AddFile(AotGame.Head("lz/one.lz", lz, EFileSaveType.SingleFile, AotGame.Head("lz/one.txt", one)));
+            structure.SaveData(Path.Combine(cdn.Folder, "filestructure.bin"), false, false);
+            AotGame.Version(101).Save(Path.Combine(cdn.Folder, "version.bin"));
+            Application.LogCallback repair = (text, stack, type) =>
+            {
+                if (text.Contains("File is bad"))
+                    cdn.Write("lz/one.lz", lz);
+            };
+            Application.logMessageReceived += repair;
+            try
+            {
+                AotGame.Start();
+                AotGame.StepUntil(() => GameManager.curAssetVersion?.assetVersion == 101, "the update");
+            }
+            finally
+            {
+                Application.logMessageReceived -= repair;
+            }
+
+            Assert.True(AotGame.Logged("lz/one.lz::File is bad"));
+            Assert.Equal(one, File.ReadAllBytes(FileUtil.AssetPath + "/lz/one.txt"));
+        }
+
+        [Fact]
         public void FileThatStaysCorruptStopsTheUpdateAfterThreeRounds()
         {
             using var cdn = new Cdn();
