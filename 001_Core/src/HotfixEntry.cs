@@ -23,6 +23,7 @@ public static class HotfixEntry
         }
         GameManagerHotfix gameManager = GameManagerHotfix.instance;
         cfg.ConfigManager configManager = cfg.ConfigManager.Instance;
+        UIManager.GetUIPanel<ScreenClickEffectPanel>().Open();
         UIManager.GetUIPanel<LoginPanel>().Open();
     }
 

@@ -33,10 +33,11 @@ public class LoginManager : Manager<LoginManager>
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, OnSelectPlayerNoCallback);
     }
 
-    /// <summary>The game server let the role in: the HUD around the map shows.</summary>
+    /// <summary>The game server let the role in: the HUD around the map shows, and the hot keys open their screens.</summary>
     private void OnSelectPlayerNoCallback(byte[] data)
     {
         UIGroupLoader.ShowGroup("Main");
+        _ = Manager<HotKeyCallBack>.Instance;
     }
 
     protected override void OnDisConnect()
