@@ -1,6 +1,7 @@
 using System.Reflection;
 using MoliAssembly;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Tests.Core
@@ -24,6 +25,11 @@ namespace Tests.Core
             Assert.Equal("Bottom", login.transform.parent.name);
             Assert.Equal("资源号:7", login.m_Txt_Version.text);
             Assert.NotNull(GameManagerHotfix.instance.mapProcesser);
+
+            // A button released plays the click effect there.
+            var effect = UIManager.GetUIPanel<ScreenClickEffectPanel>().m_ScreenClickEffect.GetComponent<ParticleSystem>();
+            ExecuteEvents.Execute(login.m_Com_Login.m_Btn_Register.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
+            Assert.True(effect.isPlaying);
 
             int beats = 0;
             EventCenter.Instance.UpdateBeat.Add(() => beats++);

@@ -1,6 +1,7 @@
 using System;
 using Bian;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using static Tests.GameWorld;
 
@@ -71,6 +72,32 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => world.eUIState == EUIState.IsReady));
             world.m_Btn_Close.onClick.Invoke();
             Assert.False(UIManager.IsPanleOpen<WorldMapPanel>());
+        }
+
+        [Fact]
+        public void AHotKeyOpensItsScreenOnceTheRoleIsIn_NotWhileAnInputFieldHasTheFocus()
+        {
+            _ = Manager<LoginManager>.Instance;
+            server.Push(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, new Proto_SC_SelectPlayerNo { Uid = Uid });
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<MiddleBtnsPanel>().eUIState == EUIState.IsReady));
+            var world = UIManager.GetUIPanel<WorldMapPanel>();
+            void pressM()
+            {
+                Input.SetKey(KeyCode.M, true);
+                EngineHost.Step();
+                EventCenter.Instance.UpdateBeat.Dispatch();
+                Input.SetKey(KeyCode.M, false);
+            }
+            var field = new GameObject("field").AddComponent<TMPro.TMP_InputField>();
+            EventSystem.current.SetSelectedGameObject(field.gameObject);
+            pressM();
+            Assert.False(world.alived);
+
+            EventSystem.current.SetSelectedGameObject(null);
+            pressM();
+            Assert.True(RunUntil(() => world.eUIState == EUIState.IsReady));
+            world.m_Btn_Close.onClick.Invoke();
+            Manager<HotKeyCallBack>.Instance.DestroySingleton();
         }
 
         [Fact]
