@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -18,14 +19,17 @@ public partial class GameServerStandIn : IDisposable
     /// <summary>Every request received, in order: its id and body.</summary>
     public readonly List<KeyValuePair<LSSPROTO, byte[]>> Received = new List<KeyValuePair<LSSPROTO, byte[]>>();
 
-    /// <summary>The character the login query answers with.</summary>
-    public Proto_PlayerInfo Player = new Proto_PlayerInfo { Uid = "player1" };
+    /// <summary>Each role's character info by its uid (the character query answers from it); a role gets its own on entering.</summary>
+    public readonly Dictionary<string, Proto_PlayerInfo> Players = new Dictionary<string, Proto_PlayerInfo>();
 
-    /// <summary>The player's pets and the pet requests on them.</summary>
+    /// <summary>The roles' pets and the pet requests on them.</summary>
     public readonly PetStandIn Pets;
-    /// <summary>The player's buffs, and the HP/MP pool with its recovery records.</summary>
-    public Proto_SC_PlayerBuff Buffs = new Proto_SC_PlayerBuff();
-    public readonly Proto_SC_HpFp HpFp = new Proto_SC_HpFp();
+    /// <summary>Each role's buffs, and its HP/MP pool with its recovery records, by its uid.</summary>
+    public readonly Dictionary<string, Proto_SC_PlayerBuff> Buffs = new Dictionary<string, Proto_SC_PlayerBuff>();
+    public readonly Dictionary<string, Proto_SC_HpFp> HpFp = new Dictionary<string, Proto_SC_HpFp>();
+
+    // The role that entered first on the connection whose request is being answered (each connection is read on its own thread).
+    [ThreadStatic] static string s_Role;
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
     public GameServerStandIn(int port = 0)
@@ -34,7 +38,13 @@ public partial class GameServerStandIn : IDisposable
         m_Listener.Start();
         // Login: the character query is answered with the player's info. Echo comes back as it
         // came; a delay test is answered by the gate first, then by the game server.
-        Answer(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, _ => Player);
+        Answer(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, body =>
+        {
+            var ask = Proto_CS_QuerCharacter.Parser.ParseFrom(body);
+            lock (Players)
+                return Players.TryGetValue(ask.Cdkey, out var player) ? player
+                    : Players.Values.FirstOrDefault(p => p.Name != "" && p.Name == ask.Name) ?? new Proto_PlayerInfo();
+        });
         Answer(LSSPROTO.LSSPROTO_ECHO_FUNC, body => Proto_SC_Echo.Parser.ParseFrom(body));
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body), LSSPROTO.LSSPROTO_DELAY_TEST_GATE_FUNC);
         Answer(LSSPROTO.LSSPROTO_DELAY_TEST_FUNC, body => Proto_SC_BattleExit.Parser.ParseFrom(body));
@@ -42,16 +52,20 @@ public partial class GameServerStandIn : IDisposable
         Pets = new PetStandIn(this);
         // HUD: the player's buffs, chat channel settings kept as sent, and the HP/MP pool: its thresholds
         // are set by "血池阈值"/"魔池阈值", and every ask is answered with the pool as it stands.
-        Answer(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, body => new Proto_SC_PlayerBuff(Buffs) { Type = Proto_CS_PlayerBuff.Parser.ParseFrom(body).Type, KUid = Player.Uid });
+        Answer(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, body =>
+        {
+            lock (Buffs) return new Proto_SC_PlayerBuff(Buffs.TryGetValue(s_Role ?? "", out var buffs) ? buffs : new Proto_SC_PlayerBuff()) { Type = Proto_CS_PlayerBuff.Parser.ParseFrom(body).Type, KUid = s_Role ?? "" };
+        });
         Answer(LSSPROTO.LSSPROTO_PLAYER_CONFIG_FUNC, body => Proto_PlayerFlg.Parser.ParseFrom(body));
         Answer(LSSPROTO.LSSPROTO_HPFP_FUNC, body =>
         {
             var ask = Proto_CS_HpFp.Parser.ParseFrom(body);
             lock (HpFp)
             {
-                if (ask.Type == "血池阈值") HpFp.LowRateHp = ask.Rate;
-                else if (ask.Type == "魔池阈值") HpFp.LowRateFp = ask.Rate;
-                return new Proto_SC_HpFp(HpFp) { Type = ask.Type, KUid = ask.KUid };
+                if (!HpFp.TryGetValue(ask.KUid, out var pool)) HpFp[ask.KUid] = pool = new Proto_SC_HpFp();
+                if (ask.Type == "血池阈值") pool.LowRateHp = ask.Rate;
+                else if (ask.Type == "魔池阈值") pool.LowRateFp = ask.Rate;
+                return new Proto_SC_HpFp(pool) { Type = ask.Type, KUid = ask.KUid };
             }
         });
         AnswerShop();

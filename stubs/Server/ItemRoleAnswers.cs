@@ -1,6 +1,6 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
-// character, the bag and the bank that the host or a test puts in, the skills a teacher offers,
-// the titles and cosmetics owned, and the repair price, and answers the requests of the backpack,
+// character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
+// teacher offers, and the repair price, and answers the requests of the backpack,
 // bank, skill learning, title/cosmetics and repair screens from them.
 using System.Collections.Generic;
 using System.Linq;
@@ -14,12 +14,12 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, long> BankGold = new Dictionary<string, long>();
     /// <summary>The skills a teacher offers; a learnt one leaves the list.</summary>
     public readonly List<Proto_SkillItem> SkillsForSale = new List<Proto_SkillItem>();
-    /// <summary>The titles owned (instance id, title id), and the one in use.</summary>
-    public readonly List<Proto_SC_TitleEx.Types.Data> Titles = new List<Proto_SC_TitleEx.Types.Data>();
-    public int TitleInUse;
-    /// <summary>The cosmetics owned by kind (the list reply's type), and the one in use of each kind.</summary>
-    public readonly Dictionary<string, List<int>> Cosmetics = new Dictionary<string, List<int>>();
-    public readonly Dictionary<string, int> CosmeticInUse = new Dictionary<string, int>();
+    /// <summary>Each character's titles owned (instance id, title id), and the one in use.</summary>
+    public readonly Dictionary<string, List<Proto_SC_TitleEx.Types.Data>> Titles = new Dictionary<string, List<Proto_SC_TitleEx.Types.Data>>();
+    public readonly Dictionary<string, int> TitleInUse = new Dictionary<string, int>();
+    /// <summary>Each character's cosmetics owned by kind (the list reply's type), and the one in use of each kind.</summary>
+    public readonly Dictionary<string, Dictionary<string, List<int>>> Cosmetics = new Dictionary<string, Dictionary<string, List<int>>>();
+    public readonly Dictionary<string, Dictionary<string, int>> CosmeticInUse = new Dictionary<string, Dictionary<string, int>>();
     public int RepairPrice;
 
     // Each cosmetics list request, and each use request, with the type of the list reply.
@@ -70,9 +70,9 @@ public partial class GameServerStandIn
             var ask = Proto_CS_TitleEx.Parser.ParseFrom(body);
             lock (Titles)
             {
-                if (ask.Type == "使用称号") TitleInUse = ask.Id;
+                if (ask.Type == "使用称号") TitleInUse[ask.KUid] = ask.Id;
                 var reply = new Proto_SC_TitleEx { Type = ask.Type == "获取称号数据" ? ask.Type : "发送称号数据", KUid = ask.KUid };
-                reply.Data.AddRange(Titles);
+                if (Titles.TryGetValue(ask.KUid, out var titles)) reply.Data.AddRange(titles);
                 return reply;
             }
         });
@@ -82,9 +82,11 @@ public partial class GameServerStandIn
             if (!CosmeticLists.TryGetValue(ask.Type, out var list)) return null;
             lock (Cosmetics)
             {
-                Cosmetics.TryGetValue(list, out var owned);
-                if (ask.Type.StartsWith("使用") && owned != null && owned.Contains(ask.Id)) CosmeticInUse[list] = ask.Id;
-                var reply = new Proto_SC_Frame { Type = list, KUid = ask.KUid, UseId = CosmeticInUse.TryGetValue(list, out var used) ? used : 0 };
+                List<int> owned = null;
+                Cosmetics.GetValueOrDefault(ask.KUid)?.TryGetValue(list, out owned);
+                if (!CosmeticInUse.TryGetValue(ask.KUid, out var inUse)) CosmeticInUse[ask.KUid] = inUse = new Dictionary<string, int>();
+                if (ask.Type.StartsWith("使用") && owned != null && owned.Contains(ask.Id)) inUse[list] = ask.Id;
+                var reply = new Proto_SC_Frame { Type = list, KUid = ask.KUid, UseId = inUse.TryGetValue(list, out var used) ? used : 0 };
                 if (owned != null) reply.Ids.AddRange(owned);
                 return reply;
             }

@@ -22,9 +22,12 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
     }
 
+    /// <summary>Lets a role in: it is listed, its character info is made under its uid, and its connection is its.</summary>
     string Enter(string cdkey)
     {
         lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
+        lock (Players) if (!Players.ContainsKey(cdkey)) Players[cdkey] = new Proto_PlayerInfo { Uid = cdkey };
+        s_Role ??= cdkey;
         return cdkey;
     }
 

@@ -31,8 +31,8 @@ namespace Tests.Hud
         [Fact]
         public void ThePoolRecordsOpenNewestFirst()
         {
-            server.HpFp.Logs.Add(new Proto_HpFpLog { Time = 1700000000, Hp = 100, CurHp = 900, Fp = 20, CurFp = 300 });
-            server.HpFp.Logs.Add(new Proto_HpFpLog { Time = 1700000600, Hp = 50, CurHp = 950, Fp = 0, CurFp = 300 });
+            server.HpFp["role1"] = new Proto_SC_HpFp { Logs = { new Proto_HpFpLog { Time = 1700000000, Hp = 100, CurHp = 900, Fp = 20, CurFp = 300 },
+                new Proto_HpFpLog { Time = 1700000600, Hp = 50, CurHp = 950, Fp = 0, CurFp = 300 } } };
             Manager<RoleManager>.Instance.SendHpFp("血魔池记录", "role1");
             var panel = UIManager.GetUIPanel<HpMpNoticePanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));

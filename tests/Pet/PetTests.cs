@@ -22,7 +22,6 @@ namespace Tests.Pet
         {
             EngineHost.Reset();
             HotfixEntry.InitUI();
-            game.Player.Uid = uid;
             PlayerDataHolder.SelectPlayerUid = uid;
             Assert.NotNull(Manager<PetManager>.Instance);
             Assert.True(net.Connect("127.0.0.1", game.Port));
@@ -39,7 +38,7 @@ namespace Tests.Pet
 
         void SendPet(int slot, int id, string name, int points = 0)
         {
-            game.Pets.SendPet(new Proto_PetInfo { Index = slot, Id = id, Name = name, Level = 10 + slot, Pointvalue = points, BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 } });
+            game.Pets.SendPet(uid, new Proto_PetInfo { Index = slot, Id = id, Name = name, Level = 10 + slot, Pointvalue = points, BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 } });
             Assert.True(RunUntil(() => Pet(slot).useFlag == 1 && Pet(slot).data.Name == name));
         }
 

@@ -42,7 +42,8 @@ public class NetManagerTests : IDisposable
     {
         var got = new List<Proto_PlayerInfo>();
         net.Register(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, data => got.Add(NetManager.ReadMsg<Proto_PlayerInfo>(data)));
-        net.SendMessage(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, new Proto_CS_PlayerMgr());
+        server.Players["player1"] = new Proto_PlayerInfo { Uid = "player1" };
+        net.SendMessage(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, new Proto_CS_QuerCharacter { Cdkey = "player1" });
 
         Assert.True(RunUntil(() => got.Count == 1));
         Assert.Equal(LSSPROTO.LSSPROTO_QUERCHARACTER_FUNC, server.Received[0].Key);
