@@ -79,8 +79,10 @@ public enum EUIState
     Dispose = 4,
     // Names that panels from other versions use. Closing is never set: closing is done at once.
     idle = Init, PreOpen = Init,
-    Opening = Loading, Showing = Loading,
-    Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,
+    Showing = Loading,
+    // The managers of this version read Opening as the shown state (SkinManager opens the title tab under a shown
+    // RoleInfoPanel; the skill, making and store replies refresh a shown screen).
+    Opening = IsReady, Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,
     Close = Dispose, Recycled = Dispose,
     // RechargeManager opens its tip panel while it is not DESTROY and closes it while it is: the shown state.
     DESTROY = IsReady,

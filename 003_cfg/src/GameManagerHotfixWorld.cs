@@ -23,8 +23,8 @@ public partial class GameManagerHotfix
         // The figures' animation and picture data, then the pool that the map's and the battles' figures spawn from.
         ExternalAbManager.Init();
         createEntityPool();
-        // The map's objects, the role, its items and pets, the party and the family hear the server from its first
-        // message on; resources still missing download in the game.
+        // The map's objects, the role, its items, pets, skills, making and cosmetics, the party and the family hear
+        // the server from its first message on; resources still missing download in the game.
         _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;
@@ -32,6 +32,9 @@ public partial class GameManagerHotfix
         _ = Manager<HotfixUpdateManager>.Instance;
         _ = Manager<TeamManager>.Instance;
         _ = Manager<FamilyManager>.Instance;
+        _ = Manager<SkillManager>.Instance;
+        _ = Manager<MakeManager>.Instance;
+        _ = Manager<SkinManager>.Instance;
         screenEffectHandle = SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
     }
 

@@ -1221,7 +1221,7 @@ public class PetManager : Manager<PetManager>
                 OnEvent.Dispatch(PET_TYPE_EVENT.RIDE_PET_STATE, rep);
                 break;
             case EUIState.PreOpen:
-            case EUIState.Opening:
+            case EUIState.Loading:
             case EUIState.Closing:
             case EUIState.Close:
                 break;

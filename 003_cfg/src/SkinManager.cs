@@ -196,6 +196,7 @@ public class SkinManager : Manager<SkinManager>
        
         var info = NetManager.ReadMsg<Proto_SC_Frame>(data);
         OnEvent.Dispatch(SKIN_TYPE_EVENT.FRAME, info);
+        Manager<EffectCultivateManager>.Instance.UpdateEffectData(info);
         
     }
 
