@@ -26,6 +26,9 @@ public class ActivityManager : Manager<ActivityManager>
     public Proto_SC_Activity activeListInfo;
     // The last page reply of each activity, by its id.
     public Dictionary<int, Proto_SC_Activity> ActivityDataDic = new Dictionary<int, Proto_SC_Activity>();
+    // 天降福利: the falling boxes' rewards (item id, count) that Com_TianJiangFuLi lists; no message of this
+    // version tells them, so it stays empty.
+    public Dictionary<int, int> TianJiangFuLiInfo = new Dictionary<int, int>();
 
     private bool isOpenWorldBossPanel = false; //是否显示世界BOSS
     public int PVPSkyActivityID = 0;

@@ -848,7 +848,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
             haloGo.transform.localScale = characterEntity.gameObjectSys.originalLocalScale;
             haloEntity = new HaloEntity(haloGo);
             haloEntity.gameObjectSys.SetLocalRotation(Quaternion.identity);
-            haloEntity.renderSys.SetMaterial(Singleton<MaterialManager>.Instance.defaultMat, isReceiveWeather: this is UICharacterDisplay == false);
+            haloEntity.renderSys.SetMaterial(Singleton<MaterialManager>.Instance.defaultMat, isUI: this is UICharacterDisplay == false);
             haloSys = haloEntity.haloSys;
         }
         else
@@ -1006,7 +1006,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
 
         if (bShowRide)
         {
-            rideEntity.renderSys.SetMaterial(mat, isReceiveWeather: this is UICharacterDisplay == false);
+            rideEntity.renderSys.SetMaterial(mat, isUI: this is UICharacterDisplay == false);
         }
     }
 
@@ -1182,7 +1182,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
             accessoryGo.transform.localScale = characterEntity.gameObjectSys.originalLocalScale;
             accessoryEntity = new AnimationEntity(accessoryGo);
             accessoryEntity.gameObjectSys.SetLocalRotation(Quaternion.identity);
-            accessoryEntity.renderSys.SetMaterial(Singleton<MaterialManager>.Instance.defaultMat, isReceiveWeather: this is UICharacterDisplay == false);
+            accessoryEntity.renderSys.SetMaterial(Singleton<MaterialManager>.Instance.defaultMat, isUI: this is UICharacterDisplay == false);
             accessoryAnimItemSys = accessoryEntity.animatorItemSys;
 
             onAccessoryCreate();
@@ -1382,7 +1382,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
 
     private void copyEffect(RenderSystem fromRenderSys, RenderSystem toRenderSys)
 	{
-        toRenderSys.SetMaterial(fromRenderSys.GetMaterial(), isReceiveWeather: this is UICharacterDisplay == false);
+        toRenderSys.SetMaterial(fromRenderSys.GetMaterial(), isUI: this is UICharacterDisplay == false);
         toRenderSys.SetBlendColor(fromRenderSys.blendColor);
         toRenderSys.SetEffectStrength(fromRenderSys.effectStrength);
         toRenderSys.SetGrayStrength(fromRenderSys.grayStrength);

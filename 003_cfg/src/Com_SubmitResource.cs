@@ -186,7 +186,7 @@ public class Com_SubmitResource : IUIGeneral
                 m_Btn_Submit.onClick.AddListener(() =>
                 {
                     // 寻路到对应位置
-                    var src = new MapManager.MapPoint { mapIndex = (ushort)npcCfg.Floor, x = (ushort)npcCfg.X, y = (ushort)npcCfg.Y };
+                    MapPoint src = new MapPoint((ushort)npcCfg.Floor, (ushort)npcCfg.X, (ushort)npcCfg.Y);
                     int nFindPath = Manager<PlayerManager>.Instance.playerEntity.MoveTo(src);
                     Manager<PlayerManager>.Instance.ShowAutoPathFindPanel(nFindPath);
                     Manager<PlayerManager>.Instance.ShowMapNavgate(nFindPath);

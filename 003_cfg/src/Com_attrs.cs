@@ -119,6 +119,24 @@ public class Com_attrs : IUIGeneral
     }
 
     /// <summary>
+    /// As SetData(attname, uid), the stat of a pet (ChildPetEquipPanel).
+    /// </summary>
+    public void SetData(string attname, Proto_PetInfo pet)
+    {
+        m_Txt_text.text = attname;
+        int? num = attname switch
+        {
+            "攻击" => pet.AttackPower, "防御" => pet.DefencePower, "敏捷" => pet.Agility, "回复" => pet.Recovery,
+            "精神" => pet.MagicPower, "生命" => pet.MaxHp, "魔量" => pet.MaxMp, "必杀" => pet.ModCritical,
+            "反击" => pet.ModCounter, "命中" => pet.ModHitRate, "闪躲" => pet.ModAvoid, "中毒" => pet.Poison,
+            "昏睡" => pet.Sleep, "石化" => pet.Stone, "醉酒" => pet.Drunk, "混乱" => pet.Confusion, "遗忘" => pet.Amnesia,
+            _ => null,
+        };
+        if (num != null)
+            m_Txt_num.text = num.ToString();
+    }
+
+    /// <summary>
     /// Used when the caller already has the value and no player lookup is needed.
     /// </summary>
     public void SetData(string name, int num)

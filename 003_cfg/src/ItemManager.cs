@@ -431,6 +431,20 @@ public class ItemManager : Manager<ItemManager>
         NetManager.Instance.SendMessage(LSSPROTO.LSSPROTO_PLAYER_FUNC, msg);
     }
 
+    /// <summary>
+    /// 掉落拦截: the items kept from dropping (blockMap) and whether the blocking is on, as
+    /// DropBlacklistPanel leaves them.
+    /// </summary>
+    public void SendDropBlacklistMsg(string type, string uid, Proto_SC_DropItemBlock info)
+    {
+        Proto_CS_DropItemBlock msg = new Proto_CS_DropItemBlock();
+        msg.Type = type;
+        msg.Open = info.Open;
+        msg.BlockMap.Add(info.BlockMap);
+        msg.KUid = uid;
+        NetManager.Instance.SendMessage(LSSPROTO.LSSPROTO_DROP_ITEM_BLOCK_FUNC, msg);
+    }
+
     public void SendBackPackMessage(string type, string uid)
     {
         Proto_CS_Backpack msg = new Proto_CS_Backpack();

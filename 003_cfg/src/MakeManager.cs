@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using cfg;
 using cfg.Item;
 using cfg.Other;
@@ -27,6 +28,12 @@ public class MakeManager : Manager<MakeManager>
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_GEM_FUNCTION, OnGemStoneCallback);
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, OnRepaireCallback);
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC, OnJewelryMergeCallback);
+        OnRunestoneEvent = MEvent<MAKE_RUNESTONE_TYPE_EVENT, int>.Create();
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_ITEM_LEVELUP_FUNC, OnIntensifyCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_DISMANTLE_EQUIPMENT_FUNC, OnDismantleCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_RUNE_REMAKE_FUNC, OnRuneReMakeCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_SUIT_EQUIP_FUNC, OnSuitEquipCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC, OnTierUpCallback);
 
         // The gem lookup and recipe tables are built from config once here. GetGemStoneDataById
         // and Open read them without null checks, so they must be filled before either is called.
@@ -48,6 +55,13 @@ public class MakeManager : Manager<MakeManager>
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_GEM_FUNCTION);
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC);
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_ITEM_LEVELUP_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_DISMANTLE_EQUIPMENT_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_RUNE_REMAKE_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_SUIT_EQUIP_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC);
+        OnRunestoneEvent.Destroy();
+        OnRunestoneEvent = null;
 
         OnEvent.Destroy();
         OnEvent = null;
@@ -312,5 +326,115 @@ public class MakeManager : Manager<MakeManager>
     {
         var msg = NetManager.ReadMsg<Proto_SC_JewelryMerge>(data);
         OnEvent.Dispatch(MAKE_TYPE_EVENT.JEWELRY_MERGE, msg);
+    }
+
+    /// <summary>
+    /// The rune templates' buttons (Com_RunestoneTemplate) tell the runestone screen which of its
+    /// rows they lock, unlock or refresh.
+    /// </summary>
+    public MEvent<MAKE_RUNESTONE_TYPE_EVENT, int> OnRunestoneEvent;
+
+    private Dictionary<int, Dictionary<int, EquipPowerUpConfig>> equipLevelUpData;
+    /// <summary> The power-up rows by equipment id, then by power-up level. </summary>
+    public Dictionary<int, Dictionary<int, EquipPowerUpConfig>> EquipLevelUpData =>
+        equipLevelUpData ??= ConfigManager.Instance.GetTbEquipPowerUpConfig().DataList.GroupBy(c => c.ItemId).ToDictionary(g => g.Key, g => g.ToDictionary(c => c.Level));
+
+    private Dictionary<int, List<EquipTierUpConfig>> equipTierUpData;
+    /// <summary> The tier-up rows by their group (TbEquipGroupTierUpConfig), in table order. </summary>
+    public Dictionary<int, List<EquipTierUpConfig>> EquipTierUpData =>
+        equipTierUpData ??= ConfigManager.Instance.GetTbEquipTierUpConfig().DataList.GroupBy(c => c.GroupId).ToDictionary(g => g.Key, g => g.ToList());
+
+    /// <summary> The suits that a piece of equipment can be bound to. </summary>
+    public List<EquipSuitConfig> equipSuitConfigs => ConfigManager.Instance.GetTbEquipSuitConfig().DataList;
+
+    /// <summary>
+    /// 装备强化: ticket 1 is the advanced power-up, 0 the normal one.
+    /// </summary>
+    public void SendIntensifyEquipment(string uid, string type, int index, int ticket)
+    {
+        var msg = new Proto_CS_ItemLevelUp();
+        msg.Type = type;
+        msg.Haveitemindex = index;
+        msg.Ticket = ticket;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_ITEM_LEVELUP_FUNC, msg);
+    }
+
+    private void OnIntensifyCallback(byte[] data)
+    {
+        OnEvent.Dispatch(MAKE_TYPE_EVENT.Intensify, NetManager.ReadMsg<Proto_SC_ItemLevelUp>(data));
+    }
+
+    /// <summary>
+    /// 装备分解
+    /// </summary>
+    public void SendDismantleEquipment(string uid, string type, int index)
+    {
+        var msg = new Proto_CS_DismantleEquipment();
+        msg.Type = type;
+        msg.Haveitemindex = index;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_DISMANTLE_EQUIPMENT_FUNC, msg);
+    }
+
+    private void OnDismantleCallback(byte[] data)
+    {
+        OnEvent.Dispatch(MAKE_TYPE_EVENT.DISMANTLE, NetManager.ReadMsg<Proto_SC_DismantleEquipment>(data));
+    }
+
+    /// <summary>
+    /// 符文石: type is the operation (镶嵌, 重组, 固源, 涤尘, 升阶), equipIndex the equipment an inlay
+    /// goes into, runeIndex the rune stone's slot and attrIndex the rune row that 固源 or 涤尘 keeps.
+    /// </summary>
+    public void SendRuneReMake(string uid, string type, int equipIndex, int runeIndex, int attrIndex)
+    {
+        var msg = new Proto_CS_RuneReMake();
+        msg.Type = type;
+        msg.Equipindex = equipIndex;
+        msg.Haveitemindex = runeIndex;
+        msg.Attrindex = attrIndex;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_RUNE_REMAKE_FUNC, msg);
+    }
+
+    private void OnRuneReMakeCallback(byte[] data)
+    {
+        OnEvent.Dispatch(MAKE_TYPE_EVENT.RunestoneSuccessful, NetManager.ReadMsg<Proto_SC_RuneReMake>(data));
+    }
+
+    /// <summary>
+    /// 激活套装: binds the equipment in slot index to the suit suitId.
+    /// </summary>
+    public void SendSuitEquip(string uid, string type, int index, int suitId)
+    {
+        var msg = new Proto_CS_SuitEquip();
+        msg.Type = type;
+        msg.Haveitemindex = index;
+        msg.Id = suitId;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_SUIT_EQUIP_FUNC, msg);
+    }
+
+    private void OnSuitEquipCallback(byte[] data)
+    {
+        OnEvent.Dispatch(MAKE_TYPE_EVENT.Suit, NetManager.ReadMsg<Proto_SC_SuitEquip>(data));
+    }
+
+    /// <summary>
+    /// 装备升阶: id is the tier-up row's equipment, grid the slot of the piece that goes up.
+    /// </summary>
+    public void SendTierUp(string uid, string type, int id, int grid)
+    {
+        var msg = new Proto_CS_EquipTierUp();
+        msg.Type = type;
+        msg.Id = id;
+        msg.Grid = grid;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC, msg);
+    }
+
+    private void OnTierUpCallback(byte[] data)
+    {
+        OnEvent.Dispatch(MAKE_TYPE_EVENT.TierUpSuccessful, NetManager.ReadMsg<Proto_SC_EquipTierUp>(data));
     }
 }

@@ -19,6 +19,14 @@ public class PetData
 {
     public Proto_PetInfo data;
     public Dictionary<int, PetEquipData> PetEquipDic;
+    /// <summary>
+    /// The six worn pieces of the pet-equipment screen of another version (ChildPetEquipPanel) by
+    /// slot (weapon, cloth, head, boots, crystal, ring), null where empty; the pet-equipment reply
+    /// fills them.
+    /// </summary>
+    public Proto_ItemData[] petEquips = new Proto_ItemData[6];
+    /// <summary>The pet's skins as the server's last skin reply tells them; null before one.</summary>
+    public Proto_SC_PetSkin skinData;
     public short useFlag;
 
     private List<MaxCrestStruct> m_maxCrest;
@@ -209,6 +217,23 @@ public class PetData
             PetEquipData info = new PetEquipData(item.Value.Id, item.Value.Attr, null);
             PetEquipDic.Add(item.Key, info);
         }
+    }
+    /// <summary>
+    /// The skins of this pet's kind (the TbPetSkinConfig rows of its id), unlocked and worn as the
+    /// server's last skin reply says; before one, none is unlocked or worn.
+    /// </summary>
+    public List<PetSkin> GetSkinData()
+    {
+        List<PetSkin> skins = new List<PetSkin>();
+        foreach (PetSkinConfig config in Manager<cfg.ConfigManager>.Instance.GetTbPetSkinConfig().DataList)
+        {
+            if (config.PetId == data.Id)
+            {
+                skins.Add(new PetSkin(config, skinData != null && skinData.Unlock.Contains(config.SkinIndex),
+                    skinData != null ? skinData.EquipSkin : -1, skinData != null ? skinData.EquipAttr : -1));
+            }
+        }
+        return skins;
     }
     /// <summary>
     /// 加点可用参悟值

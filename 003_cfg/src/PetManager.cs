@@ -100,6 +100,8 @@ public class PetManager : Manager<PetManager>
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, OnPetExchangeCallback);
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC, OnRrfromCallback);
         Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE, OnPetCollectCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC, OnPetEquipCallback);
+        Manager<NetManager>.Instance.Register(LSSPROTO.LSSPROTO_PET_SKIN_FUNC, OnPetSkinCallback);
         SolderAllMagic = new Dictionary<int, MagicData>();
         SolderMagicDataDic = new Dictionary<string, Dictionary<int, MagicData>>();
         AllBondDic = new Dictionary<int, PetBondData>();
@@ -123,6 +125,8 @@ public class PetManager : Manager<PetManager>
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE);
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC);
         Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC);
+        Manager<NetManager>.Instance.Unregister(LSSPROTO.LSSPROTO_PET_SKIN_FUNC);
 
         OnEvent.Destroy();
         OnEvent = null;
@@ -1250,7 +1254,6 @@ public class PetManager : Manager<PetManager>
         msg.Type = type;
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_CODE_PET_WINDOWS_FUNC, msg);
     }
-    /// <summary> 宠物装备 </summary>
     /// <summary>The pet that the pet-equipment screen has picked to wear equipment, -1 for none.</summary>
     public int suitUpEquipPet = -1;
 
@@ -1273,6 +1276,7 @@ public class PetManager : Manager<PetManager>
         }
         return null;
     }
+    /// <summary> 宠物装备 </summary>
     public void SendPetEquip(string type, int itemIndex, int petIndex, string uid)
     {
         Proto_CS_PetEquip msg = new Proto_CS_PetEquip();
@@ -1281,6 +1285,41 @@ public class PetManager : Manager<PetManager>
         msg.Havepetindex = petIndex;
         msg.KUid = uid;
         Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC, msg);
+    }
+
+    /// <summary>
+    /// The worn pieces of one pet, by slot (ChildPetEquipPanel's six), as the answer to SendPetEquip.
+    /// </summary>
+    private void OnPetEquipCallback(byte[] data)
+    {
+        Proto_SC_PetEquip msg = NetManager.ReadMsg<Proto_SC_PetEquip>(data);
+        Proto_ItemData[] equips = PlayerDataHolder.GetPetDatasFromUid(msg.KUid)[msg.Havepetindex].petEquips;
+        for (int i = 0; i < equips.Length; i++)
+        {
+            equips[i] = i < msg.Equips.Count ? msg.Equips[i] : null;
+        }
+        PlayerDataHolder.RefreshData(DataRefreshType.PetData, msg.KUid);
+    }
+
+    /// <summary>
+    /// 宠物皮肤: type is 激活皮肤, 穿戴皮肤, 卸下皮肤, 穿戴属性 or 卸下属性; the answer keeps the pet's skins.
+    /// </summary>
+    public void SendPetSkinData(string type, int petIndex, int skinIndex, int petId, string uid)
+    {
+        Proto_CS_PetSkin msg = new Proto_CS_PetSkin();
+        msg.Type = type;
+        msg.Index = petIndex;
+        msg.SkinIndex = skinIndex;
+        msg.PetId = petId;
+        msg.KUid = uid;
+        Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_PET_SKIN_FUNC, msg);
+    }
+
+    private void OnPetSkinCallback(byte[] data)
+    {
+        Proto_SC_PetSkin msg = NetManager.ReadMsg<Proto_SC_PetSkin>(data);
+        PlayerDataHolder.GetPetDatasFromUid(msg.KUid)[msg.Index].skinData = msg;
+        PlayerDataHolder.RefreshData(DataRefreshType.PetData, msg.KUid);
     }
     /// <summary>
     /// 发送请求骑乘消息

@@ -232,7 +232,7 @@ public class RenderSystem : ECSSystem
     /// Gives this system its own material: Spine uses the renderer's instance, UI makes a copy. The
     /// previous owned material is destroyed only after the new one is assigned.
     /// </summary>
-    public virtual void SetMaterial(Material mat, bool isReceiveWeather = false)
+    public virtual void SetMaterial(Material mat, bool isUI = false)
     {
         if (isDestroyed)
         {
@@ -244,7 +244,7 @@ public class RenderSystem : ECSSystem
         if (originalMat == mat)
             return;
         originalMat = mat;
-        this.isReceiveWeather = isReceiveWeather;
+        this.isReceiveWeather = isUI;
 
         Material oldMat = null;
         if (!isSharedMat)

@@ -136,6 +136,21 @@ namespace Tests.Item
         }
 
         [Fact]
+        public void AnEquipmentScreensRequestGoesThroughMakeManagerAndItsAnswerRaisesTheScreensEvent()
+        {
+            var heard = new List<MAKE_TYPE_EVENT>();
+            var handle = Manager<MakeManager>.Instance.OnEvent.Add((type, obj) => heard.Add(type));
+            Manager<MakeManager>.Instance.SendTierUp(Uid, "装备升阶", 2001, 7);
+            Assert.True(RunUntil(() => Requests(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC, Proto_CS_EquipTierUp.Parser).Count == 1));
+            var asked = Requests(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC, Proto_CS_EquipTierUp.Parser)[0];
+            Assert.Equal(("装备升阶", 2001, 7, Uid), (asked.Type, asked.Id, asked.Grid, asked.KUid));
+
+            server.Push(LSSPROTO.LSSPROTO_EQUIP_TIERUP_FUNC, new Proto_SC_EquipTierUp { Type = "装备升阶", Id = 2001, Grid = 7, KUid = Uid });
+            Assert.True(RunUntil(() => heard.Contains(MAKE_TYPE_EVENT.TierUpSuccessful)));
+            Manager<MakeManager>.Instance.OnEvent.Remove(handle);
+        }
+
+        [Fact]
         public void BankOpensOnTheServersWordAndMovesMoneyByTheTypedAmount()
         {
             var role = Manager<RoleManager>.Instance;

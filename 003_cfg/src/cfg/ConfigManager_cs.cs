@@ -1587,5 +1587,41 @@ namespace cfg
             TbUniversalWarpConfig = new cfg.Other.TbUniversalWarpConfig(buf);
             return TbUniversalWarpConfig;
         }
+        // ---- TbEquipPowerUpConfig ----
+        protected cfg.Item.TbEquipPowerUpConfig TbEquipPowerUpConfig;
+
+        /// <summary>获取 TbEquipPowerUpConfig 配置</summary>
+        public cfg.Item.TbEquipPowerUpConfig GetTbEquipPowerUpConfig()
+        {
+            if (TbEquipPowerUpConfig != null)
+            {
+                return TbEquipPowerUpConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequippowerupconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipPowerUpConfig = new cfg.Item.TbEquipPowerUpConfig(buf);
+            return TbEquipPowerUpConfig;
+        }
+        // ---- TbEquipTierUpConfig ----
+        protected cfg.Item.TbEquipTierUpConfig TbEquipTierUpConfig;
+
+        /// <summary>获取 TbEquipTierUpConfig 配置</summary>
+        public cfg.Item.TbEquipTierUpConfig GetTbEquipTierUpConfig()
+        {
+            if (TbEquipTierUpConfig != null)
+            {
+                return TbEquipTierUpConfig;
+            }
+            Bright.Serialization.ByteBuf buf = loadConfigByte("item_tbequiptierupconfig");
+            if (buf == null)
+            {
+                return null;
+            }
+            TbEquipTierUpConfig = new cfg.Item.TbEquipTierUpConfig(buf);
+            return TbEquipTierUpConfig;
+        }
     }
 }
