@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The selected character's screen: the role tab (RoleChildPanel), the cosmetics tab (RoleEffectsChildPanel) and the title tab, which asks the server for the titles; its reply opens RoleTitleChildPanel under m_Obj_Default.
+/// The selected character's screen: the role tab (RoleChildPanel), the cosmetics tab (RoleEffectsChildPanel), the title tab, which asks the server for the titles (its reply opens RoleTitleChildPanel under m_Obj_Default), the ride tab (PetRideChildPanel) and the BP tab (RoleBPChildPanel).
 /// </summary>
 public class RoleInfoPanel : UIPanel, IUIGeneral
 {
@@ -18,6 +18,8 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
     public CustomToggle m_Tog_Effects;
     public CustomToggle m_Tog_Title;
     public GameObject m_Obj_Default;
+    public CustomToggle m_Tog_Ride;
+    public CustomToggle m_Tog_BP;
 
     public string GetResPath()
     {
@@ -43,6 +45,8 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
         m_Tog_Effects = objs[3] as CustomToggle;
         m_Tog_Title = objs[4] as CustomToggle;
         m_Obj_Default = objs[5] as GameObject;
+        m_Tog_Ride = objs[6] as CustomToggle;
+        m_Tog_BP = objs[7] as CustomToggle;
     }
 
     public void ClearGeneralObjects()
@@ -54,12 +58,16 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
         m_Tog_Effects = null;
         m_Tog_Title = null;
         m_Obj_Default = null;
+        m_Tog_Ride = null;
+        m_Tog_BP = null;
     }
 
     private string m_Uid;
     private bool m_IsOpenFromBullet;
     private RoleChildPanel m_RoleChild;
     private RoleEffectsChildPanel m_EffectsChild;
+    private PetRideChildPanel m_RideChild;
+    private RoleBPChildPanel m_BPChild;
 
     public RoleInfoPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
     {
@@ -80,6 +88,8 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
         m_Tog_Role.onValueChanged.AddListener(ison => { if (ison) ShowRole(); });
         m_Tog_Effects.onValueChanged.AddListener(ison => { if (ison) ShowEffects(); });
         m_Tog_Title.onValueChanged.AddListener(ison => { if (ison) ShowTitle(); });
+        m_Tog_Ride.onValueChanged.AddListener(ison => { if (ison) ShowRide(); });
+        m_Tog_BP.onValueChanged.AddListener(ison => { if (ison) ShowBP(); });
         if (m_IsOpenFromBullet)
         {
             m_Tog_Effects.SetIsOnWithoutInvoke(true);
@@ -96,12 +106,16 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
     {
         m_RoleChild = null;
         m_EffectsChild = null;
+        m_RideChild = null;
+        m_BPChild = null;
     }
 
     private void HideChildren()
     {
         m_RoleChild?.SetHide(true);
         m_EffectsChild?.SetHide(true);
+        m_RideChild?.SetHide(true);
+        m_BPChild?.SetHide(true);
         var title = UIManager.FindChildPanelByType<RoleTitleChildPanel>();
         if (title != null) title.Close();
     }
@@ -132,5 +146,27 @@ public class RoleInfoPanel : UIPanel, IUIGeneral
     {
         HideChildren();
         Manager<SkinManager>.Instance.SendTitleEx("获取称号数据", m_Uid);
+    }
+
+    private void ShowRide()
+    {
+        HideChildren();
+        if (m_RideChild == null)
+        {
+            m_RideChild = UIManager.GetChildPanel<PetRideChildPanel>();
+            m_RideChild.Open(this, m_Obj_Default.transform, m_Uid);
+        }
+        m_RideChild.SetHide(false);
+    }
+
+    private void ShowBP()
+    {
+        HideChildren();
+        if (m_BPChild == null)
+        {
+            m_BPChild = UIManager.GetChildPanel<RoleBPChildPanel>();
+            m_BPChild.Open(this, m_Obj_Default.transform, m_Uid);
+        }
+        m_BPChild.SetHide(false);
     }
 }

@@ -1,9 +1,10 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
 // character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
-// teacher offers, and the repair price, and answers the requests of the backpack,
-// bank, skill learning, title/cosmetics and repair screens from them.
+// teacher offers, the skins and halos each character holds, and the repair price, and answers the requests of the
+// backpack, bank, skill learning, title/cosmetics, skins, halos, BP and repair screens from them.
 using System.Collections.Generic;
 using System.Linq;
+using Bian;
 
 public partial class GameServerStandIn
 {
@@ -21,6 +22,11 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, Dictionary<string, List<int>>> Cosmetics = new Dictionary<string, Dictionary<string, List<int>>>();
     public readonly Dictionary<string, Dictionary<string, int>> CosmeticInUse = new Dictionary<string, Dictionary<string, int>>();
     public int RepairPrice;
+    /// <summary>Each character's skins ("获取皮肤数据": Flg owned; the one worn is its Players entry's SkinId).</summary>
+    public readonly Dictionary<string, List<Proto_SkinData>> Skins = new Dictionary<string, List<Proto_SkinData>>();
+    /// <summary>Each character's halos ("发送角色光环列表": level 0 not active yet), and the one shown.</summary>
+    public readonly Dictionary<string, List<Proto_RoleHaloData>> Halos = new Dictionary<string, List<Proto_RoleHaloData>>();
+    public readonly Dictionary<string, int> HaloInUse = new Dictionary<string, int>();
 
     // Each cosmetics list request, and each use request, with the type of the list reply.
     static readonly Dictionary<string, string> CosmeticLists = new Dictionary<string, string>
@@ -91,11 +97,100 @@ public partial class GameServerStandIn
                 return reply;
             }
         });
+        // Skins: wearing or taking one off changes the character (its update first), then the list comes back; a level
+        // up raises an owned skin's level.
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body => WearSkin(Proto_CS_Frame.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body => SkinOrHaloReply(Proto_CS_Frame.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_SKIN_LEVELUP, body =>
+        {
+            var ask = Proto_CS_SkinLevelUp.Parser.ParseFrom(body);
+            lock (Skins)
+            {
+                var skin = Skins.GetValueOrDefault(ask.KUid)?.Find(s => s.Id == ask.Index && s.Flg);
+                if (skin != null) skin.Level++;
+                return SkinList(ask.KUid);
+            }
+        }, LSSPROTO.LSSPROTO_FRAME_FUNC);
+        // The role's BP: "加点" spends its points on its five BP values (100 a point, as the client shows them); the
+        // change goes out as the player update, then the answer. Points it does not have change nothing.
+        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => AddPoints(Proto_CS_PlayerPoint.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => new Proto_SC_PlayerPoint());
         Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
         {
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
             return ask.Type.EndsWith("价格") ? new Proto_SC_DurRepaire { Type = ask.Type, Gird = ask.Gird, Price = RepairPrice, KUid = ask.KUid } : null;
         });
+    }
+
+    Proto_SC_UpdatePlayer WearSkin(Proto_CS_Frame ask)
+    {
+        if (ask.Type != "装备皮肤" && ask.Type != "卸下皮肤") return null;
+        int id = ask.Type == "卸下皮肤" ? 0 : ask.Id;
+        lock (Skins)
+            if (id != 0 && Skins.GetValueOrDefault(ask.KUid)?.Find(s => s.Id == id && s.Flg) == null) return null;
+        lock (Players)
+        {
+            if (!Players.TryGetValue(ask.KUid, out var player)) return null;
+            player.SkinId = id;
+        }
+        return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_SKINID, SkinId = id } } };
+    }
+
+    Proto_SC_Frame SkinOrHaloReply(Proto_CS_Frame ask)
+    {
+        switch (ask.Type)
+        {
+            case "获取皮肤数据":
+            case "装备皮肤":
+            case "卸下皮肤":
+                lock (Skins) return SkinList(ask.KUid);
+            case "角色光环列表":
+            case "激活角色光环":
+            case "升级角色光环":
+            case "装备角色光环":
+            case "卸下角色光环":
+                lock (Halos)
+                {
+                    if (!Halos.TryGetValue(ask.KUid, out var halos)) Halos[ask.KUid] = halos = new List<Proto_RoleHaloData>();
+                    var halo = halos.Find(h => h.Id == ask.Id);
+                    if (halo != null && (ask.Type == "激活角色光环" ? halo.Level == 0 : ask.Type == "升级角色光环" && halo.Level > 0)) halo.Level++;
+                    if (ask.Type == "装备角色光环" && halo != null && halo.Level > 0) HaloInUse[ask.KUid] = halo.Id;
+                    if (ask.Type == "卸下角色光环") HaloInUse[ask.KUid] = 0;
+                    return new Proto_SC_Frame { Type = "发送角色光环列表", KUid = ask.KUid, HaloUseIndex = HaloInUse.GetValueOrDefault(ask.KUid), RoleHalo = { halos } };
+                }
+        }
+        return null;
+    }
+
+    Proto_SC_Frame SkinList(string uid) => new Proto_SC_Frame { Type = "获取皮肤数据", KUid = uid, Skin = { Skins.GetValueOrDefault(uid) ?? new List<Proto_SkinData>() } };
+
+    Proto_SC_UpdatePlayer AddPoints(Proto_CS_PlayerPoint ask)
+    {
+        int sum = ask.Vital + ask.Str + ask.Tgh + ask.Quick + ask.Magic;
+        lock (Players)
+        {
+            if (ask.Type != "加点" || !Players.TryGetValue(ask.KUid, out var p) || ask.Vital < 0 || ask.Str < 0 || ask.Tgh < 0 || ask.Quick < 0
+                || ask.Magic < 0 || sum == 0 || sum > p.Pointvalue) return null;
+            p.Vital += ask.Vital * 100;
+            p.Str += ask.Str * 100;
+            p.Tgh += ask.Tgh * 100;
+            p.Dex += ask.Quick * 100;
+            p.Magic += ask.Magic * 100;
+            p.Pointvalue -= sum;
+            return new Proto_SC_UpdatePlayer
+            {
+                KUid = ask.KUid,
+                Players =
+                {
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_VITAL, Vital = p.Vital },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_STR, Str = p.Str },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_TGH, Tgh = p.Tgh },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_DEX, Dex = p.Dex },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_MAGIC, Magic = p.Magic },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_POINTVALUE, Pointvalue = p.Pointvalue },
+                },
+            };
+        }
     }
 
     List<Proto_ItemData> Bag(string uid) => Bags.TryGetValue(uid, out var bag) ? bag : Bags[uid] = new List<Proto_ItemData>();
