@@ -384,7 +384,7 @@ namespace UnityEngine
             else file = ResolveAsset(path);
             string ext = Path.GetExtension(file ?? path).ToLowerInvariant();
             string name = Path.GetFileNameWithoutExtension(file ?? path);
-            if (type == typeof(Object)) type = TypeForExtension(ext);
+            if (type == typeof(Object)) type = ext == ".asset" && file != null ? ScriptableType(file) : TypeForExtension(ext);
             if (type == null) return null;
             if (typeof(Component).IsAssignableFrom(type))
                 return (LoadAsset(path, typeof(GameObject), resourcesPath) as GameObject)?.GetComponent(type);
@@ -410,6 +410,23 @@ namespace UnityEngine
             if (asset.name == "") asset.name = name;
             assetCache[key] = asset;
             return asset;
+        }
+
+        // A ScriptableObject's .asset file names its class on its first line that is no comment; its fields keep their defaults.
+        static Type ScriptableType(string file)
+        {
+            foreach (var l in File.ReadLines(file))
+            {
+                var line = l.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    var t = assembly.GetType(line, false);
+                    if (t != null && typeof(ScriptableObject).IsAssignableFrom(t)) return t;
+                }
+                return null;
+            }
+            return null;
         }
 
         static Type TypeForExtension(string ext)
