@@ -103,15 +103,12 @@ public class TreeViewItemCountMgr<T>
         }
     }
 
-    /// <summary>Collapses every node but the given one.</summary>
+    /// <summary>Expands the given node and collapses every other one.</summary>
     public void SetOtherUnExpand(int treeIndex)
     {
         foreach (TreeViewItemCountData<T> item in items)
         {
-            if (item.mTreeItemIndex != treeIndex)
-            {
-                item.mIsExpand = false;
-            }
+            item.mIsExpand = item.mTreeItemIndex == treeIndex;
         }
     }
 
