@@ -2,7 +2,9 @@
 // pages and the blind box's goods that the host or a test puts in and answers from them: the
 // activity list, an activity's page, a tier's claim (marked on the page), the month card's daily
 // claim, the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
-// for, then opened once each for their award), the daily expansion and the peak duel's page.
+// for, then opened once each for their award), the daily expansion's list, the peak duel's page and
+// ranking, the diglett lottery (its state, winners and buy log; a ticket bought is logged under the
+// role's name) and each role's hundred dojo (a star award reached is marked claimed).
 using System.Collections.Generic;
 
 public partial class GameServerStandIn
@@ -20,13 +22,24 @@ public partial class GameServerStandIn
     public readonly Dictionary<int, Proto_AwardData> RedPackAwards = new Dictionary<int, Proto_AwardData>();
     readonly HashSet<int> m_RedPacksOpened = new HashSet<int>();
 
+    /// <summary>The diglett lottery as its sync message tells it (state 0 buying, 1 showing the winners; the buy log), and each role's tickets.</summary>
+    public Proto_SC_EarthMouseLottery DiglettLottery = new Proto_SC_EarthMouseLottery();
+    public readonly Dictionary<string, int> DiglettTickets = new Dictionary<string, int>();
+
+    /// <summary>Each role's hundred dojo: its layers, its stars by layer, day and week, and the star awards claimed.</summary>
+    public readonly Dictionary<string, Proto_SC_HundredLayerBattle> Dojo = new Dictionary<string, Proto_SC_HundredLayerBattle>();
+
     void AnswerActivity()
     {
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_BLINDBOX_FUNC, body => BlindBoxReply(Proto_CS_BlindBox.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_SKY_DORP_RED_PACK, body => RedPackReply(Proto_CS_SkyDropRedPack.Parser.ParseFrom(body)));
-        Answer(LSSPROTO.LSSPROTO_DAILY_EXPAND_FUNC, _ => new Proto_SC_DailyExpand());
-        Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, _ => new Proto_SC_Flurry());
+        // The daily expansion's list; the peak duel's page, or its ranking ("ListInfo") under the rank id.
+        Answer(LSSPROTO.LSSPROTO_DAILY_EXPAND_FUNC, body => Proto_CS_DailyExpand.Parser.ParseFrom(body).Type == "列表信息" ? new Proto_SC_DailyExpand() : null);
+        Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "FlurryInfo" ? new Proto_SC_Flurry() : null);
+        Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "ListInfo" ? new Proto_SC_FlurryPkRank() : null, LSSPROTO.LSSPROTO_FLURRYPK_RANK);
+        Answer(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, body => DiglettReply(Proto_CS_EarthMouseLottery.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(body)));
     }
 
     Proto_SC_Activity ActivityReply(Proto_CS_Activity ask)
@@ -93,5 +106,48 @@ public partial class GameServerStandIn
             reply.Got = m_RedPacksOpened.Contains(ask.Id);
         }
         return reply;
+    }
+
+    /// <summary>
+    /// "请求数据" answers with the lottery and the asker's tickets ("同步数据"), "请求日志" with the buy log ("同步日志");
+    /// "购买彩票", while tickets are sold, logs the buyer's name and answers with its tickets.
+    /// </summary>
+    Proto_SC_EarthMouseLottery DiglettReply(Proto_CS_EarthMouseLottery ask)
+    {
+        lock (DiglettTickets)
+        {
+            DiglettTickets.TryGetValue(ask.KUid, out int tickets);
+            switch (ask.Type)
+            {
+                case "请求数据":
+                    var data = new Proto_SC_EarthMouseLottery(DiglettLottery) { Type = "同步数据", BuyCount = tickets, KUid = ask.KUid };
+                    data.BuyLog.Clear();
+                    return data;
+                case "请求日志":
+                    return new Proto_SC_EarthMouseLottery { Type = "同步日志", ClearLog = 1, BuyLog = { DiglettLottery.BuyLog }, KUid = ask.KUid };
+                case "购买彩票" when DiglettLottery.State == 0:
+                    DiglettTickets[ask.KUid] = ++tickets;
+                    lock (Players) DiglettLottery.BuyLog.Add(new Proto_EarthMouseLotteryBuyLog { Name = Players.TryGetValue(ask.KUid, out var buyer) ? buyer.Name : ask.KUid });
+                    return new Proto_SC_EarthMouseLottery { Type = ask.Type, BuyCount = tickets, KUid = ask.KUid };
+                default:
+                    return null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// "百人道场" answers with the asker's dojo; a day's or week's star award (its id the stars it needs) that the
+    /// stars reach is marked claimed, and the dojo is answered again.
+    /// </summary>
+    Proto_SC_HundredLayerBattle DojoReply(Proto_CS_HundredLayerBattle ask)
+    {
+        lock (Dojo)
+        {
+            if (!Dojo.TryGetValue(ask.KUid, out var dojo)) Dojo[ask.KUid] = dojo = new Proto_SC_HundredLayerBattle();
+            if (ask.Type == "本日星数奖励领取" && dojo.DayStar >= ask.Star) dojo.DayGets[ask.Star] = true;
+            else if (ask.Type == "本周星数奖励领取" && dojo.WeekStar >= ask.Star) dojo.WekGets[ask.Star] = true;
+            else if (ask.Type != "百人道场") return null;
+            return new Proto_SC_HundredLayerBattle(dojo) { Type = "百人道场", KUid = ask.KUid };
+        }
     }
 }

@@ -18,6 +18,8 @@ public partial class GameServerStandIn : IDisposable
 
     /// <summary>Every request received, in order: its id and body.</summary>
     public readonly List<KeyValuePair<LSSPROTO, byte[]>> Received = new List<KeyValuePair<LSSPROTO, byte[]>>();
+    /// <summary>Told of each request that got no reply.</summary>
+    public Action<LSSPROTO> Unanswered;
 
     /// <summary>Each role's character info by its uid (the character query answers from it); a role gets its own on entering.</summary>
     public readonly Dictionary<string, Proto_PlayerInfo> Players = new Dictionary<string, Proto_PlayerInfo>();
@@ -156,15 +158,17 @@ public partial class GameServerStandIn : IDisposable
                 lock (Received) Received.Add(new KeyValuePair<LSSPROTO, byte[]>(id, body));
                 List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>> replies;
                 lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
-                if (replies == null) continue;
-                foreach (var reply in replies)
+                int sent = 0;
+                foreach (var reply in replies ?? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>())
                 {
                     // A reply that has nothing to say this time gives null and is not sent.
                     var message = reply.Value(body);
                     if (message == null) continue;
                     var frame = Frame(reply.Key, message.ToByteArray());
                     lock (m_Clients) stream.Write(frame, 0, frame.Length);
+                    sent++;
                 }
+                if (sent == 0) Unanswered?.Invoke(id);
             }
         }
         catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidProtocolBufferException) { }

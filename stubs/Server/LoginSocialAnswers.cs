@@ -1,6 +1,8 @@
-// Stand-in for the game server (continued): what the login and social jobs ask of it.
+// Stand-in for the game server (continued): what the login and social jobs ask of it, and what a role gets on
+// entering: its map index and the server time, its character info, its bag, the lines and the online roles.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public partial class GameServerStandIn
 {
@@ -10,12 +12,30 @@ public partial class GameServerStandIn
     /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
     public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
 
+    /// <summary>The server's lines; a role enters on the first.</summary>
+    public readonly List<LineInfo> Lines = new List<LineInfo> { new LineInfo { LineId = 1 } };
+
     void AnswerLoginSocial()
     {
         // Entering with a role: it gets its map object index and the server time.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_ServerInfo { KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, Objindex = ObjIndexOf(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), Servertime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, LSSPROTO.LSSPROTO_SERVER_INFO_FUNC);
+        // Then its character info, its bag, the lines (it is on the first) and the online roles.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => { lock (Players) return PlayerUpdate(Players[Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey]); }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (Bags) return new Proto_SC_Item { Items = { Bag(uid).Select(i => new Proto_ItemData(i) { UseFlag = true }) }, KUid = uid };
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, _ => { lock (Lines) return new Proto_SC_OnLineInfo { LineInfos = { Lines }, LineId = Lines.Count > 0 ? Lines[0].LineId : 0 }; }, LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, _ => Multi(), LSSPROTO.LSSPROTO_MULTI_FUNC);
         // Several roles on one client: the roles let in are the account's online roles.
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
+        // The family screen asks for its info; no family data is kept, and the answer says only what was asked.
+        Answer(LSSPROTO.LSSPROTO_FAMILY_FUNC, body =>
+        {
+            var ask = Proto_CS_Family.Parser.ParseFrom(body);
+            return ask.Type == "家族信息" ? new Proto_SC_Family { Type = ask.Type } : null;
+        });
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
         // Security lock: a role sets its code, then must give it again; a wrong one is refused.
@@ -51,6 +71,26 @@ public partial class GameServerStandIn
                     return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
             }
         }
+    }
+
+    /// <summary>
+    /// A role's character info as the player update the client reads: an entry for each field that holds a value, under
+    /// the type of the same name (PROTO_PLAYER_TYPE_GOLD carries gold).
+    /// </summary>
+    static Proto_SC_UpdatePlayer PlayerUpdate(Proto_PlayerInfo info)
+    {
+        var update = new Proto_SC_UpdatePlayer { KUid = info.Uid };
+        var none = new Proto_PlayerInfo();
+        foreach (var field in Proto_PlayerInfo.Descriptor.Fields.InFieldNumberOrder())
+        {
+            var value = field.Accessor.GetValue(info);
+            if (Equals(value, field.Accessor.GetValue(none)) || !Enum.TryParse<Bian.PROTO_PLAYER_TYPE>("PROTO_PLAYER_TYPE_" + field.Name.ToUpperInvariant(), out var type))
+                continue;
+            var entry = new Proto_PlayerInfo { Type = type };
+            field.Accessor.SetValue(entry, value);
+            update.Players.Add(entry);
+        }
+        return update;
     }
 
     Proto_SC_Multi Multi()

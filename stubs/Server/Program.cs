@@ -1,8 +1,8 @@
 // Runs the server stand-ins (not the game's servers) for a person playing through the host:
 //   dotnet run --project stubs/Server [-- accountPort]   account service on that port (default 9000, the port that
 //                                                         host/gamesetting.json's ServerUrl names), game server beside it.
-// Each line typed in pushes a server message to every client: <LSSPROTO id name> <message type> <message as JSON>,
-// e.g. LSSPROTO_TALK_FUNC Proto_SC_TalkEx {"msg":"hello","name":"GM"}
+// It tells of each request it does not answer. Each line typed in pushes a server message to every client:
+// <LSSPROTO id name> <message type> <message as JSON>, e.g. LSSPROTO_TALK_FUNC Proto_SC_TalkEx {"msg":"hello","name":"GM"}
 // A line BATTLE <player slot> <uid> <Proto_SC_BattleChar as JSON> starts a battle that BattleStandIn plays, e.g.
 // BATTLE 2 role_13800000000 {"chars":[{"index":2,"name":"me","level":5,"hp":50,"maxHp":50,"bcflag":4,"animationId":100001},{"index":12,"name":"x","level":1,"hp":10,"maxHp":10,"animationId":100001}]}
 // (100001: the placeholder figure that assets/clientres/animdata holds).
@@ -21,6 +21,7 @@ int accountPort = args.Length > 0 ? int.Parse(args[0]) : 9000;
 using var game = new GameServerStandIn();
 using var accounts = new AccountServiceStandIn(game.Port, accountPort);
 var battles = new BattleStandIn(game);
+game.Unanswered = id => Console.WriteLine($"no answer to {id}");
 Console.WriteLine($"account service {accounts.Url}, game server 127.0.0.1:{game.Port}");
 string line;
 while ((line = Console.ReadLine()) != null)

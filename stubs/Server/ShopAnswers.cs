@@ -1,6 +1,7 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
-// (the goods' bought count grows), the score store, an NPC's store window, and the stalls.
+// (the goods' bought count grows), the score store, an NPC's store window (its goods carry their
+// equip data), the stalls, and the trade bank (its pages of goods, buying and each role's record).
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
@@ -18,6 +19,13 @@ public partial class GameServerStandIn
 
     /// <summary>The store window each NPC (by objindex) opens when talked to.</summary>
     public readonly Dictionary<int, Proto_Shop> NpcStores = new Dictionary<int, Proto_Shop>();
+    /// <summary>Each equipment item's equip data, by item id, which an NPC store's goods of that item carry (other goods an empty one).</summary>
+    public readonly Dictionary<int, Proto_EquipData> ItemEquips = new Dictionary<int, Proto_EquipData>();
+
+    /// <summary>The trade bank's goods on sale (type 1 an item, else a pet; id the order id), and each role's trade record.</summary>
+    public readonly List<Proto_CommodityInfo> TradeGoods = new List<Proto_CommodityInfo>();
+    public readonly Dictionary<string, List<Proto_LogInfo>> TradeLogs = new Dictionary<string, List<Proto_LogInfo>>();
+    const int TradePage = 10;
 
     /// <summary>The stalls by their owner's id, and each one's sales log.</summary>
     public readonly Dictionary<string, Proto_SC_Street> Stalls = new Dictionary<string, Proto_SC_Street>();
@@ -37,11 +45,16 @@ public partial class GameServerStandIn
         {
             var look = Proto_CS_LookNpc.Parser.ParseFrom(body);
             lock (NpcStores)
-                return NpcStores.TryGetValue(look.Objindex, out var store)
-                    ? new Proto_SC_Windows { WindowType = 1 /* NpcManager.WINDOW_SHOP */, Objindex = look.Objindex, Extensions = store.ToByteString() }
-                    : new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
+            {
+                if (!NpcStores.TryGetValue(look.Objindex, out var store))
+                    return new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
+                store = store.Clone();
+                foreach (var goods in store.Buys) goods.Equips ??= ItemEquips.GetValueOrDefault(goods.Itemid)?.Clone() ?? new Proto_EquipData();
+                return new Proto_SC_Windows { WindowType = 1 /* NpcManager.WINDOW_SHOP */, Objindex = look.Objindex, Extensions = store.ToByteString() };
+            }
         }, LSSPROTO.LSSPROTO_WINDOWS_FUNC);
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_TRADE_BANK, body => TradeBankReply(Proto_CS_TradeBank.Parser.ParseFrom(body)));
         // Recharge: the platforms of a recharge, and an order number for the web billing service to
         // take; the payment itself is the billing service's (AccountServiceStandIn.Paid).
         Answer(LSSPROTO.LSSPROTO_PAY_LUA, body =>
@@ -140,6 +153,43 @@ public partial class GameServerStandIn
                 default:
                     return new Proto_SC_Street { Type = ask.Type, KUid = ask.KUid };
             }
+        }
+    }
+
+    /// <summary>
+    /// "道具统计" answers with a page of the items on sale; "购买商品" sells one of the order (an item by one of its pile),
+    /// puts it in the buyer's record and answers with the first page again; "交易记录" answers with the asker's record.
+    /// </summary>
+    Proto_SC_TradeBank TradeBankReply(Proto_CS_TradeBank ask)
+    {
+        lock (TradeGoods)
+        {
+            var reply = new Proto_SC_TradeBank { Type = ask.Type, KUid = ask.KUid, Page = System.Math.Max(ask.Page, 1) };
+            if (!TradeLogs.TryGetValue(ask.KUid, out var logs)) TradeLogs[ask.KUid] = logs = new List<Proto_LogInfo>();
+            switch (ask.Type)
+            {
+                case "交易记录":
+                    reply.Logs.AddRange(logs);
+                    reply.Pages = 1;
+                    return reply;
+                case "购买商品":
+                    var bought = TradeGoods.FirstOrDefault(g => g.Id == ask.Orderid.ToString());
+                    if (bought == null) return null;
+                    if (bought.Type == 1 && bought.Item.Pile > 1) bought.Item.Pile--;
+                    else TradeGoods.Remove(bought);
+                    logs.Add(new Proto_LogInfo { Id = logs.Count + 1, ItemType = bought.Type, Item = bought.Item, Pet = bought.Pet, Pric = bought.Pric, PricType = bought.PricType,
+                        Time = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
+                    reply.Page = 1;
+                    break;
+                case "道具统计":
+                    break;
+                default:
+                    return null;
+            }
+            var items = TradeGoods.Where(g => g.Type == 1).ToList();
+            reply.Pages = System.Math.Max((items.Count + TradePage - 1) / TradePage, 1);
+            reply.List.AddRange(items.Skip((reply.Page - 1) * TradePage).Take(TradePage));
+            return reply;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
@@ -30,15 +29,6 @@ namespace Tests.Activity
             game.Dispose();
         }
 
-        T LastRequest<T>(LSSPROTO id) where T : Google.Protobuf.IMessage<T>, new()
-        {
-            lock (game.Received)
-            {
-                var body = game.Received.Last(r => r.Key == id).Value;
-                return new Google.Protobuf.MessageParser<T>(() => new T()).ParseFrom(body);
-            }
-        }
-
         [Fact]
         public void PeakDuelOpensOnTheServersPageAndAsksForTheRanking()
         {
@@ -46,14 +36,11 @@ namespace Tests.Activity
             Manager<PVPActivityManager>.Instance.SendFlurryPKMsg("FlurryInfo", Uid);
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
 
-            int sent = game.Received.Count;
+            // The rank button asks for the ranking, which comes back under the rank id, not as another page.
+            var page = panel.Info;
             panel.m_Btn_Rank.onClick.Invoke();
-            Assert.True(game.WaitReceived(sent + 1));
-            Assert.Equal("ListInfo", LastRequest<Proto_CS_Flurry>(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC).Type);
-
-            var rank = new Proto_SC_FlurryPkRank();
-            game.Push(LSSPROTO.LSSPROTO_FLURRYPK_RANK, rank);
             Assert.True(RunUntil(() => panel.Rank != null));
+            Assert.Same(page, panel.Info);
             panel.Close();
         }
     }

@@ -117,7 +117,7 @@ namespace Tests.Activity
         public void DailyExpansionOpensOnTheReplyAndTakesTheNextWhileOpen()
         {
             var panel = UIManager.GetUIPanel<DailyPanel>();
-            Manager<ActivityManager>.Instance.SendDaily("日常扩展");
+            Manager<ActivityManager>.Instance.OpenDaily();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
             var first = panel.Info;
 
