@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
 // (the goods' bought count grows), the score store, an NPC's store window (its goods carry their
-// equip data), the stalls, and the trade bank (its pages of goods, buying and each role's record).
+// equip data) or, from a teacher, the skills for sale, the stalls, and the trade bank (its pages of goods, buying and each role's record).
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
@@ -19,7 +19,9 @@ public partial class GameServerStandIn
 
     /// <summary>The store window each NPC (by objindex) opens when talked to.</summary>
     public readonly Dictionary<int, Proto_Shop> NpcStores = new Dictionary<int, Proto_Shop>();
-    /// <summary>Each equipment item's equip data, by item id, which an NPC store's goods of that item carry (other goods an empty one).</summary>
+    /// <summary>The NPCs (by objindex) that teach: talked to, they offer the skills for sale.</summary>
+    public readonly List<int> Teachers = new List<int>();
+    /// <summary>Each equipment item's equip data, by item id, which the store goods of that item carry (other goods an empty one).</summary>
     public readonly Dictionary<int, Proto_EquipData> ItemEquips = new Dictionary<int, Proto_EquipData>();
 
     /// <summary>The trade bank's goods on sale (type 1 an item, else a pet; id the order id), and each role's trade record.</summary>
@@ -46,13 +48,19 @@ public partial class GameServerStandIn
             var look = Proto_CS_LookNpc.Parser.ParseFrom(body);
             lock (NpcStores)
             {
+                if (Teachers.Contains(look.Objindex)) return null;
                 if (!NpcStores.TryGetValue(look.Objindex, out var store))
                     return new Proto_SC_Windows { Objindex = look.Objindex, Close = true };
                 store = store.Clone();
-                foreach (var goods in store.Buys) goods.Equips ??= ItemEquips.GetValueOrDefault(goods.Itemid)?.Clone() ?? new Proto_EquipData();
+                foreach (var goods in store.Buys) goods.Equips ??= EquipOf(goods.Itemid);
                 return new Proto_SC_Windows { WindowType = 1 /* NpcManager.WINDOW_SHOP */, Objindex = look.Objindex, Extensions = store.ToByteString() };
             }
         }, LSSPROTO.LSSPROTO_WINDOWS_FUNC);
+        Answer(LSSPROTO.LSSPROTO_LOOK_NPC_FUNC, body =>
+        {
+            lock (NpcStores) if (!Teachers.Contains(Proto_CS_LookNpc.Parser.ParseFrom(body).Objindex)) return null;
+            lock (SkillsForSale) return new Proto_SC_Skill { Type = "人物学习技能", Skills = { SkillsForSale } };
+        }, LSSPROTO.LSSPROTO_SKILL_FUNC);
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_TRADE_BANK, body => TradeBankReply(Proto_CS_TradeBank.Parser.ParseFrom(body)));
         // Recharge: the platforms of a recharge, and an order number for the web billing service to
@@ -84,7 +92,9 @@ public partial class GameServerStandIn
                     reply.Tabs.AddRange(ShopTabs);
                     break;
                 case "商品列表":
-                    if (goods != null) reply.Items.AddRange(goods);
+                    if (goods == null) break;
+                    foreach (var award in goods.SelectMany(g => g.Item).Where(a => a.Item != null)) award.Item.Equip ??= EquipOf(award.Item.Id);
+                    reply.Items.AddRange(goods);
                     break;
                 case "购买商品":
                     var bought = goods?.FirstOrDefault(g => g.Index == ask.Infos.Index);
@@ -98,6 +108,9 @@ public partial class GameServerStandIn
         }
         return reply;
     }
+
+    /// <summary>The equip data that a store's goods of an item carry: the item's own, else an empty one.</summary>
+    Proto_EquipData EquipOf(int itemId) { lock (ItemEquips) return ItemEquips.GetValueOrDefault(itemId)?.Clone() ?? new Proto_EquipData(); }
 
     Proto_SC_ScoreShop ScoreShopReply(Proto_CS_ScoreShop ask)
     {
