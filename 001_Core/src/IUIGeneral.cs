@@ -83,7 +83,9 @@ public enum EUIState
     // The managers of this version read Opening as the shown state (SkinManager opens the title tab under a shown
     // RoleInfoPanel; the skill, making and store replies refresh a shown screen).
     Opening = IsReady, Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,
-    Close = Dispose, Recycled = Dispose,
+    // RoleEffectsChildPanel refreshes a cosmetics list that is Recycled (loaded and shown) and opens it otherwise.
+    Recycled = IsReady,
+    Close = Dispose,
     // RechargeManager opens its tip panel while it is not DESTROY and closes it while it is: the shown state.
     DESTROY = IsReady,
     Closing = 5,
