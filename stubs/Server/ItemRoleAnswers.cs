@@ -1,6 +1,6 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
 // character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
-// teacher offers, the skins and halos each character holds, and the repair price, and answers the requests of the
+// teacher offers, each character's skills, skins and halos, and the repair price, and answers the requests of the
 // backpack, bank, skill learning, title/cosmetics, skins, halos, BP and repair screens from them.
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,8 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, long> BankGold = new Dictionary<string, long>();
     /// <summary>The skills a teacher offers; a learnt one leaves the list.</summary>
     public readonly List<Proto_SkillItem> SkillsForSale = new List<Proto_SkillItem>();
+    /// <summary>Each character's skills by slot (a learnt skill's id is its offer's Icon).</summary>
+    public readonly Dictionary<string, List<Proto_SC_PlayerMagic.Types.Magics>> Magics = new Dictionary<string, List<Proto_SC_PlayerMagic.Types.Magics>>();
     /// <summary>Each character's titles owned (instance id, title id), and the one in use.</summary>
     public readonly Dictionary<string, List<Proto_SC_TitleEx.Types.Data>> Titles = new Dictionary<string, List<Proto_SC_TitleEx.Types.Data>>();
     public readonly Dictionary<string, int> TitleInUse = new Dictionary<string, int>();
@@ -60,15 +62,14 @@ public partial class GameServerStandIn
             lock (Bags) return new Proto_SC_Item { Items = { Take(Bag(ask.KUid), ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
+        // Skills: a role learns the offered skill of the row it sends (it leaves the offer and takes the role's first
+        // free slot) and forgets the skill of the slot it sends; the role's skill update goes first, then the answer.
+        Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body => LearnOrForget(Proto_CS_Skill.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
         Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body =>
         {
             var ask = Proto_CS_Skill.Parser.ParseFrom(body);
-            var reply = new Proto_SC_Skill { Type = ask.Type };
-            lock (SkillsForSale)
-            {
-                if (ask.Type.EndsWith("学习技能") && ask.Skillindex >= 0 && ask.Skillindex < SkillsForSale.Count) SkillsForSale.RemoveAt(ask.Skillindex);
-                reply.Skills.AddRange(SkillsForSale);
-            }
+            var reply = new Proto_SC_Skill { Type = ask.Type, KUid = s_Role ?? "" };
+            lock (SkillsForSale) reply.Skills.AddRange(SkillsForSale);
             return reply;
         });
         Answer(LSSPROTO.LSSPROTO_TITLEEX_FUNC, body =>
@@ -120,6 +121,36 @@ public partial class GameServerStandIn
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
             return ask.Type.EndsWith("价格") ? new Proto_SC_DurRepaire { Type = ask.Type, Gird = ask.Gird, Price = RepairPrice, KUid = ask.KUid } : null;
         });
+    }
+
+    // The role's skill slot the request changed, as the skill update sends it; null when nothing changed.
+    Proto_SC_PlayerMagic LearnOrForget(Proto_CS_Skill ask)
+    {
+        var uid = s_Role ?? "";
+        lock (SkillsForSale)
+        {
+            if (!Magics.TryGetValue(uid, out var magics)) Magics[uid] = magics = new List<Proto_SC_PlayerMagic.Types.Magics>();
+            Proto_SC_PlayerMagic.Types.Magics slot;
+            if (ask.Type == "人物学习技能")
+            {
+                int index = 0;
+                while (magics.Exists(m => m.Index == index)) index++;
+                if (ask.Skillindex < 0 || ask.Skillindex >= SkillsForSale.Count || index >= 15) return null;
+                var offer = SkillsForSale[ask.Skillindex];
+                SkillsForSale.RemoveAt(ask.Skillindex);
+                slot = new Proto_SC_PlayerMagic.Types.Magics { Index = index, Id = offer.Icon, Use = true, Name = offer.Name, Level = offer.Level, Maxlevel = 10, Fp = offer.Mp, Memo = offer.Info };
+                magics.Add(slot);
+            }
+            else if (ask.Type == "人物技能遗忘")
+            {
+                var forgotten = magics.Find(m => m.Index == ask.Skillindex);
+                if (forgotten == null) return null;
+                magics.Remove(forgotten);
+                slot = new Proto_SC_PlayerMagic.Types.Magics { Index = forgotten.Index };
+            }
+            else return null;
+            return new Proto_SC_PlayerMagic { KUid = uid, Magics = { slot } };
+        }
     }
 
     Proto_SC_UpdatePlayer WearSkin(Proto_CS_Frame ask)
