@@ -2,6 +2,11 @@
 // the pet's slot, and answers the BP requests on them (LSSPROTO_PET_POINT_FUNC): "加点" spends the pet's points on
 // its five BP values, "重置BP" gives them all back. Each change goes out as the pet update the client reads
 // (LSSPROTO_UPDATE_PET_FUNC), then the request's answer; a request the pet's points do not cover changes nothing.
+// It also answers, each as the pet update of the pets it changed: the five slots' fight/wait states
+// (LSSPROTO_OPERATION_PET_FUNC, as the request gives them), a rename (LSSPROTO_CHANGE_PET_NAME_FUNC, the pet's own
+// name) and a drop (LSSPROTO_DROP_PET_FUNC, the slot empties); and the ride requests (LSSPROTO_PET_RIDE_FUNC) with the
+// role's ride state: the ride pets it has unlocked and the one it rides, which "改变骑乘状态" sets to the slot's pet
+// (if it can be ridden) or takes off again.
 using System;
 using System.Collections.Generic;
 using Google.Protobuf;
@@ -12,6 +17,8 @@ public class PetStandIn
 
     /// <summary>Each role's pets as last sent, by the role's uid, then by slot index.</summary>
     public readonly Dictionary<string, Dictionary<int, Proto_PetInfo>> Pets = new Dictionary<string, Dictionary<int, Proto_PetInfo>>();
+    /// <summary>Each role's ride state by its uid: the ride pets unlocked (pet id, level) and the pet ridden (RideId).</summary>
+    public readonly Dictionary<string, Proto_SC_Pet_Ride> Rides = new Dictionary<string, Proto_SC_Pet_Ride>();
 
     public PetStandIn(GameServerStandIn server)
     {
@@ -22,6 +29,39 @@ public class PetStandIn
             lock (Pets) return Update(ask.KUid, ApplyPoint(ask));
         }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_PET_POINT_FUNC, body => new Proto_SC_PetPoint { Type = Proto_CS_PetPoint.Parser.ParseFrom(body).Type });
+        for (int slot = 0; slot < 5; slot++)
+        {
+            int index = slot;
+            server.Answer(LSSPROTO.LSSPROTO_OPERATION_PET_FUNC, body =>
+            {
+                var ask = Proto_CS_OperationPet.Parser.ParseFrom(body);
+                int state = new[] { ask.Pet1, ask.Pet2, ask.Pet3, ask.Pet4, ask.Pet5 }[index];
+                lock (Pets)
+                {
+                    if (!PetsOf(ask.KUid).TryGetValue(index, out var pet) || pet.DepartureBattleStatus == state)
+                        return null;
+                    pet.DepartureBattleStatus = state;
+                    return Update(ask.KUid, index, PROTO_PET_TYPE.PROTO_PET_TYPE_DEPARTUREBATTLESTATUS);
+                }
+            }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        }
+        server.Answer(LSSPROTO.LSSPROTO_CHANGE_PET_NAME_FUNC, body =>
+        {
+            var ask = Proto_CS_ChangePetName.Parser.ParseFrom(body);
+            lock (Pets)
+            {
+                if (!PetsOf(ask.KUid).TryGetValue(ask.Havepetindex, out var pet))
+                    return null;
+                pet.FreeName = ask.Name;
+                return Update(ask.KUid, ask.Havepetindex, PROTO_PET_TYPE.PROTO_PET_TYPE_FREENAME);
+            }
+        }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_DROP_PET_FUNC, body =>
+        {
+            var ask = Proto_CS_DropPet.Parser.ParseFrom(body);
+            lock (Pets) return PetsOf(ask.KUid).Remove(ask.Petindex) ? new Proto_SC_UpdatePet { KUid = ask.KUid, Index = ask.Petindex, Useflg = false } : null;
+        }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_PET_RIDE_FUNC, body => Ride(Proto_CS_Pet_Ride.Parser.ParseFrom(body)));
     }
 
     /// <summary>
@@ -38,6 +78,16 @@ public class PetStandIn
                 var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
                 lock (Pets) return PetsOf(uid).ContainsKey(index) ? Update(uid, index) : new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = false };
             }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        }
+        // then the skills of each pet it has
+        for (int slot = 0; slot < 5; slot++)
+        {
+            int index = slot;
+            m_Server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+            {
+                var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+                lock (Pets) return PetsOf(uid).TryGetValue(index, out var pet) ? new Proto_SC_PetTech { KUid = uid, Petindex = index, Skills = { pet.PetSkills } } : null;
+            }, LSSPROTO.LSSPROTO_PET_TECH_FUNC);
         }
     }
 
@@ -83,13 +133,25 @@ public class PetStandIn
         return pet.Index;
     }
 
-    // The pet update for a role's slot: every field of the kept pet (an empty update when index is -1).
-    Proto_SC_UpdatePet Update(string uid, int index)
+    Proto_SC_Pet_Ride Ride(Proto_CS_Pet_Ride ask)
+    {
+        lock (Pets)
+        {
+            if (!Rides.TryGetValue(ask.KUid, out var ride))
+                Rides[ask.KUid] = ride = new Proto_SC_Pet_Ride();
+            if (ask.Type == "改变骑乘状态" && PetsOf(ask.KUid).TryGetValue(ask.Index, out var pet) && pet.CanRide)
+                ride.RideId = ride.RideId == pet.Id ? 0 : pet.Id;
+            return new Proto_SC_Pet_Ride(ride) { Type = ask.Type, Tribe = ask.Tribe, KUid = ask.KUid };
+        }
+    }
+
+    // The pet update for a role's slot: the given fields of the kept pet, or every field (an empty update when index is -1).
+    Proto_SC_UpdatePet Update(string uid, int index, params PROTO_PET_TYPE[] types)
     {
         var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = index >= 0 };
         if (index >= 0)
         {
-            foreach (PROTO_PET_TYPE type in Enum.GetValues(typeof(PROTO_PET_TYPE)))
+            foreach (PROTO_PET_TYPE type in types.Length > 0 ? types : Enum.GetValues(typeof(PROTO_PET_TYPE)))
                 msg.Pets.Add(new Proto_PetData { Type = type, Pet = Pets[uid][index] });
         }
         return msg;
