@@ -41,6 +41,17 @@ public partial class GameServerStandIn
 
     void AnswerItemRole()
     {
+        // Entering with a role: its bag and its skills follow the enter reply.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (Bags) return Bags.TryGetValue(uid, out var bag) && bag.Count > 0 ? new Proto_SC_Item { Items = { bag }, KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (SkillsForSale) return Magics.TryGetValue(uid, out var magics) && magics.Count > 0 ? new Proto_SC_PlayerMagic { Magics = { magics }, KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
         Answer(LSSPROTO.LSSPROTO_MOVE_ITEM_FUNC, body =>
         {
             var ask = Proto_CS_MoveItem.Parser.ParseFrom(body);
