@@ -73,6 +73,12 @@ public partial class GameServerStandIn
             lock (Bags) return new Proto_SC_Item { Items = { Take(Bag(ask.KUid), ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
+        // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
+        Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
+        {
+            var ask = Proto_CS_OtherEquip.Parser.ParseFrom(body);
+            return ask.Type == "获取数据" ? new Proto_SC_OtherEquip { Type = ask.Type, Gird = ask.Gird, KUid = ask.KUid } : null;
+        });
         // Skills: a role learns the offered skill of the row it sends (it leaves the offer and takes the role's first
         // free slot) and forgets the skill of the slot it sends; the role's skill update goes first, then the answer.
         Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body => LearnOrForget(Proto_CS_Skill.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
