@@ -8,7 +8,6 @@ public enum SHOP_TYPE_EVENT
 {
     REFRESH,
     REFRESH_ONE,
-    OPEN,
     SCORESHOP_REFRESH
 }
 
@@ -148,7 +147,7 @@ public class ShopManager : Manager<ShopManager>
             {
                 if (UIManager.GetChildPanel<PetCollectStoreChildPanel>().eUIState == EUIState.Opening)
                 {
-                    OnEvent.Dispatch(SHOP_TYPE_EVENT.OPEN, info);
+                    OnEvent.Dispatch(SHOP_TYPE_EVENT.REFRESH, info);
                 }
                 return;
             }
