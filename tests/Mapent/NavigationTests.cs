@@ -39,7 +39,7 @@ namespace Tests.Mapent
         }
 
         // Frames of 0.1 s with the hotfix side's beat, as MoliEntry drives it (a walk of 4 tiles a second).
-        static bool walkUntil(Func<bool> done)
+        internal static bool walkUntil(Func<bool> done)
         {
             for (int i = 0; i < 300 && !done(); i++)
             {
@@ -103,6 +103,8 @@ namespace Tests.Mapent
             sidebar.m_Btn_BattleNavigation.onClick.Invoke();
             var panel = UIManager.GetUIPanel<AutoBattleNavigationPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            // Without a month card its transmit button offers to activate one.
+            Assert.Equal("传送激活", panel.m_Btn_Transmit.Title.text);
             Timer.Update(0.1f, 0.1f);
             var rows = panel.m_Rollv_NameScrollView.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
             Assert.Equal(new[] { "1-10级", "雪原", "山洞" }, rows.Select(t => t.Find("Txt_Name").GetComponent<TMPro.TextMeshProUGUI>().text));
