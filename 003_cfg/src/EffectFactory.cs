@@ -80,6 +80,8 @@ public class EffectFactory : Manager<EffectFactory>
     public static T Spawn<T>(Vector3 position, string layer) where T : EffectEntityBase
     {
         var go = new GameObject(typeof(T).Name);
+        // Drawn on the field as the figures are: its RenderSystem takes the sprite renderer.
+        go.AddComponent<SpriteRenderer>();
         go.transform.SetParent(GetLayer(layer), false);
         go.transform.position = position;
         return go.AddComponent<T>();

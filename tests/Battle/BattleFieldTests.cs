@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
@@ -39,6 +40,10 @@ namespace Tests.Battle
         [Fact]
         public void ABattleTheServerStartsIsFoughtFromTheBattleScreenAndTheMapComesBack()
         {
+            // Its effects draw as the figures do (no "没有Image组件" from their render system).
+            var errors = new List<string>();
+            Application.LogCallback heard = (message, stack, type) => { if (type == LogType.Error) errors.Add(message); };
+            Application.logMessageReceived += heard;
             var panel = enterAndStartBattle();
             Assert.Equal("Battle", BattleRoleContainer.BattleRoleDic[12].Entity.transform.parent.name);
 
@@ -64,6 +69,8 @@ namespace Tests.Battle
             // The hit's damage floats up over the enemy.
             Assert.True(RunUntil(() => GameObject.Find("FloatingText")?.GetComponent<TMPro.TextMeshProUGUI>().text == "-10"));
             assertTheBattleEndsAndTheMapComesBack(panel);
+            Application.logMessageReceived -= heard;
+            Assert.DoesNotContain(errors, e => e.Contains("Image"));
         }
 
         [Fact]
