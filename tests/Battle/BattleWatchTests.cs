@@ -30,6 +30,9 @@ namespace Tests.Battle
         public void WatchRequestReachesServerAndWatchDataReachesTheOpenScreen()
         {
             var watch = Manager<BattleWatchManager>.Instance;
+            // The barrage lines' look by level comes with it (BarrageConfig.asset).
+            var look = watch.m_BarrageConfig.barrageAssets;
+            Assert.Equal((3, 3, 3), (look.bgSprites.Length, look.contentColors.Length, look.padding.Length));
             var got = new List<object>();
             watch.OnEvent.Add((type, data) => got.Add(data));
             watch.SendWatch("观战", 3, 7);

@@ -384,7 +384,7 @@ namespace UnityEngine
             else file = ResolveAsset(path);
             string ext = Path.GetExtension(file ?? path).ToLowerInvariant();
             string name = Path.GetFileNameWithoutExtension(file ?? path);
-            if (type == typeof(Object)) type = TypeForExtension(ext);
+            if (type == typeof(Object)) type = ext == ".asset" && file != null ? typeof(ScriptableObject) : TypeForExtension(ext);
             if (type == null) return null;
             if (typeof(Component).IsAssignableFrom(type))
                 return (LoadAsset(path, typeof(GameObject), resourcesPath) as GameObject)?.GetComponent(type);
@@ -404,6 +404,7 @@ namespace UnityEngine
             else if (type == typeof(U2D.SpriteAtlas)) asset = new U2D.SpriteAtlas();
             else if (type == typeof(RuntimeAnimatorController)) asset = new RuntimeAnimatorController();
             else if (type == typeof(AnimationClip)) asset = new AnimationClip();
+            else if (typeof(ScriptableObject).IsAssignableFrom(type) && file != null && ext == ".asset") asset = AssetFile.Read(file);
             else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) asset = ScriptableObject.CreateInstance(type);
             else asset = null;
             if (asset == null) return null;
