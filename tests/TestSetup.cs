@@ -34,8 +34,10 @@ namespace Tests
             login.m_Com_Login.m_Btn_Login.onClick.Invoke();
             var select = UIManager.GetUIPanel<SelectServerPanel>();
             Assert.True(RunUntil(() => select.eUIState == EUIState.IsReady));
+            // No floor until the server puts the entering role on its own: what a test sends then comes after all it sends.
+            MapManager.instance.LoadFloor(0);
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
-            Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin));
+            Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin && MapManager.instance.currentFloor != 0));
             return login;
         }
 

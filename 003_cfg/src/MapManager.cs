@@ -39,7 +39,7 @@ public partial class MapManager : MonoSingleton<MapManager>
     private System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<cfg.Other.GeneralPointPathConfig>> m_GeneralPointData;
 
     /// <summary>
-    /// Routes between floors over the warp graph in map/graph.bytes under the data folder.
+    /// Routes between floors over the warp graph in map/graph.bytes of the client resources.
     /// </summary>
     public PathFinder pathFinder
     {
@@ -48,7 +48,7 @@ public partial class MapManager : MonoSingleton<MapManager>
             if (m_PathFinder == null)
             {
                 m_PathFinder = new PathFinder();
-                m_PathFinder.graphDataPath = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
+                m_PathFinder.graphDataPath = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
             }
             return m_PathFinder;
         }
@@ -198,12 +198,12 @@ public partial class MapManager : MonoSingleton<MapManager>
     }
 
     /// <summary>
-    /// A floor's tile file: map/{floor}.dat under the data folder (serverNumber and type are kept
-    /// for callers; every server shares the files).
+    /// A floor's tile file: map/{floor}.dat of the client resources, which the package ships and
+    /// downloads update (serverNumber and type are kept for callers; every server shares the files).
     /// </summary>
     public static string GetMapFileNameByFloor(int type, int serverNumber, int floor)
     {
-        return Path.Combine(FileUtil.DataPath, "map", floor + ".dat");
+        return Path.Combine(GlobalDefine.ClientResourcePath, "map", floor + ".dat");
     }
 
     /// <summary>

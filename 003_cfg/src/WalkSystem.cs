@@ -8,7 +8,7 @@ using UnityEngine;
 /// Walks a character along A* paths, tile by tile at its MoveSpeed (tiles a second), playing walk or
 /// run. A target on another floor is reached through the warps that the PathFinder routes over:
 /// the walk ends at the floor's warp tile and goes on when the next floor is loaded. The local
-/// player sends each path to the server. Each request has an id; OnBeginRequest, OnEndRequest and
+/// player sends each path to the server, and a warp event when he stops on a warp tile. Each request has an id; OnBeginRequest, OnEndRequest and
 /// OnPathNodesChange tell about it (a new path on the next frame, once the caller knows the id that
 /// MoveTo hands back: PlayerManager's route arrows wait for it). A follower (SetMember) steps onto
 /// each tile it leaves.
@@ -252,6 +252,11 @@ public class WalkSystem : ECSSystem
     {
         path = null;
         owner.DisplaySys?.PlayIdle();
+        // The player who stops on a warp tile tells the server, which moves him to its other end.
+        if (reachedEnd && owner.isPlayer && MapManager.instance.currentMapData.GetEvent(owner.location.x, owner.location.y) == Proto.MapEventType.Warp)
+        {
+            Manager<RoleManager>.Instance.SendMapEvent(Proto.MapEventType.Warp, 0, owner.location.x, owner.location.y, (int)owner.direction);
+        }
         if (reachedEnd && request.type == EWalkRequestType.DifferentMapMove)
         {
             // On the warp tile: the walk goes on once the next floor is loaded.

@@ -60,6 +60,7 @@ public partial class GameServerStandIn : IDisposable
         AnswerLoginSocial();
         AnswerItemRole();
         AnswerActivity();
+        AnswerMap();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -143,14 +144,17 @@ public partial class GameServerStandIn : IDisposable
                 List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>> replies;
                 lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
                 if (replies == null) continue;
+                // A request's replies go out together, before any message pushed meanwhile.
+                var frames = new MemoryStream();
                 foreach (var reply in replies)
                 {
                     // A reply that has nothing to say this time gives null and is not sent.
                     var message = reply.Value(body);
                     if (message == null) continue;
                     var frame = Frame(reply.Key, message.ToByteArray());
-                    lock (m_Clients) stream.Write(frame, 0, frame.Length);
+                    frames.Write(frame, 0, frame.Length);
                 }
+                lock (m_Clients) stream.Write(frames.GetBuffer(), 0, (int)frames.Length);
             }
         }
         catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidProtocolBufferException) { }

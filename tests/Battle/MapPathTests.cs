@@ -30,7 +30,7 @@ namespace Tests.Battle
             writeFloor(1001, 3, 3);
             writeFloor(1002, 3, 3, (1, 0), (1, 1), (1, 2));
             MapManager.instance.LoadFloor(1001);
-            string graph = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
+            string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
             using (var writer = new BinaryWriter(File.Create(graph)))
             {
                 writer.Write(2);

@@ -130,7 +130,7 @@ namespace Tests.Mapent
         {
             // Floor 1002 is open; a warp joins (1001,4,4) to (1002,0,0).
             writeFloor(1002, 3, 3);
-            string graph = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
+            string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
             using (var writer = new BinaryWriter(File.Create(graph)))
             {
                 writer.Write(2);
