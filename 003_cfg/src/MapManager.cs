@@ -207,13 +207,15 @@ public partial class MapManager : MonoSingleton<MapManager>
     }
 
     /// <summary>
-    /// Loads a floor's tiles and grid, announcing it through EventCenter Begin/EndLoadMap.
+    /// Loads a floor's tiles and grid, announcing it through EventCenter Begin/EndLoadMap. The old
+    /// floor's figures go, as they go when the battle's map comes (the server sends the new floor's).
     /// </summary>
     public void LoadFloor(int floor, int mapId = 0)
     {
         MapLoading = true;
         currentMapID = mapId;
         EventCenter.Instance.BeginLoadMap.Dispatch(floor);
+        EntityContainer.Clear();
         currentFloor = (ushort)floor;
         currentFloorName = ConfigManager.Instance.GetTbMapNameConfig()?.DataMap.TryGetValue(floor, out var name) == true ? name.MapName : "";
         currentMapData = new MapData();
