@@ -2,10 +2,11 @@
 // between the units it is started with. Slots below 10 are one side, 10 and up the other; the
 // player's side is the side of the player's slot. A round takes two commands: the player's, then the
 // pet's when the player has one (slot 5 away), else the player's second (the player packet says which).
-// Then the round is played out: each hit ("H|target") lands, then every standing enemy hits the player. The round goes back as the
-// action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|target|flag|hp
-// change", hexadecimal), then the next round's player packet and snapshot; the last snapshot of a
-// battle carries the END field flag. A role entering the game gets its auto battle settings (the first and second
+// Then the round is played out: each hit ("H|target") and each skill ("S|skill|tech|target": a tech of the player's skill, which
+// spends its MP) lands, then every standing enemy hits the player; an escape ("E") of the player takes him out of the battle,
+// which then ends. The round goes back as the action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|
+// target|flag|hp change", hexadecimal, tech 0 a plain attack), then the next round's player packet and snapshot; the last
+// snapshot of a battle carries the END field flag. A role entering the game gets its skills (Magics, Techs) as kept here. A role entering the game gets its auto battle settings (the first and second
 // action of the role and of each of its five pet slots, nothing chosen yet); a change it sends comes back. The auto
 // skills of each role (LSSPROTO_JOBSWITCH_FUNC) are kept as the role last sent them and answered when asked for. A
 // role enters with RepairsADay battle repairs; a repair it asks for in its battle takes it out of the battle, which
@@ -31,6 +32,8 @@ public class BattleStandIn
     public bool Ended { get; private set; }
     /// <summary>The action string of the last round played.</summary>
     public string LastAction { get; private set; }
+    /// <summary>Hears each round's action string, and "END" when the battle ends.</summary>
+    public Action<string> Played;
 
     readonly List<string> m_Commands = new List<string>();
     string m_Action;
@@ -39,6 +42,9 @@ public class BattleStandIn
     public readonly Dictionary<string, Proto_SC_JobSwitch> AutoSkills = new Dictionary<string, Proto_SC_JobSwitch>();
     public int RepairsADay = 3;
     readonly Dictionary<string, int> m_RepairsUsed = new Dictionary<string, int>();
+    /// <summary>Each role's skills, by its uid: the skill list and each skill's techs, sent as the role enters.</summary>
+    public readonly Dictionary<string, Proto_SC_PlayerMagic> Magics = new Dictionary<string, Proto_SC_PlayerMagic>();
+    public readonly Dictionary<string, List<Proto_SC_UpdateTech>> Techs = new Dictionary<string, List<Proto_SC_UpdateTech>>();
 
     public BattleStandIn(GameServerStandIn server)
     {
@@ -57,6 +63,28 @@ public class BattleStandIn
         server.Answer(LSSPROTO.LSSPROTO_JOBSWITCH_FUNC, body => AutoSkill(Proto_CS_JobSwitch.Parser.ParseFrom(body)));
         server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => Repair(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, false), LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC, body => Repair(Proto_CS_RepairBattle.Parser.ParseFrom(body).KUid, true));
+        server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (Magics) return Magics.TryGetValue(uid, out var magics) ? new Proto_SC_PlayerMagic(magics) { KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
+        // The techs of each of the role's skill slots (the client has fifteen).
+        for (int slot = 0; slot < 15; slot++)
+        {
+            int index = slot;
+            server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+            {
+                var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+                lock (Techs) return Techs.TryGetValue(uid, out var techs) && index < techs.Count ? new Proto_SC_UpdateTech(techs[index]) { KUid = uid } : null;
+            }, LSSPROTO.LSSPROTO_UPDATE_TECH_FUNC);
+        }
+    }
+
+    /// <summary>The tech of the role's skill slot, or null.</summary>
+    Proto_TechData TechOf(string uid, int skill, int tech)
+    {
+        lock (Techs)
+            return Techs.TryGetValue(uid, out var techs) ? techs.FirstOrDefault(t => t.Skillindex == skill)?.Techs.FirstOrDefault(t => t.Index == tech) : null;
     }
 
     /// <summary>
@@ -163,6 +191,9 @@ public class BattleStandIn
             LastAction = m_Action;
             m_Commands.Clear();
             Round++;
+            Played?.Invoke(m_Action);
+            if (Ended)
+                Played?.Invoke("END");
             return new Proto_SC_BattleAction { Str = m_Action };
         }
     }
@@ -172,32 +203,42 @@ public class BattleStandIn
         var action = new StringBuilder();
         var player = Unit(PlayerIndex);
         var second = HasPet ? Unit(PetIndex) : player;
+        bool escaped = false;
         for (int i = 0; i < m_Commands.Count; i++)
         {
             var attacker = i == 0 ? player : second;
             string[] fields = m_Commands[i].Split('|');
-            if (fields[0] == "H" && fields.Length > 1 && attacker != null && !Dead(attacker))
+            if (fields[0] == "E" && attacker == player)
             {
-                var target = Unit(Convert.ToInt32(fields[1], 16));
+                escaped = true;
+                break;
+            }
+            // A skill (the player's) is a tech of one of his skills, which his MP must cover.
+            var tech = fields[0] == "S" && fields.Length > 3 ? TechOf(Uid, Convert.ToInt32(fields[1], 16), Convert.ToInt32(fields[2], 16)) : null;
+            if (attacker != null && !Dead(attacker) && (fields[0] == "H" && fields.Length > 1 || tech != null && attacker.Mp >= tech.Fp))
+            {
+                var target = Unit(Convert.ToInt32(fields[fields[0] == "H" ? 1 : 3], 16));
                 if (target != null && !Dead(target) && !SameSide(target.Index, PlayerIndex))
                 {
-                    Hit(action, attacker, target);
+                    if (tech != null)
+                        attacker.Mp -= tech.Fp;
+                    Hit(action, attacker, target, tech);
                 }
             }
         }
         foreach (var enemy in Chars.Where(c => !SameSide(c.Index, PlayerIndex) && !Dead(c)).ToList())
         {
-            if (player == null || Dead(player)) break;
+            if (escaped || player == null || Dead(player)) break;
             Hit(action, enemy, player);
         }
-        Ended = player == null || Dead(player) || Chars.All(c => SameSide(c.Index, PlayerIndex) || Dead(c));
+        Ended = escaped || player == null || Dead(player) || Chars.All(c => SameSide(c.Index, PlayerIndex) || Dead(c));
         return action.ToString();
     }
 
     /// <summary>
-    /// The attacker takes its level plus ten HP from the defender.
+    /// The attacker takes its level plus ten HP from the defender, with the tech of its skill or as a plain attack.
     /// </summary>
-    static void Hit(StringBuilder action, Proto_BattleChar attacker, Proto_BattleChar defender)
+    static void Hit(StringBuilder action, Proto_BattleChar attacker, Proto_BattleChar defender, Proto_TechData tech = null)
     {
         int damage = Math.Min(defender.Hp, attacker.Level + 10);
         defender.Hp -= damage;
@@ -207,6 +248,6 @@ public class BattleStandIn
             flag |= FLAG_DEATH;
             defender.Bcflag |= BC_FLAG_DEATH;
         }
-        action.Append($"A|{attacker.Index:X}|0|0|1|{defender.Index:X}|{flag:X}|-{damage:X}|");
+        action.Append($"A|{attacker.Index:X}|{tech?.TechId ?? 0:X}|{tech?.Level ?? 0:X}|1|{defender.Index:X}|{flag:X}|-{damage:X}|");
     }
 }

@@ -14,6 +14,7 @@ int accountPort = args.Length > 0 ? int.Parse(args[0]) : 9000;
 using var game = new GameServerStandIn();
 using var accounts = new AccountServiceStandIn(game.Port, accountPort);
 var battles = new BattleStandIn(game);
+battles.Played = round => Console.WriteLine("battle round: " + round);
 Console.WriteLine($"account service {accounts.Url}, game server 127.0.0.1:{game.Port}");
 string line;
 while ((line = Console.ReadLine()) != null)

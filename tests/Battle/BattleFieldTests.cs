@@ -74,6 +74,37 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void ThePlayersSkillHitsTheTappedEnemyWithItsTechAndAnEscapeTakesHimOut()
+        {
+            // The server gives the role skill 21 (its tech 21, level 1, 10 MP, one enemy) as it enters.
+            string uid = AccountServiceStandIn.RoleOf("13800000000");
+            battle.Magics[uid] = new Proto_SC_PlayerMagic { Magics = { new Proto_SC_PlayerMagic.Types.Magics { Index = 0, Id = 21, Use = true, Name = "火焰术", Level = 1, Fp = 10 } } };
+            battle.Techs[uid] = new List<Proto_SC_UpdateTech> { new Proto_SC_UpdateTech { Skillindex = 0, Techs = { new Proto_TechData
+                { SkillId = 21, TechId = 21, Index = 0, Level = 1, Fp = 10, Use = true, Name = "火焰术", Target = (int)(B_TARGET.WHO | B_TARGET.IN_ENEMY | B_TARGET.SORO) } } } };
+            enter();
+            var chars = playerAndEnemy();
+            chars[0].Mp = chars[0].MaxMp = 30;
+            chars.Add(new Proto_BattleChar { Index = 13, Name = "乌力", Level = 1, Hp = 30, MaxHp = 30, AnimationId = 100001 });
+            var panel = startBattle(chars);
+
+            Assert.True(RunUntil(() => panel.m_Btn_Skill.gameObject.activeSelf));
+            panel.m_Btn_Skill.onClick.Invoke();
+            var skills = UIManager.GetUIPanel<BattleSkillPanel>();
+            Assert.True(RunUntil(() => skills.eUIState == EUIState.IsReady));
+            skills.m_Com_BattleSkill.m_Com_Skill1.Button.onClick.Invoke();
+            skills.m_Com_BattlePlayerTech.m_Com_Techs[0].Button.onClick.Invoke();
+            var tap = new UnityEngine.EventSystems.PointerEventData(null);
+            ((UnityEngine.EventSystems.IPointerDownHandler)BattleRoleContainer.BattleRoleDic[13].frame).OnPointerDown(tap);
+            ((UnityEngine.EventSystems.IPointerUpHandler)BattleRoleContainer.BattleRoleDic[13].frame).OnPointerUp(tap);
+            // His second action is an escape: the skill's hit is all the round holds, and the battle ends for him.
+            Assert.True(RunUntil(() => panel.m_Btn_Escape.gameObject.activeSelf));
+            panel.m_Btn_Escape.onClick.Invoke();
+            Assert.True(RunUntil(() => battle.LastAction != null));
+            Assert.Equal("A|2|15|1|1|D|1|-F|", battle.LastAction);
+            assertTheBattleEndsAndTheMapComesBack(panel);
+        }
+
+        [Fact]
         public void AutoFightActsForThePlayerAndHisPetUntilTheBattleEnds()
         {
             var panel = enterAndStartBattle(withPet: true);
