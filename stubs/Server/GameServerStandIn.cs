@@ -76,6 +76,7 @@ public partial class GameServerStandIn : IDisposable
         AnswerLoginSocial();
         AnswerItemRole();
         AnswerActivity();
+        AnswerMap();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -158,17 +159,18 @@ public partial class GameServerStandIn : IDisposable
                 lock (Received) Received.Add(new KeyValuePair<LSSPROTO, byte[]>(id, body));
                 List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>> replies;
                 lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
-                int sent = 0;
+                // A request's replies go out together, before any message pushed meanwhile.
+                var frames = new MemoryStream();
                 foreach (var reply in replies ?? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>())
                 {
                     // A reply that has nothing to say this time gives null and is not sent.
                     var message = reply.Value(body);
                     if (message == null) continue;
                     var frame = Frame(reply.Key, message.ToByteArray());
-                    lock (m_Clients) stream.Write(frame, 0, frame.Length);
-                    sent++;
+                    frames.Write(frame, 0, frame.Length);
                 }
-                if (sent == 0) Unanswered?.Invoke(id);
+                if (frames.Length == 0) { Unanswered?.Invoke(id); continue; }
+                lock (m_Clients) stream.Write(frames.GetBuffer(), 0, (int)frames.Length);
             }
         }
         catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidProtocolBufferException) { }

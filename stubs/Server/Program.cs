@@ -22,6 +22,7 @@ using var game = new GameServerStandIn();
 using var accounts = new AccountServiceStandIn(game.Port, accountPort);
 var battles = new BattleStandIn(game);
 game.Unanswered = id => Console.WriteLine($"no answer to {id}");
+battles.Played = round => Console.WriteLine("battle round: " + round);
 Console.WriteLine($"account service {accounts.Url}, game server 127.0.0.1:{game.Port}");
 string line;
 while ((line = Console.ReadLine()) != null)

@@ -384,7 +384,7 @@ namespace UnityEngine
             else file = ResolveAsset(path);
             string ext = Path.GetExtension(file ?? path).ToLowerInvariant();
             string name = Path.GetFileNameWithoutExtension(file ?? path);
-            if (type == typeof(Object)) type = ext == ".asset" && file != null ? ScriptableType(file) : TypeForExtension(ext);
+            if (type == typeof(Object)) type = ext == ".asset" && file != null ? typeof(ScriptableObject) : TypeForExtension(ext);
             if (type == null) return null;
             if (typeof(Component).IsAssignableFrom(type))
                 return (LoadAsset(path, typeof(GameObject), resourcesPath) as GameObject)?.GetComponent(type);
@@ -404,29 +404,13 @@ namespace UnityEngine
             else if (type == typeof(U2D.SpriteAtlas)) asset = new U2D.SpriteAtlas();
             else if (type == typeof(RuntimeAnimatorController)) asset = new RuntimeAnimatorController();
             else if (type == typeof(AnimationClip)) asset = new AnimationClip();
+            else if (typeof(ScriptableObject).IsAssignableFrom(type) && file != null && ext == ".asset") asset = AssetFile.Read(file);
             else if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) asset = ScriptableObject.CreateInstance(type);
             else asset = null;
             if (asset == null) return null;
             if (asset.name == "") asset.name = name;
             assetCache[key] = asset;
             return asset;
-        }
-
-        // A ScriptableObject's .asset file names its class on its first line that is no comment; its fields keep their defaults.
-        static Type ScriptableType(string file)
-        {
-            foreach (var l in File.ReadLines(file))
-            {
-                var line = l.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
-                foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
-                {
-                    var t = assembly.GetType(line, false);
-                    if (t != null && typeof(ScriptableObject).IsAssignableFrom(t)) return t;
-                }
-                return null;
-            }
-            return null;
         }
 
         static Type TypeForExtension(string ext)
