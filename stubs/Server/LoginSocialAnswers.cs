@@ -73,9 +73,14 @@ public partial class GameServerStandIn
         }
     }
 
+    // The player update's types by the field they carry, named alike: PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN carries unbindMagicCoin.
+    static readonly Dictionary<string, Bian.PROTO_PLAYER_TYPE> s_PlayerTypes = Enum.GetValues(typeof(Bian.PROTO_PLAYER_TYPE)).Cast<Bian.PROTO_PLAYER_TYPE>()
+        .GroupBy(t => t.ToString().Replace("PROTO_PLAYER_TYPE_", "").Replace("PROTO_PLAYER_", "").Replace("_", ""))
+        .ToDictionary(g => g.Key, g => g.First());
+
     /// <summary>
     /// A role's character info as the player update the client reads: an entry for each field that holds a value, under
-    /// the type of the same name (PROTO_PLAYER_TYPE_GOLD carries gold).
+    /// the type of the same name.
     /// </summary>
     static Proto_SC_UpdatePlayer PlayerUpdate(Proto_PlayerInfo info)
     {
@@ -84,7 +89,7 @@ public partial class GameServerStandIn
         foreach (var field in Proto_PlayerInfo.Descriptor.Fields.InFieldNumberOrder())
         {
             var value = field.Accessor.GetValue(info);
-            if (Equals(value, field.Accessor.GetValue(none)) || !Enum.TryParse<Bian.PROTO_PLAYER_TYPE>("PROTO_PLAYER_TYPE_" + field.Name.ToUpperInvariant(), out var type))
+            if (Equals(value, field.Accessor.GetValue(none)) || !s_PlayerTypes.TryGetValue(field.Name.ToUpperInvariant(), out var type))
                 continue;
             var entry = new Proto_PlayerInfo { Type = type };
             field.Accessor.SetValue(entry, value);
