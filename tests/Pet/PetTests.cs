@@ -198,5 +198,22 @@ namespace Tests.Pet
             panel.m_Btn_Close.onClick.Invoke();
             Assert.Equal(1, closed);
         }
+    
+        [Fact]
+        public void TheCollectStoreListsTheGoodsOfItsFirstClass()
+        {
+            game.ShopGoods[8] = new System.Collections.Generic.List<Proto_ShopItemData> { new Proto_ShopItemData { Index = 1, Item = { new Proto_AwardData { Tp = 1, Count = 1, Item = new Proto_ItemData { Id = 1003, Name = "宠物经验果" } } } } };
+            Assert.NotNull(Manager<ShopManager>.Instance);
+            PlayerDataHolder.MainPlayerUid = uid;
+            game.Push(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE, new Proto_SC_PetRecycleExchange { Type = "打开收藏界面", KUid = uid, PetShopHashs = { { 8, "道具" } } });
+            var panel = UIManager.GetUIPanel<PetCollectPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Tog_Tab_2.isOn = true;
+            var store = UIManager.GetChildPanel<PetCollectStoreChildPanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady && store.m_GRoll_itemList.Count == 1));
+            var cell = store.m_GRoll_itemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+            Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "宠物经验果");
+            panel.Close();
+        }
     }
 }
