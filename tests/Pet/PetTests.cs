@@ -215,5 +215,27 @@ namespace Tests.Pet
             Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "宠物经验果");
             panel.Close();
         }
+
+        [Fact]
+        public void ASlotsEquipmentListShowsThePetEquipmentOfItsTypeInTheBag()
+        {
+            // The world start loads the figures' pictures that the pet screen's figure reads.
+            ExternalAbManager.Init();
+            SendPet(0, 1, "乌力");
+            PlayerDataHolder.MainPlayerUid = uid;
+            Assert.NotNull(Manager<ItemManager>.Instance);
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { new Proto_ItemData { Index = 10, UseFlag = true, Id = 3001, Type = 67, Pile = 1, PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1 } } } });
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
+            Manager<PetManager>.Instance.OpenPetMain(uid);
+            var main = UIManager.GetUIPanel<PetMainPanel>();
+            Assert.True(RunUntil(() => main.eUIState == EUIState.IsReady));
+            main.m_PetEquipChildPanel.m_EquipItems[0].m_Btn_Equip.onClick.Invoke();
+            var list = UIManager.GetChildPanel<PetEquipSelectPanel>();
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            Assert.Equal(1, list.m_GRoll_ItemList.Count);
+            var cell = list.m_GRoll_ItemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+            Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "兽铃");
+            main.Close();
+        }
     }
 }
