@@ -198,5 +198,44 @@ namespace Tests.Pet
             panel.m_Btn_Close.onClick.Invoke();
             Assert.Equal(1, closed);
         }
+    
+        [Fact]
+        public void TheCollectStoreListsTheGoodsOfItsFirstClass()
+        {
+            game.ShopGoods[8] = new System.Collections.Generic.List<Proto_ShopItemData> { new Proto_ShopItemData { Index = 1, Item = { new Proto_AwardData { Tp = 1, Count = 1, Item = new Proto_ItemData { Id = 1003, Name = "宠物经验果" } } } } };
+            Assert.NotNull(Manager<ShopManager>.Instance);
+            PlayerDataHolder.MainPlayerUid = uid;
+            game.Push(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE, new Proto_SC_PetRecycleExchange { Type = "打开收藏界面", KUid = uid, PetShopHashs = { { 8, "道具" } } });
+            var panel = UIManager.GetUIPanel<PetCollectPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Tog_Tab_2.isOn = true;
+            var store = UIManager.GetChildPanel<PetCollectStoreChildPanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady && store.m_GRoll_itemList.Count == 1));
+            var cell = store.m_GRoll_itemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+            Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "宠物经验果");
+            panel.Close();
+        }
+
+        [Fact]
+        public void ASlotsEquipmentListShowsThePetEquipmentOfItsTypeInTheBag()
+        {
+            // The world start loads the figures' pictures that the pet screen's figure reads.
+            ExternalAbManager.Init();
+            SendPet(0, 1, "乌力");
+            PlayerDataHolder.MainPlayerUid = uid;
+            Assert.NotNull(Manager<ItemManager>.Instance);
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { new Proto_ItemData { Index = 10, UseFlag = true, Id = 3001, Type = 67, Pile = 1, PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1 } } } });
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
+            Manager<PetManager>.Instance.OpenPetMain(uid);
+            var main = UIManager.GetUIPanel<PetMainPanel>();
+            Assert.True(RunUntil(() => main.eUIState == EUIState.IsReady));
+            main.m_PetEquipChildPanel.m_EquipItems[0].m_Btn_Equip.onClick.Invoke();
+            var list = UIManager.GetChildPanel<PetEquipSelectPanel>();
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            Assert.Equal(1, list.m_GRoll_ItemList.Count);
+            var cell = list.m_GRoll_ItemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
+            Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "兽铃");
+            main.Close();
+        }
     }
 }
