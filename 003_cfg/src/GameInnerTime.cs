@@ -52,7 +52,7 @@ public class GameInnerTime
     }
 
     /// <summary>
-    /// By game hour: 19–23 and 0–3 give Night, 4–6 Midnight, 7–15 Evening, and 16–18 Noon.
+    /// By game hour: 19–23 and 0–3 give Night, 4–6 Midnight, 7–15 Noon, and 16–18 Evening.
     /// </summary>
     public static TimeSection GetGameTimeSection()
     {
@@ -68,11 +68,11 @@ public class GameInnerTime
         }
         else if (passHours < EVENING_START_H)
         {
-            return TimeSection.Evening;
+            return TimeSection.Noon;
         }
         else
         {
-            return TimeSection.Noon;
+            return TimeSection.Evening;
         }
     }
 
@@ -89,11 +89,11 @@ public class GameInnerTime
         {
             return NOON_START_S - passSeconds;
         }
-        else if (section == TimeSection.Evening)
+        else if (section == TimeSection.Noon)
         {
             return EVENING_START_S - passSeconds;
         }
-        else if (section == TimeSection.Noon)
+        else if (section == TimeSection.Evening)
         {
             return NIGHT_START_S - passSeconds;
         }
@@ -129,9 +129,9 @@ public class GameInnerTime
         {
             case TimeSection.Midnight:
                 return 900;
-            case TimeSection.Evening:
-                return 2700;
             case TimeSection.Noon:
+                return 2700;
+            case TimeSection.Evening:
                 return 900;
             default:
                 return 2700;
