@@ -105,6 +105,29 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheTradeBankShowsItsGoodsAndABoughtOneLeavesThePileForTheRecord()
+        {
+            server.TradeGoods.Add(new Proto_CommodityInfo { Type = 1, Id = "7", Pric = 80, Item = new Proto_ItemData { Id = AnItem, Pile = 2 } });
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+
+            // The HUD's trade button: the first page of goods opens the trade bank.
+            Manager<TradeManager>.Instance.OpenExchange();
+            var panel = UIManager.GetUIPanel<ExchangePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("1/1", panel.m_Txt_Page.text);
+            Select(panel.m_GRoll_itemList, 0);
+            panel.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => Select(panel.m_GRoll_itemList, 0).m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+
+            panel.m_Btn_Record.onClick.Invoke();
+            var record = UIManager.GetUIPanel<ExchangeRecordPanel>();
+            Assert.True(RunUntil(() => record.eUIState == EUIState.IsReady));
+            Assert.False(record.m_Obj_Empty.activeSelf);
+            record.Close();
+            panel.Close();
+        }
+
+        [Fact]
         public void AStoreRowShowsItsPriceAndSkipsAPetPriceOfAnotherKind()
         {
             var view = (GameObject)EngineHost.LoadAsset(Com_StoreItem.RESPATH, typeof(GameObject));
