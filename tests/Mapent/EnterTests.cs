@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
@@ -35,17 +36,25 @@ namespace Tests.Mapent
         }
 
         [Fact]
-        public void TheEnteringRoleGetsThePetsKeptUnderItsOwnUid()
+        public void TheEnteringRoleGetsItsOwnInfoBagAndPetsTheLinesAndTheOnlineRoles()
         {
             string role = AccountServiceStandIn.RoleOf("13800000000");
-            lock (game.Pets.Pets)
-            {
-                game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力" } };
-                game.Pets.Pets["role_other"] = new() { [0] = new Proto_PetInfo { Index = 0, Id = 2, Name = "猛犸" } };
-            }
+            game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 5, UnbindMagicCoin = 300 };
+            game.Bags[role] = new List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Pile = 5 } };
+            game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力" } };
+            game.Pets.Pets["role_other"] = new() { [0] = new Proto_PetInfo { Index = 0, Id = 2, Name = "猛犸" } };
+            game.Lines.Add(new LineInfo { LineId = 2 });
             var login = GameWorld.Enter("13800000000", "secret");
+
             Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)?[1]?.data?.Name == "乌力"));
             Assert.Equal(0, PlayerDataHolder.GetPetDatasFromUid(role)[0].useFlag);
+            var player = PlayerDataHolder.GetPlayerFromUid(role);
+            Assert.Equal(("勇者", 5, 300), (player.name, player.level, player.unBindGold));
+            Assert.Equal(5, PlayerDataHolder.GetItemDatasFromUid(role)[8].data.Pile);
+            // The HUD's line button lists both lines; the auto-skill picker counts the online roles of the party.
+            Assert.Equal(2, Manager<RoleManager>.Instance.OnLineInfo.LineInfos.Count);
+            Assert.Contains(Manager<TeamManager>.Instance.MultiInfo.Players, p => p.Uid == role);
+            Assert.Equal(0, Manager<TeamManager>.Instance.GetTeamMulitCount());
             login.Close();
         }
 

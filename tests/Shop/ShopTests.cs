@@ -80,6 +80,31 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void AnNpcStoresEquipmentShowsTheEquipDataOfItsItemAndATeacherOffersTheSkillsForSale()
+        {
+            server.ItemEquips[2001] = new Proto_EquipData { AttackPower = 12 };
+            server.NpcStores[8] = new Proto_Shop { Buys = { new Proto_Shop.Types.Buys { Itemid = 2001, Name = "铁剑", Price = 30, Pile = 1, Durable = "100/100" } } };
+            Manager<NpcManager>.Instance.SendLookNpc(0, 8);
+            var store = UIManager.GetUIPanel<NPCStorePanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady));
+            Select(store.m_GRoll_itemList, 0);
+            var texts = store.m_Com_BuyItemInfo.collector.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToList();
+            Assert.Contains("攻击", texts);
+            Assert.Contains("+12", texts);
+            store.Close();
+
+            // A teacher's talk brings the learn screen with the skills for sale (SkillManager hears it, as the world start makes it).
+            _ = Manager<SkillManager>.Instance;
+            server.Teachers.Add(9);
+            server.SkillsForSale.Add(new Proto_SkillItem { Name = "火焰术", Gold = 100, Level = 1 });
+            Manager<NpcManager>.Instance.SendLookNpc(0, 9);
+            var learn = UIManager.GetUIPanel<PlayerLearnSkillPanel>();
+            Assert.True(RunUntil(() => learn.eUIState == EUIState.IsReady));
+            Assert.False(UIManager.IsPanleOpen<NPCStorePanel>());
+            learn.Close();
+        }
+
+        [Fact]
         public void TheStoreOpensOnItsTabAndABuyComesBackAsTheGoodsNewCount()
         {
             server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
