@@ -6,8 +6,10 @@ using Xunit;
 
 namespace Tests.Battle
 {
-    public class MapPathTests
+    public class MapPathTests : System.IDisposable
     {
+        public void Dispose() => restoreTables();
+
         // A floor file as MapData reads it: width, height, hit bytes (0 walkable), event bytes.
         internal static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
         {
@@ -76,10 +78,15 @@ namespace Tests.Battle
             Assert.Null(MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(1, 1)));
         }
     
+        static readonly Dictionary<string, byte[]> shippedTables = new Dictionary<string, byte[]>();
+
         // A table file as the config bundle holds it: the row count, then the rows' values (ints, floats, texts).
+        // The shipped file is kept until restoreTables puts it back.
         internal static void writeTable(string name, params System.Array[] rows)
         {
             string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
+            if (!shippedTables.ContainsKey(name))
+                shippedTables[name] = File.ReadAllBytes(path);
             using (var writer = new BinaryWriter(File.Create(path)))
             {
                 writer.Write(rows.Length);
@@ -95,6 +102,23 @@ namespace Tests.Battle
                         else
                             writer.Write((int)value);
             }
+            forgetTable(name, path);
+        }
+
+        // The tables the tests wrote are the shipped ones again.
+        internal static void restoreTables()
+        {
+            foreach (var table in shippedTables)
+            {
+                string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", table.Key + ".bytes");
+                File.WriteAllBytes(path, table.Value);
+                forgetTable(table.Key, path);
+            }
+            shippedTables.Clear();
+        }
+
+        static void forgetTable(string name, string path)
+        {
             // A table that an earlier test read is read again: the loaded assets, the engine's copy and the table go.
             var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             ((System.Collections.IDictionary)typeof(EngineHost).GetField("assetCache", System.Reflection.BindingFlags.NonPublic

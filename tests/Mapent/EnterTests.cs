@@ -29,6 +29,7 @@ namespace Tests.Mapent
 
         public void Dispose()
         {
+            restoreTables();
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();
             game.Dispose();
@@ -109,7 +110,6 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() != null));
             update(0);
             Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() == null));
-            writeTable("other_tbridepetskinconfig");
             login.Close();
         }
     }

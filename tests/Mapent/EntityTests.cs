@@ -18,6 +18,7 @@ namespace Tests.Mapent
         // The animation data that the client ships comes back for the tests after these.
         public void Dispose()
         {
+            Tests.Battle.MapPathTests.restoreTables();
             if (shippedInfo == null)
                 return;
             File.WriteAllBytes(Path.Combine(animDir, "animdatainfo.bin"), shippedInfo);
@@ -25,17 +26,6 @@ namespace Tests.Mapent
             shippedInfo = shippedData = null;
             ExternalAbManager.Destroy();
             ExternalAbManager.Init();
-        }
-
-        // A table file as the config bundle holds it: the row count, then the rows' ints.
-        static void writeTable(string name, params int[][] rows)
-        {
-            string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
-            using var writer = new BinaryWriter(File.Create(path));
-            writer.Write(rows.Length);
-            foreach (var row in rows)
-                foreach (int value in row)
-                    writer.Write(value);
         }
 
         // Animation AnimId as the client resources hold it: one action (Walk) facing LeftUp and
@@ -73,8 +63,8 @@ namespace Tests.Mapent
 
         static AnimatorBaseEntity animatedFigure()
         {
-            writeTable("acessory_tbaccessoryconfig");
-            writeTable("other_tbanimatormirrorconfig");
+            Tests.Battle.MapPathTests.writeTable("acessory_tbaccessoryconfig");
+            Tests.Battle.MapPathTests.writeTable("other_tbanimatormirrorconfig");
             ExternalAbManager.Destroy();
             shippedInfo = File.ReadAllBytes(Path.Combine(animDir, "animdatainfo.bin"));
             shippedData = File.ReadAllBytes(Path.Combine(animDir, "animdata.bin"));

@@ -30,8 +30,7 @@ namespace Tests.Mapent
 
         public void Dispose()
         {
-            writeTable("item_tbitemresourceconfig");
-            writeTable("battle_tbautobattlenavigationconfig");
+            restoreTables();
             GameWorld.CloseHud();
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();

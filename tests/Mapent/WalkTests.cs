@@ -164,9 +164,6 @@ namespace Tests.Mapent
         [Fact]
         public void ThePlayerSendsHisPathToTheServer()
         {
-            // The role manager that sends it reads the honour table when it starts.
-            string table = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", "player_tbsoldierofhonorconfig.bytes");
-            File.WriteAllBytes(table, new byte[4]);
             using var server = new GameServerStandIn();
             var net = Manager<NetManager>.Instance;
             Assert.True(net.Connect("127.0.0.1", server.Port));
