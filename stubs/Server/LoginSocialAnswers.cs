@@ -73,10 +73,17 @@ public partial class GameServerStandIn
         }
     }
 
-    // The player update's types by the field they carry, named alike: PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN carries unbindMagicCoin.
+    // The player update's types by the field they carry, named alike (PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN carries
+    // unbindMagicCoin), and the few named otherwise.
     static readonly Dictionary<string, Bian.PROTO_PLAYER_TYPE> s_PlayerTypes = Enum.GetValues(typeof(Bian.PROTO_PLAYER_TYPE)).Cast<Bian.PROTO_PLAYER_TYPE>()
         .GroupBy(t => t.ToString().Replace("PROTO_PLAYER_TYPE_", "").Replace("PROTO_PLAYER_", "").Replace("_", ""))
-        .ToDictionary(g => g.Key, g => g.First());
+        .ToDictionary(g => g.Key, g => g.First())
+        .Concat(new Dictionary<string, Bian.PROTO_PLAYER_TYPE>
+        {
+            ["MAXEXP"] = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_MAPEXP, ["AREAMIN"] = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_AREA_WORK_MIN,
+            ["KEYMCZX"] = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_KEY_MCZS, ["SPEEDFLG"] = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_BTSPEEDFLG,
+            ["HEROTRIALS"] = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_HERO_TRIALS_TIMES,
+        }).ToDictionary(p => p.Key, p => p.Value);
 
     /// <summary>
     /// A role's character info as the player update the client reads: an entry for each field that holds a value, under
