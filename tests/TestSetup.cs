@@ -26,6 +26,8 @@ namespace Tests
         public static LoginPanel Enter(string account, string password)
         {
             _ = GameManagerHotfix.instance;
+            // The start's update check has set the asset version the login screen shows (whatever test ran before).
+            GameManager.curAssetVersion ??= new AssetVersion { assetVersion = 7 };
             var login = UIManager.GetUIPanel<LoginPanel>();
             login.Open();
             Assert.True(RunUntil(() => login.eUIState == EUIState.IsReady));
@@ -39,6 +41,17 @@ namespace Tests
             select.m_Com_ServerRoot1.m_Btn_Server1.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<NetManager>.Instance.IsClientLogin && MapManager.instance.currentFloor != 0));
             return login;
+        }
+
+        /// <summary>
+        /// The UI root and its layers (HotfixEntry.InitUI); on a fresh engine world, where the old root went with the
+        /// old world, the layers are made anew with it rather than kept on the old root's destroyed canvases.
+        /// </summary>
+        public static void InitUI()
+        {
+            if (UIManager.UIRoot == null)
+                typeof(UIBaseConfiger).GetField("mDicUILayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            HotfixEntry.InitUI();
         }
 
         public static void CloseHud()

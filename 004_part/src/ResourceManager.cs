@@ -174,7 +174,8 @@ public class ResourceManager
             }
             requests.Remove(handle);
             Object asset = LoadAsset(request.path, request.type);
-            request.callBack?.Invoke(asset);
+            // Each load's user is called on its own: one that throws is logged and the others still get theirs.
+            try { request.callBack?.Invoke(asset); } catch (Exception e) { Debug.LogException(e); }
         }
         if (requestOrder.Count == 0)
         {

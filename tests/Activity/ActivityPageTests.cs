@@ -18,7 +18,7 @@ namespace Tests.Activity
 
         public ActivityPageTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             PlayerDataHolder.SelectPlayerUid = Uid;
             Assert.True(net.Connect("127.0.0.1", game.Port));
         }

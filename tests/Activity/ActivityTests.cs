@@ -11,7 +11,7 @@ namespace Tests.Activity
 
         public ActivityTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         [Fact]

@@ -93,7 +93,7 @@ namespace Tests.Battle
         [Fact]
         public void BattleBannerShowsItsNameAndClosesByItself()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             var panel = UIManager.GetUIPanel<MapNamePanel>();
             panel.Open("偷袭");
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
@@ -106,7 +106,7 @@ namespace Tests.Battle
         [Fact]
         public void LongPressInfoShowsTheUnitsNumbersAndElements()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             var panel = UIManager.GetUIPanel<BattleMessageTips>();
             panel.Open(new Proto_BattleChar { Name = "乌力", Level = 3, Hp = 40, MaxHp = 50, Mp = 0, MaxMp = 10, Earth = 30, Fire = 70 });
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));

@@ -11,7 +11,7 @@ namespace Tests.Battle
         [Fact]
         public void ElementTipOpensOnItsViewAndItsBackgroundClosesIt()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             var panel = UIManager.GetUIPanel<ElementRestrainTipPanel>();
             panel.Open();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));

@@ -15,7 +15,7 @@ namespace Tests.Battle
         public BattleWatchTests()
         {
             Assert.True(net.Connect("127.0.0.1", server.Port));
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         public void Dispose()

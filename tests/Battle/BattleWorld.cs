@@ -20,11 +20,17 @@ namespace Tests.Battle
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         public virtual void Dispose()
         {
+            // A battle the test leaves running is ended by the server (its exit command): the map is back for the next.
+            if (BattleDataHolder.IsInBattle)
+            {
+                game.PushRaw(GameServerStandIn.Frame(LSSPROTO.LSSPROTO_BATTLE_COMMAND_EXIT_FUNC, new byte[0]));
+                RunUntil(() => !BattleDataHolder.IsInBattle);
+            }
             CloseHud();
             UIManager.GetUIPanel<BattlePanel>().Close();
             var transition = UIManager.GetUIPanel<ScreenTransitionPanel>();

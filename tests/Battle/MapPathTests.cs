@@ -32,22 +32,31 @@ namespace Tests.Battle
             writeFloor(1001, 3, 3);
             writeFloor(1002, 3, 3, (1, 0), (1, 1), (1, 2));
             MapManager.instance.LoadFloor(1001);
+            return new PathFinder { graphDataPath = writeGraph((1001, 2, 2), (1002, 0, 0)) };
+        }
+
+        // The route graph (map/graph.bytes of the client resources) of one warp from a point to another; the shipped
+        // file is kept until restoreTables puts it back.
+        internal static string writeGraph((int floor, int x, int y) from, (int floor, int x, int y) to)
+        {
             string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
+            if (!shippedGraphs.ContainsKey(graph))
+                shippedGraphs[graph] = File.Exists(graph) ? File.ReadAllBytes(graph) : null;
             using (var writer = new BinaryWriter(File.Create(graph)))
             {
                 writer.Write(2);
-                foreach (var p in new[] { (1001, 2, 2), (1002, 0, 0) })
+                foreach (var p in new[] { from, to })
                 {
-                    writer.Write((ushort)p.Item1);
-                    writer.Write((ushort)p.Item2);
-                    writer.Write((ushort)p.Item3);
+                    writer.Write((ushort)p.floor);
+                    writer.Write((ushort)p.x);
+                    writer.Write((ushort)p.y);
                 }
                 writer.Write(1);
                 writer.Write((ushort)0);
                 writer.Write((ushort)1);
                 writer.Write(0);
             }
-            return new PathFinder { graphDataPath = graph };
+            return graph;
         }
 
         [Fact]
@@ -79,6 +88,7 @@ namespace Tests.Battle
         }
     
         static readonly Dictionary<string, byte[]> shippedTables = new Dictionary<string, byte[]>();
+        static readonly Dictionary<string, byte[]> shippedGraphs = new Dictionary<string, byte[]>();
 
         // A table file as the config bundle holds it: the row count, then the rows' values (ints, floats, texts).
         // The shipped file is kept until restoreTables puts it back.
@@ -105,7 +115,7 @@ namespace Tests.Battle
             forgetTable(name, path);
         }
 
-        // The tables the tests wrote are the shipped ones again.
+        // The tables (and the route graph) the tests wrote are the shipped ones again.
         internal static void restoreTables()
         {
             foreach (var table in shippedTables)
@@ -115,6 +125,12 @@ namespace Tests.Battle
                 forgetTable(table.Key, path);
             }
             shippedTables.Clear();
+            foreach (var graph in shippedGraphs)
+                if (graph.Value == null)
+                    File.Delete(graph.Key);
+                else
+                    File.WriteAllBytes(graph.Key, graph.Value);
+            shippedGraphs.Clear();
         }
 
         static void forgetTable(string name, string path)

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,11 +11,7 @@ namespace Tests.Core
             // Each test starts on a fresh engine world (another test may have quit it), where the
             // UI root and its layers are made anew.
             EngineHost.Reset();
-            if (UIManager.UIRoot == null)
-            {
-                typeof(UIBaseConfiger).GetField("mDicUILayer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            }
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         private static T Open<T>() where T : TestPanel, new()

@@ -16,7 +16,7 @@ namespace Tests.Hud
 
         public HpMpTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<RoleManager>.Instance.ToString();
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));

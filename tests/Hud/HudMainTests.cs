@@ -20,7 +20,7 @@ namespace Tests.Hud
 
         public HudMainTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = Uid;
             Manager<RoleManager>.Instance.ToString();
             Manager<RedDotManager>.Instance.ToString();

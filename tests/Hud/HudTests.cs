@@ -9,7 +9,7 @@ namespace Tests.Hud
     {
         public HudTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         [Fact]

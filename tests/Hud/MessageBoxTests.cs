@@ -17,7 +17,7 @@ namespace Tests.Hud
 
         public MessageBoxTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<NotifyManager>.Instance.ToString();
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));

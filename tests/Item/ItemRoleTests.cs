@@ -16,7 +16,7 @@ namespace Tests.Item
 
         public ItemRoleTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             PlayerDataHolder.MainPlayerUid = Uid;
             PlayerDataHolder.SelectPlayerUid = Uid;
             Assert.True(net.Connect("127.0.0.1", server.Port));

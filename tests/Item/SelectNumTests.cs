@@ -9,7 +9,7 @@ namespace Tests.Item
     {
         public SelectNumTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
         }
 
         [Fact]

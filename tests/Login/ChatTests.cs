@@ -62,7 +62,7 @@ namespace Tests.Login
         [Fact]
         public void ASystemLineRunsAsABroadcastAndThePanelClosesWhenNoneIsLeft()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<ChatManager>.Instance.ToString();
             server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
             var panel = UIManager.GetUIPanel<BroadcastPanel>();

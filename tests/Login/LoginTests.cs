@@ -23,7 +23,7 @@ namespace Tests.Login
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
             GameManager.curAssetVersion = new AssetVersion { assetVersion = 7 };
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<NotifyManager>.Instance.Tips.Clear();
             panel = UIManager.GetUIPanel<LoginPanel>();
             panel.Open();

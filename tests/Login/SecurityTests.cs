@@ -18,7 +18,7 @@ namespace Tests.Login
 
         public SecurityTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<NotifyManager>.Instance.Tips.Clear();
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(NoticeTests.RunUntil(() => server.ClientCount == 1));

@@ -22,7 +22,7 @@ namespace Tests.Mapent
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             // An earlier test's HUD, its views gone with that test's engine, would hear the player's data first.
             GameWorld.CloseHud();
         }

@@ -24,12 +24,9 @@ namespace Tests.Mapent
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            // The joystick works on the UI's positions: on a fresh engine world the UI root and its layers are made
-            // anew (as UITests does).
+            // The joystick works on the UI's positions: on a fresh engine world the UI root and its layers are made anew.
             EngineHost.Reset();
-            if (UIManager.UIRoot == null)
-                typeof(UIBaseConfiger).GetField("mDicUILayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             GameWorld.CloseHud();
             login = GameWorld.Enter("13800000000", "secret");
             Assert.True(RunUntil(() => (player = Manager<PlayerManager>.Instance.playerEntity) != null

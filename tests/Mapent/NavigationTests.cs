@@ -24,7 +24,7 @@ namespace Tests.Mapent
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             GameWorld.CloseHud();
         }
 

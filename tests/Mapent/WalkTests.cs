@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -10,8 +9,10 @@ using static Tests.Battle.MapPathTests;
 namespace Tests.Mapent
 {
     [Collection("Engine")]
-    public class WalkTests
+    public class WalkTests : IDisposable
     {
+        public void Dispose() => restoreTables();
+
         // A map character as its prefab holds it: the entity with its figure below it.
         static CharacterEntity character(string name, Vector2Int at)
         {
@@ -130,21 +131,7 @@ namespace Tests.Mapent
         {
             // Floor 1002 is open; a warp joins (1001,4,4) to (1002,0,0).
             writeFloor(1002, 3, 3);
-            string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
-            using (var writer = new BinaryWriter(File.Create(graph)))
-            {
-                writer.Write(2);
-                foreach (var p in new[] { (1001, 4, 4), (1002, 0, 0) })
-                {
-                    writer.Write((ushort)p.Item1);
-                    writer.Write((ushort)p.Item2);
-                    writer.Write((ushort)p.Item3);
-                }
-                writer.Write(1);
-                writer.Write((ushort)0);
-                writer.Write((ushort)1);
-                writer.Write(0);
-            }
+            writeGraph((1001, 4, 4), (1002, 0, 0));
             var walker = character("Walker", new Vector2Int(0, 4));
             bool? reached = null;
             walker.walkSys.MoveTo(new MapPoint(1002, 2, 2), (ok, error) => reached = ok);

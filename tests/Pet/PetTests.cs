@@ -21,7 +21,7 @@ namespace Tests.Pet
         public PetTests()
         {
             EngineHost.Reset();
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             PlayerDataHolder.SelectPlayerUid = uid;
             Assert.NotNull(Manager<PetManager>.Instance);
             Assert.True(net.Connect("127.0.0.1", game.Port));

@@ -23,7 +23,7 @@ namespace Tests.Shop
         public ShopTests()
         {
             EngineHost.Reset();
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = uid;
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));

@@ -16,7 +16,7 @@ namespace Tests.Social
 
         public TeamTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<TeamManager>.Instance.ToString();
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(NoticeTests.RunUntil(() => server.ClientCount == 1));
