@@ -1,5 +1,6 @@
 using System;
 using Bian;
+using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
 
@@ -13,6 +14,16 @@ namespace Tests.Cfg
     public class ShippedTablesTests : Tests.Battle.BattleWorld
     {
         string uid;
+
+        public ShippedTablesTests()
+        {
+            // The pet screen shows its figure on the UI's canvas: on a fresh engine world the UI root and its layers
+            // are made anew (as InputTests does).
+            EngineHost.Reset();
+            if (UIManager.UIRoot == null)
+                typeof(UIBaseConfiger).GetField("mDicUILayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            HotfixEntry.InitUI();
+        }
 
         public override void Dispose()
         {
@@ -37,7 +48,6 @@ namespace Tests.Cfg
         {
             enter();
             uid = PlayerDataHolder.MainPlayerUid;
-            game.Player.Uid = uid;
             game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, new Proto_SC_UpdatePlayer { KUid = uid, Players =
             {
                 Info(PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_LEVEL, i => i.Level = 30),
@@ -53,7 +63,7 @@ namespace Tests.Cfg
         public void ThePetRoleAndDailyTaskScreensOpenOnTheShippedRows()
         {
             enterAtLevel30();
-            game.Pets.SendPet(new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 10, AnimationDataID = 100001,
+            game.Pets.SendPet(uid, new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 10, AnimationDataID = 100001,
                 ResetInfo = new Proto_PetInfo.Types.ResetInfo(), BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 } });
             Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(uid)[0].useFlag == 1));
 
@@ -98,6 +108,8 @@ namespace Tests.Cfg
             settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
             Assert.Equal("火焰术", settings.m_Com_RoleSkill1.m_Txt_SkillName.text);
             Assert.True(settings.m_Com_RoleSkill1.m_Txt_SkillName.gameObject.activeInHierarchy);
+            settings.Close();
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
         }
     }
 }
