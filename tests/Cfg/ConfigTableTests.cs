@@ -19,7 +19,7 @@ namespace Tests.Cfg
             Assert.Same(currencies, Config.GetTbCurrencyTypeConfig());
             Assert.Equal("铜钱", currencies.Get(6).Name);
             Assert.Null(currencies.GetOrDefault(999));
-            Assert.Equal(3, currencies.DataList.Count);
+            Assert.Equal(15, currencies.DataList.Count);
 
             var reward = Config.GetTbCommonRewardConfig().GetOrDefault(1);
             Assert.Equal("回复药水", Config.GetTbItemConfig().GetOrDefault(reward.Award[0].Id).Secretname);
