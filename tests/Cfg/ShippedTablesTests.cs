@@ -1,5 +1,6 @@
 using System;
 using Bian;
+using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
 
@@ -13,6 +14,16 @@ namespace Tests.Cfg
     public class ShippedTablesTests : Tests.Battle.BattleWorld
     {
         string uid;
+
+        public ShippedTablesTests()
+        {
+            // The pet screen shows its figure on the UI's canvas: on a fresh engine world the UI root and its layers
+            // are made anew (as InputTests does).
+            EngineHost.Reset();
+            if (UIManager.UIRoot == null)
+                typeof(UIBaseConfiger).GetField("mDicUILayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            HotfixEntry.InitUI();
+        }
 
         public override void Dispose()
         {
@@ -97,6 +108,8 @@ namespace Tests.Cfg
             settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
             Assert.Equal("火焰术", settings.m_Com_RoleSkill1.m_Txt_SkillName.text);
             Assert.True(settings.m_Com_RoleSkill1.m_Txt_SkillName.gameObject.activeInHierarchy);
+            settings.Close();
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
         }
     }
 }
