@@ -2,9 +2,11 @@
 // character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
 // teacher offers, each character's skills, skins and halos, and the repair price, and answers the requests of the
 // backpack, bank, skill learning, title/cosmetics, skins, halos, BP and repair screens from them.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Bian;
+using Proto;
 
 public partial class GameServerStandIn
 {
@@ -69,9 +71,58 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_BACKPACK_FUNC, body =>
         {
             var ask = Proto_CS_Backpack.Parser.ParseFrom(body);
-            if (ask.Type != "丢弃道具") return null;
-            lock (Bags) return new Proto_SC_Item { Items = { Take(Bag(ask.KUid), ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
+            lock (Bags)
+            {
+                var bag = Bag(ask.KUid);
+                if (ask.Type == "丢弃道具") return new Proto_SC_Item { Items = { Take(bag, ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
+                // A split moves num of a pile to the first empty bag slot.
+                var pile = bag.FirstOrDefault(i => i.Index == ask.Haveitemindex);
+                if (ask.Type != "拆分道具" || pile == null || ask.Num < 1 || ask.Num >= pile.Pile) return null;
+                var part = pile.Clone();
+                part.Index = FreeSlot(bag);
+                part.Pile = ask.Num;
+                pile.Pile -= ask.Num;
+                bag.Add(part);
+                return new Proto_SC_Item { Items = { pile, part }, KUid = ask.KUid };
+            }
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        // Using an item: equipment goes to its worn slot (what was worn there takes its place), anything else is used up
+        // by the count asked.
+        Answer(LSSPROTO.LSSPROTO_USE_ITEM_FUNC, body =>
+        {
+            var ask = Proto_CS_UseItem.Parser.ParseFrom(body);
+            lock (Bags)
+            {
+                var bag = Bag(ask.KUid);
+                var item = bag.FirstOrDefault(i => i.Index == ask.Haveitemindex);
+                if (item == null) return null;
+                int worn = WornSlot(item.Type);
+                if (worn < 0) return new Proto_SC_Item { Items = { Take(bag, ask.Haveitemindex, Math.Max(1, ask.Usecount)) }, KUid = ask.KUid };
+                var old = bag.FirstOrDefault(i => i.Index == worn);
+                item.Index = worn;
+                if (old != null) old.Index = ask.Haveitemindex;
+                return new Proto_SC_Item { Items = { item, old ?? new Proto_ItemData { Index = ask.Haveitemindex } }, KUid = ask.KUid };
+            }
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        // Identifying an item marks it identified; the answer follows its update.
+        Answer(LSSPROTO.LSSPROTO_PRODUCTION_FUNC, body =>
+        {
+            var ask = Proto_CS_Production.Parser.ParseFrom(body);
+            return Mend(ask.KUid, ask.Haveitemindex, ask.Type == "鉴定道具", item => item.Flg |= PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL);
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_PRODUCTION_FUNC, body => new Proto_SC_Production());
+        // Repairing one item gives it back its full durability.
+        Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
+        {
+            var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
+            return Mend(ask.KUid, ask.Gird, ask.Type == "单个修理", item => item.MinDurable = item.MaxDurable);
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        // The backpack's warehouse tab opens the role's bank window.
+        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body =>
+        {
+            var ask = Proto_CS_Activity.Parser.ParseFrom(body);
+            return ask.Type == "远程个人道具仓库" ? BankReply(new Proto_CS_Bank { Type = "仓库信息", KUid = ask.KUid }) : null;
+        }, LSSPROTO.LSSPROTO_BANK_FUNC);
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
         // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
         Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
@@ -238,6 +289,28 @@ public partial class GameServerStandIn
                     new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_POINTVALUE, Pointvalue = p.Pointvalue },
                 },
             };
+        }
+    }
+
+    // The worn slot of an equipment type, as the client's backpack reads it (-1: not equipment).
+    static int WornSlot(int type) => type <= 7 ? 2 : type <= 9 ? 0 : type <= 12 ? 1 : type <= 14 ? 4 : type <= 21 ? 5 : -1;
+
+    static int FreeSlot(List<Proto_ItemData> bag)
+    {
+        int index = 8;
+        while (bag.Exists(i => i.Index == index)) index++;
+        return index;
+    }
+
+    // The update of one bag slot after a change, when the request asks for it; null otherwise.
+    Proto_SC_Item Mend(string uid, int index, bool asked, System.Action<Proto_ItemData> change)
+    {
+        lock (Bags)
+        {
+            var item = Bag(uid).FirstOrDefault(i => i.Index == index);
+            if (!asked || item == null) return null;
+            change(item);
+            return new Proto_SC_Item { Items = { item }, KUid = uid };
         }
     }
 
