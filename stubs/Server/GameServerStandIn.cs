@@ -18,6 +18,8 @@ public partial class GameServerStandIn : IDisposable
 
     /// <summary>Every request received, in order: its id and body.</summary>
     public readonly List<KeyValuePair<LSSPROTO, byte[]>> Received = new List<KeyValuePair<LSSPROTO, byte[]>>();
+    /// <summary>Told of each request that got no reply.</summary>
+    public Action<LSSPROTO> Unanswered;
 
     /// <summary>Each role's character info by its uid (the character query answers from it); a role gets its own on entering.</summary>
     public readonly Dictionary<string, Proto_PlayerInfo> Players = new Dictionary<string, Proto_PlayerInfo>();
@@ -74,6 +76,7 @@ public partial class GameServerStandIn : IDisposable
         AnswerLoginSocial();
         AnswerItemRole();
         AnswerActivity();
+        AnswerMap();
         new Thread(AcceptLoop) { IsBackground = true, Name = "GameServerStandIn" }.Start();
     }
 
@@ -156,15 +159,18 @@ public partial class GameServerStandIn : IDisposable
                 lock (Received) Received.Add(new KeyValuePair<LSSPROTO, byte[]>(id, body));
                 List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>> replies;
                 lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
-                if (replies == null) continue;
-                foreach (var reply in replies)
+                // A request's replies go out together, before any message pushed meanwhile.
+                var frames = new MemoryStream();
+                foreach (var reply in replies ?? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>())
                 {
                     // A reply that has nothing to say this time gives null and is not sent.
                     var message = reply.Value(body);
                     if (message == null) continue;
                     var frame = Frame(reply.Key, message.ToByteArray());
-                    lock (m_Clients) stream.Write(frame, 0, frame.Length);
+                    frames.Write(frame, 0, frame.Length);
                 }
+                if (frames.Length == 0) { Unanswered?.Invoke(id); continue; }
+                lock (m_Clients) stream.Write(frames.GetBuffer(), 0, (int)frames.Length);
             }
         }
         catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidProtocolBufferException) { }
