@@ -123,6 +123,9 @@ public partial class GameServerStandIn
             var ask = Proto_CS_Activity.Parser.ParseFrom(body);
             return ask.Type == "远程个人道具仓库" ? BankReply(new Proto_CS_Bank { Type = "仓库信息", KUid = ask.KUid }) : null;
         }, LSSPROTO.LSSPROTO_BANK_FUNC);
+        // An item taken out of the bank goes to the bag's first empty slot, one stored leaves its bag slot for the bank's
+        // first free one; the bag slot's update goes first, then the bank's list.
+        Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankMove(Proto_CS_Bank.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
         // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
         Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
@@ -333,6 +336,33 @@ public partial class GameServerStandIn
         return new Proto_ItemData { Index = index };
     }
 
+    Proto_SC_Item BankMove(Proto_CS_Bank ask)
+    {
+        lock (Bags)
+        {
+            if (!BankItems.TryGetValue(ask.KUid, out var bank)) BankItems[ask.KUid] = bank = new List<Proto_ItemData>();
+            var bag = Bag(ask.KUid);
+            if (ask.Type == "取道具")
+            {
+                var taken = bank.FirstOrDefault(i => i.Index == ask.Index);
+                if (taken == null) return null;
+                bank.Remove(taken);
+                taken.Index = FreeSlot(bag);
+                bag.Add(taken);
+                return new Proto_SC_Item { Items = { taken }, KUid = ask.KUid };
+            }
+            var stored = ask.Type == "存道具" ? bag.FirstOrDefault(i => i.Index == ask.Index) : null;
+            if (stored == null) return null;
+            bag.Remove(stored);
+            int index = 0;
+            while (bank.Exists(i => i.Index == index)) index++;
+            var kept = stored.Clone();
+            kept.Index = index;
+            bank.Add(kept);
+            return new Proto_SC_Item { Items = { new Proto_ItemData { Index = ask.Index } }, KUid = ask.KUid };
+        }
+    }
+
     Proto_SC_Bank BankReply(Proto_CS_Bank ask)
     {
         lock (Bags)
@@ -343,14 +373,6 @@ public partial class GameServerStandIn
             {
                 case "存魔币": gold += ask.Num; break;
                 case "取魔币": if (ask.Num <= gold) gold -= ask.Num; break;
-                case "取道具":
-                    var taken = bank.FirstOrDefault(i => i.Index == ask.Index);
-                    if (taken != null) { bank.Remove(taken); Bag(ask.KUid).Add(taken); }
-                    break;
-                case "存道具":
-                    var stored = Bag(ask.KUid).FirstOrDefault(i => i.Index == ask.Index);
-                    if (stored != null) { Bag(ask.KUid).Remove(stored); bank.Add(stored); }
-                    break;
             }
             BankGold[ask.KUid] = gold;
             bool money = ask.Type.Contains("魔币");
