@@ -40,12 +40,13 @@ namespace Tests.Mapent
             string role = AccountServiceStandIn.RoleOf("13800000000");
             lock (game.Pets.Pets)
             {
-                game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力" } };
+                game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力", PetSkills = { new Proto_TechData { SkillId = 101 } } } };
                 game.Pets.Pets["role_other"] = new() { [0] = new Proto_PetInfo { Index = 0, Id = 2, Name = "猛犸" } };
             }
             var login = GameWorld.Enter("13800000000", "secret");
             Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)?[1]?.data?.Name == "乌力"));
             Assert.Equal(0, PlayerDataHolder.GetPetDatasFromUid(role)[0].useFlag);
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)[1].data.PetSkills.Count == 1));
             login.Close();
         }
 

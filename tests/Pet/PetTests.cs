@@ -22,6 +22,8 @@ namespace Tests.Pet
         {
             EngineHost.Reset();
             HotfixEntry.InitUI();
+            // An earlier test's HUD, its views gone with that test's engine, would hear the pets' data first.
+            GameWorld.CloseHud();
             PlayerDataHolder.SelectPlayerUid = uid;
             Assert.NotNull(Manager<PetManager>.Instance);
             Assert.True(net.Connect("127.0.0.1", game.Port));
@@ -30,6 +32,8 @@ namespace Tests.Pet
 
         public void Dispose()
         {
+            if (UIManager.IsPanleOpen<PetMainPanel>())
+                UIManager.GetUIPanel<PetMainPanel>().Close();
             net.Close();
             game.Dispose();
         }
@@ -219,23 +223,117 @@ namespace Tests.Pet
         [Fact]
         public void ASlotsEquipmentListShowsThePetEquipmentOfItsTypeInTheBag()
         {
-            // The world start loads the figures' pictures that the pet screen's figure reads.
-            ExternalAbManager.Init();
-            SendPet(0, 1, "乌力");
-            PlayerDataHolder.MainPlayerUid = uid;
             Assert.NotNull(Manager<ItemManager>.Instance);
             game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { new Proto_ItemData { Index = 10, UseFlag = true, Id = 3001, Type = 67, Pile = 1, PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1 } } } });
             Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
-            Manager<PetManager>.Instance.OpenPetMain(uid);
-            var main = UIManager.GetUIPanel<PetMainPanel>();
-            Assert.True(RunUntil(() => main.eUIState == EUIState.IsReady));
+            var main = OpenPetScreen();
             main.m_PetEquipChildPanel.m_EquipItems[0].m_Btn_Equip.onClick.Invoke();
             var list = UIManager.GetChildPanel<PetEquipSelectPanel>();
             Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
             Assert.Equal(1, list.m_GRoll_ItemList.Count);
             var cell = list.m_GRoll_ItemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf);
             Assert.Contains(cell.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "兽铃");
-            main.Close();
+        }
+
+        [Fact]
+        public void ThePetScreensGradeAndSkillTabsShowThePetsBaseValuesAndSkills()
+        {
+            var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 20, Maxvitalbase = 22, Slot = 4, PetSkills = { new Proto_TechData { SkillId = 101, TechId = 101, Name = "撕咬", Use = true } } });
+            Assert.Equal(1, Pet(0).data.PetSkills.Count);
+            main.m_Tog_Tab_2.isOn = true;
+            Assert.Equal("20/22", main.m_Com_PetAttributeBar.m_Com_AttributePhysical.m_Txt_Value.text);
+            main.m_Tog_Tab_3.isOn = true;
+            Assert.Equal("技能栏：<color=#F6DC64>1/4</color>", main.m_Com_PetSkill.m_Txt_Num.text);
+        }
+
+        // The pet screen on two pets (乌力 fighting in slot 0, with what first adds, and 猛犸 resting in slot 1), as the
+        // HUD's pet head opens it.
+        PetMainPanel OpenPetScreen(Proto_PetInfo first = null)
+        {
+            // The world start loads the figures' pictures that the pet screen's figure reads.
+            ExternalAbManager.Init();
+            var pet = first ?? new Proto_PetInfo();
+            pet.MergeFrom(new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", DepartureBattleStatus = 2 });
+            game.Pets.SendPet(uid, pet);
+            SendPet(1, 2, "猛犸");
+            PlayerDataHolder.MainPlayerUid = uid;
+            // One role: an earlier test's online roles would make the screen's role switcher pick theirs.
+            Manager<TeamManager>.Instance.MultiInfo = null;
+            Manager<PetManager>.Instance.OpenPetMain();
+            var main = UIManager.GetUIPanel<PetMainPanel>();
+            Assert.True(RunUntil(() => main.eUIState == EUIState.IsReady));
+            return main;
+        }
+
+        [Fact]
+        public void PickingAPetHeadOrATabSwitchesTheOtherOff()
+        {
+            var main = OpenPetScreen();
+            main.m_Com_PetHeadBtn_PetMain2.Toggle.isOn = true;
+            Assert.False(main.m_Com_PetHeadBtn_PetMain1.Toggle.isOn);
+            main.m_Com_PetHeadBtn_PetMain1.Toggle.isOn = true;
+            Assert.Equal("乌力", main.m_Txt_PetName.text);
+            main.m_Tog_Tab_2.isOn = true;
+            Assert.False(main.m_Tog_Tab_1.isOn);
+        }
+
+        [Fact]
+        public void SendingAPetToFightPutsTheFighterOnStandbyAndTheRoleFollowsTheNewOne()
+        {
+            var main = OpenPetScreen();
+            Assert.Equal(0, PlayerDataHolder.GetPlayerFromUid(uid).battlePetID);
+            main.m_Com_PetHeadBtn_PetMain2.Toggle.isOn = true;
+            main.m_Btn_Battle.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(1).data.DepartureBattleStatus == 2 && Pet(0).data.DepartureBattleStatus == 1));
+            Assert.Equal(1, PlayerDataHolder.GetPlayerFromUid(uid).battlePetID);
+            Assert.Equal("战 斗", main.m_Btn_More.transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        }
+
+        [Fact]
+        public void ARenameIsRefusedEmptyAndOtherwiseComesBackAsThePetsOwnName()
+        {
+            var main = OpenPetScreen();
+            main.m_Btn_ChangeName.onClick.Invoke();
+            var box = UIManager.GetUIPanel<ChangeNamePanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            box.m_Inp_Name.text = "";
+            box.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(UIManager.IsPanleOpen<ChangeNamePanel>());
+            box.m_Inp_Name.text = "小乌";
+            box.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => main.m_Txt_PetName.text == "小乌"));
+            Assert.Equal(("乌力", "小乌"), (Pet(0).data.Name, Pet(0).data.FreeName));
+            Assert.Single(game.Received, r => r.Key == LSSPROTO.LSSPROTO_CHANGE_PET_NAME_FUNC);
+        }
+
+        [Fact]
+        public void ADroppedPetLeavesItsSlot()
+        {
+            // No security lock to give first (an earlier test's lock would ask for its code instead).
+            Manager<RoleManager>.Instance.CurrSecurityCodeFlag = SecurityCodeFlag.No;
+            var main = OpenPetScreen();
+            main.m_Com_PetHeadBtn_PetMain2.Toggle.isOn = true;
+            main.m_Btn_Discard.onClick.Invoke();
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            box.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(1).useFlag == 0));
+            Assert.False(game.Pets.Pets[uid].ContainsKey(1));
+            Assert.Equal("乌力", main.m_Txt_PetName.text);
+        }
+
+        [Fact]
+        public void TheBookListsARacesPetsUnderItsSubTypeAndCloses()
+        {
+            var book = UIManager.GetUIPanel<PetBookPanel>();
+            book.Open();
+            Assert.True(RunUntil(() => book.eUIState == EUIState.IsReady));
+            Transform row(string name) => book.m_Com_PetBook.m_URollv_PetTypeList.transform.Cast<Transform>().First(t => t.name == name && t.gameObject.activeSelf);
+            row("Com_PetRaceButton").GetComponent<CustomButton>().onClick.Invoke();
+            row("Com_PetRaceSecBtn").GetComponent<CustomToggle>().isOn = true;
+            Assert.Equal("乌力", book.m_Com_PetBook.m_Txt_PetName.text);
+            book.m_Btn_Close.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<PetBookPanel>());
         }
     }
 }
