@@ -130,7 +130,7 @@ namespace Tests.Mapent
         {
             // Floor 1002 is open; a warp joins (1001,4,4) to (1002,0,0).
             writeFloor(1002, 3, 3);
-            string graph = Path.Combine(FileUtil.DataPath, "map", "graph.bytes");
+            string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
             using (var writer = new BinaryWriter(File.Create(graph)))
             {
                 writer.Write(2);
@@ -164,9 +164,6 @@ namespace Tests.Mapent
         [Fact]
         public void ThePlayerSendsHisPathToTheServer()
         {
-            // The role manager that sends it reads the honour table when it starts.
-            string table = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", "player_tbsoldierofhonorconfig.bytes");
-            File.WriteAllBytes(table, new byte[4]);
             using var server = new GameServerStandIn();
             var net = Manager<NetManager>.Instance;
             Assert.True(net.Connect("127.0.0.1", server.Port));
