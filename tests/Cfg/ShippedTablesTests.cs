@@ -37,7 +37,6 @@ namespace Tests.Cfg
         {
             enter();
             uid = PlayerDataHolder.MainPlayerUid;
-            game.Player.Uid = uid;
             game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, new Proto_SC_UpdatePlayer { KUid = uid, Players =
             {
                 Info(PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_LEVEL, i => i.Level = 30),
@@ -53,7 +52,7 @@ namespace Tests.Cfg
         public void ThePetRoleAndDailyTaskScreensOpenOnTheShippedRows()
         {
             enterAtLevel30();
-            game.Pets.SendPet(new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 10, AnimationDataID = 100001,
+            game.Pets.SendPet(uid, new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 10, AnimationDataID = 100001,
                 ResetInfo = new Proto_PetInfo.Types.ResetInfo(), BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 } });
             Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(uid)[0].useFlag == 1));
 
