@@ -35,14 +35,9 @@ public static class GameManager
         set => mSoftInfo = value;
     }
 
-    /// <summary> Whether the game may close (true) or the close was refused (false). </summary>
-    public static event Action<bool> WantCloseEvent;
-
-    public static bool ReporterSleep { get; private set; }
-
+    /// <summary> Nothing here listens for the close decision. </summary>
     public static void DispatchWantClose(bool canClose)
     {
-        WantCloseEvent?.Invoke(canClose);
     }
 
     public static void Quit()
@@ -51,9 +46,8 @@ public static class GameManager
         Application.Quit();
     }
 
-    /// <summary> Pauses the error reporter's shake gesture (while the joystick is held). </summary>
+    /// <summary> The error reporter's shake gesture is not here: nothing to pause. </summary>
     public static void SetReporterSleep(bool sleep)
     {
-        ReporterSleep = sleep;
     }
 }

@@ -35,9 +35,6 @@ public class GameSetting
     [CDNUrl]
     public string CDNUrl = string.Empty;
 
-    [CDNSubPath]
-    public string CDNSubPath = string.Empty;
-
     /// <summary> The game server, "host:port". </summary>
     public string ServerUrl = string.Empty;
 }

@@ -5,16 +5,13 @@ namespace MoliAssembly
 {
     /// <summary>
     /// The entry of the AOT side: runs the update check, then starts the game; hands the Launcher's
-    /// frame, pause, quit and destroy calls on to the hotfix side through its events.
+    /// frame calls on to the hotfix side through its events, and the quit to Events.
     /// </summary>
     public static class MoliEntry
     {
         public static event Action UpdateEvent;
         public static event Action FixedUpdateEvent;
         public static event Action LateUpdateEvent;
-        public static event Action<bool> ApplicationPauseEvent;
-        public static event Action ApplicationQuitEvent;
-        public static event Action LauncherDestroyEvent;
 
         public static void Start(Action startGame)
         {
@@ -44,18 +41,15 @@ namespace MoliAssembly
 
         public static void OnApplicationPause(bool pauseStatus)
         {
-            ApplicationPauseEvent?.Invoke(pauseStatus);
         }
 
         public static void ApplicationQuit()
         {
             Events.ApplicationQuit();
-            ApplicationQuitEvent?.Invoke();
         }
 
         public static void LauncherDestroy()
         {
-            LauncherDestroyEvent?.Invoke();
         }
     }
 }

@@ -31,11 +31,6 @@ public static class AudioManager
         set => seVolume = value;
     }
 
-    /// <summary>
-    /// The music now playing, or null.
-    /// </summary>
-    public static AudioClip CurrentBGM => bgmSource != null && bgmSource.isPlaying ? bgmSource.clip : null;
-
     public static void PlayBGM(AudioClip clip, bool loop = true, float relativeVolume = 1f)
     {
         AudioSource source = getSource(ref bgmSource, "BGM");

@@ -209,8 +209,6 @@ public enum Direction : byte
     Left = 7,
     /// <summary>The count of directions, for wrapping.</summary>
     max = 8,
-    /// <summary>East, the right-facing direction.</summary>
-    E = Right,
 }
 
 internal enum ECharacterLayer

@@ -21,8 +21,6 @@ public class DebuffEffectManager : MonoBehaviour
     private EffectEntityBase m_DeadEffect;
 
     public uint NormalEffectNo { get; private set; }
-    public bool ShowingDead => m_DeadEffect != null;
-    public bool ShowingReverse => m_ReverseEffect != null;
 
     public void Init(BattleRole role)
     {

@@ -1,11 +1,10 @@
 /// <summary>
 /// The repel settings under the names that panels of another version pass to UIPanel: NONE is no
-/// repel, EXCLUSIVE closes the other panels of the layer, and OtherCustom[group] is what a panel
+/// repel, and OtherCustom[group] is what a panel
 /// receives by default (its own layer and the custom repels), whatever the group.
 /// </summary>
 public static class GUIRepelTool
 {
     public const EUIRepelType NONE = EUIRepelType.None;
-    public const EUIRepelType EXCLUSIVE = EUIRepelType.CloseLayer;
     public static readonly EUIRepelType[] OtherCustom = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(EUIRepelType.Default, 256));
 }

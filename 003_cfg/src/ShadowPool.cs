@@ -10,8 +10,6 @@ public class ShadowPool : MonoSingleton<ShadowPool>
 {
     private readonly Stack<SpriteRenderer> m_Free = new Stack<SpriteRenderer>();
 
-    public int FreeCount => m_Free.Count;
-
     public SpriteRenderer GetFromPool(RenderSystem render, float duration)
     {
         var source = render?.entity?.GetSystem<GameObjectSystem>(false);

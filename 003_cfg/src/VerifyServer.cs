@@ -6,6 +6,4 @@ public class VerifyServer
 {
     public string host;
     public int port;
-
-    public string Url => $"http://{host}:{port}/";
 }

@@ -27,9 +27,6 @@ public class AntCanvas : MonoBehaviour
     private AntMesh antMesh;
     private AntMaterial antMaterial;
 
-    public Mesh mesh => antMesh?.mesh;
-    public Material material => antMaterial?.material;
-
     private void Awake()
     {
         selfTransform = transform;

@@ -15,7 +15,6 @@ public class LocalFileStructure : FileStructure
     private readonly string path;
     private readonly Dictionary<string, FileHead> dicWaitLoadFiles = new Dictionary<string, FileHead>();
     private Func<string, bool> asSoonLoader;
-    private Action<string> cancelAsSoonLoader;
     private bool dirty;
 
     private LocalFileStructure(string path) : base(EFileStructure.InAssetPath)
@@ -31,11 +30,10 @@ public class LocalFileStructure : FileStructure
         return structure;
     }
 
-    /// <summary>The downloader's hooks that move a waiting file to the front of the queue, or back.</summary>
+    /// <summary>The downloader's hook that moves a waiting file to the front of the queue; nothing asks for the way back.</summary>
     public void SetAsSoonLoader(Func<string, bool> loader, Action<string> cancel)
     {
         asSoonLoader = loader;
-        cancelAsSoonLoader = cancel;
     }
 
     public void AddWaitLoadFile(FileHead fileHead)
@@ -52,13 +50,6 @@ public class LocalFileStructure : FileStructure
     public bool LoadAsSoon(string relativeFilePath)
     {
         return IsWaitLoad(relativeFilePath) && asSoonLoader != null && asSoonLoader(relativeFilePath);
-    }
-
-    /// <summary>A waiting file is no longer wanted first.</summary>
-    public void CancelLoadAsSoon(string relativeFilePath)
-    {
-        if (IsWaitLoad(relativeFilePath))
-            cancelAsSoonLoader?.Invoke(relativeFilePath);
     }
 
     /// <summary>A file's download ended: a loaded one joins the structure, a failed one stays missing.</summary>

@@ -11,8 +11,6 @@ public class OrderedDictionary<TKey, TValue> : IEnumerable<TValue>
 
     public int Count => keys.Count;
 
-    public IReadOnlyList<TKey> Keys => keys;
-
     public TValue this[TKey key]
     {
         get => dic[key];
@@ -22,17 +20,6 @@ public class OrderedDictionary<TKey, TValue> : IEnumerable<TValue>
                 keys.Add(key);
             dic[key] = value;
         }
-    }
-
-    public void Add(TKey key, TValue value)
-    {
-        dic.Add(key, value);
-        keys.Add(key);
-    }
-
-    public bool Remove(TKey key)
-    {
-        return dic.Remove(key) && keys.Remove(key);
     }
 
     public bool ContainsKey(TKey key) => dic.ContainsKey(key);

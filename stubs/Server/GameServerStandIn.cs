@@ -93,9 +93,6 @@ public partial class GameServerStandIn : IDisposable
         }
     }
 
-    /// <summary>Drops the replies to an id, so its requests go unanswered.</summary>
-    public void ClearAnswers(LSSPROTO id) { lock (m_Answers) m_Answers.Remove(id); }
-
     public void Push(LSSPROTO id, IMessage msg) => PushRaw(Frame(id, msg.ToByteArray()));
 
     /// <summary>Sends bytes as they are to every client, frames or not.</summary>

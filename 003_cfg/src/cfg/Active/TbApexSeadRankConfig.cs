@@ -22,21 +22,6 @@ public class TbApexSeadRankConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, ApexSeadRankConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<ApexSeadRankConfig> DataList => _dataList;
-
-    public ApexSeadRankConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexSeadRankConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexSeadRankConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

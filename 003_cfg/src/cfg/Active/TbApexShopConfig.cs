@@ -22,20 +22,7 @@ public class TbApexShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, ApexShopConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<ApexShopConfig> DataList => _dataList;
-
-    public ApexShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

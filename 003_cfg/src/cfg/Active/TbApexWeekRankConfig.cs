@@ -22,21 +22,6 @@ public class TbApexWeekRankConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, ApexWeekRankConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<ApexWeekRankConfig> DataList => _dataList;
-
-    public ApexWeekRankConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexWeekRankConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ApexWeekRankConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

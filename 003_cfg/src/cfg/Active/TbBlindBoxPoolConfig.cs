@@ -22,20 +22,7 @@ public class TbBlindBoxPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<BlindBoxPoolConfig> DataList => _dataList;
-
-    public BlindBoxPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BlindBoxPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BlindBoxPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

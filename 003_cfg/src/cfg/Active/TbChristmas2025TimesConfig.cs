@@ -21,14 +21,6 @@ public class TbChristmas2025TimesConfig
 
     public System.Collections.Generic.List<Christmas2025TimesConfig> DataList => _dataList;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbCivilianPetLimitConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CivilianPetLimitConfig> DataList => _dataList;
-
-    public CivilianPetLimitConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianPetLimitConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianPetLimitConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

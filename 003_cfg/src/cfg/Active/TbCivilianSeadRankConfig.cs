@@ -22,21 +22,6 @@ public class TbCivilianSeadRankConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CivilianSeadRankConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CivilianSeadRankConfig> DataList => _dataList;
-
-    public CivilianSeadRankConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianSeadRankConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianSeadRankConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

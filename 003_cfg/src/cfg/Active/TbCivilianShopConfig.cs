@@ -22,20 +22,7 @@ public class TbCivilianShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CivilianShopConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<CivilianShopConfig> DataList => _dataList;
-
-    public CivilianShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbCivilianWeekRankConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CivilianWeekRankConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CivilianWeekRankConfig> DataList => _dataList;
-
-    public CivilianWeekRankConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianWeekRankConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CivilianWeekRankConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

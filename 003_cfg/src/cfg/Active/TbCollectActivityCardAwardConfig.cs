@@ -22,20 +22,7 @@ public class TbCollectActivityCardAwardConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<CollectActivityCardAwardConfig> DataList => _dataList;
-
-    public CollectActivityCardAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CollectActivityCardAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CollectActivityCardAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbCollectActivityCardOtherAwardConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<CollectActivityCardOtherAwardConfig> DataList => _dataList;
-
-    public CollectActivityCardOtherAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CollectActivityCardOtherAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CollectActivityCardOtherAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -15,13 +15,6 @@ public class TbCrystalHouseBaseConfig
     }
 
     public Award_s Cost => _data.Cost;
-    public int MaxStore => _data.MaxStore;
-    public string BroadcastMsg => _data.BroadcastMsg;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

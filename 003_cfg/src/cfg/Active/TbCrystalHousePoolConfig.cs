@@ -22,20 +22,7 @@ public class TbCrystalHousePoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<CrystalHousePoolConfig> DataList => _dataList;
-
-    public CrystalHousePoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CrystalHousePoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CrystalHousePoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbDailyActivityAwardConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<DailyActivityAwardConfig> DataList => _dataList;
-
-    public DailyActivityAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -23,19 +23,6 @@ public class TbDailyActivityTaskConfig
     }
 
     public System.Collections.Generic.Dictionary<int, DailyActivityTaskConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DailyActivityTaskConfig> DataList => _dataList;
-
-    public DailyActivityTaskConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityTaskConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityTaskConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

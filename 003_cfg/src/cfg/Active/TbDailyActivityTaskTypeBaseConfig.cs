@@ -22,20 +22,7 @@ public class TbDailyActivityTaskTypeBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig> DataList => _dataList;
-
-    public DailyActivityTaskTypeBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityTaskTypeBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DailyActivityTaskTypeBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

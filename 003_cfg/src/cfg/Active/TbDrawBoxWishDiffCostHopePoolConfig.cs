@@ -22,21 +22,6 @@ public class TbDrawBoxWishDiffCostHopePoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostHopePoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishDiffCostHopePoolConfig> DataList => _dataList;
-
-    public DrawBoxWishDiffCostHopePoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostHopePoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostHopePoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbDrawBoxWishDiffCostKeyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostKeyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishDiffCostKeyPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishDiffCostKeyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostKeyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostKeyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

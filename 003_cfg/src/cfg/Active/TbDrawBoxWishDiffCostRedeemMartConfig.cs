@@ -22,21 +22,6 @@ public class TbDrawBoxWishDiffCostRedeemMartConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig> DataList => _dataList;
-
-    public DrawBoxWishDiffCostRedeemMartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostRedeemMartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostRedeemMartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbDrawBoxWishDiffCostTinyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostTinyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishDiffCostTinyPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishDiffCostTinyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostTinyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostTinyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

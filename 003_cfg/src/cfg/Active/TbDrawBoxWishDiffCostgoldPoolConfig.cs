@@ -22,21 +22,6 @@ public class TbDrawBoxWishDiffCostgoldPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostgoldPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishDiffCostgoldPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishDiffCostgoldPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostgoldPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishDiffCostgoldPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbDrawBoxWishHopePoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishHopePoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishHopePoolConfig> DataList => _dataList;
-
-    public DrawBoxWishHopePoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishHopePoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishHopePoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

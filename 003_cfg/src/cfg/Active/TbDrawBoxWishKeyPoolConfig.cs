@@ -22,21 +22,6 @@ public class TbDrawBoxWishKeyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishKeyPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishKeyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishKeyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishKeyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

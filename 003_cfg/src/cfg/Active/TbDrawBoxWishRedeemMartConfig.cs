@@ -22,21 +22,6 @@ public class TbDrawBoxWishRedeemMartConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishRedeemMartConfig> DataList => _dataList;
-
-    public DrawBoxWishRedeemMartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishRedeemMartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishRedeemMartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

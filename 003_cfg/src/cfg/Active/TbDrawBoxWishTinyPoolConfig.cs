@@ -22,21 +22,6 @@ public class TbDrawBoxWishTinyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishTinyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishTinyPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishTinyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishTinyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishTinyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

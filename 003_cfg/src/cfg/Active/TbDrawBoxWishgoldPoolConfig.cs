@@ -22,21 +22,6 @@ public class TbDrawBoxWishgoldPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DrawBoxWishgoldPoolConfig> DataList => _dataList;
-
-    public DrawBoxWishgoldPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishgoldPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DrawBoxWishgoldPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

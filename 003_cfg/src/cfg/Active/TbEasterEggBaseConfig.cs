@@ -22,21 +22,6 @@ public class TbEasterEggBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EasterEggBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EasterEggBaseConfig> DataList => _dataList;
-
-    public EasterEggBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

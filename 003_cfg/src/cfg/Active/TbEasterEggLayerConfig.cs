@@ -22,21 +22,6 @@ public class TbEasterEggLayerConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EasterEggLayerConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EasterEggLayerConfig> DataList => _dataList;
-
-    public EasterEggLayerConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggLayerConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggLayerConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,7 @@ public class TbEasterEggShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EasterEggShopConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<EasterEggShopConfig> DataList => _dataList;
-
-    public EasterEggShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EasterEggShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbFamilyBattleBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBattleBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBattleBaseConfig> DataList => _dataList;
-
-    public FamilyBattleBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

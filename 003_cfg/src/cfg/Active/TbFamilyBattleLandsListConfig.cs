@@ -22,20 +22,7 @@ public class TbFamilyBattleLandsListConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<FamilyBattleLandsListConfig> DataList => _dataList;
-
-    public FamilyBattleLandsListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleLandsListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleLandsListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

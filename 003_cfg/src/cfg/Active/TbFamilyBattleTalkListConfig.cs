@@ -22,21 +22,6 @@ public class TbFamilyBattleTalkListConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<string, FamilyBattleTalkListConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBattleTalkListConfig> DataList => _dataList;
-
-    public FamilyBattleTalkListConfig GetOrDefault(string key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleTalkListConfig Get(string key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBattleTalkListConfig this[string key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

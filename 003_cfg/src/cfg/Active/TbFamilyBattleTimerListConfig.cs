@@ -21,14 +21,6 @@ public class TbFamilyBattleTimerListConfig
 
     public System.Collections.Generic.List<FamilyBattleTimerListConfig> DataList => _dataList;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

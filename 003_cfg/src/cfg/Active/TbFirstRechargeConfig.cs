@@ -14,15 +14,6 @@ public class TbFirstRechargeConfig
         _data = FirstRechargeConfig.DeserializeFirstRechargeConfig(_buf);
     }
 
-    public int Pet => _data.Pet;
-    public System.Collections.Generic.List<int> SpecialItem => _data.SpecialItem;
-    public System.Collections.Generic.List<Award_s> Awards => _data.Awards;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

@@ -14,20 +14,6 @@ public class TbFiveCharConfig
         _data = FiveCharConfig.DeserializeFiveCharConfig(_buf);
     }
 
-    public int Version => _data.Version;
-    public int DropLimit => _data.DropLimit;
-    public int DropItem => _data.DropItem;
-    public int DrawItem => _data.DrawItem;
-    public int DefLikeId => _data.DefLikeId;
-    public int DropRate => _data.DropRate;
-    public string Title => _data.Title;
-    public string Msg => _data.Msg;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

@@ -22,21 +22,6 @@ public class TbFiveCharHopePoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FiveCharHopePoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FiveCharHopePoolConfig> DataList => _dataList;
-
-    public FiveCharHopePoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharHopePoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharHopePoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

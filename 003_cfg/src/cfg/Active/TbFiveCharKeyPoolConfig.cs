@@ -22,21 +22,6 @@ public class TbFiveCharKeyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FiveCharKeyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FiveCharKeyPoolConfig> DataList => _dataList;
-
-    public FiveCharKeyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharKeyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharKeyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

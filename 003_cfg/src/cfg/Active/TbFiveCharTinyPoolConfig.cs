@@ -22,21 +22,6 @@ public class TbFiveCharTinyPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FiveCharTinyPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FiveCharTinyPoolConfig> DataList => _dataList;
-
-    public FiveCharTinyPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharTinyPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FiveCharTinyPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -14,19 +14,6 @@ public class TbFruityBoxBaseConfig
         _data = FruityBoxBaseConfig.DeserializeFruityBoxBaseConfig(_buf);
     }
 
-    public int OpenLevel => _data.OpenLevel;
-    public string OpenLevelTip => _data.OpenLevelTip;
-    public string Description => _data.Description;
-    public int CoinCost => _data.CoinCost;
-    public int CoinCostId => _data.CoinCostId;
-    public int CoinItem => _data.CoinItem;
-    public string Lucky => _data.Lucky;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

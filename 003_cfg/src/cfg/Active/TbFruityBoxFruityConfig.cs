@@ -22,21 +22,6 @@ public class TbFruityBoxFruityConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<string, FruityBoxFruityConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FruityBoxFruityConfig> DataList => _dataList;
-
-    public FruityBoxFruityConfig GetOrDefault(string key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxFruityConfig Get(string key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxFruityConfig this[string key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFruityBoxLayoutConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FruityBoxLayoutConfig> DataList => _dataList;
-
-    public FruityBoxLayoutConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxLayoutConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxLayoutConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -19,16 +19,6 @@ public class TbFruityBoxLuckyConfig
         }
     }
 
-    public System.Collections.Generic.List<FruityBoxLuckyConfig> DataList => _dataList;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,7 @@ public class TbFruityBoxShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FruityBoxShopConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<FruityBoxShopConfig> DataList => _dataList;
-
-    public FruityBoxShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FruityBoxShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

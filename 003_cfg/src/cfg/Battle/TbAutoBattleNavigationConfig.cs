@@ -22,20 +22,7 @@ public class TbAutoBattleNavigationConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, AutoBattleNavigation> DataMap => _dataMap;
     public System.Collections.Generic.List<AutoBattleNavigation> DataList => _dataList;
-
-    public AutoBattleNavigation GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigation Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigation this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbBattleBetaTestBossBattle
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattleBetaTestBossBattle> DataList => _dataList;
-
-    public BattleBetaTestBossBattle GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleBetaTestBossBattle Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleBetaTestBossBattle this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

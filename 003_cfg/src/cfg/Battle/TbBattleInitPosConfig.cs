@@ -22,20 +22,7 @@ public class TbBattleInitPosConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattleInitPosConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattleInitPosConfig> DataList => _dataList;
-
     public BattleInitPosConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleInitPosConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleInitPosConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbBattlePetPosOffsetConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattlePetPosOffsetConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattlePetPosOffsetConfig> DataList => _dataList;
-
     public BattlePetPosOffsetConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattlePetPosOffsetConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattlePetPosOffsetConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

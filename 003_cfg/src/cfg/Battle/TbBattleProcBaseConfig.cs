@@ -14,16 +14,6 @@ public class TbBattleProcBaseConfig
         _data = BattleProcBaseConfig.DeserializeBattleProcBaseConfig(_buf);
     }
 
-    public int PvpAreanId => _data.PvpAreanId;
-    public int PorterId => _data.PorterId;
-    public int HotelId => _data.HotelId;
-    public int GoblinId => _data.GoblinId;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

@@ -22,21 +22,6 @@ public class TbBattleProcDropConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattleProcDropConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattleProcDropConfig> DataList => _dataList;
-
-    public BattleProcDropConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleProcDropConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleProcDropConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

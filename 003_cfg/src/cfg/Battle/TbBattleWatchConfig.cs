@@ -22,21 +22,6 @@ public class TbBattleWatchConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattleWatchConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattleWatchConfig> DataList => _dataList;
-
-    public BattleWatchConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleWatchConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleWatchConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbBossBetaTestBossBattle
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BossBetaTestBossBattle> DataMap => _dataMap;
-    public System.Collections.Generic.List<BossBetaTestBossBattle> DataList => _dataList;
-
-    public BossBetaTestBossBattle GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BossBetaTestBossBattle Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BossBetaTestBossBattle this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyActivityConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyActivityConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyActivityConfig> DataList => _dataList;
-
-    public FamilyActivityConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyActivityConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyActivityConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyBankLevelConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBankLevelConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBankLevelConfig> DataList => _dataList;
-
-    public FamilyBankLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBankLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBankLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBaseConfig> DataList => _dataList;
-
-    public FamilyBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

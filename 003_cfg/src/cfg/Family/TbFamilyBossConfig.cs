@@ -22,21 +22,6 @@ public class TbFamilyBossConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBossConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBossConfig> DataList => _dataList;
-
-    public FamilyBossConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBossConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBossConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

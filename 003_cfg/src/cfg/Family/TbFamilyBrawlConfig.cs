@@ -22,21 +22,6 @@ public class TbFamilyBrawlConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyBrawlConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyBrawlConfig> DataList => _dataList;
-
-    public FamilyBrawlConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBrawlConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyBrawlConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyCommunityLevelConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyCommunityLevelConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyCommunityLevelConfig> DataList => _dataList;
-
-    public FamilyCommunityLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyCommunityLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyCommunityLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

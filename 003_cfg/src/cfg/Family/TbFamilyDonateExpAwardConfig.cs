@@ -22,21 +22,6 @@ public class TbFamilyDonateExpAwardConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyDonateExpAwardConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyDonateExpAwardConfig> DataList => _dataList;
-
-    public FamilyDonateExpAwardConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyDonateExpAwardConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyDonateExpAwardConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyExperienceConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyExperienceConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyExperienceConfig> DataList => _dataList;
-
-    public FamilyExperienceConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyExperienceConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyExperienceConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyInstituteLevelConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyInstituteLevelConfig> DataList => _dataList;
-
-    public FamilyInstituteLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyInstituteLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyInstituteLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyLevelConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyLevelConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyLevelConfig> DataList => _dataList;
-
-    public FamilyLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyTaskConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTaskConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTaskConfig> DataList => _dataList;
-
-    public FamilyTaskConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTaskConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTaskConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyTechConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTechConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTechConfig> DataList => _dataList;
-
-    public FamilyTechConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTechConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTechConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

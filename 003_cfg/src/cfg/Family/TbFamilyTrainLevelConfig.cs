@@ -22,21 +22,6 @@ public class TbFamilyTrainLevelConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTrainLevelConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTrainLevelConfig> DataList => _dataList;
-
-    public FamilyTrainLevelConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrainLevelConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrainLevelConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbFamilyTrialBossConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTrialBossConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTrialBossConfig> DataList => _dataList;
-
-    public FamilyTrialBossConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialBossConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialBossConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

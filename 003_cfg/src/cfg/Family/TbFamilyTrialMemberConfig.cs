@@ -22,21 +22,6 @@ public class TbFamilyTrialMemberConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTrialMemberConfig> DataList => _dataList;
-
-    public FamilyTrialMemberConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialMemberConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialMemberConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

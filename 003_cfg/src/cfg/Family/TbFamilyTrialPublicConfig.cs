@@ -22,21 +22,6 @@ public class TbFamilyTrialPublicConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FamilyTrialPublicConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FamilyTrialPublicConfig> DataList => _dataList;
-
-    public FamilyTrialPublicConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialPublicConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FamilyTrialPublicConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

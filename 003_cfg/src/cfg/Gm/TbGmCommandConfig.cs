@@ -22,20 +22,7 @@ public class TbGmCommandConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, GmCommandConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<GmCommandConfig> DataList => _dataList;
-
-    public GmCommandConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmCommandConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmCommandConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -23,19 +23,6 @@ public class TbGmHeaddressConfig
     }
 
     public System.Collections.Generic.Dictionary<int, GmHeaddressConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<GmHeaddressConfig> DataList => _dataList;
-
-    public GmHeaddressConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmHeaddressConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmHeaddressConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbGmMainConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, GmMainConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<GmMainConfig> DataList => _dataList;
-
-    public GmMainConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmMainConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmMainConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

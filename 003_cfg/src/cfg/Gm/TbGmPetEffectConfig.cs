@@ -22,20 +22,7 @@ public class TbGmPetEffectConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, GmPetEffectConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<GmPetEffectConfig> DataList => _dataList;
-
-    public GmPetEffectConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmPetEffectConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GmPetEffectConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbFpPoolItemConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, FpPoolItemConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<FpPoolItemConfig> DataList => _dataList;
-
     public FpPoolItemConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FpPoolItemConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public FpPoolItemConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

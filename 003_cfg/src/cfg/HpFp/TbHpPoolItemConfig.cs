@@ -22,20 +22,7 @@ public class TbHpPoolItemConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, HpPoolItemConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<HpPoolItemConfig> DataList => _dataList;
-
     public HpPoolItemConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HpPoolItemConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HpPoolItemConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

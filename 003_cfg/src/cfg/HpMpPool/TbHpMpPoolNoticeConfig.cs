@@ -22,21 +22,6 @@ public class TbHpMpPoolNoticeConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, HpMpPoolNoticeConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<HpMpPoolNoticeConfig> DataList => _dataList;
-
-    public HpMpPoolNoticeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HpMpPoolNoticeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HpMpPoolNoticeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

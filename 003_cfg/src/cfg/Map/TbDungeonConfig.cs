@@ -22,21 +22,6 @@ public class TbDungeonConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DungeonConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DungeonConfig> DataList => _dataList;
-
-    public DungeonConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DungeonConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DungeonConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

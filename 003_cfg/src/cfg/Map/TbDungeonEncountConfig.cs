@@ -22,21 +22,6 @@ public class TbDungeonEncountConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, DungeonEncountConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<DungeonEncountConfig> DataList => _dataList;
-
-    public DungeonEncountConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DungeonEncountConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public DungeonEncountConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

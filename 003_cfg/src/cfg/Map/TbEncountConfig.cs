@@ -22,21 +22,6 @@ public class TbEncountConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EncountConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EncountConfig> DataList => _dataList;
-
-    public EncountConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EncountConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EncountConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbGenBoxRateConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, GenBoxRateConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<GenBoxRateConfig> DataList => _dataList;
-
-    public GenBoxRateConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GenBoxRateConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GenBoxRateConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbMapDayNightConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MapDayNightConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MapDayNightConfig> DataList => _dataList;
-
-    public MapDayNightConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapDayNightConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapDayNightConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbMapEffectConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MapEffectConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MapEffectConfig> DataList => _dataList;
-
-    public MapEffectConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapEffectConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapEffectConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

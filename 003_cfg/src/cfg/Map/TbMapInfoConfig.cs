@@ -22,21 +22,6 @@ public class TbMapInfoConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MapInfoConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MapInfoConfig> DataList => _dataList;
-
-    public MapInfoConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapInfoConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapInfoConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -23,19 +23,6 @@ public class TbMapNameConfig
     }
 
     public System.Collections.Generic.Dictionary<int, MapNameConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MapNameConfig> DataList => _dataList;
-
-    public MapNameConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapNameConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MapNameConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

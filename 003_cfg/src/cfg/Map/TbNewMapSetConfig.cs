@@ -22,21 +22,6 @@ public class TbNewMapSetConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, NewMapSetConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<NewMapSetConfig> DataList => _dataList;
-
-    public NewMapSetConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NewMapSetConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NewMapSetConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbRaidFloorConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, RaidFloorConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<RaidFloorConfig> DataList => _dataList;
-
-    public RaidFloorConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RaidFloorConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RaidFloorConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

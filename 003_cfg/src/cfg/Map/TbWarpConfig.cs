@@ -22,20 +22,7 @@ public class TbWarpConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, WarpConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<WarpConfig> DataList => _dataList;
-
-    public WarpConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WarpConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WarpConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

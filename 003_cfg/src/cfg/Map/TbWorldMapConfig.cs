@@ -22,21 +22,6 @@ public class TbWorldMapConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, WorldMapConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<WorldMapConfig> DataList => _dataList;
-
-    public WorldMapConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WorldMapConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WorldMapConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,7 @@ public class TbWorldMapInfoConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, WorldMapInfoConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<WorldMapInfoConfig> DataList => _dataList;
-
-    public WorldMapInfoConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WorldMapInfoConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WorldMapInfoConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

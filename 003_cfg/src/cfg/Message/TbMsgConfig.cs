@@ -23,19 +23,8 @@ public class TbMsgConfig
     }
 
     public System.Collections.Generic.Dictionary<int, MsgConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MsgConfig> DataList => _dataList;
 
     public MsgConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MsgConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MsgConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbWindowsTipsConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, WindowsTipsConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<WindowsTipsConfig> DataList => _dataList;
-
     public WindowsTipsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WindowsTipsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public WindowsTipsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbBossNpcConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BossNpcConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BossNpcConfig> DataList => _dataList;
-
-    public BossNpcConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BossNpcConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BossNpcConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbHarborMapConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, HarborMapConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<HarborMapConfig> DataList => _dataList;
-
-    public HarborMapConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HarborMapConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public HarborMapConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

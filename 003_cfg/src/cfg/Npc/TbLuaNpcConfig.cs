@@ -23,19 +23,9 @@ public class TbLuaNpcConfig
     }
 
     public System.Collections.Generic.Dictionary<int, LuaNpcConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<LuaNpcConfig> DataList => _dataList;
 
     public LuaNpcConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
     public LuaNpcConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public LuaNpcConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

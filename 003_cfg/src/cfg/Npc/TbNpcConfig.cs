@@ -22,20 +22,7 @@ public class TbNpcConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, NpcConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<NpcConfig> DataList => _dataList;
-
-    public NpcConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NpcConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NpcConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbNpcMirrorConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, NpcMirrorConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<NpcMirrorConfig> DataList => _dataList;
-
     public NpcMirrorConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NpcMirrorConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public NpcMirrorConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbShipHarborBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, ShipHarborBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<ShipHarborBaseConfig> DataList => _dataList;
-
-    public ShipHarborBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ShipHarborBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ShipHarborBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

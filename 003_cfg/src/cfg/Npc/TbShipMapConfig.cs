@@ -22,21 +22,6 @@ public class TbShipMapConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, ShipMapConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<ShipMapConfig> DataList => _dataList;
-
-    public ShipMapConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ShipMapConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public ShipMapConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,7 @@ public class TbRoleHaloConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, RoleHaloConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<RoleHaloConfig> DataList => _dataList;
-
-    public RoleHaloConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RoleHaloConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RoleHaloConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbRoleHeadImageConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, RoleHeadImageConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<RoleHeadImageConfig> DataList => _dataList;
-
     public RoleHeadImageConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RoleHeadImageConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RoleHeadImageConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

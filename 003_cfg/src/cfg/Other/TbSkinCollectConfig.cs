@@ -23,19 +23,6 @@ public class TbSkinCollectConfig
     }
 
     public System.Collections.Generic.Dictionary<int, SkinCollectConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<SkinCollectConfig> DataList => _dataList;
-
-    public SkinCollectConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkinCollectConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkinCollectConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbStrategyMainConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, StrategyMainConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<StrategyMainConfig> DataList => _dataList;
-
-    public StrategyMainConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StrategyMainConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StrategyMainConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbStrategySubConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, StrategySubConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<StrategySubConfig> DataList => _dataList;
-
-    public StrategySubConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StrategySubConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StrategySubConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbBadgeNormalShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BadgeNormalShopConfig> DataList => _dataList;
-
-    public BadgeNormalShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BadgeNormalShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BadgeNormalShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

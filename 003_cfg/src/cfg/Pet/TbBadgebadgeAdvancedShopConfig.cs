@@ -22,21 +22,6 @@ public class TbBadgebadgeAdvancedShopConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BadgebadgeAdvancedShopConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BadgebadgeAdvancedShopConfig> DataList => _dataList;
-
-    public BadgebadgeAdvancedShopConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BadgebadgeAdvancedShopConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BadgebadgeAdvancedShopConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

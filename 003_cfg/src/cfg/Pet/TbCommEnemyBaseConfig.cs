@@ -26,16 +26,6 @@ public class TbCommEnemyBaseConfig
     public System.Collections.Generic.List<EnemyCommBaseConfig> DataList => _dataList;
 
     public EnemyCommBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyCommBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyCommBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbCommEnemyConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CommEnemyConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CommEnemyConfig> DataList => _dataList;
-
-    public CommEnemyConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommEnemyConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommEnemyConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbEnemyAIConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EnemyAIConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EnemyAIConfig> DataList => _dataList;
-
-    public EnemyAIConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyAIConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyAIConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbEnemyGroupConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EnemyGroupConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EnemyGroupConfig> DataList => _dataList;
-
-    public EnemyGroupConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyGroupConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyGroupConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

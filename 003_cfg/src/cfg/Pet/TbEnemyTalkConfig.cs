@@ -22,21 +22,6 @@ public class TbEnemyTalkConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, EnemyTalkConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<EnemyTalkConfig> DataList => _dataList;
-
-    public EnemyTalkConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyTalkConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public EnemyTalkConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

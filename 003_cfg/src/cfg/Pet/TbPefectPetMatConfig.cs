@@ -22,20 +22,7 @@ public class TbPefectPetMatConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PefectPetMatConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PefectPetMatConfig> DataList => _dataList;
-
     public PefectPetMatConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PefectPetMatConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PefectPetMatConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbPefectPetSkinConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PefectPetSkinConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PefectPetSkinConfig> DataList => _dataList;
-
     public PefectPetSkinConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PefectPetSkinConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PefectPetSkinConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -23,19 +23,6 @@ public class TbPetAdvAttrAListConfig
     }
 
     public System.Collections.Generic.Dictionary<int, PetAdvAttrAListConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetAdvAttrAListConfig> DataList => _dataList;
-
-    public PetAdvAttrAListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAdvAttrAListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAdvAttrAListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

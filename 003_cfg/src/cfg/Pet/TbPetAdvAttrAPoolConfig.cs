@@ -22,21 +22,6 @@ public class TbPetAdvAttrAPoolConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetAdvAttrAPoolConfig> DataList => _dataList;
-
-    public PetAdvAttrAPoolConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAdvAttrAPoolConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAdvAttrAPoolConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -14,14 +14,6 @@ public class TbPetAdvAttrBaseConfig
         _data = PetAdvAttrBaseConfig.DeserializePetAdvAttrBaseConfig(_buf);
     }
 
-    public int MaxHave => _data.MaxHave;
-    public System.Collections.Generic.List<int> RareUpgrade => _data.RareUpgrade;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

@@ -22,21 +22,6 @@ public class TbPetAttributeBounsConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetAttributeBounsConfig> DataList => _dataList;
-
-    public PetAttributeBounsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAttributeBounsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetAttributeBounsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

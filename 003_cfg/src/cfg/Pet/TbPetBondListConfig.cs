@@ -25,18 +25,6 @@ public class TbPetBondListConfig
     public System.Collections.Generic.Dictionary<int, PetBondListConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<PetBondListConfig> DataList => _dataList;
 
-    public PetBondListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetBondListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetBondListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

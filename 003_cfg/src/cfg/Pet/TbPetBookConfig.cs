@@ -22,20 +22,7 @@ public class TbPetBookConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetBookConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetBookConfig> DataList => _dataList;
-
     public PetBookConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetBookConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetBookConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

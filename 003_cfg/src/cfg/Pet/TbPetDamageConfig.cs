@@ -23,19 +23,6 @@ public class TbPetDamageConfig
     }
 
     public System.Collections.Generic.Dictionary<int, PetDamageConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetDamageConfig> DataList => _dataList;
-
-    public PetDamageConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetDamageConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetDamageConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbPetExchangeConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetExchangeConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<PetExchangeConfig> DataList => _dataList;
-
-    public PetExchangeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

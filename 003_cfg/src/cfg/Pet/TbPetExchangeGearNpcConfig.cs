@@ -22,21 +22,6 @@ public class TbPetExchangeGearNpcConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetExchangeGearNpcConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetExchangeGearNpcConfig> DataList => _dataList;
-
-    public PetExchangeGearNpcConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeGearNpcConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeGearNpcConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbPetExchangeGearPartConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetExchangeGearPartConfig> DataList => _dataList;
-
-    public PetExchangeGearPartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeGearPartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetExchangeGearPartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,9 @@ public class TbPetMatConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetMatConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<PetMatConfig> DataList => _dataList;
 
     public PetMatConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMatConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMatConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -26,16 +26,6 @@ public class TbPetMaxCrestEffectConfig
     public System.Collections.Generic.List<PetMaxCrestEffectConfig> DataList => _dataList;
 
     public PetMaxCrestEffectConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMaxCrestEffectConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMaxCrestEffectConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbPetMergeGearPartConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetMergeGearPartConfig> DataList => _dataList;
-
-    public PetMergeGearPartConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMergeGearPartConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMergeGearPartConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -23,19 +23,6 @@ public class TbPetMergeMabyConfig
     }
 
     public System.Collections.Generic.Dictionary<int, PetMergeMabyConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetMergeMabyConfig> DataList => _dataList;
-
-    public PetMergeMabyConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMergeMabyConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMergeMabyConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

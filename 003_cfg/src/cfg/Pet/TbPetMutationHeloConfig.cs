@@ -22,21 +22,6 @@ public class TbPetMutationHeloConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetMutationHeloConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetMutationHeloConfig> DataList => _dataList;
-
-    public PetMutationHeloConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMutationHeloConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetMutationHeloConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

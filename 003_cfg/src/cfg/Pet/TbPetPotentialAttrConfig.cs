@@ -22,21 +22,6 @@ public class TbPetPotentialAttrConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetPotentialAttrConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetPotentialAttrConfig> DataList => _dataList;
-
-    public PetPotentialAttrConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetPotentialAttrConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetPotentialAttrConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -14,14 +14,6 @@ public class TbPetPotentialBaseConfig
         _data = PetPotentialBaseConfig.DeserializePetPotentialBaseConfig(_buf);
     }
 
-    public int UnlockItem => _data.UnlockItem;
-    public int UnlockLevel => _data.UnlockLevel;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

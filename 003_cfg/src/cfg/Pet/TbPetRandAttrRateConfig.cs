@@ -22,20 +22,7 @@ public class TbPetRandAttrRateConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetRandAttrRateConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<PetRandAttrRateConfig> DataList => _dataList;
-
-    public PetRandAttrRateConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRandAttrRateConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRandAttrRateConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

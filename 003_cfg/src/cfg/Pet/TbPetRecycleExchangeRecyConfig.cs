@@ -22,21 +22,6 @@ public class TbPetRecycleExchangeRecyConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetRecycleExchangeRecyConfig> DataList => _dataList;
-
-    public PetRecycleExchangeRecyConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRecycleExchangeRecyConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRecycleExchangeRecyConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

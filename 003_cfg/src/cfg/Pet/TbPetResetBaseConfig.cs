@@ -18,11 +18,6 @@ public class TbPetResetBaseConfig
     public int ResetBasePointCost => _data.ResetBasePointCost;
     public int StoneItemId => _data.StoneItemId;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        _data.Resolve(_tables);
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         _data.TranslateText(translator);

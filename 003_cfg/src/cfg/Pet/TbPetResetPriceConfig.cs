@@ -23,19 +23,8 @@ public class TbPetResetPriceConfig
     }
 
     public System.Collections.Generic.Dictionary<int, PetResetPriceConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetResetPriceConfig> DataList => _dataList;
 
     public PetResetPriceConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetResetPriceConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetResetPriceConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

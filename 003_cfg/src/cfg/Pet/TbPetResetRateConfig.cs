@@ -22,21 +22,6 @@ public class TbPetResetRateConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetResetRateConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetResetRateConfig> DataList => _dataList;
-
-    public PetResetRateConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetResetRateConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetResetRateConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,20 +22,7 @@ public class TbPetRideConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetRideConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<PetRideConfig> DataList => _dataList;
-
-    public PetRideConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRideConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetRideConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

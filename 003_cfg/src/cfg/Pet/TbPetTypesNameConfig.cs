@@ -23,19 +23,8 @@ public class TbPetTypesNameConfig
     }
 
     public System.Collections.Generic.Dictionary<int, PetTypesNameConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetTypesNameConfig> DataList => _dataList;
 
     public PetTypesNameConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetTypesNameConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetTypesNameConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

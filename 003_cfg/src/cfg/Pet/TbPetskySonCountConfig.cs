@@ -22,21 +22,6 @@ public class TbPetskySonCountConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, PetskySonCountConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<PetskySonCountConfig> DataList => _dataList;
-
-    public PetskySonCountConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetskySonCountConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public PetskySonCountConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbBattleRebirthConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, BattleRebirthConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<BattleRebirthConfig> DataList => _dataList;
-
-    public BattleRebirthConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleRebirthConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public BattleRebirthConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

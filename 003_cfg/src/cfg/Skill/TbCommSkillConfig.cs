@@ -22,21 +22,6 @@ public class TbCommSkillConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CommSkillConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CommSkillConfig> DataList => _dataList;
-
-    public CommSkillConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommSkillConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommSkillConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

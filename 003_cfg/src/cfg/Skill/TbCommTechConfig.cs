@@ -22,21 +22,6 @@ public class TbCommTechConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, CommTechConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<CommTechConfig> DataList => _dataList;
-
-    public CommTechConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommTechConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public CommTechConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

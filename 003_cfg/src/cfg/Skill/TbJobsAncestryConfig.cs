@@ -22,21 +22,6 @@ public class TbJobsAncestryConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, JobsAncestryConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<JobsAncestryConfig> DataList => _dataList;
-
-    public JobsAncestryConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public JobsAncestryConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public JobsAncestryConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

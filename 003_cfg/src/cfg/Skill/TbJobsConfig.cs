@@ -22,20 +22,7 @@ public class TbJobsConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, JobsConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<JobsConfig> DataList => _dataList;
-
     public JobsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public JobsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public JobsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

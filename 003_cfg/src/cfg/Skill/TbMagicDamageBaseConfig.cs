@@ -22,21 +22,6 @@ public class TbMagicDamageBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MagicDamageBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MagicDamageBaseConfig> DataList => _dataList;
-
-    public MagicDamageBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MagicDamageBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MagicDamageBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbMagicDamageCalConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MagicDamageCalConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MagicDamageCalConfig> DataList => _dataList;
-
-    public MagicDamageCalConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MagicDamageCalConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MagicDamageCalConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

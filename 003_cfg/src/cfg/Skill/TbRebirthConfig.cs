@@ -22,21 +22,6 @@ public class TbRebirthConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, RebirthConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<RebirthConfig> DataList => _dataList;
-
-    public RebirthConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RebirthConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RebirthConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -25,17 +25,7 @@ public class TbSkillConfig
     public System.Collections.Generic.Dictionary<int, SkillConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<SkillConfig> DataList => _dataList;
 
-    public SkillConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
     public SkillConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkillConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbSkillExpConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, SkillExpConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<SkillExpConfig> DataList => _dataList;
-
-    public SkillExpConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkillExpConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkillExpConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

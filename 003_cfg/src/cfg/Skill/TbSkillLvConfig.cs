@@ -22,21 +22,6 @@ public class TbSkillLvConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, SkillLvConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<SkillLvConfig> DataList => _dataList;
-
-    public SkillLvConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkillLvConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public SkillLvConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

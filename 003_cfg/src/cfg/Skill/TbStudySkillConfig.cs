@@ -22,21 +22,6 @@ public class TbStudySkillConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, StudySkillConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<StudySkillConfig> DataList => _dataList;
-
-    public StudySkillConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StudySkillConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public StudySkillConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTechAreaConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TechAreaConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TechAreaConfig> DataList => _dataList;
-
-    public TechAreaConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TechAreaConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TechAreaConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,17 +22,7 @@ public class TbTechConfig
         }
     }
 
-    public System.Collections.Generic.List<TechConfig> DataList => _dataList;
-
     public TechConfig Get(int iD, int level) => _dataMapUnion.TryGetValue((iD, level), out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

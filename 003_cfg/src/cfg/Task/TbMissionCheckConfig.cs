@@ -22,21 +22,6 @@ public class TbMissionCheckConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MissionCheckConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MissionCheckConfig> DataList => _dataList;
-
-    public MissionCheckConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionCheckConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionCheckConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -23,19 +23,6 @@ public class TbMissionInfoConfig
     }
 
     public System.Collections.Generic.Dictionary<int, MissionInfoConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MissionInfoConfig> DataList => _dataList;
-
-    public MissionInfoConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionInfoConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionInfoConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

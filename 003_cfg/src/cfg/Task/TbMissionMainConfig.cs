@@ -22,21 +22,6 @@ public class TbMissionMainConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MissionMainConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MissionMainConfig> DataList => _dataList;
-
-    public MissionMainConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionMainConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionMainConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbMissionStepInfoConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, MissionStepInfoConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<MissionStepInfoConfig> DataList => _dataList;
-
-    public MissionStepInfoConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionStepInfoConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public MissionStepInfoConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

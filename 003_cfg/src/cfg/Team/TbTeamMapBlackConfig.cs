@@ -22,21 +22,6 @@ public class TbTeamMapBlackConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TeamMapBlackConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TeamMapBlackConfig> DataList => _dataList;
-
-    public TeamMapBlackConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapBlackConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapBlackConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTeamMapSafeConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TeamMapSafeConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TeamMapSafeConfig> DataList => _dataList;
-
-    public TeamMapSafeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapSafeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapSafeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

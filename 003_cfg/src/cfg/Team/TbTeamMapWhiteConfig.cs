@@ -22,21 +22,6 @@ public class TbTeamMapWhiteConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TeamMapWhiteConfig> DataList => _dataList;
-
-    public TeamMapWhiteConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapWhiteConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TeamMapWhiteConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTitleBackgroundWidthConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TitleBackgroundWidthConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TitleBackgroundWidthConfig> DataList => _dataList;
-
-    public TitleBackgroundWidthConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleBackgroundWidthConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleBackgroundWidthConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTitleGetsConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TitleGetsConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TitleGetsConfig> DataList => _dataList;
-
-    public TitleGetsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleGetsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleGetsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

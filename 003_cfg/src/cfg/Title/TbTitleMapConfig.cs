@@ -23,19 +23,6 @@ public class TbTitleMapConfig
     }
 
     public System.Collections.Generic.Dictionary<int, TitleMapConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TitleMapConfig> DataList => _dataList;
-
-    public TitleMapConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleMapConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TitleMapConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,21 +22,6 @@ public class TbTradeItemWhiteListConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradeItemWhiteListConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradeItemWhiteListConfig> DataList => _dataList;
-
-    public TradeItemWhiteListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeItemWhiteListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeItemWhiteListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTradePetWhiteListConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradePetWhiteListConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradePetWhiteListConfig> DataList => _dataList;
-
-    public TradePetWhiteListConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradePetWhiteListConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradePetWhiteListConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTradeStreetBaseConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradeStreetBaseConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradeStreetBaseConfig> DataList => _dataList;
-
-    public TradeStreetBaseConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetBaseConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetBaseConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

@@ -22,21 +22,6 @@ public class TbTradeStreetImageConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradeStreetImageConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradeStreetImageConfig> DataList => _dataList;
-
-    public TradeStreetImageConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetImageConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetImageConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

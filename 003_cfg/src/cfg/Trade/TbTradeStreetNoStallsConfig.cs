@@ -22,21 +22,6 @@ public class TbTradeStreetNoStallsConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradeStreetNoStallsConfig> DataList => _dataList;
-
-    public TradeStreetNoStallsConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetNoStallsConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeStreetNoStallsConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         foreach(var v in _dataList)

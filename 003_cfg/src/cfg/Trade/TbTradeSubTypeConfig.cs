@@ -23,19 +23,6 @@ public class TbTradeSubTypeConfig
     }
 
     public System.Collections.Generic.Dictionary<int, TradeSubTypeConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<TradeSubTypeConfig> DataList => _dataList;
-
-    public TradeSubTypeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeSubTypeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeSubTypeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -22,20 +22,7 @@ public class TbTradeTypeConfig
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, TradeTypeConfig> DataMap => _dataMap;
     public System.Collections.Generic.List<TradeTypeConfig> DataList => _dataList;
-
-    public TradeTypeConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeTypeConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public TradeTypeConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {
