@@ -13,7 +13,6 @@ public static class AppManager
     /// <summary> The full version (all systems open). </summary>
     public static bool IsAdvancedVerSion = true;
 
-    public static string WindowTitle { get; private set; }
 
     public static float TopNotchSize { get; private set; }
 
@@ -78,7 +77,6 @@ public static class AppManager
 
     public static void SetWindowTitle(string title)
     {
-        WindowTitle = title;
     }
 
     public static void SetFrameRate(int frameRate)

@@ -18,7 +18,6 @@ public class BaseAction : MonoBehaviour
     public cfg.Skill.TechConfig Tech;
 
     protected cfg.SKILLACTION_CONFIG m_AttackMode;
-    protected float m_GlobalTimeScale = 1f;
     /// <summary>
     /// Coroutines started aside (deaths) that DoAction waits for, keyed by their observable.
     /// </summary>
@@ -136,7 +135,6 @@ public class BaseAction : MonoBehaviour
 
     public virtual void SetGlobalTimeScale(float value)
     {
-        m_GlobalTimeScale = value;
     }
 
     protected virtual void OnDestroy()

@@ -15,10 +15,6 @@ public class CameraManager : MonoSingleton<CameraManager>
 
     public int CurPPU { get; private set; } = (int)ECameraPPU.Middle;
     public RenderFeaturePipeline SceneRenderFeaturePipeline { get; private set; }
-    /// <summary>
-    /// Set while occlusion is computed against buildings only (in battle it is not).
-    /// </summary>
-    public bool OnlyCullingBuilding { get; private set; } = true;
 
     public Camera MainCamera
     {
@@ -56,7 +52,6 @@ public class CameraManager : MonoSingleton<CameraManager>
 
     public void OcclusionOnlyCullingBuilding(bool onlyBuilding = true)
     {
-        OnlyCullingBuilding = onlyBuilding;
     }
 
     /// <summary>

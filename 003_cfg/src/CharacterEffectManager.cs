@@ -16,9 +16,6 @@ public class CharacterEffectManager : MonoBehaviour
     private class EffectState
     {
         public int effect;
-        public int arg0;
-        public int arg1;
-        public bool isLoop;
         public GameObject go;
         public AnimatorBaseEntity anim;
     }
@@ -44,9 +41,6 @@ public class CharacterEffectManager : MonoBehaviour
             effects[type] = state;
         }
         state.effect = effect;
-        state.arg0 = arg0;
-        state.arg1 = arg1;
-        state.isLoop = isLoop;
         if (effect >= 100000)
         {
             if (state.anim == null)

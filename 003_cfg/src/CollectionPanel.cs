@@ -20,8 +20,6 @@ public class CollectionPanel : UIPanel, IUIGeneral
     public RectTransform m_Tran_List;
     public ExportUI m_Com_CollectionItem;
 
-    string m_Uid;
-    Proto_SC_AREA m_Info;
     readonly List<GameObject> m_Rows = new List<GameObject>();
 
     public CollectionPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
@@ -60,8 +58,6 @@ public class CollectionPanel : UIPanel, IUIGeneral
 
     public void Open(string uid, Proto_SC_AREA info)
     {
-        m_Uid = uid;
-        m_Info = info;
         Open();
     }
 
@@ -96,6 +92,5 @@ public class CollectionPanel : UIPanel, IUIGeneral
         m_Btn_Close.onClick.RemoveAllListeners();
         m_Tog_PutInBag.onValueChanged.RemoveAllListeners();
         m_Rows.Clear();
-        m_Info = null;
     }
 }

@@ -3,5 +3,4 @@
 /// </summary>
 public class Com_BlueBat : Com_RedBat
 {
-    public new const string RESPATH = "assets/res/prefabs/ui/common/com_bluebat.prefab";
 }

@@ -14,13 +14,9 @@ public class Com_GostEquip : IUIGeneral
     public GameObject m_Obj_Empty;
 
     // Whose pet and which one the slot shows.
-    string m_Uid;
-    int m_PetIndex;
 
     public void SetData(int equip, string uid, int petIndex)
     {
-        m_Uid = uid;
-        m_PetIndex = petIndex;
         cfg.Item.ItemConfig config = equip == 0 ? null : Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(equip);
         m_Obj_Empty.SetActive(config == null);
         m_Img_Icon.gameObject.SetActive(config != null);

@@ -7,8 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Com_GreenBatEpx : Com_RedBat
 {
-    public new const string RESPATH = "assets/res/prefabs/ui/common/com_greenbatepx.prefab";
-
     public void SetData(long exp, long maxExp)
     {
         Slider slider = collector.gameObject.GetComponent<Slider>();

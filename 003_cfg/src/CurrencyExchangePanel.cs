@@ -57,7 +57,6 @@ public class CurrencyExchangePanel : UIPanel, IUIGeneral
     }
 
     private string m_Uid;
-    private Proto_SC_CurrencyExchange m_Info;
 
     public CurrencyExchangePanel() : base(EUILayer.Popup, EUIRepelType.None, EUIRepelType.None)
     {
@@ -66,7 +65,6 @@ public class CurrencyExchangePanel : UIPanel, IUIGeneral
     public void Open(string uid, Proto_SC_CurrencyExchange info)
     {
         m_Uid = uid;
-        m_Info = info;
         if (eUIState == EUIState.Open)
         {
             Refresh();

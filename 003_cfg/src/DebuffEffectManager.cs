@@ -15,7 +15,6 @@ public class DebuffEffectManager : MonoBehaviour
     public const uint FIELD_FIRE = 110085u;
     public const uint FIELD_WIND = 110086u;
 
-    private BattleRole m_Role;
     private EffectEntityBase m_NormalEffect;
     private EffectEntityBase m_ReverseEffect;
     private EffectEntityBase m_DeadEffect;
@@ -24,7 +23,6 @@ public class DebuffEffectManager : MonoBehaviour
 
     public void Init(BattleRole role)
     {
-        m_Role = role;
         ClearAllEffect();
     }
 

@@ -8,7 +8,6 @@ using UnityEngine;
 /// </summary>
 public class EffectEntityBase : ECSEntityMono
 {
-    public uint animationDataID { get; private set; }
     public float speed { get; private set; } = 1f;
     public float alpha { get; private set; } = 1f;
     public bool loop { get; private set; }
@@ -22,7 +21,6 @@ public class EffectEntityBase : ECSEntityMono
 
     public virtual EffectEntityBase SetAnimationDataID(uint id)
     {
-        animationDataID = id;
         return this;
     }
 

@@ -12,8 +12,6 @@ public class EntityUIBase : MonoBehaviour
 
     protected EntityBase owner;
     protected EShowTile showTitle;
-    /// <summary>The objindex of the NPC this label names, 0 for other figures.</summary>
-    public int npcObjIndex { get; private set; }
 
     public void SetOwner(EntityBase owner)
     {
@@ -59,13 +57,11 @@ public class EntityUIBase : MonoBehaviour
     public void InitNpc(EntityBase npc, int objindex)
     {
         owner = npc;
-        npcObjIndex = objindex;
     }
 
     protected virtual void OnDestroy()
     {
         owner = null;
-        npcObjIndex = 0;
         showTitle = EShowTile.NONE;
     }
 }

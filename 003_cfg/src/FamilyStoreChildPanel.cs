@@ -52,13 +52,6 @@ public class FamilyStoreChildPanel : UIChild, IUIGeneral
         m_Btn_Buy = null;
     }
 
-    public void Open(UIBase ui, Transform trans, string uid)
-    {
-        m_Uid = uid;
-        Manager<ShopManager>.Instance.SendGetStoreList("商品列表", m_Uid, TabIndex);
-        base.Open(ui, trans);
-    }
-
     protected override void OnShow()
     {
         storeItemDict = new Dictionary<int, Com_StoreItem>();

@@ -10,9 +10,6 @@ public class FriendPanel : UIPanel, IUIGeneral
     public ReferenceCollector collector;
     public CustomButton m_Btn_Close;
 
-    /// <summary>The role whose mail shows, and whether the mail page is the one open.</summary>
-    public string Uid;
-    public bool MailPage;
 
     public FriendPanel() : base(EUILayer.Normal, EUIRepelType.None)
     {
@@ -20,8 +17,6 @@ public class FriendPanel : UIPanel, IUIGeneral
 
     public void OpenMail(string uid)
     {
-        Uid = uid;
-        MailPage = true;
         Open();
     }
 

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 public partial class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
 {
     public MapProcesser mapProcesser;
-    public ChatProcesser chatProcesser;
 
     private readonly List<ProcesserBase> processers = new List<ProcesserBase>();
 
@@ -15,7 +14,7 @@ public partial class GameManagerHotfix : MonoSingleton<GameManagerHotfix>
     {
         mapProcesser = add(new MapProcesser(this));
         addWorldProcessers();
-        chatProcesser = add(new ChatProcesser(this));
+        add(new ChatProcesser(this));
         foreach (ProcesserBase processer in processers)
         {
             processer.OnInit();

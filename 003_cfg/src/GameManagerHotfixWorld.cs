@@ -7,13 +7,12 @@ using UnityEngine;
 /// </summary>
 public partial class GameManagerHotfix
 {
-    public EntityProcesser entityProcesser;
     public BattleProcesser battleProcesser;
     private Hotfix.Core.MEventHandle screenEffectHandle;
 
     partial void addWorldProcessers()
     {
-        entityProcesser = add(new EntityProcesser(this));
+        add(new EntityProcesser(this));
         battleProcesser = add(new BattleProcesser(this));
     }
 

@@ -96,12 +96,6 @@ public partial class MapManager : MonoSingleton<MapManager>
     /// <summary>The marker on the tile the player was sent to.</summary>
     public GameObject clickFlagGameObject { get; private set; }
     public Transform clickFlagTransform => clickFlagGameObject.transform;
-    /// <summary>The battle background shown over the map during a battle (its index, -1 for none).</summary>
-    public int battleMapIndex { get; private set; } = -1;
-    /// <summary>The element cloud of a battle field (0 for none) and whether it shows.</summary>
-    public uint battleAttrIndex { get; private set; }
-    public bool battleAttrVisible { get; private set; }
-    public Color shineColor { get; private set; } = Color.white;
     /// <summary>
     /// Centres the view on the tile; force redraws even when it is the tile drawn last.
     /// </summary>
@@ -127,26 +121,19 @@ public partial class MapManager : MonoSingleton<MapManager>
 
     public void LoadBattleMapByIndex(int index)
     {
-        battleMapIndex = index;
     }
 
     public void ClearBattleMap()
     {
-        battleMapIndex = -1;
-        battleAttrIndex = 0;
-        battleAttrVisible = false;
         backShining = false;
     }
 
     public void SetBattleAttr(uint spiritCloudIndex)
     {
-        battleAttrIndex = spiritCloudIndex;
-        battleAttrVisible = true;
     }
 
     public void SetBattleAttrVisible(bool visible)
     {
-        battleAttrVisible = visible;
     }
 
     /// <summary>
@@ -154,7 +141,6 @@ public partial class MapManager : MonoSingleton<MapManager>
     /// </summary>
     public void ShineBack(Color color, float duration)
     {
-        shineColor = color;
         backShining = true;
         StartCoroutine(endShine(duration));
     }
@@ -163,7 +149,6 @@ public partial class MapManager : MonoSingleton<MapManager>
     {
         yield return new WaitForSeconds(duration);
         backShining = false;
-        shineColor = Color.white;
     }
 
     /// <summary>

@@ -14,7 +14,6 @@ public class MonthCardChildPanel : UIChild, IUIGeneral
     public CustomButton m_Btn_Get;
     public CustomButton m_Btn_Buy;
 
-    private Proto_SC_MonthCard m_MonthCard;
     private Proto_SC_Activity m_Info;
 
     public string GetResPath()
@@ -52,7 +51,6 @@ public class MonthCardChildPanel : UIChild, IUIGeneral
 
     public void Open(UIBase ui, Transform trans, Proto_SC_MonthCard monthCard, Proto_SC_Activity info)
     {
-        m_MonthCard = monthCard;
         m_Info = info;
         base.Open(ui, trans);
     }
@@ -66,7 +64,6 @@ public class MonthCardChildPanel : UIChild, IUIGeneral
 
     protected override void OnDestroy()
     {
-        m_MonthCard = null;
         m_Info = null;
     }
 

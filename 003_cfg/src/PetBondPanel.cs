@@ -20,7 +20,6 @@ public class PetBondPanel : UIPanel, IUIGeneral
 
     string m_Uid;
     readonly List<PetBondData> m_Bonds = new List<PetBondData>();
-    public int SelectIndex { get; private set; } = -1;
 
     public PetBondPanel() : base(EUILayer.Tips, EUIRepelType.None, EUIRepelType.None)
     {
@@ -107,7 +106,6 @@ public class PetBondPanel : UIPanel, IUIGeneral
     /// <summary>Shows the levels of the bond at that position of the head list (-1: none).</summary>
     public void Select(int index)
     {
-        SelectIndex = index;
         for (int i = 0; i < m_Heads.Length && i < m_Bonds.Count; i++)
             m_Heads[i].SetSelect(i == index);
         var levels = index < 0 ? new List<PetBondSubData>() : m_Bonds[index].SubData.Values.OrderBy(sub => sub.Level).ToList();
@@ -125,6 +123,5 @@ public class PetBondPanel : UIPanel, IUIGeneral
     {
         m_Btn_Close.onClick.RemoveAllListeners();
         m_Bonds.Clear();
-        SelectIndex = -1;
     }
 }

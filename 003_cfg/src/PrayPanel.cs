@@ -11,7 +11,6 @@ public class PrayPanel : UIPanel, IUIGeneral
     public ReferenceCollector collector;
     public CustomButton m_Btn_Close;
 
-    public Proto_SC_Pray m_Data;
 
     public PrayPanel() : base(EUILayer.Normal, EUIRepelType.None, EUIRepelType.None)
     {
@@ -42,7 +41,6 @@ public class PrayPanel : UIPanel, IUIGeneral
 
     public void Open(Proto_SC_Pray data)
     {
-        m_Data = data;
         Open();
     }
 
@@ -54,6 +52,5 @@ public class PrayPanel : UIPanel, IUIGeneral
     protected override void OnDestroy()
     {
         m_Btn_Close.onClick.RemoveAllListeners();
-        m_Data = null;
     }
 }

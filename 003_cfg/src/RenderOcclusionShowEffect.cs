@@ -8,9 +8,7 @@ using UnityEngine.Rendering;
 /// </summary>
 public class RenderOcclusionShowEffect : MonoBehaviour
 {
-    public Camera curCamera { get; private set; }
     public CameraEvent curCameraEvent { get; private set; }
-    public int pass { get; private set; }
     public readonly List<Renderer> renderers = new List<Renderer>();
 
     public static RenderOcclusionShowEffect Get(GameObject obj)
@@ -21,9 +19,7 @@ public class RenderOcclusionShowEffect : MonoBehaviour
 
     public void SetRenderState(Camera camera, CameraEvent cameraEvent, int pass)
     {
-        curCamera = camera;
         curCameraEvent = cameraEvent;
-        this.pass = pass;
         RefreshRenderCmd();
     }
 

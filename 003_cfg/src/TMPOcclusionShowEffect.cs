@@ -9,9 +9,6 @@ using UnityEngine.Rendering;
 /// </summary>
 public class TMPOcclusionShowEffect : MonoBehaviour
 {
-    public Camera curCamera { get; private set; }
-    public CameraEvent curCameraEvent { get; private set; }
-    public int pass { get; private set; }
     public bool includeChildren { get; private set; }
     public readonly List<TMPro.TMP_Text> texts = new List<TMPro.TMP_Text>();
 
@@ -23,9 +20,6 @@ public class TMPOcclusionShowEffect : MonoBehaviour
 
     public void SetRenderState(Camera camera, CameraEvent cameraEvent, int pass, bool includeChildren)
     {
-        curCamera = camera;
-        curCameraEvent = cameraEvent;
-        this.pass = pass;
         this.includeChildren = includeChildren;
         RefreshRenderCmd();
     }

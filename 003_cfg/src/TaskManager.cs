@@ -26,12 +26,7 @@ public class TaskManager : Manager<TaskManager>
     /// </summary>
     public int TransmitCount => TransmitTimer != null && TransmitTimer.IsRunning ? TransmitTimer.CurLoopTimes : 0;
 
-    /// <summary>
-    /// The walk last started: whose, which way and to where.
-    /// </summary>
-    public string WayUid { get; private set; }
     public int WayId { get; private set; }
-    public MapPoint WayTarget { get; private set; }
 
     /// <summary>
     /// Mission ids of the task list, by id.
@@ -105,9 +100,7 @@ public class TaskManager : Manager<TaskManager>
     /// </summary>
     public void StartWayThMissionStepByID(string uid, int wayId, MapPoint target)
     {
-        WayUid = uid;
         WayId = wayId;
-        WayTarget = target;
         if (target != null && target.mapIndex != 0 && uid == PlayerDataHolder.MainPlayerUid)
         {
             MissionSystem.TaskMoveTo(target, null);

@@ -11,7 +11,6 @@ public class TeamSettingPanel : UIPanel, IUIGeneral
     public CustomButton m_Btn_Close;
     public CustomButton m_Btn_Save;
 
-    private Proto_SC_TeamConfig m_Info;
 
     public TeamSettingPanel() : base(EUILayer.Middle, EUIRepelType.None)
     {
@@ -46,7 +45,6 @@ public class TeamSettingPanel : UIPanel, IUIGeneral
 
     public void Open(Proto_SC_TeamConfig info)
     {
-        m_Info = info;
         Open();
     }
 
@@ -62,6 +60,5 @@ public class TeamSettingPanel : UIPanel, IUIGeneral
 
     protected override void OnDestroy()
     {
-        m_Info = null;
     }
 }

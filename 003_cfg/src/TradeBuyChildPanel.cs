@@ -42,11 +42,9 @@ public class TradeBuyChildPanel : UIChild, IUIGeneral
         m_Btn_Close = null;
     }
 
-    private TradeData m_TradeData;
 
     public void Open(UIBase ui, Transform trans, TradeData tradeData)
     {
-        m_TradeData = tradeData;
         Open(ui, trans);
     }
 
@@ -57,6 +55,5 @@ public class TradeBuyChildPanel : UIChild, IUIGeneral
 
     protected override void OnDestroy()
     {
-        m_TradeData = null;
     }
 }

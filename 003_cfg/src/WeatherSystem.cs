@@ -8,7 +8,6 @@ using UnityEngine;
 public class WeatherSystem : Manager<WeatherSystem>
 {
     public bool IsOpen { get; private set; } = true;
-    public int WeatherTime { get; private set; }
     public Color SkyColor => IsOpen ? m_SkyColor : Color.white;
     public MEvent OnWeatherChange;
 
@@ -21,7 +20,6 @@ public class WeatherSystem : Manager<WeatherSystem>
 
     public void SetWeatherState(int time, Color skyColor)
     {
-        WeatherTime = time;
         m_SkyColor = skyColor;
         OnWeatherChange.Dispatch();
     }

@@ -17,7 +17,6 @@ public enum ESoftWebsiteOption
 /// </summary>
 public class SoftWebsite
 {
-    public string channelId;
     public ESoftWebsiteOption option;
     public string url;
 
@@ -32,7 +31,7 @@ public class SoftWebsite
                 continue;
             if (!Enum.TryParse(parts[1], true, out ESoftWebsiteOption option))
                 continue;
-            return new SoftWebsite { channelId = parts[0], option = option, url = parts.Length > 2 ? parts[2] : string.Empty };
+            return new SoftWebsite { option = option, url = parts.Length > 2 ? parts[2] : string.Empty };
         }
         return null;
     }

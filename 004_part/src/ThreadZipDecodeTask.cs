@@ -6,7 +6,6 @@ using System.Threading;
 /// </summary>
 public class ThreadZipDecodeTask
 {
-    public bool isSuccess { get; private set; }
 
     public ThreadZipDecodeTask(string zipPath, string toPath, string password, Action<float> progressCallBack, Action completeCallBack)
     {
@@ -15,7 +14,6 @@ public class ThreadZipDecodeTask
             try
             {
                 ZipUtil.DecomparessFile(zipPath, toPath, (name, done, total) => progressCallBack?.Invoke((float)done / total), password);
-                isSuccess = true;
             }
             catch (Exception e)
             {

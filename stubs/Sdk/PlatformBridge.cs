@@ -2,11 +2,9 @@
 // opened here: the url is logged and kept.
 public static class PlatformBridge
 {
-    public static string LastOpenedUrl { get; private set; }
 
     public static void OpenURL(string url)
     {
-        LastOpenedUrl = url;
         UnityEngine.Debug.Log("PlatformBridge.OpenURL: " + url);
     }
 }

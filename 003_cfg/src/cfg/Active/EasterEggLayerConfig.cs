@@ -20,10 +20,6 @@ public sealed class EasterEggLayerConfig :  Bright.Config.BeanBase
     public const int __ID__ = -1326268858;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -20,10 +20,6 @@ public sealed class FamilyBattleBaseConfig :  Bright.Config.BeanBase
     public const int __ID__ = 348359289;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

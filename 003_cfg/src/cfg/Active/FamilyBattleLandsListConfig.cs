@@ -22,10 +22,6 @@ public sealed class FamilyBattleLandsListConfig :  Bright.Config.BeanBase
     public const int __ID__ = -1642381815;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbApexSeadRankConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, ApexSeadRankConfig> _dataMap;
     private readonly System.Collections.Generic.List<ApexSeadRankConfig> _dataList;
     
     public TbApexSeadRankConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, ApexSeadRankConfig>();
         _dataList = new System.Collections.Generic.List<ApexSeadRankConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbApexSeadRankConfig
             ApexSeadRankConfig _v;
             _v = ApexSeadRankConfig.DeserializeApexSeadRankConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

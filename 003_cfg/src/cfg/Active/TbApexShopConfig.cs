@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbApexShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, ApexShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<ApexShopConfig> _dataList;
     
     public TbApexShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, ApexShopConfig>();
         _dataList = new System.Collections.Generic.List<ApexShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbApexShopConfig
             ApexShopConfig _v;
             _v = ApexShopConfig.DeserializeApexShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbApexWeekRankConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, ApexWeekRankConfig> _dataMap;
     private readonly System.Collections.Generic.List<ApexWeekRankConfig> _dataList;
     
     public TbApexWeekRankConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, ApexWeekRankConfig>();
         _dataList = new System.Collections.Generic.List<ApexWeekRankConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbApexWeekRankConfig
             ApexWeekRankConfig _v;
             _v = ApexWeekRankConfig.DeserializeApexWeekRankConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbBlindBoxPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<BlindBoxPoolConfig> _dataList;
     
     public TbBlindBoxPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BlindBoxPoolConfig>();
         _dataList = new System.Collections.Generic.List<BlindBoxPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBlindBoxPoolConfig
             BlindBoxPoolConfig _v;
             _v = BlindBoxPoolConfig.DeserializeBlindBoxPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCivilianPetLimitConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig> _dataMap;
     private readonly System.Collections.Generic.List<CivilianPetLimitConfig> _dataList;
     
     public TbCivilianPetLimitConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CivilianPetLimitConfig>();
         _dataList = new System.Collections.Generic.List<CivilianPetLimitConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCivilianPetLimitConfig
             CivilianPetLimitConfig _v;
             _v = CivilianPetLimitConfig.DeserializeCivilianPetLimitConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

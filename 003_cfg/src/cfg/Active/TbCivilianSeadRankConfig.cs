@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCivilianSeadRankConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CivilianSeadRankConfig> _dataMap;
     private readonly System.Collections.Generic.List<CivilianSeadRankConfig> _dataList;
     
     public TbCivilianSeadRankConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CivilianSeadRankConfig>();
         _dataList = new System.Collections.Generic.List<CivilianSeadRankConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCivilianSeadRankConfig
             CivilianSeadRankConfig _v;
             _v = CivilianSeadRankConfig.DeserializeCivilianSeadRankConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

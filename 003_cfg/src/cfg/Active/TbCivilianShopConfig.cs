@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCivilianShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CivilianShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<CivilianShopConfig> _dataList;
     
     public TbCivilianShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CivilianShopConfig>();
         _dataList = new System.Collections.Generic.List<CivilianShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCivilianShopConfig
             CivilianShopConfig _v;
             _v = CivilianShopConfig.DeserializeCivilianShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCivilianWeekRankConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CivilianWeekRankConfig> _dataMap;
     private readonly System.Collections.Generic.List<CivilianWeekRankConfig> _dataList;
     
     public TbCivilianWeekRankConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CivilianWeekRankConfig>();
         _dataList = new System.Collections.Generic.List<CivilianWeekRankConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCivilianWeekRankConfig
             CivilianWeekRankConfig _v;
             _v = CivilianWeekRankConfig.DeserializeCivilianWeekRankConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCollectActivityCardAwardConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig> _dataMap;
     private readonly System.Collections.Generic.List<CollectActivityCardAwardConfig> _dataList;
     
     public TbCollectActivityCardAwardConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CollectActivityCardAwardConfig>();
         _dataList = new System.Collections.Generic.List<CollectActivityCardAwardConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCollectActivityCardAwardConfig
             CollectActivityCardAwardConfig _v;
             _v = CollectActivityCardAwardConfig.DeserializeCollectActivityCardAwardConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCollectActivityCardOtherAwardConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig> _dataMap;
     private readonly System.Collections.Generic.List<CollectActivityCardOtherAwardConfig> _dataList;
     
     public TbCollectActivityCardOtherAwardConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CollectActivityCardOtherAwardConfig>();
         _dataList = new System.Collections.Generic.List<CollectActivityCardOtherAwardConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCollectActivityCardOtherAwardConfig
             CollectActivityCardOtherAwardConfig _v;
             _v = CollectActivityCardOtherAwardConfig.DeserializeCollectActivityCardOtherAwardConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbCrystalHousePoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<CrystalHousePoolConfig> _dataList;
     
     public TbCrystalHousePoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CrystalHousePoolConfig>();
         _dataList = new System.Collections.Generic.List<CrystalHousePoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCrystalHousePoolConfig
             CrystalHousePoolConfig _v;
             _v = CrystalHousePoolConfig.DeserializeCrystalHousePoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

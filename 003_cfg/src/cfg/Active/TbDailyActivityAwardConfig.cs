@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDailyActivityAwardConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig> _dataMap;
     private readonly System.Collections.Generic.List<DailyActivityAwardConfig> _dataList;
     
     public TbDailyActivityAwardConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DailyActivityAwardConfig>();
         _dataList = new System.Collections.Generic.List<DailyActivityAwardConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDailyActivityAwardConfig
             DailyActivityAwardConfig _v;
             _v = DailyActivityAwardConfig.DeserializeDailyActivityAwardConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

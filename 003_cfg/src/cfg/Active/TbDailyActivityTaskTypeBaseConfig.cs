@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDailyActivityTaskTypeBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig> _dataList;
     
     public TbDailyActivityTaskTypeBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DailyActivityTaskTypeBaseConfig>();
         _dataList = new System.Collections.Generic.List<DailyActivityTaskTypeBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDailyActivityTaskTypeBaseConfig
             DailyActivityTaskTypeBaseConfig _v;
             _v = DailyActivityTaskTypeBaseConfig.DeserializeDailyActivityTaskTypeBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishDiffCostKeyPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostKeyPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishDiffCostKeyPoolConfig> _dataList;
     
     public TbDrawBoxWishDiffCostKeyPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostKeyPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishDiffCostKeyPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishDiffCostKeyPoolConfig
             DrawBoxWishDiffCostKeyPoolConfig _v;
             _v = DrawBoxWishDiffCostKeyPoolConfig.DeserializeDrawBoxWishDiffCostKeyPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

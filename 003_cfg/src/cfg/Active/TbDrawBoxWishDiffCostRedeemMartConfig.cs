@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishDiffCostRedeemMartConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig> _dataList;
     
     public TbDrawBoxWishDiffCostRedeemMartConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostRedeemMartConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishDiffCostRedeemMartConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishDiffCostRedeemMartConfig
             DrawBoxWishDiffCostRedeemMartConfig _v;
             _v = DrawBoxWishDiffCostRedeemMartConfig.DeserializeDrawBoxWishDiffCostRedeemMartConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

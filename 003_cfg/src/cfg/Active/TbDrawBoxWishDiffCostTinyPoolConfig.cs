@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishDiffCostTinyPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostTinyPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishDiffCostTinyPoolConfig> _dataList;
     
     public TbDrawBoxWishDiffCostTinyPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostTinyPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishDiffCostTinyPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishDiffCostTinyPoolConfig
             DrawBoxWishDiffCostTinyPoolConfig _v;
             _v = DrawBoxWishDiffCostTinyPoolConfig.DeserializeDrawBoxWishDiffCostTinyPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishDiffCostgoldPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostgoldPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishDiffCostgoldPoolConfig> _dataList;
     
     public TbDrawBoxWishDiffCostgoldPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishDiffCostgoldPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishDiffCostgoldPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishDiffCostgoldPoolConfig
             DrawBoxWishDiffCostgoldPoolConfig _v;
             _v = DrawBoxWishDiffCostgoldPoolConfig.DeserializeDrawBoxWishDiffCostgoldPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishHopePoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishHopePoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishHopePoolConfig> _dataList;
     
     public TbDrawBoxWishHopePoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishHopePoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishHopePoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishHopePoolConfig
             DrawBoxWishHopePoolConfig _v;
             _v = DrawBoxWishHopePoolConfig.DeserializeDrawBoxWishHopePoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

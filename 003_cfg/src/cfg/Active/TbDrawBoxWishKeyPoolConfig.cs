@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishKeyPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishKeyPoolConfig> _dataList;
     
     public TbDrawBoxWishKeyPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishKeyPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishKeyPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishKeyPoolConfig
             DrawBoxWishKeyPoolConfig _v;
             _v = DrawBoxWishKeyPoolConfig.DeserializeDrawBoxWishKeyPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

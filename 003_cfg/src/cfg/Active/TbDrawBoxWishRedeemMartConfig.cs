@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishRedeemMartConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishRedeemMartConfig> _dataList;
     
     public TbDrawBoxWishRedeemMartConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishRedeemMartConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishRedeemMartConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishRedeemMartConfig
             DrawBoxWishRedeemMartConfig _v;
             _v = DrawBoxWishRedeemMartConfig.DeserializeDrawBoxWishRedeemMartConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishTinyPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishTinyPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishTinyPoolConfig> _dataList;
     
     public TbDrawBoxWishTinyPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishTinyPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishTinyPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishTinyPoolConfig
             DrawBoxWishTinyPoolConfig _v;
             _v = DrawBoxWishTinyPoolConfig.DeserializeDrawBoxWishTinyPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

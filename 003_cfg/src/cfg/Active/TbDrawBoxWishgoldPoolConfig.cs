@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbDrawBoxWishgoldPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<DrawBoxWishgoldPoolConfig> _dataList;
     
     public TbDrawBoxWishgoldPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DrawBoxWishgoldPoolConfig>();
         _dataList = new System.Collections.Generic.List<DrawBoxWishgoldPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDrawBoxWishgoldPoolConfig
             DrawBoxWishgoldPoolConfig _v;
             _v = DrawBoxWishgoldPoolConfig.DeserializeDrawBoxWishgoldPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbEasterEggBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EasterEggBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<EasterEggBaseConfig> _dataList;
     
     public TbEasterEggBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EasterEggBaseConfig>();
         _dataList = new System.Collections.Generic.List<EasterEggBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEasterEggBaseConfig
             EasterEggBaseConfig _v;
             _v = EasterEggBaseConfig.DeserializeEasterEggBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

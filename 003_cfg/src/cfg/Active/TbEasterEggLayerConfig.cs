@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbEasterEggLayerConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EasterEggLayerConfig> _dataMap;
     private readonly System.Collections.Generic.List<EasterEggLayerConfig> _dataList;
     
     public TbEasterEggLayerConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EasterEggLayerConfig>();
         _dataList = new System.Collections.Generic.List<EasterEggLayerConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEasterEggLayerConfig
             EasterEggLayerConfig _v;
             _v = EasterEggLayerConfig.DeserializeEasterEggLayerConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

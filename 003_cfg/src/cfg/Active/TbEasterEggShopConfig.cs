@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbEasterEggShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EasterEggShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<EasterEggShopConfig> _dataList;
     
     public TbEasterEggShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EasterEggShopConfig>();
         _dataList = new System.Collections.Generic.List<EasterEggShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEasterEggShopConfig
             EasterEggShopConfig _v;
             _v = EasterEggShopConfig.DeserializeEasterEggShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

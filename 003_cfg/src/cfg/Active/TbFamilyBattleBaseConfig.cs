@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFamilyBattleBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBattleBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBattleBaseConfig> _dataList;
     
     public TbFamilyBattleBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBattleBaseConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBattleBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBattleBaseConfig
             FamilyBattleBaseConfig _v;
             _v = FamilyBattleBaseConfig.DeserializeFamilyBattleBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

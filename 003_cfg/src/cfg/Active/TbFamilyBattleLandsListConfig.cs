@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFamilyBattleLandsListConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBattleLandsListConfig> _dataList;
     
     public TbFamilyBattleLandsListConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBattleLandsListConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBattleLandsListConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBattleLandsListConfig
             FamilyBattleLandsListConfig _v;
             _v = FamilyBattleLandsListConfig.DeserializeFamilyBattleLandsListConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

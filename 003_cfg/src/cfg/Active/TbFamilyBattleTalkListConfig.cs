@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFamilyBattleTalkListConfig
 {
-    private readonly System.Collections.Generic.Dictionary<string, FamilyBattleTalkListConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBattleTalkListConfig> _dataList;
     
     public TbFamilyBattleTalkListConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<string, FamilyBattleTalkListConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBattleTalkListConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBattleTalkListConfig
             FamilyBattleTalkListConfig _v;
             _v = FamilyBattleTalkListConfig.DeserializeFamilyBattleTalkListConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFiveCharHopePoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FiveCharHopePoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<FiveCharHopePoolConfig> _dataList;
     
     public TbFiveCharHopePoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FiveCharHopePoolConfig>();
         _dataList = new System.Collections.Generic.List<FiveCharHopePoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFiveCharHopePoolConfig
             FiveCharHopePoolConfig _v;
             _v = FiveCharHopePoolConfig.DeserializeFiveCharHopePoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

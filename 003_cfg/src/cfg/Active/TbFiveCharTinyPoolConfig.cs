@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFiveCharTinyPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FiveCharTinyPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<FiveCharTinyPoolConfig> _dataList;
     
     public TbFiveCharTinyPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FiveCharTinyPoolConfig>();
         _dataList = new System.Collections.Generic.List<FiveCharTinyPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFiveCharTinyPoolConfig
             FiveCharTinyPoolConfig _v;
             _v = FiveCharTinyPoolConfig.DeserializeFiveCharTinyPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

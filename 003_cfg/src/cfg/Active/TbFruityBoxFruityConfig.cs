@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFruityBoxFruityConfig
 {
-    private readonly System.Collections.Generic.Dictionary<string, FruityBoxFruityConfig> _dataMap;
     private readonly System.Collections.Generic.List<FruityBoxFruityConfig> _dataList;
     
     public TbFruityBoxFruityConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<string, FruityBoxFruityConfig>();
         _dataList = new System.Collections.Generic.List<FruityBoxFruityConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFruityBoxFruityConfig
             FruityBoxFruityConfig _v;
             _v = FruityBoxFruityConfig.DeserializeFruityBoxFruityConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

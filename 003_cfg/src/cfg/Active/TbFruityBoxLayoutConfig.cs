@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFruityBoxLayoutConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig> _dataMap;
     private readonly System.Collections.Generic.List<FruityBoxLayoutConfig> _dataList;
     
     public TbFruityBoxLayoutConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FruityBoxLayoutConfig>();
         _dataList = new System.Collections.Generic.List<FruityBoxLayoutConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFruityBoxLayoutConfig
             FruityBoxLayoutConfig _v;
             _v = FruityBoxLayoutConfig.DeserializeFruityBoxLayoutConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

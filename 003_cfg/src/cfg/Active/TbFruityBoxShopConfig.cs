@@ -5,12 +5,10 @@ namespace cfg.Active
 /// </summary>
 public class TbFruityBoxShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FruityBoxShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<FruityBoxShopConfig> _dataList;
     
     public TbFruityBoxShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FruityBoxShopConfig>();
         _dataList = new System.Collections.Generic.List<FruityBoxShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFruityBoxShopConfig
             FruityBoxShopConfig _v;
             _v = FruityBoxShopConfig.DeserializeFruityBoxShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbAutoBattleNavigationConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, AutoBattleNavigation> _dataMap;
     private readonly System.Collections.Generic.List<AutoBattleNavigation> _dataList;
     
     public TbAutoBattleNavigationConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, AutoBattleNavigation>();
         _dataList = new System.Collections.Generic.List<AutoBattleNavigation>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbAutoBattleNavigationConfig
             AutoBattleNavigation _v;
             _v = AutoBattleNavigation.DeserializeAutoBattleNavigation(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbBattleBetaTestBossBattle
 {
-    private readonly System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle> _dataMap;
     private readonly System.Collections.Generic.List<BattleBetaTestBossBattle> _dataList;
     
     public TbBattleBetaTestBossBattle(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BattleBetaTestBossBattle>();
         _dataList = new System.Collections.Generic.List<BattleBetaTestBossBattle>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBattleBetaTestBossBattle
             BattleBetaTestBossBattle _v;
             _v = BattleBetaTestBossBattle.DeserializeBattleBetaTestBossBattle(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Index, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbBattleProcDropConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BattleProcDropConfig> _dataMap;
     private readonly System.Collections.Generic.List<BattleProcDropConfig> _dataList;
     
     public TbBattleProcDropConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BattleProcDropConfig>();
         _dataList = new System.Collections.Generic.List<BattleProcDropConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBattleProcDropConfig
             BattleProcDropConfig _v;
             _v = BattleProcDropConfig.DeserializeBattleProcDropConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbBattleWatchConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BattleWatchConfig> _dataMap;
     private readonly System.Collections.Generic.List<BattleWatchConfig> _dataList;
     
     public TbBattleWatchConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BattleWatchConfig>();
         _dataList = new System.Collections.Generic.List<BattleWatchConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBattleWatchConfig
             BattleWatchConfig _v;
             _v = BattleWatchConfig.DeserializeBattleWatchConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

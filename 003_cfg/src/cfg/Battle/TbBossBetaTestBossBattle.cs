@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbBossBetaTestBossBattle
 {
-    private readonly System.Collections.Generic.Dictionary<int, BossBetaTestBossBattle> _dataMap;
     private readonly System.Collections.Generic.List<BossBetaTestBossBattle> _dataList;
     
     public TbBossBetaTestBossBattle(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BossBetaTestBossBattle>();
         _dataList = new System.Collections.Generic.List<BossBetaTestBossBattle>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBossBetaTestBossBattle
             BossBetaTestBossBattle _v;
             _v = BossBetaTestBossBattle.DeserializeBossBetaTestBossBattle(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -20,10 +20,6 @@ public sealed class FamilyTrialMemberConfig :  Bright.Config.BeanBase
     public const int __ID__ = -1879402678;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

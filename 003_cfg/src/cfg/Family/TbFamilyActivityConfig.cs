@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyActivityConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyActivityConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyActivityConfig> _dataList;
     
     public TbFamilyActivityConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyActivityConfig>();
         _dataList = new System.Collections.Generic.List<FamilyActivityConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyActivityConfig
             FamilyActivityConfig _v;
             _v = FamilyActivityConfig.DeserializeFamilyActivityConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

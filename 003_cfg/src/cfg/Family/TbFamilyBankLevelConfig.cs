@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyBankLevelConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBankLevelConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBankLevelConfig> _dataList;
     
     public TbFamilyBankLevelConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBankLevelConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBankLevelConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBankLevelConfig
             FamilyBankLevelConfig _v;
             _v = FamilyBankLevelConfig.DeserializeFamilyBankLevelConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBaseConfig> _dataList;
     
     public TbFamilyBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBaseConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBaseConfig
             FamilyBaseConfig _v;
             _v = FamilyBaseConfig.DeserializeFamilyBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyBossConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBossConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBossConfig> _dataList;
     
     public TbFamilyBossConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBossConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBossConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBossConfig
             FamilyBossConfig _v;
             _v = FamilyBossConfig.DeserializeFamilyBossConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

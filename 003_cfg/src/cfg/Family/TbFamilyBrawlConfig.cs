@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyBrawlConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyBrawlConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyBrawlConfig> _dataList;
     
     public TbFamilyBrawlConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyBrawlConfig>();
         _dataList = new System.Collections.Generic.List<FamilyBrawlConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyBrawlConfig
             FamilyBrawlConfig _v;
             _v = FamilyBrawlConfig.DeserializeFamilyBrawlConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

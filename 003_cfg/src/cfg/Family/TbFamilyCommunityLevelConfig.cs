@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyCommunityLevelConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyCommunityLevelConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyCommunityLevelConfig> _dataList;
     
     public TbFamilyCommunityLevelConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyCommunityLevelConfig>();
         _dataList = new System.Collections.Generic.List<FamilyCommunityLevelConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyCommunityLevelConfig
             FamilyCommunityLevelConfig _v;
             _v = FamilyCommunityLevelConfig.DeserializeFamilyCommunityLevelConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyDonateExpAwardConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyDonateExpAwardConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyDonateExpAwardConfig> _dataList;
     
     public TbFamilyDonateExpAwardConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyDonateExpAwardConfig>();
         _dataList = new System.Collections.Generic.List<FamilyDonateExpAwardConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyDonateExpAwardConfig
             FamilyDonateExpAwardConfig _v;
             _v = FamilyDonateExpAwardConfig.DeserializeFamilyDonateExpAwardConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

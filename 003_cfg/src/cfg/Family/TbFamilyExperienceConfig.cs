@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyExperienceConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyExperienceConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyExperienceConfig> _dataList;
     
     public TbFamilyExperienceConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyExperienceConfig>();
         _dataList = new System.Collections.Generic.List<FamilyExperienceConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyExperienceConfig
             FamilyExperienceConfig _v;
             _v = FamilyExperienceConfig.DeserializeFamilyExperienceConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

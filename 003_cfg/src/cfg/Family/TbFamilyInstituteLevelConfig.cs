@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyInstituteLevelConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyInstituteLevelConfig> _dataList;
     
     public TbFamilyInstituteLevelConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyInstituteLevelConfig>();
         _dataList = new System.Collections.Generic.List<FamilyInstituteLevelConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyInstituteLevelConfig
             FamilyInstituteLevelConfig _v;
             _v = FamilyInstituteLevelConfig.DeserializeFamilyInstituteLevelConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyLevelConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyLevelConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyLevelConfig> _dataList;
     
     public TbFamilyLevelConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyLevelConfig>();
         _dataList = new System.Collections.Generic.List<FamilyLevelConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyLevelConfig
             FamilyLevelConfig _v;
             _v = FamilyLevelConfig.DeserializeFamilyLevelConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

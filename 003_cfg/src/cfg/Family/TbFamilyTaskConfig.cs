@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTaskConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTaskConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTaskConfig> _dataList;
     
     public TbFamilyTaskConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTaskConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTaskConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTaskConfig
             FamilyTaskConfig _v;
             _v = FamilyTaskConfig.DeserializeFamilyTaskConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

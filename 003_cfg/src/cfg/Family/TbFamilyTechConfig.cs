@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTechConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTechConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTechConfig> _dataList;
     
     public TbFamilyTechConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTechConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTechConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTechConfig
             FamilyTechConfig _v;
             _v = FamilyTechConfig.DeserializeFamilyTechConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTrainLevelConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTrainLevelConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTrainLevelConfig> _dataList;
     
     public TbFamilyTrainLevelConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTrainLevelConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTrainLevelConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTrainLevelConfig
             FamilyTrainLevelConfig _v;
             _v = FamilyTrainLevelConfig.DeserializeFamilyTrainLevelConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

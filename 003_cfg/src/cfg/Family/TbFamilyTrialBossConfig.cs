@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTrialBossConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTrialBossConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTrialBossConfig> _dataList;
     
     public TbFamilyTrialBossConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTrialBossConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTrialBossConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTrialBossConfig
             FamilyTrialBossConfig _v;
             _v = FamilyTrialBossConfig.DeserializeFamilyTrialBossConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTrialMemberConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTrialMemberConfig> _dataList;
     
     public TbFamilyTrialMemberConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTrialMemberConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTrialMemberConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTrialMemberConfig
             FamilyTrialMemberConfig _v;
             _v = FamilyTrialMemberConfig.DeserializeFamilyTrialMemberConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

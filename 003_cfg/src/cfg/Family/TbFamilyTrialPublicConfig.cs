@@ -5,12 +5,10 @@ namespace cfg.Family
 /// </summary>
 public class TbFamilyTrialPublicConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, FamilyTrialPublicConfig> _dataMap;
     private readonly System.Collections.Generic.List<FamilyTrialPublicConfig> _dataList;
     
     public TbFamilyTrialPublicConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, FamilyTrialPublicConfig>();
         _dataList = new System.Collections.Generic.List<FamilyTrialPublicConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbFamilyTrialPublicConfig
             FamilyTrialPublicConfig _v;
             _v = FamilyTrialPublicConfig.DeserializeFamilyTrialPublicConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

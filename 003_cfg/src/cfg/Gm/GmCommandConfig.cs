@@ -26,10 +26,6 @@ public sealed class GmCommandConfig :  Bright.Config.BeanBase
     public const int __ID__ = -1425416178;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -22,10 +22,6 @@ public sealed class GmPetEffectConfig :  Bright.Config.BeanBase
     public const int __ID__ = -1456393779;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -5,12 +5,10 @@ namespace cfg.Gm
 /// </summary>
 public class TbGmCommandConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, GmCommandConfig> _dataMap;
     private readonly System.Collections.Generic.List<GmCommandConfig> _dataList;
     
     public TbGmCommandConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, GmCommandConfig>();
         _dataList = new System.Collections.Generic.List<GmCommandConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbGmCommandConfig
             GmCommandConfig _v;
             _v = GmCommandConfig.DeserializeGmCommandConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Gm
 /// </summary>
 public class TbGmMainConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, GmMainConfig> _dataMap;
     private readonly System.Collections.Generic.List<GmMainConfig> _dataList;
     
     public TbGmMainConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, GmMainConfig>();
         _dataList = new System.Collections.Generic.List<GmMainConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbGmMainConfig
             GmMainConfig _v;
             _v = GmMainConfig.DeserializeGmMainConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

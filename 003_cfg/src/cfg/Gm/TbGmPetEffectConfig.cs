@@ -5,12 +5,10 @@ namespace cfg.Gm
 /// </summary>
 public class TbGmPetEffectConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, GmPetEffectConfig> _dataMap;
     private readonly System.Collections.Generic.List<GmPetEffectConfig> _dataList;
     
     public TbGmPetEffectConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, GmPetEffectConfig>();
         _dataList = new System.Collections.Generic.List<GmPetEffectConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbGmPetEffectConfig
             GmPetEffectConfig _v;
             _v = GmPetEffectConfig.DeserializeGmPetEffectConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.HpMpPool
 /// </summary>
 public class TbHpMpPoolNoticeConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, HpMpPoolNoticeConfig> _dataMap;
     private readonly System.Collections.Generic.List<HpMpPoolNoticeConfig> _dataList;
     
     public TbHpMpPoolNoticeConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, HpMpPoolNoticeConfig>();
         _dataList = new System.Collections.Generic.List<HpMpPoolNoticeConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbHpMpPoolNoticeConfig
             HpMpPoolNoticeConfig _v;
             _v = HpMpPoolNoticeConfig.DeserializeHpMpPoolNoticeConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

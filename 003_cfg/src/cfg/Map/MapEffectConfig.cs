@@ -20,10 +20,6 @@ public sealed class MapEffectConfig :  Bright.Config.BeanBase
     public const int __ID__ = -118769617;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

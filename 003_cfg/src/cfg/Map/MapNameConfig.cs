@@ -22,10 +22,6 @@ public sealed class MapNameConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1126475831;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

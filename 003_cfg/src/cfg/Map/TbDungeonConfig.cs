@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbDungeonConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DungeonConfig> _dataMap;
     private readonly System.Collections.Generic.List<DungeonConfig> _dataList;
     
     public TbDungeonConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DungeonConfig>();
         _dataList = new System.Collections.Generic.List<DungeonConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDungeonConfig
             DungeonConfig _v;
             _v = DungeonConfig.DeserializeDungeonConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

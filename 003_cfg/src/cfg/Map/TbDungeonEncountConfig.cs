@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbDungeonEncountConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, DungeonEncountConfig> _dataMap;
     private readonly System.Collections.Generic.List<DungeonEncountConfig> _dataList;
     
     public TbDungeonEncountConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, DungeonEncountConfig>();
         _dataList = new System.Collections.Generic.List<DungeonEncountConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbDungeonEncountConfig
             DungeonEncountConfig _v;
             _v = DungeonEncountConfig.DeserializeDungeonEncountConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

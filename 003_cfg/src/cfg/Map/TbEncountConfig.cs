@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbEncountConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EncountConfig> _dataMap;
     private readonly System.Collections.Generic.List<EncountConfig> _dataList;
     
     public TbEncountConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EncountConfig>();
         _dataList = new System.Collections.Generic.List<EncountConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEncountConfig
             EncountConfig _v;
             _v = EncountConfig.DeserializeEncountConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbGenBoxRateConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, GenBoxRateConfig> _dataMap;
     private readonly System.Collections.Generic.List<GenBoxRateConfig> _dataList;
     
     public TbGenBoxRateConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, GenBoxRateConfig>();
         _dataList = new System.Collections.Generic.List<GenBoxRateConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbGenBoxRateConfig
             GenBoxRateConfig _v;
             _v = GenBoxRateConfig.DeserializeGenBoxRateConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

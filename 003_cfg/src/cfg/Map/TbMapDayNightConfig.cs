@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbMapDayNightConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MapDayNightConfig> _dataMap;
     private readonly System.Collections.Generic.List<MapDayNightConfig> _dataList;
     
     public TbMapDayNightConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MapDayNightConfig>();
         _dataList = new System.Collections.Generic.List<MapDayNightConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMapDayNightConfig
             MapDayNightConfig _v;
             _v = MapDayNightConfig.DeserializeMapDayNightConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbMapEffectConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MapEffectConfig> _dataMap;
     private readonly System.Collections.Generic.List<MapEffectConfig> _dataList;
     
     public TbMapEffectConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MapEffectConfig>();
         _dataList = new System.Collections.Generic.List<MapEffectConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMapEffectConfig
             MapEffectConfig _v;
             _v = MapEffectConfig.DeserializeMapEffectConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

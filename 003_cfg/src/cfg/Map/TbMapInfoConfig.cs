@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbMapInfoConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MapInfoConfig> _dataMap;
     private readonly System.Collections.Generic.List<MapInfoConfig> _dataList;
     
     public TbMapInfoConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MapInfoConfig>();
         _dataList = new System.Collections.Generic.List<MapInfoConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMapInfoConfig
             MapInfoConfig _v;
             _v = MapInfoConfig.DeserializeMapInfoConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

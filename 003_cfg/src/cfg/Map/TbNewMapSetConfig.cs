@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbNewMapSetConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, NewMapSetConfig> _dataMap;
     private readonly System.Collections.Generic.List<NewMapSetConfig> _dataList;
     
     public TbNewMapSetConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, NewMapSetConfig>();
         _dataList = new System.Collections.Generic.List<NewMapSetConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbNewMapSetConfig
             NewMapSetConfig _v;
             _v = NewMapSetConfig.DeserializeNewMapSetConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbRaidFloorConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, RaidFloorConfig> _dataMap;
     private readonly System.Collections.Generic.List<RaidFloorConfig> _dataList;
     
     public TbRaidFloorConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, RaidFloorConfig>();
         _dataList = new System.Collections.Generic.List<RaidFloorConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbRaidFloorConfig
             RaidFloorConfig _v;
             _v = RaidFloorConfig.DeserializeRaidFloorConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbWarpConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, WarpConfig> _dataMap;
     private readonly System.Collections.Generic.List<WarpConfig> _dataList;
     
     public TbWarpConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, WarpConfig>();
         _dataList = new System.Collections.Generic.List<WarpConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbWarpConfig
             WarpConfig _v;
             _v = WarpConfig.DeserializeWarpConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

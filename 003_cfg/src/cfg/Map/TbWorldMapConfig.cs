@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbWorldMapConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, WorldMapConfig> _dataMap;
     private readonly System.Collections.Generic.List<WorldMapConfig> _dataList;
     
     public TbWorldMapConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, WorldMapConfig>();
         _dataList = new System.Collections.Generic.List<WorldMapConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbWorldMapConfig
             WorldMapConfig _v;
             _v = WorldMapConfig.DeserializeWorldMapConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -28,10 +28,6 @@ public sealed class WarpConfig :  Bright.Config.BeanBase
     public const int __ID__ = 975572429;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

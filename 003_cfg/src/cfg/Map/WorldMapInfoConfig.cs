@@ -32,10 +32,6 @@ public sealed class WorldMapInfoConfig :  Bright.Config.BeanBase
     public const int __ID__ = 190563041;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

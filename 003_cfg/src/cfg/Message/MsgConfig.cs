@@ -22,10 +22,6 @@ public sealed class MsgConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1145916831;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -30,10 +30,6 @@ public sealed class LuaNpcConfig :  Bright.Config.BeanBase
     public const int __ID__ = -951224451;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -5,12 +5,10 @@ namespace cfg.Npc
 /// </summary>
 public class TbBossNpcConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BossNpcConfig> _dataMap;
     private readonly System.Collections.Generic.List<BossNpcConfig> _dataList;
     
     public TbBossNpcConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BossNpcConfig>();
         _dataList = new System.Collections.Generic.List<BossNpcConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBossNpcConfig
             BossNpcConfig _v;
             _v = BossNpcConfig.DeserializeBossNpcConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Npc
 /// </summary>
 public class TbHarborMapConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, HarborMapConfig> _dataMap;
     private readonly System.Collections.Generic.List<HarborMapConfig> _dataList;
     
     public TbHarborMapConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, HarborMapConfig>();
         _dataList = new System.Collections.Generic.List<HarborMapConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbHarborMapConfig
             HarborMapConfig _v;
             _v = HarborMapConfig.DeserializeHarborMapConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Npc
 /// </summary>
 public class TbNpcConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, NpcConfig> _dataMap;
     private readonly System.Collections.Generic.List<NpcConfig> _dataList;
     
     public TbNpcConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, NpcConfig>();
         _dataList = new System.Collections.Generic.List<NpcConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbNpcConfig
             NpcConfig _v;
             _v = NpcConfig.DeserializeNpcConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

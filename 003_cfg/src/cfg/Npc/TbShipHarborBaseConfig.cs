@@ -5,12 +5,10 @@ namespace cfg.Npc
 /// </summary>
 public class TbShipHarborBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, ShipHarborBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<ShipHarborBaseConfig> _dataList;
     
     public TbShipHarborBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, ShipHarborBaseConfig>();
         _dataList = new System.Collections.Generic.List<ShipHarborBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbShipHarborBaseConfig
             ShipHarborBaseConfig _v;
             _v = ShipHarborBaseConfig.DeserializeShipHarborBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

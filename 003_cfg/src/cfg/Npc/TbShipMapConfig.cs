@@ -5,12 +5,10 @@ namespace cfg.Npc
 /// </summary>
 public class TbShipMapConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, ShipMapConfig> _dataMap;
     private readonly System.Collections.Generic.List<ShipMapConfig> _dataList;
     
     public TbShipMapConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, ShipMapConfig>();
         _dataList = new System.Collections.Generic.List<ShipMapConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbShipMapConfig
             ShipMapConfig _v;
             _v = ShipMapConfig.DeserializeShipMapConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

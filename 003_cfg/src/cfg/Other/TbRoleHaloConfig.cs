@@ -5,12 +5,10 @@ namespace cfg.Other
 /// </summary>
 public class TbRoleHaloConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, RoleHaloConfig> _dataMap;
     private readonly System.Collections.Generic.List<RoleHaloConfig> _dataList;
     
     public TbRoleHaloConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, RoleHaloConfig>();
         _dataList = new System.Collections.Generic.List<RoleHaloConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbRoleHaloConfig
             RoleHaloConfig _v;
             _v = RoleHaloConfig.DeserializeRoleHaloConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Other
 /// </summary>
 public class TbStrategyMainConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, StrategyMainConfig> _dataMap;
     private readonly System.Collections.Generic.List<StrategyMainConfig> _dataList;
     
     public TbStrategyMainConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, StrategyMainConfig>();
         _dataList = new System.Collections.Generic.List<StrategyMainConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbStrategyMainConfig
             StrategyMainConfig _v;
             _v = StrategyMainConfig.DeserializeStrategyMainConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.MainId, _v);
         }
     }
 

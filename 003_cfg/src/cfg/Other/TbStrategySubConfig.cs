@@ -5,12 +5,10 @@ namespace cfg.Other
 /// </summary>
 public class TbStrategySubConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, StrategySubConfig> _dataMap;
     private readonly System.Collections.Generic.List<StrategySubConfig> _dataList;
     
     public TbStrategySubConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, StrategySubConfig>();
         _dataList = new System.Collections.Generic.List<StrategySubConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbStrategySubConfig
             StrategySubConfig _v;
             _v = StrategySubConfig.DeserializeStrategySubConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.SubId, _v);
         }
     }
 

@@ -96,10 +96,6 @@ public sealed class EnemyCommBaseConfig :  Bright.Config.BeanBase
     public const int __ID__ = 354343089;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

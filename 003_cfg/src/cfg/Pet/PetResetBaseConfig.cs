@@ -24,10 +24,6 @@ public sealed class PetResetBaseConfig :  Bright.Config.BeanBase
     public const int __ID__ = -922177588;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

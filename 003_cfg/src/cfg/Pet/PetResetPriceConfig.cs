@@ -28,13 +28,6 @@ public sealed class PetResetPriceConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1741011404;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        GroomCost?.Resolve(_tables);
-        foreach(var _e in ReformCost) { _e?.Resolve(_tables); }
-        foreach(var _e in ReformCostBackup) { _e?.Resolve(_tables); }
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
         GroomCost?.TranslateText(translator);

@@ -20,10 +20,6 @@ public sealed class PetskySonCountConfig :  Bright.Config.BeanBase
     public const int __ID__ = 373303162;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbBadgeNormalShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<BadgeNormalShopConfig> _dataList;
     
     public TbBadgeNormalShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BadgeNormalShopConfig>();
         _dataList = new System.Collections.Generic.List<BadgeNormalShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBadgeNormalShopConfig
             BadgeNormalShopConfig _v;
             _v = BadgeNormalShopConfig.DeserializeBadgeNormalShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbBadgebadgeAdvancedShopConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BadgebadgeAdvancedShopConfig> _dataMap;
     private readonly System.Collections.Generic.List<BadgebadgeAdvancedShopConfig> _dataList;
     
     public TbBadgebadgeAdvancedShopConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BadgebadgeAdvancedShopConfig>();
         _dataList = new System.Collections.Generic.List<BadgebadgeAdvancedShopConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBadgebadgeAdvancedShopConfig
             BadgebadgeAdvancedShopConfig _v;
             _v = BadgebadgeAdvancedShopConfig.DeserializeBadgebadgeAdvancedShopConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbCommEnemyConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CommEnemyConfig> _dataMap;
     private readonly System.Collections.Generic.List<CommEnemyConfig> _dataList;
     
     public TbCommEnemyConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CommEnemyConfig>();
         _dataList = new System.Collections.Generic.List<CommEnemyConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCommEnemyConfig
             CommEnemyConfig _v;
             _v = CommEnemyConfig.DeserializeCommEnemyConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbEnemyAIConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EnemyAIConfig> _dataMap;
     private readonly System.Collections.Generic.List<EnemyAIConfig> _dataList;
     
     public TbEnemyAIConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EnemyAIConfig>();
         _dataList = new System.Collections.Generic.List<EnemyAIConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEnemyAIConfig
             EnemyAIConfig _v;
             _v = EnemyAIConfig.DeserializeEnemyAIConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.ENEMYAIID, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbEnemyGroupConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EnemyGroupConfig> _dataMap;
     private readonly System.Collections.Generic.List<EnemyGroupConfig> _dataList;
     
     public TbEnemyGroupConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EnemyGroupConfig>();
         _dataList = new System.Collections.Generic.List<EnemyGroupConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEnemyGroupConfig
             EnemyGroupConfig _v;
             _v = EnemyGroupConfig.DeserializeEnemyGroupConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbEnemyTalkConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, EnemyTalkConfig> _dataMap;
     private readonly System.Collections.Generic.List<EnemyTalkConfig> _dataList;
     
     public TbEnemyTalkConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, EnemyTalkConfig>();
         _dataList = new System.Collections.Generic.List<EnemyTalkConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbEnemyTalkConfig
             EnemyTalkConfig _v;
             _v = EnemyTalkConfig.DeserializeEnemyTalkConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

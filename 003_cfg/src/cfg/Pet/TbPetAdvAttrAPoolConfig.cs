@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetAdvAttrAPoolConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetAdvAttrAPoolConfig> _dataList;
     
     public TbPetAdvAttrAPoolConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetAdvAttrAPoolConfig>();
         _dataList = new System.Collections.Generic.List<PetAdvAttrAPoolConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetAdvAttrAPoolConfig
             PetAdvAttrAPoolConfig _v;
             _v = PetAdvAttrAPoolConfig.DeserializePetAdvAttrAPoolConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetAttributeBounsConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetAttributeBounsConfig> _dataList;
     
     public TbPetAttributeBounsConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetAttributeBounsConfig>();
         _dataList = new System.Collections.Generic.List<PetAttributeBounsConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetAttributeBounsConfig
             PetAttributeBounsConfig _v;
             _v = PetAttributeBounsConfig.DeserializePetAttributeBounsConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetExchangeConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetExchangeConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetExchangeConfig> _dataList;
     
     public TbPetExchangeConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetExchangeConfig>();
         _dataList = new System.Collections.Generic.List<PetExchangeConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetExchangeConfig
             PetExchangeConfig _v;
             _v = PetExchangeConfig.DeserializePetExchangeConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetExchangeGearNpcConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetExchangeGearNpcConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetExchangeGearNpcConfig> _dataList;
     
     public TbPetExchangeGearNpcConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetExchangeGearNpcConfig>();
         _dataList = new System.Collections.Generic.List<PetExchangeGearNpcConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetExchangeGearNpcConfig
             PetExchangeGearNpcConfig _v;
             _v = PetExchangeGearNpcConfig.DeserializePetExchangeGearNpcConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetExchangeGearPartConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetExchangeGearPartConfig> _dataList;
     
     public TbPetExchangeGearPartConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetExchangeGearPartConfig>();
         _dataList = new System.Collections.Generic.List<PetExchangeGearPartConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetExchangeGearPartConfig
             PetExchangeGearPartConfig _v;
             _v = PetExchangeGearPartConfig.DeserializePetExchangeGearPartConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

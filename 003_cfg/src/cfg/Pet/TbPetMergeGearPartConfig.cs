@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetMergeGearPartConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetMergeGearPartConfig> _dataList;
     
     public TbPetMergeGearPartConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetMergeGearPartConfig>();
         _dataList = new System.Collections.Generic.List<PetMergeGearPartConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetMergeGearPartConfig
             PetMergeGearPartConfig _v;
             _v = PetMergeGearPartConfig.DeserializePetMergeGearPartConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

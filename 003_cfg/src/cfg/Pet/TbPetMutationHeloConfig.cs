@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetMutationHeloConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetMutationHeloConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetMutationHeloConfig> _dataList;
     
     public TbPetMutationHeloConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetMutationHeloConfig>();
         _dataList = new System.Collections.Generic.List<PetMutationHeloConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetMutationHeloConfig
             PetMutationHeloConfig _v;
             _v = PetMutationHeloConfig.DeserializePetMutationHeloConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetPotentialAttrConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetPotentialAttrConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetPotentialAttrConfig> _dataList;
     
     public TbPetPotentialAttrConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetPotentialAttrConfig>();
         _dataList = new System.Collections.Generic.List<PetPotentialAttrConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetPotentialAttrConfig
             PetPotentialAttrConfig _v;
             _v = PetPotentialAttrConfig.DeserializePetPotentialAttrConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

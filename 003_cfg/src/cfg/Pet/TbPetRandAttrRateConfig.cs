@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetRandAttrRateConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetRandAttrRateConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetRandAttrRateConfig> _dataList;
     
     public TbPetRandAttrRateConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetRandAttrRateConfig>();
         _dataList = new System.Collections.Generic.List<PetRandAttrRateConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetRandAttrRateConfig
             PetRandAttrRateConfig _v;
             _v = PetRandAttrRateConfig.DeserializePetRandAttrRateConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

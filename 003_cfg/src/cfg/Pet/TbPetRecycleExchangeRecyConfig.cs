@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetRecycleExchangeRecyConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetRecycleExchangeRecyConfig> _dataList;
     
     public TbPetRecycleExchangeRecyConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetRecycleExchangeRecyConfig>();
         _dataList = new System.Collections.Generic.List<PetRecycleExchangeRecyConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetRecycleExchangeRecyConfig
             PetRecycleExchangeRecyConfig _v;
             _v = PetRecycleExchangeRecyConfig.DeserializePetRecycleExchangeRecyConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

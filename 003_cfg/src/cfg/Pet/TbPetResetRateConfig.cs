@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetResetRateConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetResetRateConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetResetRateConfig> _dataList;
     
     public TbPetResetRateConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetResetRateConfig>();
         _dataList = new System.Collections.Generic.List<PetResetRateConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetResetRateConfig
             PetResetRateConfig _v;
             _v = PetResetRateConfig.DeserializePetResetRateConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetRideConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetRideConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetRideConfig> _dataList;
     
     public TbPetRideConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetRideConfig>();
         _dataList = new System.Collections.Generic.List<PetRideConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetRideConfig
             PetRideConfig _v;
             _v = PetRideConfig.DeserializePetRideConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Pet
 /// </summary>
 public class TbPetskySonCountConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, PetskySonCountConfig> _dataMap;
     private readonly System.Collections.Generic.List<PetskySonCountConfig> _dataList;
     
     public TbPetskySonCountConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, PetskySonCountConfig>();
         _dataList = new System.Collections.Generic.List<PetskySonCountConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbPetskySonCountConfig
             PetskySonCountConfig _v;
             _v = PetskySonCountConfig.DeserializePetskySonCountConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -66,10 +66,6 @@ public sealed class JobsConfig :  Bright.Config.BeanBase
     public const int __ID__ = -2054583881;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -27,10 +27,6 @@ public sealed class SkillConfig :  Bright.Config.BeanBase
     public const int __ID__ = 198882410;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbBattleRebirthConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, BattleRebirthConfig> _dataMap;
     private readonly System.Collections.Generic.List<BattleRebirthConfig> _dataList;
     
     public TbBattleRebirthConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, BattleRebirthConfig>();
         _dataList = new System.Collections.Generic.List<BattleRebirthConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbBattleRebirthConfig
             BattleRebirthConfig _v;
             _v = BattleRebirthConfig.DeserializeBattleRebirthConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

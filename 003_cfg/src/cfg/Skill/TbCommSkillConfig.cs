@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbCommSkillConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CommSkillConfig> _dataMap;
     private readonly System.Collections.Generic.List<CommSkillConfig> _dataList;
     
     public TbCommSkillConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CommSkillConfig>();
         _dataList = new System.Collections.Generic.List<CommSkillConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCommSkillConfig
             CommSkillConfig _v;
             _v = CommSkillConfig.DeserializeCommSkillConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

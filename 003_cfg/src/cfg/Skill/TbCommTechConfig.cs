@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbCommTechConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, CommTechConfig> _dataMap;
     private readonly System.Collections.Generic.List<CommTechConfig> _dataList;
     
     public TbCommTechConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, CommTechConfig>();
         _dataList = new System.Collections.Generic.List<CommTechConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbCommTechConfig
             CommTechConfig _v;
             _v = CommTechConfig.DeserializeCommTechConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbJobsAncestryConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, JobsAncestryConfig> _dataMap;
     private readonly System.Collections.Generic.List<JobsAncestryConfig> _dataList;
     
     public TbJobsAncestryConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, JobsAncestryConfig>();
         _dataList = new System.Collections.Generic.List<JobsAncestryConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbJobsAncestryConfig
             JobsAncestryConfig _v;
             _v = JobsAncestryConfig.DeserializeJobsAncestryConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbMagicDamageBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MagicDamageBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<MagicDamageBaseConfig> _dataList;
     
     public TbMagicDamageBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MagicDamageBaseConfig>();
         _dataList = new System.Collections.Generic.List<MagicDamageBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMagicDamageBaseConfig
             MagicDamageBaseConfig _v;
             _v = MagicDamageBaseConfig.DeserializeMagicDamageBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbMagicDamageCalConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MagicDamageCalConfig> _dataMap;
     private readonly System.Collections.Generic.List<MagicDamageCalConfig> _dataList;
     
     public TbMagicDamageCalConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MagicDamageCalConfig>();
         _dataList = new System.Collections.Generic.List<MagicDamageCalConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMagicDamageCalConfig
             MagicDamageCalConfig _v;
             _v = MagicDamageCalConfig.DeserializeMagicDamageCalConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

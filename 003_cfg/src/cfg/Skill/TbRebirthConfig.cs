@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbRebirthConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, RebirthConfig> _dataMap;
     private readonly System.Collections.Generic.List<RebirthConfig> _dataList;
     
     public TbRebirthConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, RebirthConfig>();
         _dataList = new System.Collections.Generic.List<RebirthConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbRebirthConfig
             RebirthConfig _v;
             _v = RebirthConfig.DeserializeRebirthConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbSkillExpConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, SkillExpConfig> _dataMap;
     private readonly System.Collections.Generic.List<SkillExpConfig> _dataList;
     
     public TbSkillExpConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, SkillExpConfig>();
         _dataList = new System.Collections.Generic.List<SkillExpConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbSkillExpConfig
             SkillExpConfig _v;
             _v = SkillExpConfig.DeserializeSkillExpConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

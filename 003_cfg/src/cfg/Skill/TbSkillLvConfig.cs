@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbSkillLvConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, SkillLvConfig> _dataMap;
     private readonly System.Collections.Generic.List<SkillLvConfig> _dataList;
     
     public TbSkillLvConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, SkillLvConfig>();
         _dataList = new System.Collections.Generic.List<SkillLvConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbSkillLvConfig
             SkillLvConfig _v;
             _v = SkillLvConfig.DeserializeSkillLvConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

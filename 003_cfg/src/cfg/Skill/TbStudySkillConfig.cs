@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbStudySkillConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, StudySkillConfig> _dataMap;
     private readonly System.Collections.Generic.List<StudySkillConfig> _dataList;
     
     public TbStudySkillConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, StudySkillConfig>();
         _dataList = new System.Collections.Generic.List<StudySkillConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbStudySkillConfig
             StudySkillConfig _v;
             _v = StudySkillConfig.DeserializeStudySkillConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

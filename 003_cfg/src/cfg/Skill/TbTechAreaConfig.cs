@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbTechAreaConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TechAreaConfig> _dataMap;
     private readonly System.Collections.Generic.List<TechAreaConfig> _dataList;
     
     public TbTechAreaConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TechAreaConfig>();
         _dataList = new System.Collections.Generic.List<TechAreaConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTechAreaConfig
             TechAreaConfig _v;
             _v = TechAreaConfig.DeserializeTechAreaConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.TECHAREAID, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Task
 /// </summary>
 public class TbMissionCheckConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MissionCheckConfig> _dataMap;
     private readonly System.Collections.Generic.List<MissionCheckConfig> _dataList;
     
     public TbMissionCheckConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MissionCheckConfig>();
         _dataList = new System.Collections.Generic.List<MissionCheckConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMissionCheckConfig
             MissionCheckConfig _v;
             _v = MissionCheckConfig.DeserializeMissionCheckConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Task
 /// </summary>
 public class TbMissionMainConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MissionMainConfig> _dataMap;
     private readonly System.Collections.Generic.List<MissionMainConfig> _dataList;
     
     public TbMissionMainConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MissionMainConfig>();
         _dataList = new System.Collections.Generic.List<MissionMainConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMissionMainConfig
             MissionMainConfig _v;
             _v = MissionMainConfig.DeserializeMissionMainConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

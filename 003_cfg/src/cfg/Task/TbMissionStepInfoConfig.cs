@@ -5,12 +5,10 @@ namespace cfg.Task
 /// </summary>
 public class TbMissionStepInfoConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, MissionStepInfoConfig> _dataMap;
     private readonly System.Collections.Generic.List<MissionStepInfoConfig> _dataList;
     
     public TbMissionStepInfoConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, MissionStepInfoConfig>();
         _dataList = new System.Collections.Generic.List<MissionStepInfoConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbMissionStepInfoConfig
             MissionStepInfoConfig _v;
             _v = MissionStepInfoConfig.DeserializeMissionStepInfoConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

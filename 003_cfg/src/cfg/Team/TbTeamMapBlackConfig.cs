@@ -5,12 +5,10 @@ namespace cfg.Team
 /// </summary>
 public class TbTeamMapBlackConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TeamMapBlackConfig> _dataMap;
     private readonly System.Collections.Generic.List<TeamMapBlackConfig> _dataList;
     
     public TbTeamMapBlackConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TeamMapBlackConfig>();
         _dataList = new System.Collections.Generic.List<TeamMapBlackConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTeamMapBlackConfig
             TeamMapBlackConfig _v;
             _v = TeamMapBlackConfig.DeserializeTeamMapBlackConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

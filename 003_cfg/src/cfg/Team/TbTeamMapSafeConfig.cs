@@ -5,12 +5,10 @@ namespace cfg.Team
 /// </summary>
 public class TbTeamMapSafeConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TeamMapSafeConfig> _dataMap;
     private readonly System.Collections.Generic.List<TeamMapSafeConfig> _dataList;
     
     public TbTeamMapSafeConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TeamMapSafeConfig>();
         _dataList = new System.Collections.Generic.List<TeamMapSafeConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTeamMapSafeConfig
             TeamMapSafeConfig _v;
             _v = TeamMapSafeConfig.DeserializeTeamMapSafeConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Team
 /// </summary>
 public class TbTeamMapWhiteConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig> _dataMap;
     private readonly System.Collections.Generic.List<TeamMapWhiteConfig> _dataList;
     
     public TbTeamMapWhiteConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TeamMapWhiteConfig>();
         _dataList = new System.Collections.Generic.List<TeamMapWhiteConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTeamMapWhiteConfig
             TeamMapWhiteConfig _v;
             _v = TeamMapWhiteConfig.DeserializeTeamMapWhiteConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Title
 /// </summary>
 public class TbTitleBackgroundWidthConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TitleBackgroundWidthConfig> _dataMap;
     private readonly System.Collections.Generic.List<TitleBackgroundWidthConfig> _dataList;
     
     public TbTitleBackgroundWidthConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TitleBackgroundWidthConfig>();
         _dataList = new System.Collections.Generic.List<TitleBackgroundWidthConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTitleBackgroundWidthConfig
             TitleBackgroundWidthConfig _v;
             _v = TitleBackgroundWidthConfig.DeserializeTitleBackgroundWidthConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

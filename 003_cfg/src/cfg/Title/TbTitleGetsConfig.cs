@@ -5,12 +5,10 @@ namespace cfg.Title
 /// </summary>
 public class TbTitleGetsConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TitleGetsConfig> _dataMap;
     private readonly System.Collections.Generic.List<TitleGetsConfig> _dataList;
     
     public TbTitleGetsConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TitleGetsConfig>();
         _dataList = new System.Collections.Generic.List<TitleGetsConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTitleGetsConfig
             TitleGetsConfig _v;
             _v = TitleGetsConfig.DeserializeTitleGetsConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -36,10 +36,6 @@ public sealed class TitleMapConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1177399582;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

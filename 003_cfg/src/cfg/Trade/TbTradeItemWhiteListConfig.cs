@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradeItemWhiteListConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradeItemWhiteListConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradeItemWhiteListConfig> _dataList;
     
     public TbTradeItemWhiteListConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradeItemWhiteListConfig>();
         _dataList = new System.Collections.Generic.List<TradeItemWhiteListConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradeItemWhiteListConfig
             TradeItemWhiteListConfig _v;
             _v = TradeItemWhiteListConfig.DeserializeTradeItemWhiteListConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradePetWhiteListConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradePetWhiteListConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradePetWhiteListConfig> _dataList;
     
     public TbTradePetWhiteListConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradePetWhiteListConfig>();
         _dataList = new System.Collections.Generic.List<TradePetWhiteListConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradePetWhiteListConfig
             TradePetWhiteListConfig _v;
             _v = TradePetWhiteListConfig.DeserializeTradePetWhiteListConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

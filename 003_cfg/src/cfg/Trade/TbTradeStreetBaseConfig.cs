@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradeStreetBaseConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradeStreetBaseConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradeStreetBaseConfig> _dataList;
     
     public TbTradeStreetBaseConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradeStreetBaseConfig>();
         _dataList = new System.Collections.Generic.List<TradeStreetBaseConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradeStreetBaseConfig
             TradeStreetBaseConfig _v;
             _v = TradeStreetBaseConfig.DeserializeTradeStreetBaseConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

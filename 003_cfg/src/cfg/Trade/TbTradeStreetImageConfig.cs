@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradeStreetImageConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradeStreetImageConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradeStreetImageConfig> _dataList;
     
     public TbTradeStreetImageConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradeStreetImageConfig>();
         _dataList = new System.Collections.Generic.List<TradeStreetImageConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradeStreetImageConfig
             TradeStreetImageConfig _v;
             _v = TradeStreetImageConfig.DeserializeTradeStreetImageConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

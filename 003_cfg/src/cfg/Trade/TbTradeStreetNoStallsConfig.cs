@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradeStreetNoStallsConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradeStreetNoStallsConfig> _dataList;
     
     public TbTradeStreetNoStallsConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradeStreetNoStallsConfig>();
         _dataList = new System.Collections.Generic.List<TradeStreetNoStallsConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradeStreetNoStallsConfig
             TradeStreetNoStallsConfig _v;
             _v = TradeStreetNoStallsConfig.DeserializeTradeStreetNoStallsConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

@@ -5,12 +5,10 @@ namespace cfg.Trade
 /// </summary>
 public class TbTradeTypeConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, TradeTypeConfig> _dataMap;
     private readonly System.Collections.Generic.List<TradeTypeConfig> _dataList;
     
     public TbTradeTypeConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, TradeTypeConfig>();
         _dataList = new System.Collections.Generic.List<TradeTypeConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,7 +16,6 @@ public class TbTradeTypeConfig
             TradeTypeConfig _v;
             _v = TradeTypeConfig.DeserializeTradeTypeConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 

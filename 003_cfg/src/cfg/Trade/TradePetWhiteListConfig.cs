@@ -20,10 +20,6 @@ public sealed class TradePetWhiteListConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1244388824;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }

@@ -22,10 +22,6 @@ public sealed class TradeSubTypeConfig :  Bright.Config.BeanBase
     public const int __ID__ = 1436834590;
     public override int GetTypeId() => __ID__;
 
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-    }
-
     public void TranslateText(System.Func<string, string, string> translator)
     {
     }
