@@ -5,12 +5,10 @@ namespace cfg.Battle
 /// </summary>
 public class TbAutoBattleNavigationConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, AutoBattleNavigation> _dataMap;
     private readonly System.Collections.Generic.List<AutoBattleNavigation> _dataList;
     
     public TbAutoBattleNavigationConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, AutoBattleNavigation>();
         _dataList = new System.Collections.Generic.List<AutoBattleNavigation>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,24 +16,10 @@ public class TbAutoBattleNavigationConfig
             AutoBattleNavigation _v;
             _v = AutoBattleNavigation.DeserializeAutoBattleNavigation(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
         }
     }
 
-    public System.Collections.Generic.Dictionary<int, AutoBattleNavigation> DataMap => _dataMap;
     public System.Collections.Generic.List<AutoBattleNavigation> DataList => _dataList;
-
-    public AutoBattleNavigation GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigation Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public AutoBattleNavigation this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
-        }
-    }
 
     public void TranslateText(System.Func<string, string, string> translator)
     {

@@ -5,12 +5,10 @@ namespace cfg.Skill
 /// </summary>
 public class TbRebirthConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, RebirthConfig> _dataMap;
     private readonly System.Collections.Generic.List<RebirthConfig> _dataList;
     
     public TbRebirthConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, RebirthConfig>();
         _dataList = new System.Collections.Generic.List<RebirthConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,22 +16,6 @@ public class TbRebirthConfig
             RebirthConfig _v;
             _v = RebirthConfig.DeserializeRebirthConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
-        }
-    }
-
-    public System.Collections.Generic.Dictionary<int, RebirthConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<RebirthConfig> DataList => _dataList;
-
-    public RebirthConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RebirthConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public RebirthConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
         }
     }
 
