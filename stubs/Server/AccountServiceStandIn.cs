@@ -25,6 +25,9 @@ public class AccountServiceStandIn : IDisposable
     public readonly List<KeyValuePair<string, Dictionary<string, string>>> Received = new List<KeyValuePair<string, Dictionary<string, string>>>();
     /// <summary>The battle records uploaded, in order: the role's cdkey and the record.</summary>
     public readonly List<KeyValuePair<string, byte[]>> Battles = new List<KeyValuePair<string, byte[]>>();
+    /// <summary>The check code last "texted" to each role (by uid), numbered from 100001; the game server checks them.</summary>
+    public static readonly Dictionary<string, string> SentCodes = new Dictionary<string, string>();
+    static int s_LastCode = 100000;
 
     public int Port { get; }
     public string Url => $"http://127.0.0.1:{Port}/";
@@ -40,6 +43,11 @@ public class AccountServiceStandIn : IDisposable
         m_Listener.Prefixes.Add(Url);
         m_Listener.Start();
         new Thread(Loop) { IsBackground = true, Name = "AccountServiceStandIn" }.Start();
+    }
+
+    public static bool CodeSent(string uid, string code)
+    {
+        lock (SentCodes) return !string.IsNullOrEmpty(code) && SentCodes.TryGetValue(uid ?? "", out var sent) && sent == code;
     }
 
     public void AddAccount(string name, string pass)
@@ -139,9 +147,13 @@ public class AccountServiceStandIn : IDisposable
                 return new Dictionary<string, string> { ["qq_group"] = Url + "group", ["qq_support"] = Url + "support", ["qq_guide"] = Url + "guide" };
             case "验证码":
                 data.TryGetValue("tel", out var tel);
-                return tel != null && tel.Length == 11
-                    ? new Dictionary<string, string> { ["state"] = "1", ["msg"] = "验证码已发送" }
-                    : new Dictionary<string, string> { ["state"] = "0", ["msg"] = "手机号码错误" };
+                if (tel == null || tel.Length != 11)
+                    return new Dictionary<string, string> { ["state"] = "0", ["msg"] = "手机号码错误" };
+                // No text message goes out: the code is written to the console instead.
+                var sent = Interlocked.Increment(ref s_LastCode).ToString();
+                lock (SentCodes) SentCodes[data.TryGetValue("uid", out var uid) ? uid ?? "" : ""] = sent;
+                Console.WriteLine($"check code {sent} to {tel}");
+                return new Dictionary<string, string> { ["state"] = "1", ["msg"] = "验证码已发送" };
             case "createPayOrder":
                 // Billing stand-in: an order is refused as unpaid unless a test's own call set Paid;
                 // a paid one answers with the code to scan.

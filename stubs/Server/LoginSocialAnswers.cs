@@ -18,7 +18,8 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
-        // Security lock: a role sets its code, then must give it again; a wrong one is refused.
+        // Security lock: a role sets its code, then must give it again; a wrong one is refused; a forgotten
+        // one is set anew with the account service's check code.
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
     }
 
@@ -40,6 +41,10 @@ public partial class GameServerStandIn
             {
                 case "设置密码" when !set:
                 case "更改密码" when set && request.Code == code.ToString():
+                    m_Locks[request.KUid] = request.PassWd;
+                    return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
+                // A forgotten code is set anew with the check code the account service sent the role.
+                case "忘记密码" when AccountServiceStandIn.CodeSent(request.KUid, request.Code):
                     m_Locks[request.KUid] = request.PassWd;
                     return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
                 case "验证密码" when set && request.PassWd == code:

@@ -48,6 +48,7 @@ namespace Tests.Login
             server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "设置密码" });
             var panel = UIManager.GetUIPanel<SecurityCodePanel>();
             Assert.True(NoticeTests.RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("设置安全锁", panel.m_Txt_SubTitle.text);
 
             Type(panel.m_ITxt_SecurityCode, "135790");
             Type(panel.m_ITxt_SecurityCode2, "135791");
