@@ -76,7 +76,7 @@ public partial class GameServerStandIn
             {
                 info.UseFlag = 1;
                 info.ObjIndex = ObjIndexOf(leader);
-                info.Player = new Proto_PlayerInfo { Uid = leader };
+                info.Player = new Proto_PlayerInfo(Player) { Uid = leader };
             }
             team.AllInfo.Add(info);
         }

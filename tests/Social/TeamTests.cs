@@ -5,7 +5,7 @@ namespace Tests.Social
 {
     /// <summary>
     /// A party: the task bar's create button (Com_CreateTeam) asks the server, TeamManager keeps the
-    /// slots it answers, and the button hides while the party stands.
+    /// slots it answers, and the button gives way to the party's page (Com_Team) while it stands.
     /// </summary>
     [Collection("Engine")]
     public class TeamTests : IDisposable
@@ -53,6 +53,7 @@ namespace Tests.Social
             Assert.True(NoticeTests.RunUntil(() => team.GetTeamNum() == 1));
             Assert.True(team.IsLeader("r1") && team.IsTeam("r1"));
             Assert.False(create.activeSelf);
+            Assert.True(bar.m_Com_Team.collector.gameObject.activeSelf);
 
             var left = new Proto_SC_Team { Type = "队伍全部信息" };
             for (int i = 0; i < 5; i++)
@@ -61,6 +62,7 @@ namespace Tests.Social
             Assert.True(NoticeTests.RunUntil(() => team.GetTeamNum() == 0));
             Assert.False(team.IsTeam("r1"));
             Assert.True(create.activeSelf);
+            Assert.False(bar.m_Com_Team.collector.gameObject.activeSelf);
         }
     }
 }
