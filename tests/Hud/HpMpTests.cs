@@ -6,7 +6,8 @@ using static Tests.GameWorld;
 namespace Tests.Hud
 {
     /// <summary>
-    /// The HP/MP pool: its recovery records as the server keeps them, shown in HpMpNoticePanel.
+    /// The HP/MP pool: its recovery records as the server keeps them, shown in HpMpNoticePanel; the
+    /// HUD's refill button (MiddleBtnsPanel) once the server says the pool runs low.
     /// </summary>
     [Collection("Engine")]
     public class HpMpTests : IDisposable
@@ -45,6 +46,30 @@ namespace Tests.Hud
             Assert.Equal("战后恢复", first.m_Txt_Detail.text);
             panel.m_Btn_Close.onClick.Invoke();
             Assert.False(UIManager.IsPanleOpen<HpMpNoticePanel>());
+        }
+
+        [Fact]
+        public void TheRefillButtonWaitsForALowPoolAndAsksForItsItems()
+        {
+            var main = PlayerDataHolder.MainPlayerUid;
+            PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = "role1";
+            var bar = UIManager.GetUIPanel<MiddleBtnsPanel>();
+            if (bar.alived)
+                bar.Close();
+            bar.Open();
+            Assert.True(RunUntil(() => bar.eUIState == EUIState.IsReady));
+            Assert.False(bar.m_Btn_HpMp.gameObject.activeSelf);
+
+            var low = cfg.ConfigManager.Instance.GetTbCommonConfig().HpPoolValueTips - 1;
+            server.Push(LSSPROTO.LSSPROTO_PLAYERBUFF_FUNC, new Proto_SC_PlayerBuff { Type = "玩家BUFF数据", KUid = "role1", HpStatus = true, HpfpHp = low });
+            Assert.True(RunUntil(() => bar.m_Btn_HpMp.gameObject.activeSelf));
+            bar.m_Btn_HpMp.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<HpMpAddPanel>()));
+            var sent = Proto_CS_HpFp.Parser.ParseFrom(server.Received.FindLast(r => r.Key == LSSPROTO.LSSPROTO_HPFP_FUNC).Value);
+            Assert.Equal("获取血池道具", sent.Type);
+            UIManager.GetUIPanel<HpMpAddPanel>().Close();
+            bar.Close();
+            PlayerDataHolder.MainPlayerUid = main;
         }
     }
 }
