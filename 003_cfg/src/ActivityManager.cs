@@ -351,8 +351,8 @@ public class ActivityManager : Manager<ActivityManager>
         {
             activeListInfo = msg;
             // An OpenActivityId of -1 means no activity was requested, so the first title is
-            // opened. This branch indexes Titles[0] and assumes the list has at least one entry.
-            if (OpenActivityId == -1)
+            // opened; an empty list finds none, as a missing id does below.
+            if (OpenActivityId == -1 && msg.Titles.Count > 0)
             {
                 SendActivity("活动信息", msg.KUid, msg.Titles[0].Id);
             }
