@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The things on a clicked tile (players, pets, stalls, transport NPCs, items): one button each.
-/// An item is picked up; for the others the player walks to their tile. The panel then closes.
+/// An item is picked up, a stall is looked at; for the others the player walks to their tile. The
+/// panel then closes.
 /// </summary>
 public class EntityInteractionPanel : UIPanel, IUIGeneral
 {
@@ -103,6 +104,10 @@ public class EntityInteractionPanel : UIPanel, IUIGeneral
         if (entity.objectData is ItemEntityData item)
         {
             Manager<ItemManager>.Instance.SendItemPickup(item.objindex);
+        }
+        else if (entity.objectData is CharacterData stall && stall.IsVender())
+        {
+            Manager<StallManager>.Instance.lookStall(stall.id, PlayerDataHolder.SelectPlayerUid);
         }
         else if (entity.objectData is CharacterData data)
         {

@@ -99,8 +99,8 @@ public partial class GameServerStandIn
     }
 
     /// <summary>
-    /// "摊位状态" answers with the asker's own stall, "查看摊位" with the stall of the id asked for,
-    /// the logs with a page of six entries.
+    /// "摊位状态" and "摊位管理" answer with the asker's own stall, "查看摊位" with the stall of the id
+    /// asked for, a search with the stalls selling goods of that name, the logs with a page of six entries.
     /// </summary>
     Proto_SC_Street StreetReply(Proto_CS_Street ask)
     {
@@ -109,8 +109,9 @@ public partial class GameServerStandIn
             switch (ask.Type)
             {
                 case "摊位状态":
+                case "摊位管理":
                 case "查看摊位":
-                    var owner = ask.Type == "摊位状态" ? ask.KUid : ask.Id;
+                    var owner = ask.Type == "查看摊位" ? ask.Id : ask.KUid;
                     var stall = Stalls.TryGetValue(owner ?? "", out var s) ? s.Clone() : new Proto_SC_Street { Info = new Proto_commodityInfoArr { Id = owner ?? "" } };
                     stall.Type = ask.Type;
                     stall.KUid = ask.KUid;
@@ -122,6 +123,14 @@ public partial class GameServerStandIn
                     var reply = new Proto_SC_Street { Type = ask.Type, Page = ask.Page, Pages = (logs.Count + StallLogPage - 1) / StallLogPage, KUid = ask.KUid };
                     reply.Loginfo.AddRange(logs.Skip((ask.Page - 1) * StallLogPage).Take(StallLogPage));
                     return reply;
+                case "搜索摆摊":
+                    // Every other stall selling goods whose name holds the text (the stand-in places no
+                    // stalls, so none is left out for its distance).
+                    var found = new Proto_SC_Street { Type = ask.Type, KUid = ask.KUid };
+                    foreach (var pair in Stalls)
+                        if (pair.Key != ask.KUid && !string.IsNullOrEmpty(ask.Id) && pair.Value.Info.List.Any(c => (c.Item?.Name ?? c.Pet?.Name ?? "").Contains(ask.Id)))
+                            found.SearchList.Add(new Proto_SearchStreetInfo { Name = pair.Value.Name, Cdkey = pair.Key, ObjIndex = pair.Value.Info.ObjIndex });
+                    return found;
                 case "购买商品":
                     // The goods leave the stall (an item by the count bought), the owner's log gets
                     // the sale, and the buyer sees the stall again.

@@ -105,6 +105,34 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void TheStallScreenManagesTheOwnGoodsAndFindsTheStallsSellingAName()
+        {
+            var mine = new Proto_SC_Street { Name = "我的摊", Info = new Proto_commodityInfoArr { Id = uid } };
+            mine.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
+            server.Stalls[uid] = mine;
+            var other = new Proto_SC_Street { Name = "杂货摊", Info = new Proto_commodityInfoArr { Id = "owner1" } };
+            other.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g2", Pric = 12, Item = new Proto_ItemData { Id = AnItem, Name = "魔力药水", Pile = 1, Type = 30 } });
+            server.Stalls["owner1"] = other;
+            var player = PlayerDataHolder.GetPlayerFromUid(uid);
+            (player.mapId, player.floor) = (0, 1000);
+            PlayerDataHolder.SelectPlayerUid = uid;
+
+            Manager<StallManager>.Instance.OpenStall(uid);
+            var panel = UIManager.GetUIPanel<StallPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Tog_1.isOn = true;
+            Assert.True(RunUntil(() => panel.m_ITxt_nameInput.text == "我的摊"));
+
+            panel.m_Btn_Close.onClick.Invoke();
+            panel.m_Tog_9.isOn = true;
+            panel.m_ITxt_StallSearchInput.text = "魔力";
+            panel.m_Btn_Search.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_GRoll_SerchResult.Count == 1));
+            Assert.Equal("杂货摊", Manager<StallManager>.Instance.m_SearchStallResult.SearchList[0].Name);
+            panel.Close();
+        }
+
+        [Fact]
         public void ARechargeGoesFromItsPayScreenToBillingAndIsRefusedAsUnpaid()
         {
             using var accounts = new AccountServiceStandIn(server.Port);
