@@ -7,6 +7,9 @@ public partial class GameServerStandIn
     /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
     public readonly List<string> Roles = new List<string>();
 
+    /// <summary>The system settings' flags of each role, as it last sent them.</summary>
+    public readonly Dictionary<string, int> Configs = new Dictionary<string, int>();
+
     /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
     public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
 
@@ -18,9 +21,19 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        // System settings: each role's flags are kept as last sent and answered back.
+        Answer(LSSPROTO.LSSPROTO_CONFIG_FUNC, body =>
+        {
+            var config = Proto_CS_Config.Parser.ParseFrom(body);
+            lock (Configs) Configs[config.KUid] = config.Flg;
+            return new Proto_SC_Config { Flg = config.Flg, KUid = config.KUid };
+        });
         // Security lock: a role sets its code, then must give it again; a wrong one is refused; a forgotten
         // one is set anew with the account service's check code.
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
+        // The lock's state goes to a role as it enters and after each lock request: to set, or to give.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => LockState(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), LSSPROTO.LSSPROTO_LOCK_FUNC);
+        Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => LockState(Proto_CS_Lock.Parser.ParseFrom(body).KUid));
     }
 
     string Enter(string cdkey)
@@ -53,6 +66,11 @@ public partial class GameServerStandIn
                     return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
             }
         }
+    }
+
+    Proto_SC_Lock LockState(string uid)
+    {
+        lock (m_Locks) return new Proto_SC_Lock { Type = "同步二级密码", Newflag = m_Locks.ContainsKey(uid) ? 2 : 1 };
     }
 
     Proto_SC_Multi Multi()

@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using Xunit;
+using Proto;
+using static Tests.GameWorld;
+
+namespace Tests.Social
+{
+    /// <summary>
+    /// The system settings: a switch goes to the server, which keeps it, and the role's flags follow
+    /// its answer; the security lock's tab shows the buttons of the lock's state.
+    /// </summary>
+    [Collection("Engine")]
+    public class SettingsTests : IDisposable
+    {
+        readonly GameServerStandIn server = new GameServerStandIn();
+        readonly NetManager net = Manager<NetManager>.Instance;
+        readonly string main = PlayerDataHolder.MainPlayerUid, select = PlayerDataHolder.SelectPlayerUid;
+
+        public SettingsTests()
+        {
+            HotfixEntry.InitUI();
+            Manager<RoleManager>.Instance.ToString();
+            Assert.True(net.Connect("127.0.0.1", server.Port));
+            Assert.True(RunUntil(() => server.ClientCount == 1));
+            PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = "r1";
+            PlayerDataHolder.firstFsFlag = false;
+            // The logged-in server, as the login leaves it.
+            var group = new GameServerGroupInfo { GroupName = "推荐", Servers = new System.Collections.Generic.List<GameServerInfo> { new GameServerInfo { name = "本机一区" } } };
+            DataCenterHotfix.serverList = new GameServerList { ListServer = new System.Collections.Generic.List<GameServerGroupInfo> { group } };
+        }
+
+        public void Dispose()
+        {
+            UIManager.GetUIPanel<SystemSettingPanel>().Close();
+            DataCenterHotfix.serverList = null;
+            (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid) = (main, select);
+            net.Close();
+            server.Dispose();
+        }
+
+        [Fact]
+        public void ASwitchIsSentAndKeptAndTheLockTabFollowsTheLocksState()
+        {
+            server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.Setting });
+            var settings = UIManager.GetUIPanel<SystemSettingPanel>();
+            settings.Open("r1");
+            Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+
+            settings.m_Com_Party.collector.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid("r1").etcFlag.HasFlag(PROTO_CHAR_FS.PROTO_CHAR_FS_PARTY)));
+            Assert.Equal((int)PROTO_CHAR_FS.PROTO_CHAR_FS_PARTY, server.Configs["r1"] & (int)PROTO_CHAR_FS.PROTO_CHAR_FS_PARTY);
+
+            settings.m_Tog_Tab_3.isOn = true;
+            Assert.True(RunUntil(() => UIManager.FindChildPanelByType<Com_SecurityCode>()?.eUIState == EUIState.IsReady));
+            var tab = UIManager.FindChildPanelByType<Com_SecurityCode>();
+            Assert.True(tab.m_Btn_Setting.gameObject.activeSelf);
+            Assert.False(tab.m_Btn_ChangePasswd.gameObject.activeSelf);
+        }
+    }
+}
