@@ -1,9 +1,10 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
-// character, the bag and the bank that the host or a test puts in, the skills a teacher offers,
-// the titles and cosmetics owned, and the repair price, and answers the requests of the backpack,
-// bank, skill learning, title/cosmetics and repair screens from them.
+// character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
+// teacher offers, each character's skills, skins and halos, and the repair price, and answers the requests of the
+// backpack, bank, skill learning, title/cosmetics, skins, halos, BP and repair screens from them.
 using System.Collections.Generic;
 using System.Linq;
+using Bian;
 
 public partial class GameServerStandIn
 {
@@ -14,13 +15,20 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, long> BankGold = new Dictionary<string, long>();
     /// <summary>The skills a teacher offers; a learnt one leaves the list.</summary>
     public readonly List<Proto_SkillItem> SkillsForSale = new List<Proto_SkillItem>();
-    /// <summary>The titles owned (instance id, title id), and the one in use.</summary>
-    public readonly List<Proto_SC_TitleEx.Types.Data> Titles = new List<Proto_SC_TitleEx.Types.Data>();
-    public int TitleInUse;
-    /// <summary>The cosmetics owned by kind (the list reply's type), and the one in use of each kind.</summary>
-    public readonly Dictionary<string, List<int>> Cosmetics = new Dictionary<string, List<int>>();
-    public readonly Dictionary<string, int> CosmeticInUse = new Dictionary<string, int>();
+    /// <summary>Each character's skills by slot (a learnt skill's id is its offer's Icon).</summary>
+    public readonly Dictionary<string, List<Proto_SC_PlayerMagic.Types.Magics>> Magics = new Dictionary<string, List<Proto_SC_PlayerMagic.Types.Magics>>();
+    /// <summary>Each character's titles owned (instance id, title id), and the one in use.</summary>
+    public readonly Dictionary<string, List<Proto_SC_TitleEx.Types.Data>> Titles = new Dictionary<string, List<Proto_SC_TitleEx.Types.Data>>();
+    public readonly Dictionary<string, int> TitleInUse = new Dictionary<string, int>();
+    /// <summary>Each character's cosmetics owned by kind (the list reply's type), and the one in use of each kind.</summary>
+    public readonly Dictionary<string, Dictionary<string, List<int>>> Cosmetics = new Dictionary<string, Dictionary<string, List<int>>>();
+    public readonly Dictionary<string, Dictionary<string, int>> CosmeticInUse = new Dictionary<string, Dictionary<string, int>>();
     public int RepairPrice;
+    /// <summary>Each character's skins ("获取皮肤数据": Flg owned; the one worn is its Players entry's SkinId).</summary>
+    public readonly Dictionary<string, List<Proto_SkinData>> Skins = new Dictionary<string, List<Proto_SkinData>>();
+    /// <summary>Each character's halos ("发送角色光环列表": level 0 not active yet), and the one shown.</summary>
+    public readonly Dictionary<string, List<Proto_RoleHaloData>> Halos = new Dictionary<string, List<Proto_RoleHaloData>>();
+    public readonly Dictionary<string, int> HaloInUse = new Dictionary<string, int>();
 
     // Each cosmetics list request, and each use request, with the type of the list reply.
     static readonly Dictionary<string, string> CosmeticLists = new Dictionary<string, string>
@@ -33,6 +41,17 @@ public partial class GameServerStandIn
 
     void AnswerItemRole()
     {
+        // Entering with a role: its bag and its skills follow the enter reply.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (Bags) return Bags.TryGetValue(uid, out var bag) && bag.Count > 0 ? new Proto_SC_Item { Items = { bag }, KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (SkillsForSale) return Magics.TryGetValue(uid, out var magics) && magics.Count > 0 ? new Proto_SC_PlayerMagic { Magics = { magics }, KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
         Answer(LSSPROTO.LSSPROTO_MOVE_ITEM_FUNC, body =>
         {
             var ask = Proto_CS_MoveItem.Parser.ParseFrom(body);
@@ -54,15 +73,20 @@ public partial class GameServerStandIn
             lock (Bags) return new Proto_SC_Item { Items = { Take(Bag(ask.KUid), ask.Haveitemindex, ask.Num) }, KUid = ask.KUid };
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
+        // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
+        Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
+        {
+            var ask = Proto_CS_OtherEquip.Parser.ParseFrom(body);
+            return ask.Type == "获取数据" ? new Proto_SC_OtherEquip { Type = ask.Type, Gird = ask.Gird, KUid = ask.KUid } : null;
+        });
+        // Skills: a role learns the offered skill of the row it sends (it leaves the offer and takes the role's first
+        // free slot) and forgets the skill of the slot it sends; the role's skill update goes first, then the answer.
+        Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body => LearnOrForget(Proto_CS_Skill.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
         Answer(LSSPROTO.LSSPROTO_SKILL_FUNC, body =>
         {
             var ask = Proto_CS_Skill.Parser.ParseFrom(body);
-            var reply = new Proto_SC_Skill { Type = ask.Type };
-            lock (SkillsForSale)
-            {
-                if (ask.Type.EndsWith("学习技能") && ask.Skillindex >= 0 && ask.Skillindex < SkillsForSale.Count) SkillsForSale.RemoveAt(ask.Skillindex);
-                reply.Skills.AddRange(SkillsForSale);
-            }
+            var reply = new Proto_SC_Skill { Type = ask.Type, KUid = s_Role ?? "" };
+            lock (SkillsForSale) reply.Skills.AddRange(SkillsForSale);
             return reply;
         });
         Answer(LSSPROTO.LSSPROTO_TITLEEX_FUNC, body =>
@@ -70,9 +94,9 @@ public partial class GameServerStandIn
             var ask = Proto_CS_TitleEx.Parser.ParseFrom(body);
             lock (Titles)
             {
-                if (ask.Type == "使用称号") TitleInUse = ask.Id;
+                if (ask.Type == "使用称号") TitleInUse[ask.KUid] = ask.Id;
                 var reply = new Proto_SC_TitleEx { Type = ask.Type == "获取称号数据" ? ask.Type : "发送称号数据", KUid = ask.KUid };
-                reply.Data.AddRange(Titles);
+                if (Titles.TryGetValue(ask.KUid, out var titles)) reply.Data.AddRange(titles);
                 return reply;
             }
         });
@@ -82,18 +106,139 @@ public partial class GameServerStandIn
             if (!CosmeticLists.TryGetValue(ask.Type, out var list)) return null;
             lock (Cosmetics)
             {
-                Cosmetics.TryGetValue(list, out var owned);
-                if (ask.Type.StartsWith("使用") && owned != null && owned.Contains(ask.Id)) CosmeticInUse[list] = ask.Id;
-                var reply = new Proto_SC_Frame { Type = list, KUid = ask.KUid, UseId = CosmeticInUse.TryGetValue(list, out var used) ? used : 0 };
+                List<int> owned = null;
+                Cosmetics.GetValueOrDefault(ask.KUid)?.TryGetValue(list, out owned);
+                if (!CosmeticInUse.TryGetValue(ask.KUid, out var inUse)) CosmeticInUse[ask.KUid] = inUse = new Dictionary<string, int>();
+                if (ask.Type.StartsWith("使用") && owned != null && owned.Contains(ask.Id)) inUse[list] = ask.Id;
+                var reply = new Proto_SC_Frame { Type = list, KUid = ask.KUid, UseId = inUse.TryGetValue(list, out var used) ? used : 0 };
                 if (owned != null) reply.Ids.AddRange(owned);
                 return reply;
             }
         });
+        // Skins: wearing or taking one off changes the character (its update first), then the list comes back; a level
+        // up raises an owned skin's level.
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body => WearSkin(Proto_CS_Frame.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body => SkinOrHaloReply(Proto_CS_Frame.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_SKIN_LEVELUP, body =>
+        {
+            var ask = Proto_CS_SkinLevelUp.Parser.ParseFrom(body);
+            lock (Skins)
+            {
+                var skin = Skins.GetValueOrDefault(ask.KUid)?.Find(s => s.Id == ask.Index && s.Flg);
+                if (skin != null) skin.Level++;
+                return SkinList(ask.KUid);
+            }
+        }, LSSPROTO.LSSPROTO_FRAME_FUNC);
+        // The role's BP: "加点" spends its points on its five BP values (100 a point, as the client shows them); the
+        // change goes out as the player update, then the answer. Points it does not have change nothing.
+        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => AddPoints(Proto_CS_PlayerPoint.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => new Proto_SC_PlayerPoint());
         Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
         {
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
             return ask.Type.EndsWith("价格") ? new Proto_SC_DurRepaire { Type = ask.Type, Gird = ask.Gird, Price = RepairPrice, KUid = ask.KUid } : null;
         });
+    }
+
+    // The role's skill slot the request changed, as the skill update sends it; null when nothing changed.
+    Proto_SC_PlayerMagic LearnOrForget(Proto_CS_Skill ask)
+    {
+        var uid = s_Role ?? "";
+        lock (SkillsForSale)
+        {
+            if (!Magics.TryGetValue(uid, out var magics)) Magics[uid] = magics = new List<Proto_SC_PlayerMagic.Types.Magics>();
+            Proto_SC_PlayerMagic.Types.Magics slot;
+            if (ask.Type == "人物学习技能")
+            {
+                int index = 0;
+                while (magics.Exists(m => m.Index == index)) index++;
+                if (ask.Skillindex < 0 || ask.Skillindex >= SkillsForSale.Count || index >= 15) return null;
+                var offer = SkillsForSale[ask.Skillindex];
+                SkillsForSale.RemoveAt(ask.Skillindex);
+                slot = new Proto_SC_PlayerMagic.Types.Magics { Index = index, Id = offer.Icon, Use = true, Name = offer.Name, Level = offer.Level, Maxlevel = 10, Fp = offer.Mp, Memo = offer.Info };
+                magics.Add(slot);
+            }
+            else if (ask.Type == "人物技能遗忘")
+            {
+                var forgotten = magics.Find(m => m.Index == ask.Skillindex);
+                if (forgotten == null) return null;
+                magics.Remove(forgotten);
+                slot = new Proto_SC_PlayerMagic.Types.Magics { Index = forgotten.Index };
+            }
+            else return null;
+            return new Proto_SC_PlayerMagic { KUid = uid, Magics = { slot } };
+        }
+    }
+
+    Proto_SC_UpdatePlayer WearSkin(Proto_CS_Frame ask)
+    {
+        if (ask.Type != "装备皮肤" && ask.Type != "卸下皮肤") return null;
+        int id = ask.Type == "卸下皮肤" ? 0 : ask.Id;
+        lock (Skins)
+            if (id != 0 && Skins.GetValueOrDefault(ask.KUid)?.Find(s => s.Id == id && s.Flg) == null) return null;
+        lock (Players)
+        {
+            if (!Players.TryGetValue(ask.KUid, out var player)) return null;
+            player.SkinId = id;
+        }
+        return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_SKINID, SkinId = id } } };
+    }
+
+    Proto_SC_Frame SkinOrHaloReply(Proto_CS_Frame ask)
+    {
+        switch (ask.Type)
+        {
+            case "获取皮肤数据":
+            case "装备皮肤":
+            case "卸下皮肤":
+                lock (Skins) return SkinList(ask.KUid);
+            case "角色光环列表":
+            case "激活角色光环":
+            case "升级角色光环":
+            case "装备角色光环":
+            case "卸下角色光环":
+                lock (Halos)
+                {
+                    if (!Halos.TryGetValue(ask.KUid, out var halos)) Halos[ask.KUid] = halos = new List<Proto_RoleHaloData>();
+                    var halo = halos.Find(h => h.Id == ask.Id);
+                    if (halo != null && (ask.Type == "激活角色光环" ? halo.Level == 0 : ask.Type == "升级角色光环" && halo.Level > 0)) halo.Level++;
+                    if (ask.Type == "装备角色光环" && halo != null && halo.Level > 0) HaloInUse[ask.KUid] = halo.Id;
+                    if (ask.Type == "卸下角色光环") HaloInUse[ask.KUid] = 0;
+                    return new Proto_SC_Frame { Type = "发送角色光环列表", KUid = ask.KUid, HaloUseIndex = HaloInUse.GetValueOrDefault(ask.KUid), RoleHalo = { halos } };
+                }
+        }
+        return null;
+    }
+
+    Proto_SC_Frame SkinList(string uid) => new Proto_SC_Frame { Type = "获取皮肤数据", KUid = uid, Skin = { Skins.GetValueOrDefault(uid) ?? new List<Proto_SkinData>() } };
+
+    Proto_SC_UpdatePlayer AddPoints(Proto_CS_PlayerPoint ask)
+    {
+        int sum = ask.Vital + ask.Str + ask.Tgh + ask.Quick + ask.Magic;
+        lock (Players)
+        {
+            if (ask.Type != "加点" || !Players.TryGetValue(ask.KUid, out var p) || ask.Vital < 0 || ask.Str < 0 || ask.Tgh < 0 || ask.Quick < 0
+                || ask.Magic < 0 || sum == 0 || sum > p.Pointvalue) return null;
+            p.Vital += ask.Vital * 100;
+            p.Str += ask.Str * 100;
+            p.Tgh += ask.Tgh * 100;
+            p.Dex += ask.Quick * 100;
+            p.Magic += ask.Magic * 100;
+            p.Pointvalue -= sum;
+            return new Proto_SC_UpdatePlayer
+            {
+                KUid = ask.KUid,
+                Players =
+                {
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_VITAL, Vital = p.Vital },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_STR, Str = p.Str },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_TGH, Tgh = p.Tgh },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_DEX, Dex = p.Dex },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_MAGIC, Magic = p.Magic },
+                    new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_POINTVALUE, Pointvalue = p.Pointvalue },
+                },
+            };
+        }
     }
 
     List<Proto_ItemData> Bag(string uid) => Bags.TryGetValue(uid, out var bag) ? bag : Bags[uid] = new List<Proto_ItemData>();
