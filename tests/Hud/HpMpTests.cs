@@ -51,7 +51,7 @@ namespace Tests.Hud
         [Fact]
         public void TheRefillButtonWaitsForALowPoolAndAsksForItsItems()
         {
-            var main = PlayerDataHolder.MainPlayerUid;
+            var (main, select) = (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid);
             PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = "role1";
             var bar = UIManager.GetUIPanel<MiddleBtnsPanel>();
             if (bar.alived)
@@ -69,7 +69,7 @@ namespace Tests.Hud
             Assert.Equal("获取血池道具", sent.Type);
             UIManager.GetUIPanel<HpMpAddPanel>().Close();
             bar.Close();
-            PlayerDataHolder.MainPlayerUid = main;
+            (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid) = (main, select);
         }
     }
 }
