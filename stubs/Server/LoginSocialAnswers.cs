@@ -9,6 +9,9 @@ public partial class GameServerStandIn
     /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
     public readonly List<string> Roles = new List<string>();
 
+    /// <summary>The system settings' flags of each role, as it last sent them.</summary>
+    public readonly Dictionary<string, int> Configs = new Dictionary<string, int>();
+
     /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
     public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
 
@@ -38,8 +41,19 @@ public partial class GameServerStandIn
         });
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
-        // Security lock: a role sets its code, then must give it again; a wrong one is refused.
+        // System settings: each role's flags are kept as last sent and answered back.
+        Answer(LSSPROTO.LSSPROTO_CONFIG_FUNC, body =>
+        {
+            var config = Proto_CS_Config.Parser.ParseFrom(body);
+            lock (Configs) Configs[config.KUid] = config.Flg;
+            return new Proto_SC_Config { Flg = config.Flg, KUid = config.KUid };
+        });
+        // Security lock: a role sets its code, then must give it again; a wrong one is refused; a forgotten
+        // one is set anew with the account service's check code.
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
+        // The lock's state goes to a role as it enters and after each lock request: to set, or to give.
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => LockState(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), LSSPROTO.LSSPROTO_LOCK_FUNC);
+        Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => LockState(Proto_CS_Lock.Parser.ParseFrom(body).KUid));
     }
 
     /// <summary>Lets a role in: it is listed, its character info is made under its uid, and its connection is its.</summary>
@@ -65,12 +79,21 @@ public partial class GameServerStandIn
                 case "更改密码" when set && request.Code == code.ToString():
                     m_Locks[request.KUid] = request.PassWd;
                     return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
+                // A forgotten code is set anew with the check code the account service sent the role.
+                case "忘记密码" when AccountServiceStandIn.CodeSent(request.KUid, request.Code):
+                    m_Locks[request.KUid] = request.PassWd;
+                    return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
                 case "验证密码" when set && request.PassWd == code:
                     return new Proto_SC_Lock { Type = "验证密码成功", Newflag = 2 };
                 default:
                     return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
             }
         }
+    }
+
+    Proto_SC_Lock LockState(string uid)
+    {
+        lock (m_Locks) return new Proto_SC_Lock { Type = "同步二级密码", Newflag = m_Locks.ContainsKey(uid) ? 2 : 1 };
     }
 
     // The player update's types by the field they carry, named alike: PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN carries unbindMagicCoin.
@@ -119,7 +142,7 @@ public partial class GameServerStandIn
             {
                 info.UseFlag = 1;
                 info.ObjIndex = ObjIndexOf(leader);
-                info.Player = new Proto_PlayerInfo { Uid = leader };
+                lock (Players) info.Player = Players.TryGetValue(leader, out var known) ? known.Clone() : new Proto_PlayerInfo { Uid = leader };
             }
             team.AllInfo.Add(info);
         }
