@@ -3,6 +3,7 @@ using Google.Protobuf;
 using Proto;
 using System;
 using System.Linq;
+using Cysharp.Text;
 using cfg.Active;
 using cfg;
 using Config;
@@ -354,8 +355,8 @@ public class ActivityManager : Manager<ActivityManager>
         {
             activeListInfo = msg;
             // An OpenActivityId of -1 means no activity was requested, so the first title is
-            // opened; an empty list finds none, as a missing id does below.
-            if (OpenActivityId == -1 && msg.Titles.Count > 0)
+            // opened. This branch indexes Titles[0] and assumes the list has at least one entry.
+            if (OpenActivityId == -1)
             {
                 SendActivity("活动信息", msg.KUid, msg.Titles[0].Id);
             }

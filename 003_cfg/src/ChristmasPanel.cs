@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Cysharp.Text;
 using cfg.Activities;
 using cfg.Award;
 using DG.Tweening;

@@ -6,6 +6,7 @@ namespace Assets.Script.Util { internal static class UsingOnlyNamespace { } }
 namespace BeetleNetwork { internal static class UsingOnlyNamespace { } }
 namespace Cfg.Map { internal static class UsingOnlyNamespace { } }
 namespace Config { internal static class UsingOnlyNamespace { } }
+namespace Cysharp.Text { internal static class UsingOnlyNamespace { } }
 namespace Cysharp.Threading.Tasks { internal static class UsingOnlyNamespace { } }
 namespace DarkTonic.MasterAudio { internal static class UsingOnlyNamespace { } }
 namespace Elravex.Core { internal static class UsingOnlyNamespace { } }

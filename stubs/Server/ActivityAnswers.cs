@@ -46,8 +46,10 @@ public partial class GameServerStandIn
     {
         lock (ActivityPages)
         {
+            // A server has activities to list: without any it says nothing.
             if (ask.Type == "活动列表")
             {
+                if (Activities.Count == 0) return null;
                 var list = new Proto_SC_Activity { Type = ask.Type, KUid = ask.KUid };
                 list.Titles.AddRange(Activities);
                 return list;

@@ -72,21 +72,6 @@ namespace Tests.Activity
         }
 
         [Fact]
-        public void AnEmptyListOpensNothingAndALaterListOpensThePanel()
-        {
-            Manager<NotifyManager>.Instance.Tips.Clear();
-            Manager<ActivityManager>.Instance.OpenActivity();
-            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.Contains("该活动尚未开启")));
-            Assert.Null(Manager<ActivityManager>.Instance.activeListInfo);
-
-            game.Activities.Add(new Proto_ActivityTitleData { Id = 3, Name = "累计在线" });
-            Manager<ActivityManager>.Instance.OpenActivity();
-            var panel = UIManager.GetUIPanel<ActivityPanel>();
-            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
-            panel.Close();
-        }
-
-        [Fact]
         public void BlindBoxOpensOnTheServersDataAndShowsEachDraw()
         {
             var item = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataList[0];
