@@ -21,7 +21,7 @@ namespace Tests.Pet
         public PetTests()
         {
             EngineHost.Reset();
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             // An earlier test's HUD, its views gone with that test's engine, would hear the pets' data first.
             GameWorld.CloseHud();
             PlayerDataHolder.SelectPlayerUid = uid;
