@@ -23,13 +23,11 @@ namespace UnityEngine.Networking
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www) => www.downloadHandler?.text;
     }
     // Writes the body to a file as it arrives.
     public sealed class DownloadHandlerFile : DownloadHandler
     {
         readonly FileStream file;
-        public bool removeFileOnAbort { get; set; }
         public DownloadHandlerFile(string path) : this(path, false) { }
         public DownloadHandlerFile(string path, bool append)
         {
@@ -82,8 +80,6 @@ namespace UnityEngine.Networking
         public CertificateHandler certificateHandler { get; set; }
         public int timeout { get; set; }
         public int redirectLimit { get; set; } = 32;
-        public bool useHttpContinue { get; set; } = true;
-        public bool chunkedTransfer { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public bool disposeCertificateHandlerOnDispose { get; set; } = true;
@@ -91,13 +87,7 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
         public bool isDone => finished;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
-        public bool isModifiable => operation == null;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
-        public float downloadProgress => finished ? 1f : expected > 0 ? (float)Interlocked.Read(ref received) / expected : 0f;
-        public ulong uploadedBytes => finished && uploadHandler?.data != null ? (ulong)uploadHandler.data.Length : 0;
-        public float uploadProgress => finished ? 1f : 0f;
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
@@ -116,17 +106,6 @@ namespace UnityEngine.Networking
             => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
         public static UnityWebRequest Post(string uri, string postData, string contentType)
             => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType });
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
-
-        public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
-        public string GetRequestHeader(string name) => requestHeaders.TryGetValue(name, out var v) ? v : null;
-        public string GetResponseHeader(string name)
-        {
-            foreach (var kv in responseHeaders) if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase)) return kv.Value;
-            return null;
-        }
-        public Dictionary<string, string> GetResponseHeaders() => new Dictionary<string, string>(responseHeaders);
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
