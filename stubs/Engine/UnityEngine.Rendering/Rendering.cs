@@ -7,10 +7,6 @@ namespace UnityEngine.Rendering
     public enum BuiltinRenderTextureType { PropertyName = -4, BufferPtr = -3, RenderTexture = -2, None = 0, CurrentActive = 1, CameraTarget = 2, Depth = 3, DepthNormals = 4 }
     public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
     public enum IndexFormat { UInt16, UInt32 }
-    public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
-    public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
-    public enum ColorWriteMask { Alpha = 1, Blue = 2, Green = 4, Red = 8, All = 15 }
-    public enum StencilOp { Keep, Zero, Replace, IncrementSaturate, DecrementSaturate, Invert, IncrementWrap, DecrementWrap }
 
     public struct RenderTargetIdentifier
     {
@@ -28,7 +24,6 @@ namespace UnityEngine.Rendering
     public class CommandBuffer : IDisposable
     {
         public string name { get; set; } = "";
-        public int sizeInBytes => commands;
         int commands;
         void Record() => commands++;
         public void Clear() => commands = 0;
@@ -45,16 +40,8 @@ namespace UnityEngine.Rendering
         public void DrawRenderer(Renderer renderer, Material material) => Record();
         public void DrawRenderer(Renderer renderer, Material material, int submeshIndex) => Record();
         public void DrawRenderer(Renderer renderer, Material material, int submeshIndex, int shaderPass) => Record();
-        public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest) => Record();
-        public void Blit(Texture source, RenderTargetIdentifier dest, Material mat) => Record();
-        public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat) => Record();
-        public void GetTemporaryRT(int nameID, int width, int height) => Record();
-        public void GetTemporaryRT(int nameID, int width, int height, int depthBuffer) => Record();
-        public void ReleaseTemporaryRT(int nameID) => Record();
         public void SetGlobalTexture(int nameID, RenderTargetIdentifier value) => Record();
         public void SetGlobalTexture(string name, RenderTargetIdentifier value) => Record();
         public void SetGlobalFloat(string name, float value) => Record();
-        public void SetGlobalVector(string name, Vector4 value) => Record();
-        public void SetViewProjectionMatrices(Matrix4x4 view, Matrix4x4 proj) => Record();
     }
 }
