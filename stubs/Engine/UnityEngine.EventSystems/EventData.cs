@@ -21,7 +21,6 @@ namespace UnityEngine.EventSystems
     {
         readonly EventSystem system;
         public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-        public BaseInputModule currentInputModule => null;
         public GameObject selectedObject
         {
             get => system != null ? system.currentSelectedGameObject : null;
@@ -32,8 +31,6 @@ namespace UnityEngine.EventSystems
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public struct RaycastResult
@@ -42,7 +39,7 @@ namespace UnityEngine.EventSystems
         public BaseRaycaster module;
         public float distance, index;
         public int depth, sortingLayer, sortingOrder;
-        public Vector3 worldPosition, worldNormal;
+        public Vector3 worldPosition;
         public Vector2 screenPosition;
         public bool isValid => module != null && gameObject != null;
         public void Clear() => this = default;
@@ -51,7 +48,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public GameObject pointerEnter { get; set; }
@@ -75,10 +71,7 @@ namespace UnityEngine.EventSystems
         public bool useDragThreshold { get; set; } = true;
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0f;
     }
 
     public interface IEventSystemHandler { }
@@ -113,14 +106,9 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IBeginDragHandler> beginDragHandler => (h, e) => h.OnBeginDrag((PointerEventData)e);
         public static EventFunction<IDragHandler> dragHandler => (h, e) => h.OnDrag((PointerEventData)e);
         public static EventFunction<IEndDragHandler> endDragHandler => (h, e) => h.OnEndDrag((PointerEventData)e);
-        public static EventFunction<IDropHandler> dropHandler => (h, e) => h.OnDrop((PointerEventData)e);
         public static EventFunction<IScrollHandler> scrollHandler => (h, e) => h.OnScroll((PointerEventData)e);
         public static EventFunction<ISelectHandler> selectHandler => (h, e) => h.OnSelect(e);
         public static EventFunction<IDeselectHandler> deselectHandler => (h, e) => h.OnDeselect(e);
-        public static EventFunction<ISubmitHandler> submitHandler => (h, e) => h.OnSubmit(e);
-        public static EventFunction<ICancelHandler> cancelHandler => (h, e) => h.OnCancel(e);
-        public static EventFunction<IMoveHandler> moveHandler => (h, e) => h.OnMove((AxisEventData)e);
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, e) => h.OnUpdateSelected(e);
 
         // Sends the event to the active, enabled handlers on the GameObject; true if one handled it.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
@@ -160,8 +148,6 @@ namespace UnityEngine.EventSystems
         protected override void OnEnable() { base.OnEnable(); EventSystem.raycasters.Add(this); }
         protected override void OnDisable() { EventSystem.raycasters.Remove(this); base.OnDisable(); }
         public abstract Camera eventCamera { get; }
-        public virtual int sortOrderPriority => int.MinValue;
-        public virtual int renderOrderPriority => int.MinValue;
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 

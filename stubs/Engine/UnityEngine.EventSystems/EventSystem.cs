@@ -12,8 +12,6 @@ namespace UnityEngine.EventSystems
         internal static readonly List<BaseRaycaster> raycasters = new List<BaseRaycaster>();
         public static EventSystem current { get => currentSystem; set => currentSystem = value; }
         public GameObject currentSelectedGameObject { get; private set; }
-        public GameObject firstSelectedGameObject { get; set; }
-        public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public bool alreadySelecting { get; private set; }
 
