@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         {
             get { var c = canvas; return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera; }
         }
-        public override int sortOrderPriority => canvas != null ? canvas.sortingOrder : 0;
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
         {
             var c = canvas;
