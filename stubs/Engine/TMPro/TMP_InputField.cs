@@ -40,42 +40,14 @@ namespace TMPro
 
         public TMP_Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
-        public RectTransform textViewport { get => m_TextViewport; set => m_TextViewport = value; }
         public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
-        public InputType inputType { get => m_InputType; set => m_InputType = value; }
-        public LineType lineType { get => m_LineType; set => m_LineType = value; }
-        public CharacterValidation characterValidation { get; set; }
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
-        public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
-        public bool richText { get; set; } = true;
-        public char asteriskChar { get => m_AsteriskChar; set => m_AsteriskChar = value; }
-        public float pointSize { get => m_PointSize; set => m_PointSize = value; }
-        public TMP_FontAsset fontAsset { get; set; }
-        public bool multiLine => m_LineType != LineType.SingleLine;
         public bool isFocused => focused;
         public int caretPosition { get; set; }
-        public int stringPosition { get => caretPosition; set => caretPosition = value; }
-        public int selectionAnchorPosition { get; set; }
-        public int selectionFocusPosition { get; set; }
-        public int selectionStringAnchorPosition { get; set; }
-        public int selectionStringFocusPosition { get; set; }
-        public Color caretColor { get; set; } = Color.black;
-        public Color selectionColor { get; set; }
-        public bool shouldHideMobileInput { get; set; }
-        public bool shouldHideSoftKeyboard { get; set; }
-        public bool resetOnDeActivation { get; set; } = true;
-        public bool restoreOriginalTextOnEscape { get; set; } = true;
-        public bool onFocusSelectAll { get; set; } = true;
-        public OnValidateInput onValidateInput { get; set; }
         public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
         public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
         public SelectionEvent onSelect { get => m_OnSelect; set => m_OnSelect = value; }
-        public SelectionEvent onDeselect { get => m_OnDeselect; set => m_OnDeselect = value; }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public TextSelectionEvent onTextSelection { get; set; } = new TextSelectionEvent();
-        public TextSelectionEvent onEndTextSelection { get; set; } = new TextSelectionEvent();
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
 
         void SetText(string value, bool sendCallback)
         {
@@ -110,10 +82,6 @@ namespace TMPro
             focused = false;
             m_OnEndEdit.Invoke(m_Text);
         }
-        public void ForceLabelUpdate() => UpdateLabel();
-        public void MoveTextEnd(bool shift) => caretPosition = m_Text.Length;
-        public void MoveTextStart(bool shift) => caretPosition = 0;
-        public void SetGlobalPointSize(float size) => m_PointSize = size;
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); m_OnSelect.Invoke(m_Text); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); m_OnDeselect.Invoke(m_Text); base.OnDeselect(eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }

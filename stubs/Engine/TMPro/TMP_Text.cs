@@ -37,7 +37,6 @@ namespace TMPro
     {
         static TMP_FontAsset font;
         public static TMP_FontAsset defaultFontAsset => font ??= new TMP_FontAsset { name = "Default Font Asset", material = new Material(Shader.Find("TextMeshPro/Distance Field")) };
-        public static TMP_SpriteAsset defaultSpriteAsset => null;
     }
 
     public struct TMP_LinkInfo
@@ -46,14 +45,12 @@ namespace TMPro
         public int hashCode;
         public int linkIdFirstCharacterIndex, linkIdLength, linkTextfirstCharacterIndex, linkTextLength;
         internal string id, linkText;
-        public string GetLinkID() => id ?? "";
-        public string GetLinkText() => linkText ?? "";
     }
 
     public class TMP_TextInfo
     {
         public TMP_Text textComponent;
-        public int characterCount, spriteCount, spaceCount, wordCount, linkCount, lineCount, pageCount, materialCount;
+        public int characterCount, spriteCount, spaceCount, wordCount, linkCount, lineCount, pageCount;
         public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
         public TMP_TextInfo() { }
         public TMP_TextInfo(TMP_Text textComponent) { this.textComponent = textComponent; }
@@ -84,48 +81,15 @@ namespace TMPro
         }
         public TMP_FontAsset font { get => m_fontAsset; set { m_fontAsset = value; SetAllDirty(); } }
         public virtual Material fontSharedMaterial { get => m_sharedMaterial ?? m_fontAsset?.material; set { m_sharedMaterial = value; SetMaterialDirty(); } }
-        public virtual Material fontMaterial { get => fontSharedMaterial; set => fontSharedMaterial = value; }
-        public virtual Material[] fontSharedMaterials { get => new[] { fontSharedMaterial }; set { if (value.Length > 0) fontSharedMaterial = value[0]; } }
         public float fontSize { get => m_fontSize; set { m_fontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public float fontSizeMin { get => m_fontSizeMin; set => m_fontSizeMin = value; }
-        public float fontSizeMax { get => m_fontSizeMax; set => m_fontSizeMax = value; }
-        public bool enableAutoSizing { get => m_enableAutoSizing; set => m_enableAutoSizing = value; }
-        public FontStyles fontStyle { get => m_fontStyle; set { m_fontStyle = value; SetVerticesDirty(); } }
-        public bool isUsingBold => (m_fontStyle & FontStyles.Bold) != 0;
         public TextAlignmentOptions alignment { get => m_textAlignment; set { m_textAlignment = value; SetVerticesDirty(); } }
-        public HorizontalAlignmentOptions horizontalAlignment { get => (HorizontalAlignmentOptions)((int)m_textAlignment & 0xFF); set => m_textAlignment = (TextAlignmentOptions)(((int)m_textAlignment & 0xFF00) | (int)value); }
-        public VerticalAlignmentOptions verticalAlignment { get => (VerticalAlignmentOptions)((int)m_textAlignment & 0xFF00); set => m_textAlignment = (TextAlignmentOptions)(((int)m_textAlignment & 0xFF) | (int)value); }
-        public bool enableWordWrapping { get => m_enableWordWrapping; set { m_enableWordWrapping = value; SetLayoutDirty(); } }
-        public TextOverflowModes overflowMode { get => m_overflowMode; set => m_overflowMode = value; }
-        public bool richText { get => m_isRichText; set => m_isRichText = value; }
         public float lineSpacing { get => m_lineSpacing; set => m_lineSpacing = value; }
-        public float characterSpacing { get => m_characterSpacing; set => m_characterSpacing = value; }
-        public float wordSpacing { get => m_wordSpacing; set => m_wordSpacing = value; }
-        public float paragraphSpacing { get => m_paragraphSpacing; set => m_paragraphSpacing = value; }
-        public Vector4 margin { get => m_margin; set => m_margin = value; }
-        public int maxVisibleCharacters { get => m_maxVisibleCharacters; set => m_maxVisibleCharacters = value; }
-        public int maxVisibleLines { get => m_maxVisibleLines; set => m_maxVisibleLines = value; }
-        public int pageToDisplay { get => m_pageToDisplay; set => m_pageToDisplay = value; }
-        public int firstVisibleCharacter { get; set; }
-        public Color32 faceColor { get; set; } = new Color32(255, 255, 255, 255);
         public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
         public float outlineWidth { get; set; }
         /// <summary>The tint the weather lays over the text (this project's text shader).</summary>
         public Color WeatherColor { get; set; } = Color.white;
-        public bool enableVertexGradient { get; set; }
-        public VertexGradient colorGradient { get; set; } = new VertexGradient(Color.white);
-        public TMP_ColorGradient colorGradientPreset { get; set; }
-        public TMP_SpriteAsset spriteAsset { get; set; }
-        public bool autoSizeTextContainer { get; set; }
-        public bool isTextOverflowing => false;
         public bool havePropertiesChanged { get; set; }
-        public bool parseCtrlCharacters { get; set; } = true;
-        public bool isOrthographic { get; set; } = true;
-        public bool enableKerning { get; set; } = true;
-        public bool extraPadding { get; set; }
         public float alpha { get => color.a; set { var c = color; c.a = value; color = c; } }
-        public TextureMappingOptions horizontalMapping { get; set; }
-        public TextureMappingOptions verticalMapping { get; set; }
         public override Texture mainTexture => null;
 
         public TMP_TextInfo textInfo { get { if (info == null) ForceMeshUpdate(); return info; } }
@@ -188,11 +152,6 @@ namespace TMPro
             info.linkCount = links.Count;
             havePropertiesChanged = false;
         }
-        public void UpdateMeshPadding() { }
-        public void UpdateVertexData() { }
-        public void UpdateFontAsset() { }
-        public virtual void ClearMesh() { }
-        public TMP_TextInfo GetTextInfo(string t) { var old = m_text; m_text = t; ForceMeshUpdate(); var r = info; m_text = old; info = null; return r; }
     }
 
     public class TextMeshProUGUI : TMP_Text, ILayoutElement
@@ -209,8 +168,6 @@ namespace TMPro
             if (text == null || text.textInfo.linkCount == 0) return -1;
             return RectTransformUtility.RectangleContainsScreenPoint(text.rectTransform, position, camera) ? 0 : -1;
         }
-        public static int FindIntersectingCharacter(TMP_Text text, Vector3 position, Camera camera, bool visibleOnly) => -1;
-        public static int FindIntersectingWord(TMP_Text text, Vector3 position, Camera camera) => -1;
     }
 }
 
