@@ -23,9 +23,7 @@ namespace UnityEngine.UI
         bool running;
 
         static CanvasUpdateRegistry() { EngineHost.PreRender += PerformUpdate; }
-        public static CanvasUpdateRegistry GetInstance => instance;
 
-        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) => TryRegisterCanvasElementForLayoutRebuild(element);
         public static bool TryRegisterCanvasElementForLayoutRebuild(ICanvasElement element)
         {
             if (instance.layoutQueue.Contains(element)) return false;
@@ -44,8 +42,6 @@ namespace UnityEngine.UI
             instance.layoutQueue.Remove(element);
             instance.graphicQueue.Remove(element);
         }
-        public static bool IsRebuildingLayout() => instance.running;
-        public static bool IsRebuildingGraphics() => instance.running;
 
         internal static void PerformUpdate()
         {

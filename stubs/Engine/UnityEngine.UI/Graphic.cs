@@ -27,7 +27,6 @@ namespace UnityEngine.UI
 
         public virtual Color color { get => m_Color; set { if (m_Color != value) { m_Color = value; SetVerticesDirty(); } } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public Vector4 raycastPadding { get; set; }
         public virtual Material defaultMaterial => defaultMaterialStatic;
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material != value) { m_Material = value; SetMaterialDirty(); } } }
         public virtual Material materialForRendering
@@ -98,7 +97,6 @@ namespace UnityEngine.UI
             vh.AddTriangle(2, 3, 0);
         }
         public Rect GetPixelAdjustedRect() => rectTransform != null ? rectTransform.rect : default;
-        public Vector2 PixelAdjustPoint(Vector2 point) => point;
         public virtual void SetNativeSize() { }
         public virtual bool Raycast(Vector2 sp, Camera eventCamera) => isActiveAndEnabled && raycastTarget && RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
 
@@ -110,24 +108,16 @@ namespace UnityEngine.UI
             if (useAlpha) c.a = targetColor.a;
             canvasRenderer.SetColor(c);
         }
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.SetAlpha(alpha);
-        public void RegisterDirtyVerticesCallback(Events.UnityAction action) { }
-        public void UnregisterDirtyVerticesCallback(Events.UnityAction action) { }
-        public virtual void OnCullingChanged() { }
     }
 
     public abstract class MaskableGraphic : Graphic, IMaskable, IMaterialModifier, IClippable
     {
         [SerializeField] private bool m_Maskable = true;
-        public bool maskable { get => m_Maskable; set => m_Maskable = value; }
-        public bool isMaskingGraphic { get; set; }
-        public MaskableGraphic.CullStateChangedEvent onCullStateChanged { get; set; } = new CullStateChangedEvent();
         [Serializable] public class CullStateChangedEvent : Events.UnityEvent<bool> { }
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         public virtual void RecalculateMasking() => SetMaterialDirty();
         public virtual void RecalculateClipping() { }
         public virtual void Cull(Rect clipRect, bool validRect) { }
         public virtual void SetClipRect(Rect value, bool validRect) { }
-        public virtual void SetClipSoftness(Vector2 clipSoftness) { }
     }
 }

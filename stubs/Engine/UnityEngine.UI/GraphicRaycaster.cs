@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(Canvas))]
     public class GraphicRaycaster : BaseRaycaster
     {
-        public bool ignoreReversedGraphics { get; set; } = true;
         Canvas canvas => GetComponent<Canvas>();
         public override Camera eventCamera
         {

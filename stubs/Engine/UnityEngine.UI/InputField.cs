@@ -34,26 +34,12 @@ namespace UnityEngine.UI
         public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
         public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
-        public InputType inputType { get => m_InputType; set => m_InputType = value; }
-        public LineType lineType { get => m_LineType; set => m_LineType = value; }
-        public CharacterValidation characterValidation { get; set; }
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
-        public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
-        public char asteriskChar { get => m_AsteriskChar; set => m_AsteriskChar = value; }
-        public bool multiLine => m_LineType != LineType.SingleLine;
         public bool isFocused => focused;
         public int caretPosition { get; set; }
-        public int selectionAnchorPosition { get; set; }
-        public int selectionFocusPosition { get; set; }
-        public Color caretColor { get; set; } = Color.black;
-        public Color selectionColor { get; set; }
-        public bool shouldHideMobileInput { get; set; }
-        public OnValidateInput onValidateInput { get; set; }
         public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
         public EndEditEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
 
         void SetText(string value, bool sendCallback)
         {
@@ -87,9 +73,6 @@ namespace UnityEngine.UI
             focused = false;
             m_OnEndEdit.Invoke(m_Text);
         }
-        public void ForceLabelUpdate() => UpdateLabel();
-        public void MoveTextEnd(bool shift) => caretPosition = m_Text.Length;
-        public void MoveTextStart(bool shift) => caretPosition = 0;
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }

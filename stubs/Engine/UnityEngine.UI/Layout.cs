@@ -94,7 +94,6 @@ namespace UnityEngine.UI
         protected readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
 
         public RectOffset padding { get => m_Padding; set { m_Padding = value; SetDirty(); } }
-        public TextAnchor childAlignment { get => m_ChildAlignment; set { m_ChildAlignment = value; SetDirty(); } }
         protected RectTransform rectTransform => transform as RectTransform;
         protected List<RectTransform> rectChildren => m_RectChildren;
 
@@ -159,13 +158,6 @@ namespace UnityEngine.UI
         [SerializeField] protected bool m_ChildControlWidth = true, m_ChildControlHeight = true;
         [SerializeField] protected bool m_ChildScaleWidth, m_ChildScaleHeight, m_ReverseArrangement;
         public float spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
-        public bool childForceExpandWidth { get => m_ChildForceExpandWidth; set { m_ChildForceExpandWidth = value; SetDirty(); } }
-        public bool childForceExpandHeight { get => m_ChildForceExpandHeight; set { m_ChildForceExpandHeight = value; SetDirty(); } }
-        public bool childControlWidth { get => m_ChildControlWidth; set { m_ChildControlWidth = value; SetDirty(); } }
-        public bool childControlHeight { get => m_ChildControlHeight; set { m_ChildControlHeight = value; SetDirty(); } }
-        public bool childScaleWidth { get => m_ChildScaleWidth; set { m_ChildScaleWidth = value; SetDirty(); } }
-        public bool childScaleHeight { get => m_ChildScaleHeight; set { m_ChildScaleHeight = value; SetDirty(); } }
-        public bool reverseArrangement { get => m_ReverseArrangement; set { m_ReverseArrangement = value; SetDirty(); } }
 
         void ChildSizes(RectTransform child, int axis, bool control, bool expand, out float min, out float pref, out float flex)
         {
@@ -271,12 +263,8 @@ namespace UnityEngine.UI
         [SerializeField] protected Vector2 m_Spacing;
         [SerializeField] protected Constraint m_Constraint;
         [SerializeField] protected int m_ConstraintCount = 2;
-        public Corner startCorner { get => m_StartCorner; set { m_StartCorner = value; SetDirty(); } }
-        public Axis startAxis { get => m_StartAxis; set { m_StartAxis = value; SetDirty(); } }
         public Vector2 cellSize { get => m_CellSize; set { m_CellSize = value; SetDirty(); } }
         public Vector2 spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
-        public Constraint constraint { get => m_Constraint; set { m_Constraint = value; SetDirty(); } }
-        public int constraintCount { get => m_ConstraintCount; set { m_ConstraintCount = Mathf.Max(1, value); SetDirty(); } }
 
         void Counts(out int cols, out int rows)
         {
@@ -337,8 +325,6 @@ namespace UnityEngine.UI
     {
         public enum FitMode { Unconstrained, MinSize, PreferredSize }
         [SerializeField] protected FitMode m_HorizontalFit, m_VerticalFit;
-        public FitMode horizontalFit { get => m_HorizontalFit; set { m_HorizontalFit = value; SetDirty(); } }
-        public FitMode verticalFit { get => m_VerticalFit; set { m_VerticalFit = value; SetDirty(); } }
         void Fit(int axis)
         {
             var fit = axis == 0 ? m_HorizontalFit : m_VerticalFit;
@@ -372,7 +358,6 @@ namespace UnityEngine.UI
             pending.Add(rb);
             CanvasUpdateRegistry.TryRegisterCanvasElementForLayoutRebuild(rb);
         }
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) => Rebuild(layoutRoot);
 
         public void Rebuild(CanvasUpdate executing)
         {

@@ -35,18 +35,7 @@ namespace UnityEngine.UI
         }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
-        public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
-        public float elasticity { get => m_Elasticity; set => m_Elasticity = value; }
-        public bool inertia { get => m_Inertia; set => m_Inertia = value; }
-        public float decelerationRate { get => m_DecelerationRate; set => m_DecelerationRate = value; }
-        public float scrollSensitivity { get => m_ScrollSensitivity; set => m_ScrollSensitivity = value; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
-        public Scrollbar horizontalScrollbar { get => m_HorizontalScrollbar; set => m_HorizontalScrollbar = value; }
-        public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set => m_VerticalScrollbar = value; }
-        public ScrollbarVisibility horizontalScrollbarVisibility { get; set; }
-        public ScrollbarVisibility verticalScrollbarVisibility { get; set; }
-        public float horizontalScrollbarSpacing { get; set; }
-        public float verticalScrollbarSpacing { get; set; }
         public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public Vector2 velocity { get; set; }
         protected RectTransform viewRect => m_Viewport != null ? m_Viewport : (RectTransform)transform;
@@ -118,7 +107,6 @@ namespace UnityEngine.UI
             if (m_VerticalScrollbar != null) m_VerticalScrollbar.SetValueWithoutNotify(n.y);
             m_OnValueChanged.Invoke(n);
         }
-        public virtual void StopMovement() => velocity = Vector2.zero;
 
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) => velocity = Vector2.zero;
         public virtual void OnBeginDrag(PointerEventData eventData)

@@ -36,7 +36,6 @@ namespace UnityEngine.UI
     {
         [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode { get; set; }
-        public bool wrapAround { get; set; }
         public Selectable selectOnUp { get; set; }
         public Selectable selectOnDown { get; set; }
         public Selectable selectOnLeft { get; set; }
@@ -46,11 +45,6 @@ namespace UnityEngine.UI
     [Serializable]
     public class AnimationTriggers
     {
-        public string normalTrigger { get; set; } = "Normal";
-        public string highlightedTrigger { get; set; } = "Highlighted";
-        public string pressedTrigger { get; set; } = "Pressed";
-        public string selectedTrigger { get; set; } = "Selected";
-        public string disabledTrigger { get; set; } = "Disabled";
     }
 
     public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
@@ -68,14 +62,9 @@ namespace UnityEngine.UI
         [SerializeField] private Graphic m_TargetGraphic;
         bool isPointerInside, isPointerDown, hasSelection;
 
-        public static Selectable[] allSelectablesArray => all.ToArray();
-        public static int allSelectableCount => all.Count;
         public Navigation navigation { get => m_Navigation; set => m_Navigation = value; }
         public Transition transition { get => m_Transition; set { m_Transition = value; OnSetProperty(); } }
         public ColorBlock colors { get => m_Colors; set { m_Colors = value; OnSetProperty(); } }
-        public SpriteState spriteState { get => m_SpriteState; set { m_SpriteState = value; OnSetProperty(); } }
-        public AnimationTriggers animationTriggers { get => m_AnimationTriggers; set => m_AnimationTriggers = value; }
-        public Graphic targetGraphic { get => m_TargetGraphic; set { m_TargetGraphic = value; OnSetProperty(); } }
         public bool interactable { get => m_Interactable; set { if (m_Interactable != value) { m_Interactable = value; OnSetProperty(); } } }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
         public Animator animator => GetComponent<Animator>();
@@ -142,10 +131,6 @@ namespace UnityEngine.UI
             if (EventSystem.current == null || EventSystem.current.alreadySelecting) return;
             EventSystem.current.SetSelectedGameObject(gameObject);
         }
-        public virtual Selectable FindSelectableOnLeft() => m_Navigation.selectOnLeft;
-        public virtual Selectable FindSelectableOnRight() => m_Navigation.selectOnRight;
-        public virtual Selectable FindSelectableOnUp() => m_Navigation.selectOnUp;
-        public virtual Selectable FindSelectableOnDown() => m_Navigation.selectOnDown;
 
         public virtual void OnMove(AxisEventData eventData) { }
         public virtual void OnPointerDown(PointerEventData eventData)

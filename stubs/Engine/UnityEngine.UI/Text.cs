@@ -28,16 +28,8 @@ namespace UnityEngine.UI
         public virtual string text { get => m_Text; set { value ??= ""; if (m_Text != value) { m_Text = value; SetVerticesDirty(); SetLayoutDirty(); } } }
         public Font font { get => m_Font; set { m_Font = value; SetAllDirty(); } }
         public int fontSize { get => m_FontSize; set { m_FontSize = value; SetVerticesDirty(); } }
-        public FontStyle fontStyle { get => m_FontStyle; set { m_FontStyle = value; SetVerticesDirty(); } }
         public TextAnchor alignment { get => m_Alignment; set { m_Alignment = value; SetVerticesDirty(); } }
         public float lineSpacing { get => m_LineSpacing; set { m_LineSpacing = value; SetVerticesDirty(); } }
-        public bool supportRichText { get => m_RichText; set { m_RichText = value; SetVerticesDirty(); } }
-        public bool resizeTextForBestFit { get => m_BestFit; set => m_BestFit = value; }
-        public int resizeTextMinSize { get; set; } = 10;
-        public int resizeTextMaxSize { get; set; } = 40;
-        public bool alignByGeometry { get; set; }
-        public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set => m_HorizontalOverflow = value; }
-        public VerticalWrapMode verticalOverflow { get => m_VerticalOverflow; set => m_VerticalOverflow = value; }
         public override Texture mainTexture => null;
         public float pixelsPerUnit => 1f;
 

@@ -12,7 +12,6 @@ namespace UnityEngine.UI
         public enum ToggleTransition { None, Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
         public Graphic graphic;
         [SerializeField] private ToggleGroup m_Group;
         public ToggleEvent onValueChanged = new ToggleEvent();
@@ -82,18 +81,5 @@ namespace UnityEngine.UI
             }
         }
         public bool AnyTogglesOn() => m_Toggles.Exists(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t.isOn);
-        public Toggle GetFirstActiveToggle() => m_Toggles.Find(t => t.isOn);
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (var t in m_Toggles.ToArray()) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-            m_AllowSwitchOff = old;
-        }
-        public void EnsureValidState()
-        {
-            if (!m_AllowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0) m_Toggles[0].isOn = true;
-        }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0, uv1, uv2, uv3;
-        public static UIVertex simpleVert = new UIVertex { position = Vector3.zero, normal = Vector3.back, tangent = new Vector4(1f, 0f, 0f, -1f), color = new Color32(255, 255, 255, 255) };
     }
 }
 
@@ -32,12 +31,8 @@ namespace UnityEngine.UI
             indices.AddRange(tr);
         }
 
-        public int currentVertCount => verts.Count;
-        public int currentIndexCount => indices.Count;
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void Dispose() => Clear();
-        public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
-        public void SetUIVertex(UIVertex vertex, int i) => verts[i] = vertex;
 
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0) => AddVert(position, color, uv0, Vector4.zero, Vector3.back, new Vector4(1f, 0f, 0f, -1f));
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1, Vector3 normal, Vector4 tangent)
@@ -46,19 +41,6 @@ namespace UnityEngine.UI
             => verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, uv1 = uv1, uv2 = uv2, uv3 = uv3, normal = normal, tangent = tangent });
         public void AddVert(UIVertex v) => verts.Add(v);
         public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
-        public void AddUIVertexQuad(UIVertex[] verts4)
-        {
-            int start = verts.Count;
-            for (int i = 0; i < 4; i++) verts.Add(verts4[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
-        public void AddUIVertexStream(List<UIVertex> vertices, List<int> newIndices)
-        {
-            int start = verts.Count;
-            verts.AddRange(vertices);
-            if (newIndices != null) foreach (var i in newIndices) indices.Add(i + start);
-        }
         public void AddUIVertexTriangleStream(List<UIVertex> vertices)
         {
             int start = verts.Count;
