@@ -12,30 +12,18 @@ namespace UnityEngine
         public int shortNameHash { get; set; }
         public float normalizedTime { get; set; }
         public float length { get; set; }
-        public bool IsName(string name) => Animator.StringToHash(name) == shortNameHash;
     }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         int state;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public static int StringToHash(string name) => name == null ? 0 : Shader.PropertyToID("anim:" + name);
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => state = StringToHash(stateName);
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) => state = stateNameHash;
-        public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
-        public void SetTrigger(string name) => parameters[StringToHash(name)] = true;
-        public void ResetTrigger(string name) => parameters.Remove(StringToHash(name));
-        public void SetBool(string name, bool value) => parameters[StringToHash(name)] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => parameters[StringToHash(name)] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0;
         public void SetFloat(string name, float value) => parameters[StringToHash(name)] = value;
         public float GetFloat(string name) => parameters.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0f;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { shortNameHash = state, normalizedTime = 1f };
-        public void Rebind() { parameters.Clear(); state = 0; }
         public void Update(float deltaTime) { }
     }
 
@@ -43,7 +31,6 @@ namespace UnityEngine
     {
         string playing;
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying => playing != null;
         public bool Play() { playing = clip != null ? clip.name : ""; return true; }
         public bool Play(string animation) { playing = animation; return true; }
@@ -60,7 +47,6 @@ namespace UnityEngine
         public bool isStopped => !playing;
         public bool isPaused { get; private set; }
         public float time { get; set; }
-        public int particleCount => 0;
         public void Play() => Play(true);
         public void Play(bool withChildren) { playing = true; isPaused = false; }
         public void Stop() => Stop(true);
@@ -69,6 +55,5 @@ namespace UnityEngine
         public void Pause(bool withChildren) => isPaused = true;
         public void Clear() => Clear(true);
         public void Clear(bool withChildren) { }
-        public void Simulate(float t) => time = t;
     }
 }

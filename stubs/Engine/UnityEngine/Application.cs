@@ -25,7 +25,6 @@ namespace UnityEngine
             Directory.CreateDirectory(d);
             return d.Replace('\\', '/');
         }
-        public static string dataPath => Dir("Data");
         public static string streamingAssetsPath => Dir("Data", "StreamingAssets");
         public static string persistentDataPath => Dir("persistent");
         public static string temporaryCachePath => Dir("temp");
@@ -33,19 +32,13 @@ namespace UnityEngine
         public static RuntimePlatform platform =>
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
             RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static bool isPlaying => true;
         public static bool IsPlaying(Object obj) => true;
-        public static bool isMobilePlatform => false;
         public static bool isFocused => true;
-        public static bool runInBackground { get; set; } = true;
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0.0";
         public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "Game";
         public static string identifier { get; set; } = "com.game.client";
-        public static string unityVersion => "2021.3.0f1";
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);

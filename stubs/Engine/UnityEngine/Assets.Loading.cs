@@ -14,12 +14,10 @@ namespace UnityEngine
     public class AssetBundleRequest : ResourceRequest
     {
         internal Object[] results;
-        public Object[] allAssets => results ?? (result != null ? new[] { result } : new Object[0]);
     }
     public class AssetBundleCreateRequest : AsyncOperation
     {
         internal AssetBundle bundle;
-        public AssetBundle assetBundle => bundle;
     }
 
     // Resources.Load("UI/Panel") reads assets/resources/ui/panel.<ext> under EngineHost.AssetRoot.
@@ -38,7 +36,6 @@ namespace UnityEngine
             return r;
         }
         public static T[] LoadAll<T>(string path) where T : Object { var o = Load<T>(path); return o != null ? new[] { o } : new T[0]; }
-        public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
@@ -52,7 +49,6 @@ namespace UnityEngine
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
         string[] assetNames = new string[0];
-        public bool isStreamedSceneAssetBundle => false;
 
         static AssetBundle Open(string path)
         {
@@ -73,18 +69,8 @@ namespace UnityEngine
             EngineHost.CompleteNextFrame(r);
             return r;
         }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary)
-        {
-            var r = new AssetBundleCreateRequest { bundle = LoadFromMemory(binary) };
-            EngineHost.CompleteNextFrame(r);
-            return r;
-        }
-        public static AssetBundle[] GetAllLoadedAssetBundles() { loaded.RemoveAll(b => b == null); return loaded.ToArray(); }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (var b in loaded.ToArray()) b.Unload(unloadAllObjects); }
 
         public bool Contains(string name) => EngineHost.ResolveAsset(name) != null;
-        public string[] GetAllAssetNames() => assetNames;
-        public string[] GetAllScenePaths() => new string[0];
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public Object LoadAsset(string name, Type type) => EngineHost.LoadAsset(name, type);
@@ -99,12 +85,6 @@ namespace UnityEngine
         public T[] LoadAllAssets<T>() where T : Object => new T[0];
         public Object[] LoadAllAssets() => new Object[0];
         public Object[] LoadAllAssets(Type type) => new Object[0];
-        public AssetBundleRequest LoadAllAssetsAsync()
-        {
-            var r = new AssetBundleRequest { results = new Object[0] };
-            EngineHost.CompleteNextFrame(r);
-            return r;
-        }
         public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(this); destroyed = true; }
     }
 }

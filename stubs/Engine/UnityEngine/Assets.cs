@@ -12,7 +12,6 @@ namespace UnityEngine
         internal TextAsset(byte[] bytes) { data = bytes ?? new byte[0]; }
         public byte[] bytes => data;
         public string text => Encoding.UTF8.GetString(data);
-        public long dataSize => data.Length;
         public override string ToString() => text;
     }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
         public Font() { }
         public Font(string name) { this.name = name; }
         public int fontSize { get; set; } = 16;
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) => new Font(fontname) { fontSize = size };
     }
 
     public class ScriptableObject : Object
@@ -66,6 +64,5 @@ namespace UnityEngine
                 isDone = true;
             });
         }
-        public void DestroyPing() { }
     }
 }

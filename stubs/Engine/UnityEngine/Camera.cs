@@ -35,7 +35,6 @@ namespace UnityEngine
         }
         public static Camera current => main;
         public static Camera[] allCameras { get { cameras.RemoveAll(c => c.destroyed); return cameras.FindAll(c => c.isActiveAndEnabled).ToArray(); } }
-        public static int allCamerasCount => allCameras.Length;
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -43,19 +42,11 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public RenderTexture targetTexture { get; set; }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
-        public DepthTextureMode depthTextureMode { get; set; }
-        public int targetDisplay { get; set; }
         public float aspect { get => aspectOverride ?? (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); set => aspectOverride = value; }
-        public void ResetAspect() => aspectOverride = null;
         public Rect pixelRect
         {
             get
@@ -66,10 +57,7 @@ namespace UnityEngine
         }
         public int pixelWidth => (int)pixelRect.width;
         public int pixelHeight => (int)pixelRect.height;
-        public int scaledPixelWidth => pixelWidth;
-        public int scaledPixelHeight => pixelHeight;
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;
-        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
         public Matrix4x4 projectionMatrix
         {
             get => orthographic ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
@@ -113,16 +101,11 @@ namespace UnityEngine
 
         public void Render() { }
         public void SetReplacementShader(Shader shader, string replacementTag) { }
-        public void ResetReplacementShader() { }
         public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer)
         {
             if (!buffers.TryGetValue(evt, out var list)) buffers[evt] = list = new List<CommandBuffer>();
             list.Add(buffer);
         }
         public void RemoveCommandBuffer(CameraEvent evt, CommandBuffer buffer) { if (buffers.TryGetValue(evt, out var list)) list.Remove(buffer); }
-        public void RemoveCommandBuffers(CameraEvent evt) => buffers.Remove(evt);
-        public void RemoveAllCommandBuffers() => buffers.Clear();
-        public CommandBuffer[] GetCommandBuffers(CameraEvent evt) => buffers.TryGetValue(evt, out var list) ? list.ToArray() : new CommandBuffer[0];
-        public int commandBufferCount { get { int n = 0; foreach (var l in buffers.Values) n += l.Count; return n; } }
     }
 }

@@ -20,15 +20,6 @@ namespace UnityEngine
         public float planeDistance { get; set; } = 100f;
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool pixelPerfect { get; set; }
-        public bool overridePixelPerfect { get; set; }
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public int targetDisplay { get; set; }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-        public int renderOrder => sortingOrder;
         public bool isRootCanvas { get { var p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
         public Canvas rootCanvas
         {
@@ -40,7 +31,6 @@ namespace UnityEngine
             }
         }
         public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
-        public static void ForceUpdateCanvases() => UI.CanvasUpdateRegistry.PerformUpdate();
 
         static readonly List<Canvas> canvases = new List<Canvas>();
         public Canvas() { canvases.Add(this); }
@@ -96,11 +86,7 @@ namespace UnityEngine
         public Mesh mesh { get; private set; }
         public Material material { get; private set; }
         public Texture texture { get; private set; }
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public int absoluteDepth => 0;
         public int materialCount { get; set; } = 1;
-        public bool hasMoved => false;
         public void SetMesh(Mesh m) => mesh = m;
         public void SetMaterial(Material m, int index) => material = m;
         public void SetMaterial(Material m, Texture t) { material = m; texture = t; }
@@ -110,15 +96,6 @@ namespace UnityEngine
         public void SetColor(Color c) => color = c;
         public Color GetColor() => color;
         public void SetAlpha(float a) => alpha = a;
-        public float GetAlpha() => alpha;
-        public float GetInheritedAlpha()
-        {
-            float a = alpha;
-            for (var t = transform; t != null; t = t.parent) { var g = t.GetComponent<CanvasGroup>(); if (g != null && g.enabled) { a *= g.alpha; if (g.ignoreParentGroups) break; } }
-            return a;
-        }
         public void Clear() { mesh = null; }
-        public void EnableRectClipping(Rect rect) { }
-        public void DisableRectClipping() { }
     }
 }

@@ -54,7 +54,6 @@ namespace UnityEngine
         public virtual bool isDone => doneFlag;
         public float progress { get; protected internal set; }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed
         {
             add { if (doneFlag) value(this); else completedHandlers += value; }

@@ -13,9 +13,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
-        public static bool mousePresent => true;
-        public static string inputString { get; set; } = "";
-        public static bool anyKey => held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2];
         public static bool anyKeyDown { get { Expire(); return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
 
         // What the host or a test sets; "down" and "up" are seen during the next frame, as input is read at a frame's start.
@@ -32,7 +29,6 @@ namespace UnityEngine
             if (!pressed && mouseHeld[button]) mouseUp[button] = true;
             mouseHeld[button] = pressed;
         }
-        public static void SetAxis(string axisName, float value) => axes[axisName] = value;
         static void Expire()
         {
             if (eventFrame < 0 || Time.frameCount <= eventFrame) return;
@@ -57,10 +53,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { Expire(); return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { Expire(); return mouseUp[button]; }
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-        public static bool GetButton(string buttonName) => GetAxis(buttonName) != 0f;
-        public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
     }
 
     public enum KeyCode

@@ -9,9 +9,6 @@ namespace UnityEngine
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
         internal static readonly PropertyStore globals = new PropertyStore();
-        public int maximumLOD { get; set; } = -1;
-        public static int globalMaximumLOD { get; set; } = -1;
-        public bool isSupported => true;
         public int renderQueue => 2000;
 
         public static Shader Find(string name)
@@ -34,16 +31,8 @@ namespace UnityEngine
         public static Texture GetGlobalTexture(string name) => GetGlobalTexture(PropertyToID(name));
         public static void SetGlobalFloat(int nameID, float value) => globals.Set(nameID, value);
         public static void SetGlobalFloat(string name, float value) => globals.Set(PropertyToID(name), value);
-        public static float GetGlobalFloat(string name) => globals.Get(PropertyToID(name)) is float f ? f : 0f;
-        public static void SetGlobalInt(string name, int value) => SetGlobalFloat(name, value);
-        public static void SetGlobalColor(string name, Color value) => globals.Set(PropertyToID(name), value);
-        public static void SetGlobalColor(int nameID, Color value) => globals.Set(nameID, value);
-        public static void SetGlobalVector(string name, Vector4 value) => globals.Set(PropertyToID(name), value);
-        public static void SetGlobalVector(int nameID, Vector4 value) => globals.Set(nameID, value);
-        public static void SetGlobalMatrix(string name, Matrix4x4 value) => globals.Set(PropertyToID(name), value);
         public static void EnableKeyword(string keyword) => globals.keywords.Add(keyword);
         public static void DisableKeyword(string keyword) => globals.keywords.Remove(keyword);
-        public static bool IsKeywordEnabled(string keyword) => globals.keywords.Contains(keyword);
     }
 
     internal class PropertyStore
@@ -68,9 +57,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = -1;
-        public bool enableInstancing { get; set; }
-        public string[] shaderKeywords { get => new List<string>(props.keywords).ToArray(); set { props.keywords.Clear(); props.keywords.UnionWith(value); } }
-        public int passCount => 1;
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
         public Material(Material source) { shader = source.shader; name = source.name; renderQueue = source.renderQueue; props = source.props.Copy(); }
@@ -78,8 +64,6 @@ namespace UnityEngine
 
         public Color color { get => GetColor(colorId); set => SetColor(colorId, value); }
         public Texture mainTexture { get => GetTexture(mainTexId); set => SetTexture(mainTexId, value); }
-        public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
 
         public bool HasProperty(string name) => true;
         public bool HasProperty(int nameID) => true;
@@ -105,20 +89,13 @@ namespace UnityEngine
         public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);
         public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
         public Vector4 GetVector(int nameID) => props.Get(nameID) is Vector4 v ? v : Vector4.zero;
-        public void SetMatrix(string name, Matrix4x4 value) => props.Set(Shader.PropertyToID(name), value);
-        public void SetTextureOffset(string name, Vector2 value) => props.Set(Shader.PropertyToID(name + "_ST_Offset"), value);
-        public void SetTextureScale(string name, Vector2 value) => props.Set(Shader.PropertyToID(name + "_ST_Scale"), value);
         public void EnableKeyword(string keyword) => props.keywords.Add(keyword);
         public void DisableKeyword(string keyword) => props.keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => props.keywords.Contains(keyword);
-        public void CopyPropertiesFromMaterial(Material mat) { props = mat.props.Copy(); }
-        public bool SetPass(int pass) => true;
     }
 
     public sealed class MaterialPropertyBlock
     {
         readonly PropertyStore props = new PropertyStore();
-        public bool isEmpty => props.values.Count == 0;
         public void Clear() => props.values.Clear();
         public void SetTexture(string name, Texture value) => props.Set(Shader.PropertyToID(name), value);
         public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
@@ -135,6 +112,5 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 value) => props.Set(Shader.PropertyToID(name), value);
         public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);
         public Vector4 GetVector(string name) => props.Get(Shader.PropertyToID(name)) is Vector4 v ? v : Vector4.zero;
-        public void SetMatrix(string name, Matrix4x4 value) => props.Set(Shader.PropertyToID(name), value);
     }
 }

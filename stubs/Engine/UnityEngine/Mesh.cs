@@ -20,9 +20,7 @@ namespace UnityEngine
         public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
         public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
         public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        public bool Intersects(Bounds b) => min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
         public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
-        public float SqrDistance(Vector3 p) => (ClosestPoint(p) - p).sqrMagnitude;
         public static bool operator ==(Bounds a, Bounds b) => a.center == b.center && a.extents == b.extents;
         public static bool operator !=(Bounds a, Bounds b) => !(a == b);
         public bool Equals(Bounds o) => m_Center.Equals(o.m_Center) && m_Extents.Equals(o.m_Extents);
@@ -53,9 +51,6 @@ namespace UnityEngine
         public Color32[] colors32 { get; set; } = new Color32[0];
         public Bounds bounds { get; set; }
         public int vertexCount => verts.Length;
-        public int subMeshCount { get; set; } = 1;
-        public bool isReadable => true;
-        public Rendering.IndexFormat indexFormat { get; set; }
 
         public void Clear() => Clear(true);
         public void Clear(bool keepVertexLayout)
@@ -64,7 +59,6 @@ namespace UnityEngine
             uv = uv2 = uv3 = uv4 = uv5 = uv6 = uv7 = uv8 = new Vector2[0]; colors = new Color[0]; colors32 = new Color32[0];
         }
         public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
         public void RecalculateBounds()
         {
             if (verts.Length == 0) { bounds = new Bounds(); return; }
@@ -72,22 +66,8 @@ namespace UnityEngine
             foreach (var v in verts) b.Encapsulate(v);
             bounds = b;
         }
-        public void RecalculateNormals() { normals = new Vector3[verts.Length]; for (int i = 0; i < normals.Length; i++) normals[i] = Vector3.back; }
-        public void RecalculateTangents() { tangents = new Vector4[verts.Length]; }
-        public void SetVertices(List<Vector3> inVertices) => verts = inVertices.ToArray();
-        public void SetVertices(Vector3[] inVertices) => verts = (Vector3[])inVertices.Clone();
-        public void SetTriangles(int[] triangles, int submesh) => tris = (int[])triangles.Clone();
-        public void SetTriangles(List<int> triangles, int submesh) => tris = triangles.ToArray();
-        public void SetTriangles(List<int> triangles, int submesh, bool calculateBounds) => tris = triangles.ToArray();
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh) => tris = (int[])indices.Clone();
-        public int[] GetTriangles(int submesh) => triangles;
         public void SetUVs(int channel, List<Vector2> uvs) { var a = uvs.ToArray(); switch (channel) { case 0: uv = a; break; case 1: uv2 = a; break; case 2: uv3 = a; break; default: uv4 = a; break; } }
         public void SetUVs(int channel, List<Vector4> uvs) => SetUVs(channel, uvs.ConvertAll(v => (Vector2)v));
-        public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
-        public void SetColors(List<Color32> inColors) => colors32 = inColors.ToArray();
-        public void SetNormals(List<Vector3> inNormals) => normals = inNormals.ToArray();
-        public void SetTangents(List<Vector4> inTangents) => tangents = inTangents.ToArray();
-        public void GetVertices(List<Vector3> outVertices) { outVertices.Clear(); outVertices.AddRange(verts); }
     }
 
     public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }

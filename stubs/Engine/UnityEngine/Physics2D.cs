@@ -5,14 +5,12 @@ namespace UnityEngine
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public bool usedByEffector { get; set; }
         public virtual Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.zero);
         public bool OverlapPoint(Vector2 point) => enabled && bounds.Contains(new Vector3(point.x, point.y, bounds.center.z));
     }
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
-        public float edgeRadius { get; set; }
         public override Bounds bounds
         {
             get

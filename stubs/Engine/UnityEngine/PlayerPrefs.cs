@@ -64,7 +64,5 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
         public static bool HasKey(string key) { lock (gate) { Load(); return values.ContainsKey(key); } }
-        public static void DeleteKey(string key) { lock (gate) { Load(); values.Remove(key); } Save(); }
-        public static void DeleteAll() { lock (gate) { Load(); values.Clear(); } Save(); }
     }
 }

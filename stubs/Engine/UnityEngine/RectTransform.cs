@@ -11,8 +11,6 @@ namespace UnityEngine
         Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
         Vector2 anchoredPos, sizeDeltaV = new Vector2(100f, 100f);
 
-        public static event Action<RectTransform> reapplyDrivenProperties;
-
         public Vector2 anchorMin { get => anchorMinV; set { anchorMinV = value; Changed(); } }
         public Vector2 anchorMax { get => anchorMaxV; set { anchorMaxV = value; Changed(); } }
         public Vector2 pivot { get => pivotV; set { pivotV = value; Changed(); } }
@@ -80,19 +78,6 @@ namespace UnityEngine
             sd[i] = size - ParentSize()[i] * (anchorMaxV[i] - anchorMinV[i]);
             sizeDelta = sd;
         }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float anchor = end ? 1f : 0f;
-            var min = anchorMinV; min[axis] = anchor; anchorMinV = min;
-            var max = anchorMaxV; max[axis] = anchor; anchorMaxV = max;
-            var sd = sizeDeltaV; sd[axis] = size; sizeDeltaV = sd;
-            var ap = anchoredPos;
-            ap[axis] = end ? -inset - size * (1f - pivotV[axis]) : inset + size * pivotV[axis];
-            anchoredPos = ap;
-            Changed();
-        }
         public void GetLocalCorners(Vector3[] corners)
         {
             var r = rect;
@@ -106,7 +91,6 @@ namespace UnityEngine
             GetLocalCorners(corners);
             for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
         }
-        public void ForceUpdateRectTransforms() { }
 
         internal override void CopyValuesTo(Transform dst)
         {

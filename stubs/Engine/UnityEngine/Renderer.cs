@@ -10,14 +10,7 @@ namespace UnityEngine
         bool instanced;
         MaterialPropertyBlock block;
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int rendererPriority { get; set; }
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
-        public bool receiveShadows { get; set; }
-        public uint renderingLayerMask { get; set; } = 1;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set => mats = new[] { value }; }
@@ -39,9 +32,6 @@ namespace UnityEngine
             instanced = true;
             for (int i = 0; i < mats.Length; i++) if (mats[i] != null) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
         }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) => block = properties;
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
-        public bool HasPropertyBlock() => block != null;
     }
 
     public enum SpriteDrawMode { Simple, Sliced, Tiled }
@@ -52,10 +42,7 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
-        public SpriteMaskInteraction maskInteraction { get; set; }
         public override Bounds bounds
         {
             get
@@ -83,11 +70,7 @@ namespace UnityEngine
     public static class Graphics
     {
         public static void ExecuteCommandBuffer(Rendering.CommandBuffer buffer) { }
-        public static void Blit(Texture source, RenderTexture dest) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
         public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
-        public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) { }
     }
 
     public static class Gizmos
@@ -95,10 +78,5 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawRay(Vector3 from, Vector3 direction) { }
     }
 }

@@ -4,7 +4,6 @@ using System;
 namespace UnityEngine
 {
     public enum SpriteMeshType { FullRect, Tight }
-    public enum SpritePackingMode { Tight, Rectangle }
 
     public sealed class Sprite : Object
     {

@@ -13,36 +13,24 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public Vector2 texelSize => new Vector2(width > 0 ? 1f / width : 0f, height > 0 ? 1f / height : 0f);
-        public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
     }
 
     public sealed class Texture2D : Texture
     {
         Color32[] pixels;
         public TextureFormat format { get; private set; }
-        public int mipmapCount => 1;
-        public bool isReadable => true;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Init(width, height); format = textureFormat; }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
         void Init(int w, int h) { base.width = w; base.height = h; pixels = new Color32[Math.Max(0, w * h)]; }
 
-        public static Texture2D whiteTexture => Filled(Color.white);
-        public static Texture2D blackTexture => Filled(Color.black);
-        public static Texture2D grayTexture => Filled(Color.gray);
         static Texture2D Filled(Color c) { var t = new Texture2D(4, 4); t.SetPixels(Array.ConvertAll(new Color[16], _ => c)); return t; }
 
         public Color GetPixel(int x, int y) => pixels.Length == 0 ? Color.clear : pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-        public Color[] GetPixels() => Array.ConvertAll(pixels, p => (Color)p);
-        public Color32[] GetPixels32() => (Color32[])pixels.Clone();
         public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
@@ -54,17 +42,7 @@ namespace UnityEngine
         public bool Reinitialize(int w, int h) { Init(w, h); return true; }
         public bool Resize(int w, int h) => Reinitialize(w, h);
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
-        public byte[] GetRawTextureData()
-        {
-            var b = new byte[pixels.Length * 4];
-            for (int i = 0; i < pixels.Length; i++) { b[i * 4] = pixels[i].r; b[i * 4 + 1] = pixels[i].g; b[i * 4 + 2] = pixels[i].b; b[i * 4 + 3] = pixels[i].a; }
-            return b;
-        }
         public byte[] EncodeToPNG() => ImageConversion.EncodeToPNG(this);
-        public void LoadRawTextureData(byte[] data)
-        {
-            for (int i = 0; i < pixels.Length && i * 4 + 3 < data.Length; i++) pixels[i] = new Color32(data[i * 4], data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3]);
-        }
     }
 
     internal static class ImageConversion
@@ -114,9 +92,6 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public Experimental.Rendering.GraphicsFormat graphicsFormat { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool autoGenerateMips { get; set; }
         bool created;
 
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
@@ -124,9 +99,7 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, Experimental.Rendering.GraphicsFormat format) { this.width = width; this.height = height; this.depth = depth; graphicsFormat = format; }
 
         public bool Create() { created = true; return true; }
-        public bool IsCreated() => created;
         public void Release() { created = false; }
-        public void DiscardContents() { }
 
         public static RenderTexture GetTemporary(int width, int height) => GetTemporary(width, height, 0, RenderTextureFormat.Default);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
