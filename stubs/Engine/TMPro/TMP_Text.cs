@@ -16,11 +16,8 @@ namespace TMPro
         BaselineLeft = 2049, Baseline = 2050, BaselineRight = 2052, MidlineLeft = 4097, Midline = 4098, MidlineRight = 4100,
         CaplineLeft = 8193, Capline = 8194, CaplineRight = 8196, Converted = 65535
     }
-    public enum HorizontalAlignmentOptions { Left = 1, Center = 2, Right = 4, Justified = 8, Flush = 16, Geometry = 32 }
-    public enum VerticalAlignmentOptions { Top = 256, Middle = 512, Bottom = 1024, Baseline = 2048, Geometry = 4096, Capline = 8192 }
     [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64, Superscript = 128, Subscript = 256, Highlight = 512 }
     public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate, ScrollRect, Page, Linked }
-    public enum TextureMappingOptions { Character, Line, Paragraph, MatchAspect }
 
     public class TMP_Asset : ScriptableObject { public int hashCode; public Material material; }
     public class TMP_FontAsset : TMP_Asset { public List<TMP_FontAsset> fallbackFontAssetTable = new List<TMP_FontAsset>(); }
@@ -50,7 +47,7 @@ namespace TMPro
     public class TMP_TextInfo
     {
         public TMP_Text textComponent;
-        public int characterCount, spriteCount, spaceCount, wordCount, linkCount, lineCount, pageCount;
+        public int linkCount;
         public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
         public TMP_TextInfo() { }
         public TMP_TextInfo(TMP_Text textComponent) { this.textComponent = textComponent; }
@@ -80,7 +77,6 @@ namespace TMPro
             set { value ??= ""; if (m_text == value) return; m_text = value; havePropertiesChanged = true; SetVerticesDirty(); SetLayoutDirty(); }
         }
         public TMP_FontAsset font { get => m_fontAsset; set { m_fontAsset = value; SetAllDirty(); } }
-        public virtual Material fontSharedMaterial { get => m_sharedMaterial ?? m_fontAsset?.material; set { m_sharedMaterial = value; SetMaterialDirty(); } }
         public float fontSize { get => m_fontSize; set { m_fontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
         public TextAlignmentOptions alignment { get => m_textAlignment; set { m_textAlignment = value; SetVerticesDirty(); } }
         public float lineSpacing { get => m_lineSpacing; set => m_lineSpacing = value; }
@@ -129,7 +125,7 @@ namespace TMPro
         public virtual void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false)
         {
             var parsed = GetParsedText();
-            info = new TMP_TextInfo(this) { characterCount = parsed.Length, lineCount = parsed.Split('\n').Length };
+            info = new TMP_TextInfo(this);
             var links = new List<TMP_LinkInfo>();
             if (m_isRichText)
             {

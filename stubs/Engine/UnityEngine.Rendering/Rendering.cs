@@ -5,8 +5,6 @@ namespace UnityEngine.Rendering
 {
     public enum CameraEvent { BeforeDepthTexture, AfterDepthTexture, BeforeDepthNormalsTexture, AfterDepthNormalsTexture, BeforeGBuffer, AfterGBuffer, BeforeLighting, AfterLighting, BeforeFinalPass, AfterFinalPass, BeforeForwardOpaque, AfterForwardOpaque, BeforeImageEffectsOpaque, AfterImageEffectsOpaque, BeforeSkybox, AfterSkybox, BeforeForwardAlpha, AfterForwardAlpha, BeforeImageEffects, AfterImageEffects, AfterEverything, BeforeReflections, AfterReflections, BeforeHaloAndLensFlares, AfterHaloAndLensFlares }
     public enum BuiltinRenderTextureType { PropertyName = -4, BufferPtr = -3, RenderTexture = -2, None = 0, CurrentActive = 1, CameraTarget = 2, Depth = 3, DepthNormals = 4 }
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-    public enum IndexFormat { UInt16, UInt32 }
 
     public struct RenderTargetIdentifier
     {
@@ -42,6 +40,5 @@ namespace UnityEngine.Rendering
         public void DrawRenderer(Renderer renderer, Material material, int submeshIndex, int shaderPass) => Record();
         public void SetGlobalTexture(int nameID, RenderTargetIdentifier value) => Record();
         public void SetGlobalTexture(string name, RenderTargetIdentifier value) => Record();
-        public void SetGlobalFloat(string name, float value) => Record();
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine.U2D
     {
         readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
         public string tag => name;
-        public int spriteCount => sprites.Count;
         public Sprite GetSprite(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;

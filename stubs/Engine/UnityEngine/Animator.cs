@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class AnimationClip : Object { public float length { get; set; } public bool legacy { get; set; } }
     public struct AnimatorStateInfo
     {
-        public int shortNameHash { get; set; }
         public float normalizedTime { get; set; }
         public float length { get; set; }
     }

@@ -60,7 +60,6 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path) => Open(path);
         public static AssetBundle LoadFromFile(string path, uint crc) => Open(path);
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset) => Open(path);
-        public static AssetBundle LoadFromMemory(byte[] binary) { var b = new AssetBundle { name = "memory" }; loaded.Add(b); return b; }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) => LoadFromFileAsync(path, 0, 0);
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path, crc, 0);
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
@@ -85,6 +84,5 @@ namespace UnityEngine
         public T[] LoadAllAssets<T>() where T : Object => new T[0];
         public Object[] LoadAllAssets() => new Object[0];
         public Object[] LoadAllAssets(Type type) => new Object[0];
-        public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(this); destroyed = true; }
     }
 }

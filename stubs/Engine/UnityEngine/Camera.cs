@@ -34,7 +34,6 @@ namespace UnityEngine
             }
         }
         public static Camera current => main;
-        public static Camera[] allCameras { get { cameras.RemoveAll(c => c.destroyed); return cameras.FindAll(c => c.isActiveAndEnabled).ToArray(); } }
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -57,7 +56,6 @@ namespace UnityEngine
         }
         public int pixelWidth => (int)pixelRect.width;
         public int pixelHeight => (int)pixelRect.height;
-        public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;
         public Matrix4x4 projectionMatrix
         {
             get => orthographic ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)

@@ -86,7 +86,6 @@ namespace UnityEngine
         public Mesh mesh { get; private set; }
         public Material material { get; private set; }
         public Texture texture { get; private set; }
-        public int materialCount { get; set; } = 1;
         public void SetMesh(Mesh m) => mesh = m;
         public void SetMaterial(Material m, int index) => material = m;
         public void SetMaterial(Material m, Texture t) { material = m; texture = t; }

@@ -194,13 +194,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            var all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-            => EngineHost.AllGameObjects().FindAll(g => g.activeInHierarchy && g.tag == tag).ToArray();
         internal override void DestroyNow() => EngineHost.DestroyGameObject(this);
     }
 }

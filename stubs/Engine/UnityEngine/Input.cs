@@ -52,7 +52,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => mouseHeld[button];
         public static bool GetMouseButtonDown(int button) { Expire(); return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { Expire(); return mouseUp[button]; }
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
     }
 
     public enum KeyCode

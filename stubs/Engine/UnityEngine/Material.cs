@@ -29,8 +29,6 @@ namespace UnityEngine
         public static void SetGlobalTexture(string name, Texture value) => globals.Set(PropertyToID(name), value);
         public static Texture GetGlobalTexture(int nameID) => globals.Get(nameID) as Texture;
         public static Texture GetGlobalTexture(string name) => GetGlobalTexture(PropertyToID(name));
-        public static void SetGlobalFloat(int nameID, float value) => globals.Set(nameID, value);
-        public static void SetGlobalFloat(string name, float value) => globals.Set(PropertyToID(name), value);
         public static void EnableKeyword(string keyword) => globals.keywords.Add(keyword);
         public static void DisableKeyword(string keyword) => globals.keywords.Remove(keyword);
     }

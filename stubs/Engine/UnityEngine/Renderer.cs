@@ -34,9 +34,6 @@ namespace UnityEngine
         }
     }
 
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
-    public enum SpriteMaskInteraction { None, VisibleInsideMask, VisibleOutsideMask }
-
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
