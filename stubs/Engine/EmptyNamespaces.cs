@@ -64,4 +64,5 @@ namespace tip { internal static class UsingOnlyNamespace { } }
 namespace DG.Tweening.Plugins.Options { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.Playables { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.Pool { internal static class UsingOnlyNamespace { } }
+namespace UnityEngine.Profiling { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.SceneManagement { internal static class UsingOnlyNamespace { } }

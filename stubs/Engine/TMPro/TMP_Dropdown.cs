@@ -29,8 +29,6 @@ namespace TMPro
         [SerializeField] private RectTransform m_Template;
         [SerializeField] private TMP_Text m_CaptionText;
         [SerializeField] private Image m_CaptionImage;
-        [SerializeField] private TMP_Text m_ItemText;
-        [SerializeField] private Image m_ItemImage;
         [SerializeField] private int m_Value;
         [SerializeField] private OptionDataList m_Options = new OptionDataList();
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
@@ -39,9 +37,7 @@ namespace TMPro
         public RectTransform template { get => m_Template; set => m_Template = value; }
         public List<OptionData> options { get => m_Options.options; set { m_Options.options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public bool IsExpanded => shown;
         public int value { get => m_Value; set => Set(value, true); }
-        public void SetValueWithoutNotify(int input) => Set(input, false);
 
         void Set(int v, bool sendCallback)
         {
@@ -57,8 +53,6 @@ namespace TMPro
             if (m_CaptionImage != null) { m_CaptionImage.sprite = data.image; m_CaptionImage.enabled = data.image != null; }
         }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
-        public void AddOptions(List<string> list) { foreach (var s in list) options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void AddOptions(List<Sprite> list) { foreach (var s in list) options.Add(new OptionData(s)); RefreshShownValue(); }
         protected override void Start() { base.Start(); RefreshShownValue(); }
 
         public void Show() { if (IsActive() && IsInteractable()) shown = true; }

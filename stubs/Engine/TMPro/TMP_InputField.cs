@@ -16,14 +16,11 @@ namespace TMPro
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [Serializable] public class SelectionEvent : UnityEvent<string> { }
-        [Serializable] public class TextSelectionEvent : UnityEvent<string, int, int> { }
 
         [SerializeField] protected TMP_Text m_TextComponent;
         [SerializeField] protected Graphic m_Placeholder;
-        [SerializeField] protected RectTransform m_TextViewport;
         [SerializeField] private ContentType m_ContentType;
         [SerializeField] private InputType m_InputType;
-        [SerializeField] private LineType m_LineType;
         [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
@@ -33,16 +30,12 @@ namespace TMPro
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private bool m_ReadOnly;
         [SerializeField] private char m_AsteriskChar = '*';
-        [SerializeField] private float m_PointSize = 14f;
         bool focused;
 
-        public TMP_Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
-        public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
         public bool isFocused => focused;
         public int caretPosition { get; set; }
         public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
-        public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
         public SelectionEvent onSelect { get => m_OnSelect; set => m_OnSelect = value; }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public string text { get => m_Text; set => SetText(value, true); }

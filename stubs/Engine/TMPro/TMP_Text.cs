@@ -21,14 +21,6 @@ namespace TMPro
 
     public class TMP_Asset : ScriptableObject { public int hashCode; public Material material; }
     public class TMP_FontAsset : TMP_Asset { public List<TMP_FontAsset> fallbackFontAssetTable = new List<TMP_FontAsset>(); }
-    public class TMP_SpriteAsset : TMP_Asset { public List<TMP_SpriteAsset> fallbackSpriteAssets = new List<TMP_SpriteAsset>(); }
-    public class TMP_ColorGradient : ScriptableObject { }
-    public struct VertexGradient
-    {
-        public Color topLeft, topRight, bottomLeft, bottomRight;
-        public VertexGradient(Color color) { topLeft = topRight = bottomLeft = bottomRight = color; }
-        public VertexGradient(Color color0, Color color1, Color color2, Color color3) { topLeft = color0; topRight = color1; bottomLeft = color2; bottomRight = color3; }
-    }
 
     public class TMP_Settings : ScriptableObject
     {
@@ -57,18 +49,12 @@ namespace TMPro
     {
         [SerializeField] protected string m_text = string.Empty;
         [SerializeField] protected TMP_FontAsset m_fontAsset;
-        [SerializeField] protected Material m_sharedMaterial;
         [SerializeField] protected float m_fontSize = 36f;
-        [SerializeField] protected FontStyles m_fontStyle;
         [SerializeField] protected TextAlignmentOptions m_textAlignment = TextAlignmentOptions.TopLeft;
         [SerializeField] protected bool m_enableWordWrapping = true;
-        [SerializeField] protected TextOverflowModes m_overflowMode;
         [SerializeField] protected bool m_isRichText = true;
         [SerializeField] protected float m_lineSpacing, m_characterSpacing, m_wordSpacing, m_paragraphSpacing;
-        [SerializeField] protected bool m_enableAutoSizing;
-        [SerializeField] protected float m_fontSizeMin = 18f, m_fontSizeMax = 72f;
         [SerializeField] protected Vector4 m_margin;
-        [SerializeField] protected int m_maxVisibleCharacters = 99999, m_maxVisibleLines = 99999, m_pageToDisplay = 1;
         [NonSerialized] TMP_TextInfo info;
 
         public virtual string text
@@ -76,16 +62,12 @@ namespace TMPro
             get => m_text;
             set { value ??= ""; if (m_text == value) return; m_text = value; havePropertiesChanged = true; SetVerticesDirty(); SetLayoutDirty(); }
         }
-        public TMP_FontAsset font { get => m_fontAsset; set { m_fontAsset = value; SetAllDirty(); } }
         public float fontSize { get => m_fontSize; set { m_fontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public TextAlignmentOptions alignment { get => m_textAlignment; set { m_textAlignment = value; SetVerticesDirty(); } }
-        public float lineSpacing { get => m_lineSpacing; set => m_lineSpacing = value; }
         public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
         public float outlineWidth { get; set; }
         /// <summary>The tint the weather lays over the text (this project's text shader).</summary>
         public Color WeatherColor { get; set; } = Color.white;
         public bool havePropertiesChanged { get; set; }
-        public float alpha { get => color.a; set { var c = color; c.a = value; color = c; } }
         public override Texture mainTexture => null;
 
         public TMP_TextInfo textInfo { get { if (info == null) ForceMeshUpdate(); return info; } }
@@ -100,19 +82,10 @@ namespace TMPro
         public int layoutPriority => 0;
         public Vector2 GetPreferredValues() => new Vector2(preferredWidth, preferredHeight);
         public Vector2 GetPreferredValues(string t) => new Vector2(TextMeasure.Width(t, m_fontSize, m_isRichText), TextMeasure.Height(t, m_fontSize, 1f, 0f, m_isRichText));
-        public Vector2 GetPreferredValues(float width, float height) => GetPreferredValues();
-        public Vector2 GetPreferredValues(string t, float width, float height) => GetPreferredValues(t);
         public Vector2 GetRenderedValues() => new Vector2(renderedWidth, renderedHeight);
-        public Vector2 GetRenderedValues(bool onlyVisibleCharacters) => GetRenderedValues();
         public string GetParsedText() => m_isRichText ? TextMeasure.Strip(m_text) : m_text;
 
         public void SetText(string sourceText) => text = sourceText;
-        public void SetText(string sourceText, bool syncTextInputBox) => text = sourceText;
-        public void SetText(string sourceText, float arg0) => text = Format(sourceText, arg0);
-        public void SetText(string sourceText, float arg0, float arg1) => text = Format(sourceText, arg0, arg1);
-        public void SetText(string sourceText, float arg0, float arg1, float arg2) => text = Format(sourceText, arg0, arg1, arg2);
-        public void SetText(System.Text.StringBuilder sourceText) => text = sourceText.ToString();
-        public void SetText(char[] sourceText) => text = new string(sourceText);
         // "{0:2}" means argument 0 with 2 decimals, as the package formats it
         static string Format(string s, params float[] args)
             => Regex.Replace(s, @"\{(\d)(?::(\d))?\}", m =>

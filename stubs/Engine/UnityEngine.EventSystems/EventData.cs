@@ -20,11 +20,6 @@ namespace UnityEngine.EventSystems
     {
         readonly EventSystem system;
         public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-        public GameObject selectedObject
-        {
-            get => system != null ? system.currentSelectedGameObject : null;
-            set { if (system != null) system.SetSelectedGameObject(value); }
-        }
     }
 
     public class AxisEventData : BaseEventData
@@ -36,11 +31,8 @@ namespace UnityEngine.EventSystems
     {
         public GameObject gameObject { get; set; }
         public BaseRaycaster module;
-        public float distance, index;
         public int depth, sortingLayer, sortingOrder;
-        public Vector3 worldPosition;
         public Vector2 screenPosition;
-        public bool isValid => module != null && gameObject != null;
         public void Clear() => this = default;
     }
 
@@ -55,12 +47,9 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
-        public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
@@ -212,28 +201,5 @@ namespace UnityEngine.EventSystems
             }
             if (pointer.scrollDelta.sqrMagnitude > 0f) ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.scrollHandler);
         }
-    }
-
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler, ISelectHandler, IDeselectHandler, ISubmitHandler, ICancelHandler
-    {
-        [Serializable] public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
-        [Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }
-        [SerializeField] private List<Entry> m_Delegates = new List<Entry>();
-        public List<Entry> triggers { get => m_Delegates; set => m_Delegates = value; }
-        void Fire(EventTriggerType id, BaseEventData e) { foreach (var en in m_Delegates.ToArray()) if (en.eventID == id) en.callback?.Invoke(e); }
-        public virtual void OnPointerEnter(PointerEventData e) => Fire(EventTriggerType.PointerEnter, e);
-        public virtual void OnPointerExit(PointerEventData e) => Fire(EventTriggerType.PointerExit, e);
-        public virtual void OnPointerDown(PointerEventData e) => Fire(EventTriggerType.PointerDown, e);
-        public virtual void OnPointerUp(PointerEventData e) => Fire(EventTriggerType.PointerUp, e);
-        public virtual void OnPointerClick(PointerEventData e) => Fire(EventTriggerType.PointerClick, e);
-        public virtual void OnBeginDrag(PointerEventData e) => Fire(EventTriggerType.BeginDrag, e);
-        public virtual void OnDrag(PointerEventData e) => Fire(EventTriggerType.Drag, e);
-        public virtual void OnEndDrag(PointerEventData e) => Fire(EventTriggerType.EndDrag, e);
-        public virtual void OnDrop(PointerEventData e) => Fire(EventTriggerType.Drop, e);
-        public virtual void OnScroll(PointerEventData e) => Fire(EventTriggerType.Scroll, e);
-        public virtual void OnSelect(BaseEventData e) => Fire(EventTriggerType.Select, e);
-        public virtual void OnDeselect(BaseEventData e) => Fire(EventTriggerType.Deselect, e);
-        public virtual void OnSubmit(BaseEventData e) => Fire(EventTriggerType.Submit, e);
-        public virtual void OnCancel(BaseEventData e) => Fire(EventTriggerType.Cancel, e);
     }
 }

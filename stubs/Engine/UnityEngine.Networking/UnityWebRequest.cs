@@ -25,21 +25,6 @@ namespace UnityEngine.Networking
     {
     }
     // Writes the body to a file as it arrives.
-    public sealed class DownloadHandlerFile : DownloadHandler
-    {
-        readonly FileStream file;
-        public DownloadHandlerFile(string path) : this(path, false) { }
-        public DownloadHandlerFile(string path, bool append)
-        {
-            var dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            file = new FileStream(path, append ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.Read);
-        }
-        public override byte[] data => throw new NotSupportedException("Raw data access is not supported");
-        internal override void Receive(byte[] chunk, int count) => file.Write(chunk, 0, count);
-        internal override void Finish() { file.Flush(); file.Dispose(); base.Finish(); }
-        public override void Dispose() => file.Dispose();
-    }
     public class UploadHandler : IDisposable
     {
         public byte[] data { get; protected set; }
@@ -73,7 +58,6 @@ namespace UnityEngine.Networking
         long received, expected = -1;
 
         public string url { get; set; }
-        public Uri uri { get => new Uri(url); set => url = value.ToString(); }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
@@ -86,7 +70,6 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
-        public bool isDone => finished;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
 
         public UnityWebRequest() { }
@@ -99,13 +82,7 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
         public static UnityWebRequest Get(Uri uri) => Get(uri.ToString());
         public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
         public static UnityWebRequest Put(string uri, byte[] bodyData) => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        public static UnityWebRequest Put(string uri, string bodyData) => Put(uri, Encoding.UTF8.GetBytes(bodyData));
-        public static UnityWebRequest Post(string uri, string postData)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
-        public static UnityWebRequest Post(string uri, string postData, string contentType)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType });
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -115,11 +92,6 @@ namespace UnityEngine.Networking
             EnsurePolling();
             Task.Run(RunAsync);
             return operation;
-        }
-        public void Abort()
-        {
-            if (finished) return;
-            cancel.Cancel();
         }
         public void Dispose()
         {

@@ -26,19 +26,9 @@ namespace UnityEngine.Rendering
         void Record() => commands++;
         public void Clear() => commands = 0;
         public void Dispose() => commands = 0;
-        public void Release() => commands = 0;
         public void SetRenderTarget(RenderTargetIdentifier rt) => Record();
-        public void SetRenderTarget(RenderTargetIdentifier color, RenderTargetIdentifier depth) => Record();
         public void ClearRenderTarget(bool clearDepth, bool clearColor, Color backgroundColor) => Record();
-        public void ClearRenderTarget(bool clearDepth, bool clearColor, Color backgroundColor, float depth) => Record();
-        public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material) => Record();
-        public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex) => Record();
-        public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex, int shaderPass) => Record();
         public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex, int shaderPass, MaterialPropertyBlock properties) => Record();
-        public void DrawRenderer(Renderer renderer, Material material) => Record();
-        public void DrawRenderer(Renderer renderer, Material material, int submeshIndex) => Record();
         public void DrawRenderer(Renderer renderer, Material material, int submeshIndex, int shaderPass) => Record();
-        public void SetGlobalTexture(int nameID, RenderTargetIdentifier value) => Record();
-        public void SetGlobalTexture(string name, RenderTargetIdentifier value) => Record();
     }
 }

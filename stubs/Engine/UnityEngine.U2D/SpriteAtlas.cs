@@ -7,16 +7,11 @@ namespace UnityEngine.U2D
     public class SpriteAtlas : Object
     {
         readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
-        public string tag => name;
         public Sprite GetSprite(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             if (!sprites.TryGetValue(name, out var s) || s == null) sprites[name] = s = Sprite.Blank(name);
             return s;
         }
-    }
-
-    public static class SpriteAtlasManager
-    {
     }
 }

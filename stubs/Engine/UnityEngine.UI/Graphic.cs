@@ -42,8 +42,6 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-        public int depth => -1;
-        protected bool useLegacyMeshGeneration { get; set; }
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
@@ -112,8 +110,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic, IMaskable, IMaterialModifier, IClippable
     {
-        [SerializeField] private bool m_Maskable = true;
-        [Serializable] public class CullStateChangedEvent : Events.UnityEvent<bool> { }
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         public virtual void RecalculateMasking() => SetMaterialDirty();
         public virtual void RecalculateClipping() { }

@@ -11,13 +11,7 @@ namespace UnityEngine.UI
         [SerializeField] private Sprite m_Sprite;
         [NonSerialized] private Sprite m_OverrideSprite;
         [SerializeField] private Type m_Type;
-        [SerializeField] private bool m_PreserveAspect;
-        [SerializeField] private bool m_FillCenter = true;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] private float m_FillAmount = 1f;
-        [SerializeField] private bool m_FillClockwise = true;
-        [SerializeField] private int m_FillOrigin;
-        [SerializeField] private bool m_UseSpriteMesh;
         [SerializeField] private float m_PixelsPerUnitMultiplier = 1f;
 
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite != value) { m_Sprite = value; SetAllDirty(); } } }

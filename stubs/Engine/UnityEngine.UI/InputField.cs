@@ -19,7 +19,6 @@ namespace UnityEngine.UI
         [SerializeField] protected Graphic m_Placeholder;
         [SerializeField] private ContentType m_ContentType;
         [SerializeField] private InputType m_InputType;
-        [SerializeField] private LineType m_LineType;
         [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
         [SerializeField] private EndEditEvent m_OnEndEdit = new EndEditEvent();
@@ -29,14 +28,8 @@ namespace UnityEngine.UI
         [SerializeField] private char m_AsteriskChar = '*';
         bool focused;
 
-        public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
-        public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
         public bool isFocused => focused;
         public int caretPosition { get; set; }
-        public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
-        public EndEditEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
-        public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public string text { get => m_Text; set => SetText(value, true); }
 
         void SetText(string value, bool sendCallback)

@@ -95,7 +95,6 @@ namespace UnityEngine.UI
 
         public RectOffset padding { get => m_Padding; set { m_Padding = value; SetDirty(); } }
         protected RectTransform rectTransform => transform as RectTransform;
-        protected List<RectTransform> rectChildren => m_RectChildren;
 
         public virtual void CalculateLayoutInputHorizontal()
         {
@@ -123,7 +122,6 @@ namespace UnityEngine.UI
         {
             tmin[axis] = totalMin; tpref[axis] = totalPreferred; tflex[axis] = totalFlexible;
         }
-        protected float GetTotalMinSize(int axis) => tmin[axis];
         protected float GetTotalPreferredSize(int axis) => tpref[axis];
         protected float GetTotalFlexibleSize(int axis) => tflex[axis];
         protected float GetAlignmentOnAxis(int axis) => axis == 0 ? (int)m_ChildAlignment % 3 * 0.5f : (int)m_ChildAlignment / 3 * 0.5f;
@@ -157,7 +155,6 @@ namespace UnityEngine.UI
         [SerializeField] protected bool m_ChildForceExpandWidth = true, m_ChildForceExpandHeight = true;
         [SerializeField] protected bool m_ChildControlWidth = true, m_ChildControlHeight = true;
         [SerializeField] protected bool m_ChildScaleWidth, m_ChildScaleHeight, m_ReverseArrangement;
-        public float spacing { get => m_Spacing; set { m_Spacing = value; SetDirty(); } }
 
         void ChildSizes(RectTransform child, int axis, bool control, bool expand, out float min, out float pref, out float flex)
         {
@@ -242,14 +239,6 @@ namespace UnityEngine.UI
         public override void CalculateLayoutInputVertical() => CalcAlongAxis(1, false);
         public override void SetLayoutHorizontal() => SetChildrenAlongAxis(0, false);
         public override void SetLayoutVertical() => SetChildrenAlongAxis(1, false);
-    }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-        public override void CalculateLayoutInputHorizontal() { base.CalculateLayoutInputHorizontal(); CalcAlongAxis(0, true); }
-        public override void CalculateLayoutInputVertical() => CalcAlongAxis(1, true);
-        public override void SetLayoutHorizontal() => SetChildrenAlongAxis(0, true);
-        public override void SetLayoutVertical() => SetChildrenAlongAxis(1, true);
     }
 
     public class GridLayoutGroup : LayoutGroup

@@ -15,9 +15,6 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_Horizontal = true;
         [SerializeField] private bool m_Vertical = true;
         [SerializeField] private MovementType m_MovementType = MovementType.Elastic;
-        [SerializeField] private float m_Elasticity = 0.1f;
-        [SerializeField] private bool m_Inertia = true;
-        [SerializeField] private float m_DecelerationRate = 0.135f;
         [SerializeField] private float m_ScrollSensitivity = 1f;
         [SerializeField] private RectTransform m_Viewport;
         [SerializeField] private Scrollbar m_HorizontalScrollbar;
@@ -35,7 +32,6 @@ namespace UnityEngine.UI
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
-        public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public Vector2 velocity { get; set; }
         protected RectTransform viewRect => m_Viewport != null ? m_Viewport : (RectTransform)transform;
 

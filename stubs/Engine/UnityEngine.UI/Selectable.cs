@@ -53,17 +53,13 @@ namespace UnityEngine.UI
         [SerializeField] private Transition m_Transition = Transition.ColorTint;
         [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
         [SerializeField] private SpriteState m_SpriteState;
-        [SerializeField] private AnimationTriggers m_AnimationTriggers = new AnimationTriggers();
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Graphic m_TargetGraphic;
         bool isPointerInside, isPointerDown, hasSelection;
 
         public Navigation navigation { get => m_Navigation; set => m_Navigation = value; }
-        public Transition transition { get => m_Transition; set { m_Transition = value; OnSetProperty(); } }
-        public ColorBlock colors { get => m_Colors; set { m_Colors = value; OnSetProperty(); } }
         public bool interactable { get => m_Interactable; set { if (m_Interactable != value) { m_Interactable = value; OnSetProperty(); } } }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
-        public Animator animator => GetComponent<Animator>();
 
         protected SelectionState currentSelectionState
         {
@@ -92,8 +88,6 @@ namespace UnityEngine.UI
             }
             return true;
         }
-        protected bool IsHighlighted() => IsActive() && IsInteractable() && isPointerInside && !isPointerDown && !hasSelection;
-        protected bool IsPressed() => IsActive() && IsInteractable() && isPointerDown;
 
         protected virtual void DoStateTransition(SelectionState state, bool instant)
         {

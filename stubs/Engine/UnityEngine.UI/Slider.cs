@@ -11,7 +11,6 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
         [SerializeField] private RectTransform m_FillRect;
-        [SerializeField] private RectTransform m_HandleRect;
         [SerializeField] private Direction m_Direction;
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
@@ -19,7 +18,6 @@ namespace UnityEngine.UI
         [SerializeField] protected float m_Value;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public Direction direction { get => m_Direction; set => m_Direction = value; }
         public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
         public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
@@ -61,21 +59,17 @@ namespace UnityEngine.UI
         public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
 
-        [SerializeField] private RectTransform m_HandleRect;
         [SerializeField] private Direction m_Direction;
         [SerializeField] private float m_Value;
         [SerializeField] private float m_Size = 0.2f;
         [SerializeField] private int m_NumberOfSteps;
         [SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
 
-        public Direction direction { get => m_Direction; set => m_Direction = value; }
         public float value
         {
             get { float v = m_Value; if (m_NumberOfSteps > 1) v = Mathf.Round(v * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1); return v; }
             set => Set(value);
         }
-        public float size { get => m_Size; set => m_Size = Mathf.Clamp01(value); }
-        public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public virtual void SetValueWithoutNotify(float input) => Set(input, false);
         void Set(float input, bool sendCallback = true)
         {

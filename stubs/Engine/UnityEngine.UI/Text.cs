@@ -17,21 +17,13 @@ namespace UnityEngine.UI
         [SerializeField] private Font m_Font;
         [TextArea(3, 10)][SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private int m_FontSize = 14;
-        [SerializeField] private FontStyle m_FontStyle;
         [SerializeField] private TextAnchor m_Alignment;
         [SerializeField] private float m_LineSpacing = 1f;
         [SerializeField] private bool m_RichText = true;
-        [SerializeField] private bool m_BestFit;
         [SerializeField] private HorizontalWrapMode m_HorizontalOverflow;
-        [SerializeField] private VerticalWrapMode m_VerticalOverflow;
 
         public virtual string text { get => m_Text; set { value ??= ""; if (m_Text != value) { m_Text = value; SetVerticesDirty(); SetLayoutDirty(); } } }
-        public Font font { get => m_Font; set { m_Font = value; SetAllDirty(); } }
-        public int fontSize { get => m_FontSize; set { m_FontSize = value; SetVerticesDirty(); } }
-        public TextAnchor alignment { get => m_Alignment; set { m_Alignment = value; SetVerticesDirty(); } }
-        public float lineSpacing { get => m_LineSpacing; set { m_LineSpacing = value; SetVerticesDirty(); } }
         public override Texture mainTexture => null;
-        public float pixelsPerUnit => 1f;
 
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }

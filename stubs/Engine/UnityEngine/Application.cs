@@ -28,19 +28,11 @@ namespace UnityEngine
         public static string persistentDataPath => Dir("persistent");
         public static string temporaryCachePath => Dir("temp");
 
-        public static RuntimePlatform platform =>
-            RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
-            RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
         public static bool IsPlaying(Object obj) => true;
-        public static bool isFocused => true;
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get; set; } = "1.0.0";
         public static string productName { get; set; } = "Game";
-        public static string identifier { get; set; } = "com.game.client";
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 
         public static void Quit() => Quit(0);
         public static void Quit(int exitCode)

@@ -9,11 +9,9 @@ namespace UnityEngine
     public class ResourceRequest : AsyncOperation
     {
         internal Object result;
-        public Object asset => result;
     }
     public class AssetBundleRequest : ResourceRequest
     {
-        internal Object[] results;
     }
     public class AssetBundleCreateRequest : AsyncOperation
     {
@@ -25,17 +23,13 @@ namespace UnityEngine
     {
         internal const string Folder = "assets/resources/";
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type systemTypeInstance) => EngineHost.LoadAsset(Folder + path, systemTypeInstance, true);
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             var r = new ResourceRequest { result = Load(path, type) };
             EngineHost.CompleteNextFrame(r);
             return r;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { var o = Load<T>(path); return o != null ? new[] { o } : new T[0]; }
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
@@ -48,7 +42,6 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
-        string[] assetNames = new string[0];
 
         static AssetBundle Open(string path)
         {
@@ -57,11 +50,6 @@ namespace UnityEngine
             loaded.Add(b);
             return b;
         }
-        public static AssetBundle LoadFromFile(string path) => Open(path);
-        public static AssetBundle LoadFromFile(string path, uint crc) => Open(path);
-        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset) => Open(path);
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => LoadFromFileAsync(path, 0, 0);
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path, crc, 0);
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
         {
             var r = new AssetBundleCreateRequest { bundle = Open(path) };
@@ -69,20 +57,14 @@ namespace UnityEngine
             return r;
         }
 
-        public bool Contains(string name) => EngineHost.ResolveAsset(name) != null;
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public Object LoadAsset(string name, Type type) => EngineHost.LoadAsset(name, type);
-        public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
-        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             var r = new AssetBundleRequest { result = LoadAsset(name, type) };
             EngineHost.CompleteNextFrame(r);
             return r;
         }
-        public T[] LoadAllAssets<T>() where T : Object => new T[0];
-        public Object[] LoadAllAssets() => new Object[0];
-        public Object[] LoadAllAssets(Type type) => new Object[0];
     }
 }

@@ -21,20 +21,16 @@ namespace UnityEngine
         public int samples { get; internal set; }
         public int channels { get; internal set; } = 1;
         public int frequency { get; internal set; } = 44100;
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-            => new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
     }
 
     public class Font : Object
     {
         public Font() { }
         public Font(string name) { this.name = name; }
-        public int fontSize { get; set; } = 16;
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type type)
         {
             var o = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -10,7 +10,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool isPlaying => playing && clip != null && (loop || Time.time < endTime);
 
         public void Play()
         {

@@ -33,14 +33,12 @@ namespace UnityEngine
                 return cameras.Find(c => c.isActiveAndEnabled && c.CompareTag("MainCamera"));
             }
         }
-        public static Camera current => main;
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
@@ -56,12 +54,6 @@ namespace UnityEngine
         }
         public int pixelWidth => (int)pixelRect.width;
         public int pixelHeight => (int)pixelRect.height;
-        public Matrix4x4 projectionMatrix
-        {
-            get => orthographic ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
-                : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
-            set { }
-        }
 
         // half extents of the view at distance z, in camera space
         Vector2 HalfExtents(float z)

@@ -21,16 +21,6 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
         public bool isRootCanvas { get { var p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
-        public Canvas rootCanvas
-        {
-            get
-            {
-                var c = this;
-                for (var t = transform.parent; t != null; t = t.parent) { var pc = t.GetComponent<Canvas>(); if (pc != null) c = pc; }
-                return c;
-            }
-        }
-        public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
 
         static readonly List<Canvas> canvases = new List<Canvas>();
         public Canvas() { canvases.Add(this); }
@@ -87,11 +77,7 @@ namespace UnityEngine
         public Material material { get; private set; }
         public Texture texture { get; private set; }
         public void SetMesh(Mesh m) => mesh = m;
-        public void SetMaterial(Material m, int index) => material = m;
         public void SetMaterial(Material m, Texture t) { material = m; texture = t; }
-        public Material GetMaterial() => material;
-        public Material GetMaterial(int index) => material;
-        public void SetTexture(Texture t) => texture = t;
         public void SetColor(Color c) => color = c;
         public Color GetColor() => color;
         public void SetAlpha(float a) => alpha = a;

@@ -26,7 +26,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -53,12 +52,6 @@ namespace UnityEngine
         Action<AsyncOperation> completedHandlers;
         public virtual bool isDone => doneFlag;
         public float progress { get; protected internal set; }
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed
-        {
-            add { if (doneFlag) value(this); else completedHandlers += value; }
-            remove => completedHandlers -= value;
-        }
         internal void Finish() => Complete();
         protected internal void Complete()
         {

@@ -16,17 +16,9 @@ namespace UnityEngine
         static string Str(object m) => m == null ? "Null" : m.ToString();
 
         public static void Log(object message) => Write(LogType.Log, Str(message), null);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Write(LogType.Warning, Str(message), null);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write(LogType.Error, Str(message), Environment.StackTrace);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString());
-        public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void LogAssertion(object message) => Write(LogType.Assert, Str(message), null);
-        public static void Assert(bool condition) { if (!condition) LogAssertion("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogAssertion(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
     }
 }

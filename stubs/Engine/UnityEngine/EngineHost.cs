@@ -64,13 +64,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static int Run(int maxFrames)
-        {
-            int n = 0;
-            while (n < maxFrames && Step()) n++;
-            return n;
-        }
-
         public static void Reset()
         {
             foreach (var go in objects.ToArray())

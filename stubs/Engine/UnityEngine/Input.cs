@@ -46,9 +46,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) { Expire(); return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { Expire(); return up.Contains(key); }
-        public static bool GetKey(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
-        public static bool GetKeyDown(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
-        public static bool GetKeyUp(string name) => System.Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
         public static bool GetMouseButton(int button) => mouseHeld[button];
         public static bool GetMouseButtonDown(int button) { Expire(); return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { Expire(); return mouseUp[button]; }

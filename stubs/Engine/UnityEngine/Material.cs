@@ -9,7 +9,6 @@ namespace UnityEngine
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
         internal static readonly PropertyStore globals = new PropertyStore();
-        public int renderQueue => 2000;
 
         public static Shader Find(string name)
         {
@@ -26,11 +25,7 @@ namespace UnityEngine
             }
         }
         public static void SetGlobalTexture(int nameID, Texture value) => globals.Set(nameID, value);
-        public static void SetGlobalTexture(string name, Texture value) => globals.Set(PropertyToID(name), value);
         public static Texture GetGlobalTexture(int nameID) => globals.Get(nameID) as Texture;
-        public static Texture GetGlobalTexture(string name) => GetGlobalTexture(PropertyToID(name));
-        public static void EnableKeyword(string keyword) => globals.keywords.Add(keyword);
-        public static void DisableKeyword(string keyword) => globals.keywords.Remove(keyword);
     }
 
     internal class PropertyStore
@@ -60,32 +55,18 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; name = source.name; renderQueue = source.renderQueue; props = source.props.Copy(); }
         internal override Object CloneAsset() => new Material(this);
 
-        public Color color { get => GetColor(colorId); set => SetColor(colorId, value); }
-        public Texture mainTexture { get => GetTexture(mainTexId); set => SetTexture(mainTexId, value); }
-
-        public bool HasProperty(string name) => true;
         public bool HasProperty(int nameID) => true;
         public bool HasFloat(string name) => props.Get(Shader.PropertyToID(name)) is float;
-        public bool HasFloat(int nameID) => props.Get(nameID) is float;
-        public void SetTexture(string name, Texture value) => props.Set(Shader.PropertyToID(name), value);
         public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
-        public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
         public Texture GetTexture(int nameID) => props.Get(nameID) as Texture;
         public void SetFloat(string name, float value) => props.Set(Shader.PropertyToID(name), value);
         public void SetFloat(int nameID, float value) => props.Set(nameID, value);
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => props.Get(nameID) is float f ? f : 0f;
-        public void SetInt(string name, int value) => SetFloat(name, value);
         public void SetInt(int nameID, int value) => SetFloat(nameID, value);
-        public int GetInt(string name) => (int)GetFloat(name);
-        public int GetInt(int nameID) => (int)GetFloat(nameID);
-        public void SetColor(string name, Color value) => props.Set(Shader.PropertyToID(name), value);
         public void SetColor(int nameID, Color value) => props.Set(nameID, value);
-        public Color GetColor(string name) => GetColor(Shader.PropertyToID(name));
         public Color GetColor(int nameID) => props.Get(nameID) is Color c ? c : Color.white;
-        public void SetVector(string name, Vector4 value) => props.Set(Shader.PropertyToID(name), value);
         public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);
-        public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
         public Vector4 GetVector(int nameID) => props.Get(nameID) is Vector4 v ? v : Vector4.zero;
         public void EnableKeyword(string keyword) => props.keywords.Add(keyword);
         public void DisableKeyword(string keyword) => props.keywords.Remove(keyword);
@@ -95,20 +76,7 @@ namespace UnityEngine
     {
         readonly PropertyStore props = new PropertyStore();
         public void Clear() => props.values.Clear();
-        public void SetTexture(string name, Texture value) => props.Set(Shader.PropertyToID(name), value);
-        public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
         public Texture GetTexture(int nameID) => props.Get(nameID) as Texture;
-        public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
         public void SetFloat(string name, float value) => props.Set(Shader.PropertyToID(name), value);
-        public void SetFloat(int nameID, float value) => props.Set(nameID, value);
-        public float GetFloat(string name) => props.Get(Shader.PropertyToID(name)) is float f ? f : 0f;
-        public float GetFloat(int nameID) => props.Get(nameID) is float f ? f : 0f;
-        public void SetInt(string name, int value) => SetFloat(name, value);
-        public void SetColor(string name, Color value) => props.Set(Shader.PropertyToID(name), value);
-        public void SetColor(int nameID, Color value) => props.Set(nameID, value);
-        public Color GetColor(string name) => props.Get(Shader.PropertyToID(name)) is Color c ? c : Color.clear;
-        public void SetVector(string name, Vector4 value) => props.Set(Shader.PropertyToID(name), value);
-        public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);
-        public Vector4 GetVector(string name) => props.Get(Shader.PropertyToID(name)) is Vector4 v ? v : Vector4.zero;
     }
 }

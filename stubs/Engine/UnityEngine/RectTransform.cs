@@ -16,11 +16,6 @@ namespace UnityEngine
         public Vector2 pivot { get => pivotV; set { pivotV = value; Changed(); } }
         public Vector2 sizeDelta { get => sizeDeltaV; set { sizeDeltaV = value; Changed(); } }
         public Vector2 anchoredPosition { get => anchoredPos; set { anchoredPos = value; hasChanged = true; } }
-        public Vector3 anchoredPosition3D
-        {
-            get => new Vector3(anchoredPos.x, anchoredPos.y, localPos.z);
-            set { anchoredPos = value; localPos.z = value.z; hasChanged = true; }
-        }
         public override Vector3 localPosition
         {
             get { var r = AnchorReference(); return new Vector3(r.x + anchoredPos.x, r.y + anchoredPos.y, localPos.z); }

@@ -3,9 +3,6 @@ namespace UnityEngine
 {
     public static class RectTransformUtility
     {
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-            => cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint);
-
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
             worldPoint = Vector2.zero;
@@ -26,7 +23,6 @@ namespace UnityEngine
             localPoint = rect.InverseTransformPoint(world);
             return true;
         }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => RectangleContainsScreenPoint(rect, screenPoint, null);
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
             => rect != null && ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var p) && rect.rect.Contains(p);
         public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
@@ -38,6 +34,5 @@ namespace UnityEngine
             for (int i = 1; i < 4; i++) b.Encapsulate(root.InverseTransformPoint(corners[i]));
             return b;
         }
-        public static Bounds CalculateRelativeRectTransformBounds(Transform trans) => CalculateRelativeRectTransformBounds(trans, trans);
     }
 }

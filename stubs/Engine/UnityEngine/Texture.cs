@@ -25,21 +25,13 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
         void Init(int w, int h) { base.width = w; base.height = h; pixels = new Color32[Math.Max(0, w * h)]; }
 
-        static Texture2D Filled(Color c) { var t = new Texture2D(4, 4); t.SetPixels(Array.ConvertAll(new Color[16], _ => c)); return t; }
-
         public Color GetPixel(int x, int y) => pixels.Length == 0 ? Color.clear : pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
         public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
         public void SetPixels32(Color32[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
         public void Apply() { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
         public bool Reinitialize(int w, int h) { Init(w, h); return true; }
-        public bool Resize(int w, int h) => Reinitialize(w, h);
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
         public byte[] EncodeToPNG() => ImageConversion.EncodeToPNG(this);
     }
@@ -97,11 +89,7 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; this.depth = depth; this.format = format; }
         public RenderTexture(int width, int height, int depth, Experimental.Rendering.GraphicsFormat format) { this.width = width; this.height = height; this.depth = depth; graphicsFormat = format; }
 
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
-
         public static RenderTexture GetTemporary(int width, int height) => GetTemporary(width, height, 0, RenderTextureFormat.Default);
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
         {
             var rt = pool.Find(t => t.width == width && t.height == height && t.depth == depthBuffer && t.format == format);
