@@ -57,14 +57,10 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => int.TryParse(Get(key, 'i'), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
-        public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) => float.TryParse(Get(key, 'f'), NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) => Set(key, 's', value ?? "");
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
         public static bool HasKey(string key) { lock (gate) { Load(); return values.ContainsKey(key); } }
-        public static void DeleteKey(string key) { lock (gate) { Load(); values.Remove(key); } Save(); }
-        public static void DeleteAll() { lock (gate) { Load(); values.Clear(); } Save(); }
     }
 }
