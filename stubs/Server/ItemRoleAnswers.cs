@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
 // character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
-// teacher offers, each character's skills, skins and halos, and the repair price, and answers the requests of the
-// backpack, bank, skill learning, title/cosmetics, skins, halos, BP and repair screens from them.
+// teacher offers, each character's skills, skins and halos, the recipes, and the repair price, and answers the requests of the
+// backpack, bank, skill learning, title/cosmetics, skins, halos, BP, making and repair screens from them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,6 +26,8 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, Dictionary<string, List<int>>> Cosmetics = new Dictionary<string, Dictionary<string, List<int>>>();
     public readonly Dictionary<string, Dictionary<string, int>> CosmeticInUse = new Dictionary<string, Dictionary<string, int>>();
     public int RepairPrice;
+    /// <summary>The recipes the making screen asks for, by recipe id (the recipe table's Id): what it makes and needs.</summary>
+    public readonly Dictionary<int, Proto_RecipeOne> Recipes = new Dictionary<int, Proto_RecipeOne>();
     /// <summary>Each character's skins ("获取皮肤数据": Flg owned; the one worn is its Players entry's SkinId).</summary>
     public readonly Dictionary<string, List<Proto_SkinData>> Skins = new Dictionary<string, List<Proto_SkinData>>();
     /// <summary>Each character's halos ("发送角色光环列表": level 0 not active yet), and the one shown.</summary>
@@ -183,6 +185,31 @@ public partial class GameServerStandIn
                 return SkinList(ask.KUid);
             }
         }, LSSPROTO.LSSPROTO_FRAME_FUNC);
+        // Making: a recipe asked for comes back as "发送制造数据"; one made (when it can be) puts its item, as many as asked,
+        // in the bag (its update first), and comes back with them; a gem inlaid in an equipment marks it inlaid with the
+        // gem's name and uses the gem up. A gem upgrade and a jewelry merge come back as done.
+        Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body => MakeOrInlay(Proto_CS_Recipe.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
+        {
+            var ask = Proto_CS_Recipe.Parser.ParseFrom(body);
+            lock (Recipes)
+            {
+                Recipes.TryGetValue(ask.Id, out var recipe);
+                switch (ask.Type)
+                {
+                    case "获取数据": return recipe == null ? null : new Proto_SC_Recipe { Type = "发送制造数据", Data2 = new Proto_RecipeOne(recipe) { Id = ask.Id } };
+                    case "制造道具": return recipe == null || !recipe.Canmake ? null : new Proto_SC_Recipe { Type = ask.Type, Item = { Made(recipe, ask.Num) } };
+                    case "镶嵌宝石": return new Proto_SC_Recipe { Type = ask.Type };
+                }
+                return null;
+            }
+        });
+        Answer(LSSPROTO.LSSPROTO_GEM_FUNCTION, body => Proto_CS_GemFunction.Parser.ParseFrom(body).Type == "宝石升阶" ? new Proto_SC_GemFunction { Type = "宝石更新" } : null);
+        Answer(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC, body =>
+        {
+            var ask = Proto_CS_JewelryMerge.Parser.ParseFrom(body);
+            return new Proto_SC_JewelryMerge { Type = ask.Type, KUid = ask.KUid };
+        });
         // The role's BP: "加点" spends its points on its five BP values (100 a point, as the client shows them); the
         // change goes out as the player update, then the answer. Points it does not have change nothing.
         Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => AddPoints(Proto_CS_PlayerPoint.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
@@ -192,6 +219,32 @@ public partial class GameServerStandIn
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
             return ask.Type.EndsWith("价格") ? new Proto_SC_DurRepaire { Type = ask.Type, Gird = ask.Gird, Price = RepairPrice, KUid = ask.KUid } : null;
         });
+    }
+
+    static Proto_ItemData Made(Proto_RecipeOne recipe, int num) => new Proto_ItemData(recipe.Item) { Pile = Math.Max(1, num), UseFlag = true };
+
+    // The bag slots that making or inlaying changed; null when nothing changed.
+    Proto_SC_Item MakeOrInlay(Proto_CS_Recipe ask)
+    {
+        lock (Bags)
+        {
+            var bag = Bag(ask.KUid);
+            if (ask.Type == "制造道具")
+            {
+                Proto_RecipeOne recipe;
+                lock (Recipes) if (!Recipes.TryGetValue(ask.Id, out recipe) || !recipe.Canmake) return null;
+                var made = Made(recipe, ask.Num);
+                made.Index = FreeSlot(bag);
+                bag.Add(made);
+                return new Proto_SC_Item { Items = { made }, KUid = ask.KUid };
+            }
+            var equip = bag.FirstOrDefault(i => i.Index == ask.Id);
+            var gem = bag.FirstOrDefault(i => i.Index == ask.Haveitemindex);
+            if (ask.Type != "镶嵌宝石" || equip == null || gem == null) return null;
+            equip.Flg |= PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_INLAY;
+            equip.Jewelry = "【宝石】" + gem.Name;
+            return new Proto_SC_Item { Items = { equip, Take(bag, gem.Index, 1) }, KUid = ask.KUid };
+        }
     }
 
     // The role's skill slot the request changed, as the skill update sends it; null when nothing changed.
