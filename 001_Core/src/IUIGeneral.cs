@@ -78,8 +78,9 @@ public enum EUIState
     IsReady = 3,
     Dispose = 4,
     // Names that panels from other versions use. Closing is never set: closing is done at once.
-    idle = Init, PreOpen = Init,
-    Showing = Loading,
+    idle = Init,
+    // makePanel opens its gem picker unless an open of it is under way (PreOpen): the loading state.
+    PreOpen = Loading, Showing = Loading,
     // The managers of this version read Opening as the shown state (SkinManager opens the title tab under a shown
     // RoleInfoPanel; the skill, making and store replies refresh a shown screen).
     Opening = IsReady, Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,

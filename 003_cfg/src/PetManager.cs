@@ -1225,7 +1225,7 @@ public class PetManager : Manager<PetManager>
                 OnEvent.Dispatch(PET_TYPE_EVENT.RIDE_PET_STATE, rep);
                 break;
             case EUIState.PreOpen:
-            case EUIState.Loading:
+            case EUIState.Init:
             case EUIState.Closing:
             case EUIState.Close:
                 break;
