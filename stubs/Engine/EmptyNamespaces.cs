@@ -6,6 +6,7 @@ namespace Assets.Script.Util { internal static class UsingOnlyNamespace { } }
 namespace BeetleNetwork { internal static class UsingOnlyNamespace { } }
 namespace Cfg.Map { internal static class UsingOnlyNamespace { } }
 namespace Config { internal static class UsingOnlyNamespace { } }
+namespace Cysharp.Text { internal static class UsingOnlyNamespace { } }
 namespace Cysharp.Threading.Tasks { internal static class UsingOnlyNamespace { } }
 namespace DarkTonic.MasterAudio { internal static class UsingOnlyNamespace { } }
 namespace Elravex.Core { internal static class UsingOnlyNamespace { } }
@@ -64,4 +65,5 @@ namespace tip { internal static class UsingOnlyNamespace { } }
 namespace DG.Tweening.Plugins.Options { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.Playables { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.Pool { internal static class UsingOnlyNamespace { } }
+namespace UnityEngine.Profiling { internal static class UsingOnlyNamespace { } }
 namespace UnityEngine.SceneManagement { internal static class UsingOnlyNamespace { } }

@@ -10,9 +10,7 @@ namespace UnityEngine.UI
     {
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         public enum InputType { Standard, AutoCorrect, Password }
-        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
         public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
-        public delegate char OnValidateInput(string text, int charIndex, char addedChar);
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         [Serializable] public class EndEditEvent : UnityEvent<string> { }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
@@ -21,7 +19,6 @@ namespace UnityEngine.UI
         [SerializeField] protected Graphic m_Placeholder;
         [SerializeField] private ContentType m_ContentType;
         [SerializeField] private InputType m_InputType;
-        [SerializeField] private LineType m_LineType;
         [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnSubmit = new SubmitEvent();
         [SerializeField] private EndEditEvent m_OnEndEdit = new EndEditEvent();
@@ -31,29 +28,9 @@ namespace UnityEngine.UI
         [SerializeField] private char m_AsteriskChar = '*';
         bool focused;
 
-        public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
-        public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
-        public InputType inputType { get => m_InputType; set => m_InputType = value; }
-        public LineType lineType { get => m_LineType; set => m_LineType = value; }
-        public CharacterValidation characterValidation { get; set; }
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
-        public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
-        public char asteriskChar { get => m_AsteriskChar; set => m_AsteriskChar = value; }
-        public bool multiLine => m_LineType != LineType.SingleLine;
         public bool isFocused => focused;
         public int caretPosition { get; set; }
-        public int selectionAnchorPosition { get; set; }
-        public int selectionFocusPosition { get; set; }
-        public Color caretColor { get; set; } = Color.black;
-        public Color selectionColor { get; set; }
-        public bool shouldHideMobileInput { get; set; }
-        public OnValidateInput onValidateInput { get; set; }
-        public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
-        public EndEditEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
-        public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
 
         void SetText(string value, bool sendCallback)
         {
@@ -87,9 +64,6 @@ namespace UnityEngine.UI
             focused = false;
             m_OnEndEdit.Invoke(m_Text);
         }
-        public void ForceLabelUpdate() => UpdateLabel();
-        public void MoveTextEnd(bool shift) => caretPosition = m_Text.Length;
-        public void MoveTextStart(bool shift) => caretPosition = 0;
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }

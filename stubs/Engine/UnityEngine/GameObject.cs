@@ -40,7 +40,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool isStatic { get; set; }
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy
@@ -105,7 +104,6 @@ namespace UnityEngine
             return null;
         }
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-        public bool TryGetComponent(Type type, out Component component) { component = GetComponent(type); return component != null; }
         public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
         public Component[] GetComponents(Type type)
@@ -132,7 +130,6 @@ namespace UnityEngine
         {
             results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var list = new List<Component>();
@@ -195,14 +192,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            var all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-            => EngineHost.AllGameObjects().FindAll(g => g.activeInHierarchy && g.tag == tag).ToArray();
         internal override void DestroyNow() => EngineHost.DestroyGameObject(this);
     }
 }

@@ -11,18 +11,11 @@ namespace UnityEngine
         Vector2 anchorMinV = new Vector2(0.5f, 0.5f), anchorMaxV = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f);
         Vector2 anchoredPos, sizeDeltaV = new Vector2(100f, 100f);
 
-        public static event Action<RectTransform> reapplyDrivenProperties;
-
         public Vector2 anchorMin { get => anchorMinV; set { anchorMinV = value; Changed(); } }
         public Vector2 anchorMax { get => anchorMaxV; set { anchorMaxV = value; Changed(); } }
         public Vector2 pivot { get => pivotV; set { pivotV = value; Changed(); } }
         public Vector2 sizeDelta { get => sizeDeltaV; set { sizeDeltaV = value; Changed(); } }
         public Vector2 anchoredPosition { get => anchoredPos; set { anchoredPos = value; hasChanged = true; } }
-        public Vector3 anchoredPosition3D
-        {
-            get => new Vector3(anchoredPos.x, anchoredPos.y, localPos.z);
-            set { anchoredPos = value; localPos.z = value.z; hasChanged = true; }
-        }
         public override Vector3 localPosition
         {
             get { var r = AnchorReference(); return new Vector3(r.x + anchoredPos.x, r.y + anchoredPos.y, localPos.z); }
@@ -80,19 +73,6 @@ namespace UnityEngine
             sd[i] = size - ParentSize()[i] * (anchorMaxV[i] - anchorMinV[i]);
             sizeDelta = sd;
         }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float anchor = end ? 1f : 0f;
-            var min = anchorMinV; min[axis] = anchor; anchorMinV = min;
-            var max = anchorMaxV; max[axis] = anchor; anchorMaxV = max;
-            var sd = sizeDeltaV; sd[axis] = size; sizeDeltaV = sd;
-            var ap = anchoredPos;
-            ap[axis] = end ? -inset - size * (1f - pivotV[axis]) : inset + size * pivotV[axis];
-            anchoredPos = ap;
-            Changed();
-        }
         public void GetLocalCorners(Vector3[] corners)
         {
             var r = rect;
@@ -106,7 +86,6 @@ namespace UnityEngine
             GetLocalCorners(corners);
             for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
         }
-        public void ForceUpdateRectTransforms() { }
 
         internal override void CopyValuesTo(Transform dst)
         {
