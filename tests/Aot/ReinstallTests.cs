@@ -23,9 +23,9 @@ namespace Tests.Aot
             using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
                 archive.CreateEntry("game/cross-0-1.0.1.setup").Open().Dispose();
             cdn.Write("apks/setup.zip", zip.ToArray());
-            // The updater that lies beside the game: here a script that notes its arguments.
+            // The updater that lies beside the game: here a script that notes its arguments (whole, as the file comes).
             string gameFolder = Directory.CreateTempSubdirectory("game").FullName, oldFolder = Environment.CurrentDirectory;
-            File.WriteAllText(Path.Combine(gameFolder, "Update.exe"), "#!/bin/sh\necho \"$@\" > updater-args.txt\n");
+            File.WriteAllText(Path.Combine(gameFolder, "Update.exe"), "#!/bin/sh\necho \"$@\" > updater-args.tmp && mv updater-args.tmp updater-args.txt\n");
             File.SetUnixFileMode(Path.Combine(gameFolder, "Update.exe"), UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
             Environment.CurrentDirectory = gameFolder;
             try
