@@ -20,7 +20,7 @@ public enum EUILayer
     Middle = Normal, Mid = Normal, Medium = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
     UIPanel = Normal, Window = Normal, WindowLayer = Normal, NormalElement = Normal, SecondaryUI = Normal,
     MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
-    U = Normal, U2 = Normal, U2CLayer4 = Normal, Layer = Normal, Layer2 = Normal, Lv = Normal, Lv2 = Normal, Lv3 = Normal,
+    U2 = Normal, U2CLayer4 = Normal, Layer2 = Normal, Lv2 = Normal, Lv3 = Normal,
     Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
     Tips = Popup,
     top = Top, High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
@@ -50,7 +50,7 @@ public enum EUIRepelType
     BackClickRepel = None, BgClickRepel = None, OtherTouchRepel = None, DownToUpRepel = None, StackRepel = None,
     PenetrableCanRepel = None, ProhibitionElement = None, ProhibitionLayer = None, ReverseOrder = None,
     DontRefreshAndDontClose = None, NotHide = None, ClearNotHide = None, ModelAndParticleSystem = None,
-    GuideAndMainScenceUIAlphaSwitch_ = None, GuideAndMainScenceUIAlphaSwitch_1_TimerOut_5 = None, GuideOrLayer = None,
+    GuideAndMainScenceUIAlphaSwitch_1_TimerOut_5 = None,
     GuideOrLayer4 = None, Behind = None, BGLayer = None, Up = None,
     MAIN_INFO = None, MAIN_TOP_CENTER = None, MAIN_TOP_LEFT = None, MAIN_TOP_RIGHT = None, HomeTop = None,
     HomeBottom = None, Mod = None, Wish = None, PetAttribute = None, PetTabUI = None, NavPanel = None,
@@ -78,8 +78,9 @@ public enum EUIState
     IsReady = 3,
     Dispose = 4,
     // Names that panels from other versions use. Closing is never set: closing is done at once.
-    idle = Init, PreOpen = Init,
-    Showing = Loading,
+    idle = Init,
+    // makePanel opens its gem picker unless an open of it is under way (PreOpen): the loading state.
+    PreOpen = Loading, Showing = Loading,
     // The managers of this version read Opening as the shown state (SkinManager opens the title tab under a shown
     // RoleInfoPanel; the skill, making and store replies refresh a shown screen).
     Opening = IsReady, Open = IsReady, Opened = IsReady, OPEN = IsReady, OPENED = IsReady, Show = IsReady, YES = IsReady,

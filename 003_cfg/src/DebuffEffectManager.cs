@@ -15,18 +15,14 @@ public class DebuffEffectManager : MonoBehaviour
     public const uint FIELD_FIRE = 110085u;
     public const uint FIELD_WIND = 110086u;
 
-    private BattleRole m_Role;
     private EffectEntityBase m_NormalEffect;
     private EffectEntityBase m_ReverseEffect;
     private EffectEntityBase m_DeadEffect;
 
     public uint NormalEffectNo { get; private set; }
-    public bool ShowingDead => m_DeadEffect != null;
-    public bool ShowingReverse => m_ReverseEffect != null;
 
     public void Init(BattleRole role)
     {
-        m_Role = role;
         ClearAllEffect();
     }
 

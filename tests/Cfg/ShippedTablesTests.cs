@@ -97,6 +97,8 @@ namespace Tests.Cfg
             settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
             Assert.Equal("火焰术", settings.m_Com_RoleSkill1.m_Txt_SkillName.text);
             Assert.True(settings.m_Com_RoleSkill1.m_Txt_SkillName.gameObject.activeInHierarchy);
+            settings.Close();
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, 15));
         }
     }
 }

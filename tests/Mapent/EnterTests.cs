@@ -23,7 +23,7 @@ namespace Tests.Mapent
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             // An earlier test's HUD, its views gone with that test's engine, would hear the player's data first.
             GameWorld.CloseHud();
         }
@@ -42,8 +42,11 @@ namespace Tests.Mapent
             string role = AccountServiceStandIn.RoleOf("13800000000");
             game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 5, UnbindMagicCoin = 300 };
             game.Bags[role] = new List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Pile = 5 } };
-            game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力" } };
-            game.Pets.Pets["role_other"] = new() { [0] = new Proto_PetInfo { Index = 0, Id = 2, Name = "猛犸" } };
+            lock (game.Pets.Pets)
+            {
+                game.Pets.Pets[role] = new() { [1] = new Proto_PetInfo { Index = 1, Id = 1, Name = "乌力", PetSkills = { new Proto_TechData { SkillId = 101 } } } };
+                game.Pets.Pets["role_other"] = new() { [0] = new Proto_PetInfo { Index = 0, Id = 2, Name = "猛犸" } };
+            }
             game.Lines.Add(new LineInfo { LineId = 2 });
             var login = GameWorld.Enter("13800000000", "secret");
 
@@ -56,6 +59,7 @@ namespace Tests.Mapent
             Assert.Equal(2, Manager<RoleManager>.Instance.OnLineInfo.LineInfos.Count);
             Assert.Contains(Manager<TeamManager>.Instance.MultiInfo.Players, p => p.Uid == role);
             Assert.Equal(0, Manager<TeamManager>.Instance.GetTeamMulitCount());
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)[1].data.PetSkills.Count == 1));
             login.Close();
         }
 

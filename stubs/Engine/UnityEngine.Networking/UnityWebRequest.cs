@@ -23,25 +23,8 @@ namespace UnityEngine.Networking
     }
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www) => www.downloadHandler?.text;
     }
     // Writes the body to a file as it arrives.
-    public sealed class DownloadHandlerFile : DownloadHandler
-    {
-        readonly FileStream file;
-        public bool removeFileOnAbort { get; set; }
-        public DownloadHandlerFile(string path) : this(path, false) { }
-        public DownloadHandlerFile(string path, bool append)
-        {
-            var dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            file = new FileStream(path, append ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.Read);
-        }
-        public override byte[] data => throw new NotSupportedException("Raw data access is not supported");
-        internal override void Receive(byte[] chunk, int count) => file.Write(chunk, 0, count);
-        internal override void Finish() { file.Flush(); file.Dispose(); base.Finish(); }
-        public override void Dispose() => file.Dispose();
-    }
     public class UploadHandler : IDisposable
     {
         public byte[] data { get; protected set; }
@@ -75,29 +58,19 @@ namespace UnityEngine.Networking
         long received, expected = -1;
 
         public string url { get; set; }
-        public Uri uri { get => new Uri(url); set => url = value.ToString(); }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public CertificateHandler certificateHandler { get; set; }
         public int timeout { get; set; }
         public int redirectLimit { get; set; } = 32;
-        public bool useHttpContinue { get; set; } = true;
-        public bool chunkedTransfer { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public bool disposeCertificateHandlerOnDispose { get; set; } = true;
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
-        public bool isDone => finished;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
-        public bool isModifiable => operation == null;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
-        public float downloadProgress => finished ? 1f : expected > 0 ? (float)Interlocked.Read(ref received) / expected : 0f;
-        public ulong uploadedBytes => finished && uploadHandler?.data != null ? (ulong)uploadHandler.data.Length : 0;
-        public float uploadProgress => finished ? 1f : 0f;
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
@@ -109,24 +82,7 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
         public static UnityWebRequest Get(Uri uri) => Get(uri.ToString());
         public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
         public static UnityWebRequest Put(string uri, byte[] bodyData) => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        public static UnityWebRequest Put(string uri, string bodyData) => Put(uri, Encoding.UTF8.GetBytes(bodyData));
-        public static UnityWebRequest Post(string uri, string postData)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
-        public static UnityWebRequest Post(string uri, string postData, string contentType)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = contentType });
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
-
-        public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
-        public string GetRequestHeader(string name) => requestHeaders.TryGetValue(name, out var v) ? v : null;
-        public string GetResponseHeader(string name)
-        {
-            foreach (var kv in responseHeaders) if (string.Equals(kv.Key, name, StringComparison.OrdinalIgnoreCase)) return kv.Value;
-            return null;
-        }
-        public Dictionary<string, string> GetResponseHeaders() => new Dictionary<string, string>(responseHeaders);
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -136,11 +92,6 @@ namespace UnityEngine.Networking
             EnsurePolling();
             Task.Run(RunAsync);
             return operation;
-        }
-        public void Abort()
-        {
-            if (finished) return;
-            cancel.Cancel();
         }
         public void Dispose()
         {

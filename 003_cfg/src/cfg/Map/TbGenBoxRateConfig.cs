@@ -5,12 +5,10 @@ namespace cfg.Map
 /// </summary>
 public class TbGenBoxRateConfig
 {
-    private readonly System.Collections.Generic.Dictionary<int, GenBoxRateConfig> _dataMap;
     private readonly System.Collections.Generic.List<GenBoxRateConfig> _dataList;
     
     public TbGenBoxRateConfig(Bright.Serialization.ByteBuf _buf)
     {
-        _dataMap = new System.Collections.Generic.Dictionary<int, GenBoxRateConfig>();
         _dataList = new System.Collections.Generic.List<GenBoxRateConfig>();
         
         for(int n = _buf.ReadSize() ; n > 0 ; --n)
@@ -18,22 +16,6 @@ public class TbGenBoxRateConfig
             GenBoxRateConfig _v;
             _v = GenBoxRateConfig.DeserializeGenBoxRateConfig(_buf);
             _dataList.Add(_v);
-            _dataMap.Add(_v.Id, _v);
-        }
-    }
-
-    public System.Collections.Generic.Dictionary<int, GenBoxRateConfig> DataMap => _dataMap;
-    public System.Collections.Generic.List<GenBoxRateConfig> DataList => _dataList;
-
-    public GenBoxRateConfig GetOrDefault(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GenBoxRateConfig Get(int key) => _dataMap.TryGetValue(key, out var v) ? v : null;
-    public GenBoxRateConfig this[int key] => _dataMap.TryGetValue(key, out var v) ? v : null;
-
-    public void Resolve(System.Collections.Generic.Dictionary<string, object> _tables)
-    {
-        foreach(var v in _dataList)
-        {
-            v.Resolve(_tables);
         }
     }
 
