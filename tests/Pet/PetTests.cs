@@ -34,6 +34,7 @@ namespace Tests.Pet
         {
             if (UIManager.IsPanleOpen<PetMainPanel>())
                 UIManager.GetUIPanel<PetMainPanel>().Close();
+            Tests.Battle.MapPathTests.restoreTables();
             net.Close();
             game.Dispose();
         }
@@ -334,6 +335,29 @@ namespace Tests.Pet
             Assert.Equal("乌力", book.m_Com_PetBook.m_Txt_PetName.text);
             book.m_Btn_Close.onClick.Invoke();
             Assert.False(UIManager.IsPanleOpen<PetBookPanel>());
+        }
+
+        [Fact]
+        public void TheRideButtonRidesThePetAndTheRoleScreensRideTabShowsItUnlockedAndRidden()
+        {
+            Tests.Battle.MapPathTests.writeTable("pet_tbpetrideconfig", new[] { 1, 1 }, new[] { 2, 2 });
+            lock (game.Pets.Pets) game.Pets.Rides[uid] = new Proto_SC_Pet_Ride { PetRideMap = { { 1, 1 } } };
+            var main = OpenPetScreen(new Proto_PetInfo { CanRide = true });
+            main.m_Btn_Ride.onClick.Invoke();
+            main.Close();
+            // The role screen opens on the role's tab, which reads the exp row of the role's level.
+            PlayerDataHolder.GetPlayerFromUid(uid).level = 1;
+            var role = UIManager.GetUIPanel<RoleInfoPanel>();
+            role.Open(false);
+            Assert.True(RunUntil(() => role.eUIState == EUIState.IsReady));
+            role.m_Tog_Ride.isOn = true;
+            var ride = UIManager.GetChildPanel<PetRideChildPanel>();
+            GameObject mark(int item, string name) => ride.m_URollv_Right.content.Cast<Transform>().Where(t => t.gameObject.activeSelf).ElementAt(item).Find(name).gameObject;
+            // The ride state comes with the list's answer: 乌力 unlocked and ridden, 猛犸 neither.
+            Assert.True(RunUntil(() => ride.eUIState == EUIState.IsReady && !mark(0, "Obj_Lock").activeSelf));
+            Assert.True(mark(0, "Obj_Ride").activeSelf);
+            Assert.Equal((true, false), (mark(1, "Obj_Lock").activeSelf, mark(1, "Obj_Ride").activeSelf));
+            role.Close();
         }
     }
 }
