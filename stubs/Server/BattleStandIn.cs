@@ -6,7 +6,7 @@
 // spends its MP) lands, then every standing enemy hits the player; an escape ("E") of the player takes him out of the battle,
 // which then ends. The round goes back as the action string the client's BattleCommandRunner reads ("A|attacker|tech|level|hits|
 // target|flag|hp change", hexadecimal, tech 0 a plain attack), then the next round's player packet and snapshot; the last
-// snapshot of a battle carries the END field flag. A role entering the game gets its skills (Magics, Techs) as kept here. A role entering the game gets its auto battle settings (the first and second
+// snapshot of a battle carries the END field flag. A role entering the game gets its skills' techs (Techs) as kept here. A role entering the game gets its auto battle settings (the first and second
 // action of the role and of each of its five pet slots, nothing chosen yet); a change it sends comes back. The auto
 // skills of each role (LSSPROTO_JOBSWITCH_FUNC) are kept as the role last sent them and answered when asked for. A
 // role enters with RepairsADay battle repairs; a repair it asks for in its battle takes it out of the battle, which
@@ -42,8 +42,7 @@ public class BattleStandIn
     public readonly Dictionary<string, Proto_SC_JobSwitch> AutoSkills = new Dictionary<string, Proto_SC_JobSwitch>();
     public int RepairsADay = 3;
     readonly Dictionary<string, int> m_RepairsUsed = new Dictionary<string, int>();
-    /// <summary>Each role's skills, by its uid: the skill list and each skill's techs, sent as the role enters.</summary>
-    public readonly Dictionary<string, Proto_SC_PlayerMagic> Magics = new Dictionary<string, Proto_SC_PlayerMagic>();
+    /// <summary>The techs of each role's skills (the skills are the server's Magics), by its uid, sent as the role enters.</summary>
     public readonly Dictionary<string, List<Proto_SC_UpdateTech>> Techs = new Dictionary<string, List<Proto_SC_UpdateTech>>();
 
     public BattleStandIn(GameServerStandIn server)
@@ -63,11 +62,6 @@ public class BattleStandIn
         server.Answer(LSSPROTO.LSSPROTO_JOBSWITCH_FUNC, body => AutoSkill(Proto_CS_JobSwitch.Parser.ParseFrom(body)));
         server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => Repair(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, false), LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC, body => Repair(Proto_CS_RepairBattle.Parser.ParseFrom(body).KUid, true));
-        server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
-        {
-            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
-            lock (Magics) return Magics.TryGetValue(uid, out var magics) ? new Proto_SC_PlayerMagic(magics) { KUid = uid } : null;
-        }, LSSPROTO.LSSPROTO_PLAYER_MAGIC_FUNC);
         // The techs of each of the role's skill slots (the client has fifteen).
         for (int slot = 0; slot < 15; slot++)
         {

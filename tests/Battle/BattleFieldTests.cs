@@ -77,7 +77,7 @@ namespace Tests.Battle
         {
             // The server gives the role skill 21 (its tech 21, level 1, 10 MP, one enemy) as it enters.
             string uid = AccountServiceStandIn.RoleOf("13800000000");
-            battle.Magics[uid] = new Proto_SC_PlayerMagic { Magics = { new Proto_SC_PlayerMagic.Types.Magics { Index = 0, Id = 21, Use = true, Name = "火焰术", Level = 1, Fp = 10 } } };
+            game.Magics[uid] = new List<Proto_SC_PlayerMagic.Types.Magics> { new Proto_SC_PlayerMagic.Types.Magics { Index = 0, Id = 21, Use = true, Name = "火焰术", Level = 1, Fp = 10 } };
             battle.Techs[uid] = new List<Proto_SC_UpdateTech> { new Proto_SC_UpdateTech { Skillindex = 0, Techs = { new Proto_TechData
                 { SkillId = 21, TechId = 21, Index = 0, Level = 1, Fp = 10, Use = true, Name = "火焰术", Target = (int)(B_TARGET.WHO | B_TARGET.IN_ENEMY | B_TARGET.SORO) } } } };
             enter();
