@@ -23,7 +23,10 @@ public enum EUILayer
     U = Normal, U2 = Normal, U2CLayer4 = Normal, Layer = Normal, Layer2 = Normal, Lv = Normal, Lv2 = Normal, Lv3 = Normal,
     Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
     Tips = Popup,
-    top = Top, High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
+    // makePanel's layer: below the message box (Top), which closes its own layer's panels, so that the screen's
+    // confirmations (inlay, merge) answer to a screen still open.
+    top = Popup,
+    High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
     BeyondTouchLayer = Top, PanelTips = Top, Top1 = Top, Top2 = Top,
 }
 /// <summary>
