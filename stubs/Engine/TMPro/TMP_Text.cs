@@ -48,12 +48,9 @@ namespace TMPro
     public abstract class TMP_Text : MaskableGraphic
     {
         [SerializeField] protected string m_text = string.Empty;
-        [SerializeField] protected TMP_FontAsset m_fontAsset;
         [SerializeField] protected float m_fontSize = 36f;
-        [SerializeField] protected TextAlignmentOptions m_textAlignment = TextAlignmentOptions.TopLeft;
         [SerializeField] protected bool m_enableWordWrapping = true;
         [SerializeField] protected bool m_isRichText = true;
-        [SerializeField] protected float m_lineSpacing, m_characterSpacing, m_wordSpacing, m_paragraphSpacing;
         [SerializeField] protected Vector4 m_margin;
         [NonSerialized] TMP_TextInfo info;
 
@@ -80,20 +77,10 @@ namespace TMPro
         public float minWidth => 0f;
         public float minHeight => 0f;
         public int layoutPriority => 0;
-        public Vector2 GetPreferredValues() => new Vector2(preferredWidth, preferredHeight);
-        public Vector2 GetPreferredValues(string t) => new Vector2(TextMeasure.Width(t, m_fontSize, m_isRichText), TextMeasure.Height(t, m_fontSize, 1f, 0f, m_isRichText));
-        public Vector2 GetRenderedValues() => new Vector2(renderedWidth, renderedHeight);
         public string GetParsedText() => m_isRichText ? TextMeasure.Strip(m_text) : m_text;
 
         public void SetText(string sourceText) => text = sourceText;
         // "{0:2}" means argument 0 with 2 decimals, as the package formats it
-        static string Format(string s, params float[] args)
-            => Regex.Replace(s, @"\{(\d)(?::(\d))?\}", m =>
-            {
-                int i = m.Groups[1].Value[0] - '0';
-                if (i >= args.Length) return m.Value;
-                return m.Groups[2].Success ? args[i].ToString("F" + m.Groups[2].Value) : args[i].ToString();
-            });
 
         public virtual void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false)
         {

@@ -32,7 +32,6 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
         public BaseRaycaster module;
         public int depth, sortingLayer, sortingOrder;
-        public Vector2 screenPosition;
         public void Clear() => this = default;
     }
 

@@ -6,8 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -36,10 +34,6 @@ namespace UnityEngine.Events
     }
     [Serializable]
     public class UnityEvent<T0, T1> : UnityEventBase
-    {
-    }
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
     {
     }
 }

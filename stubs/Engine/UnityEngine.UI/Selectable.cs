@@ -38,10 +38,6 @@ namespace UnityEngine.UI
         public Mode mode { get; set; }
         public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
-    [Serializable]
-    public class AnimationTriggers
-    {
-    }
 
     public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {

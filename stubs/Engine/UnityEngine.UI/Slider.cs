@@ -59,9 +59,7 @@ namespace UnityEngine.UI
         public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
 
-        [SerializeField] private Direction m_Direction;
         [SerializeField] private float m_Value;
-        [SerializeField] private float m_Size = 0.2f;
         [SerializeField] private int m_NumberOfSteps;
         [SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
 

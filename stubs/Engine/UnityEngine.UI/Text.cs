@@ -14,10 +14,8 @@ namespace UnityEngine.UI
 {
     public class Text : MaskableGraphic, ILayoutElement
     {
-        [SerializeField] private Font m_Font;
         [TextArea(3, 10)][SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private int m_FontSize = 14;
-        [SerializeField] private TextAnchor m_Alignment;
         [SerializeField] private float m_LineSpacing = 1f;
         [SerializeField] private bool m_RichText = true;
         [SerializeField] private HorizontalWrapMode m_HorizontalOverflow;

@@ -10,9 +10,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
         int state;
-        public static int StringToHash(string name) => name == null ? 0 : Shader.PropertyToID("anim:" + name);
         public void Update(float deltaTime) { }
     }
 
@@ -23,8 +21,6 @@ namespace UnityEngine
         public bool isPaused { get; private set; }
         public float time { get; set; }
         public void Play(bool withChildren) { playing = true; isPaused = false; }
-        public void Stop(bool withChildren) { playing = false; time = 0f; }
-        public void Pause(bool withChildren) => isPaused = true;
         public void Clear() => Clear(true);
         public void Clear(bool withChildren) { }
     }

@@ -24,12 +24,6 @@ namespace UnityEngine
         internal const string Folder = "assets/resources/";
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type systemTypeInstance) => EngineHost.LoadAsset(Folder + path, systemTypeInstance, true);
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { result = Load(path, type) };
-            EngineHost.CompleteNextFrame(r);
-            return r;
-        }
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
@@ -50,21 +44,9 @@ namespace UnityEngine
             loaded.Add(b);
             return b;
         }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
-        {
-            var r = new AssetBundleCreateRequest { bundle = Open(path) };
-            EngineHost.CompleteNextFrame(r);
-            return r;
-        }
 
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public Object LoadAsset(string name, Type type) => EngineHost.LoadAsset(name, type);
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest { result = LoadAsset(name, type) };
-            EngineHost.CompleteNextFrame(r);
-            return r;
-        }
     }
 }

@@ -18,9 +18,6 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; internal set; }
-        public int samples { get; internal set; }
-        public int channels { get; internal set; } = 1;
-        public int frequency { get; internal set; } = 44100;
     }
 
     public class Font : Object

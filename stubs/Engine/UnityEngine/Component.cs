@@ -57,11 +57,6 @@ namespace UnityEngine
             }
             return EngineHost.StartCoroutine(this, routine, null);
         }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var e = EngineHost.CallByName(this, methodName, value) as IEnumerator;
-            return e == null ? null : EngineHost.StartCoroutine(this, e, methodName);
-        }
         public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
     }
 }

@@ -19,6 +19,5 @@ namespace UnityEngine
         public static void LogWarning(object message) => Write(LogType.Warning, Str(message), null);
         public static void LogError(object message) => Write(LogType.Error, Str(message), Environment.StackTrace);
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString());
-        public static void LogAssertion(object message) => Write(LogType.Assert, Str(message), null);
     }
 }

@@ -424,12 +424,8 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate)
-            => invokes.Add(new InvokeEntry { mb = mb, method = method, time = Time.time + time, rate = rate });
         internal static void CancelInvoke(MonoBehaviour mb, string method)
             => invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-            => invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
         static void RunInvokes()
         {
             foreach (var e in invokes.ToArray())

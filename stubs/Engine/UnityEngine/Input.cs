@@ -43,9 +43,7 @@ namespace UnityEngine
             mousePosition = Vector3.zero; mouseScrollDelta = Vector2.zero; eventFrame = -1;
         }
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) { Expire(); return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { Expire(); return up.Contains(key); }
         public static bool GetMouseButton(int button) => mouseHeld[button];
         public static bool GetMouseButtonDown(int button) { Expire(); return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { Expire(); return mouseUp[button]; }

@@ -25,7 +25,6 @@ namespace UnityEngine
             }
         }
         public static void SetGlobalTexture(int nameID, Texture value) => globals.Set(nameID, value);
-        public static Texture GetGlobalTexture(int nameID) => globals.Get(nameID) as Texture;
     }
 
     internal class PropertyStore
@@ -46,7 +45,6 @@ namespace UnityEngine
     public class Material : Object
     {
         PropertyStore props = new PropertyStore();
-        static readonly int mainTexId = Shader.PropertyToID("_MainTex"), colorId = Shader.PropertyToID("_Color");
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = -1;
@@ -58,16 +56,11 @@ namespace UnityEngine
         public bool HasProperty(int nameID) => true;
         public bool HasFloat(string name) => props.Get(Shader.PropertyToID(name)) is float;
         public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
-        public Texture GetTexture(int nameID) => props.Get(nameID) as Texture;
-        public void SetFloat(string name, float value) => props.Set(Shader.PropertyToID(name), value);
         public void SetFloat(int nameID, float value) => props.Set(nameID, value);
-        public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => props.Get(nameID) is float f ? f : 0f;
         public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetColor(int nameID, Color value) => props.Set(nameID, value);
-        public Color GetColor(int nameID) => props.Get(nameID) is Color c ? c : Color.white;
         public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);
-        public Vector4 GetVector(int nameID) => props.Get(nameID) is Vector4 v ? v : Vector4.zero;
         public void EnableKeyword(string keyword) => props.keywords.Add(keyword);
         public void DisableKeyword(string keyword) => props.keywords.Remove(keyword);
     }
@@ -76,7 +69,5 @@ namespace UnityEngine
     {
         readonly PropertyStore props = new PropertyStore();
         public void Clear() => props.values.Clear();
-        public Texture GetTexture(int nameID) => props.Get(nameID) as Texture;
-        public void SetFloat(string name, float value) => props.Set(Shader.PropertyToID(name), value);
     }
 }

@@ -62,7 +62,6 @@ namespace UnityEngine
             foreach (var v in verts) b.Encapsulate(v);
             bounds = b;
         }
-        public void SetUVs(int channel, List<Vector2> uvs) { var a = uvs.ToArray(); switch (channel) { case 0: uv = a; break; case 1: uv2 = a; break; case 2: uv3 = a; break; default: uv4 = a; break; } }
     }
 
     public sealed class MeshFilter : Component

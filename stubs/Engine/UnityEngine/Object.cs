@@ -60,7 +60,6 @@ namespace UnityEngine
             => (T)Instantiate((Object)original, parent, instantiateInWorldSpace);
         public static Object Instantiate(Object original) => Instantiate(original, null, false);
         public static Object Instantiate(Object original, Transform parent) => Instantiate(original, parent, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
         {
             var copy = Instantiate(original, parent, false);
@@ -90,8 +89,6 @@ namespace UnityEngine
             var all = FindObjectsOfType(type, includeInactive);
             return all.Length > 0 ? all[0] : null;
         }
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
-            => Array.ConvertAll(FindObjectsOfType(typeof(T), includeInactive), o => (T)o);
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
             var list = new List<Object>();

@@ -25,14 +25,5 @@ namespace UnityEngine
         }
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
             => rect != null && ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var p) && rect.rect.Contains(p);
-        public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
-        {
-            var corners = new Vector3[4];
-            if (!(child is RectTransform rt)) return new Bounds(root.InverseTransformPoint(child.position), Vector3.zero);
-            rt.GetWorldCorners(corners);
-            var b = new Bounds(root.InverseTransformPoint(corners[0]), Vector3.zero);
-            for (int i = 1; i < 4; i++) b.Encapsulate(root.InverseTransformPoint(corners[i]));
-            return b;
-        }
     }
 }
