@@ -1,6 +1,5 @@
 using System;
 using Bian;
-using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
 
@@ -14,16 +13,6 @@ namespace Tests.Cfg
     public class ShippedTablesTests : Tests.Battle.BattleWorld
     {
         string uid;
-
-        public ShippedTablesTests()
-        {
-            // The pet screen shows its figure on the UI's canvas: on a fresh engine world the UI root and its layers
-            // are made anew (as InputTests does).
-            EngineHost.Reset();
-            if (UIManager.UIRoot == null)
-                typeof(UIBaseConfiger).GetField("mDicUILayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            HotfixEntry.InitUI();
-        }
 
         public override void Dispose()
         {

@@ -129,6 +129,8 @@ namespace Tests.Shop
             panel.m_Btn_Search.onClick.Invoke();
             Assert.True(RunUntil(() => panel.m_GRoll_SerchResult.Count == 1));
             Assert.Equal("杂货摊", Manager<StallManager>.Instance.m_SearchStallResult.SearchList[0].Name);
+            // Its delayed work (the list scrolls to its row a frame later) runs before it closes.
+            Timer.Update(0.1f, 0.1f);
             panel.Close();
         }
 

@@ -24,6 +24,8 @@ namespace Tests.Shop
         {
             EngineHost.Reset();
             GameWorld.InitUI();
+            // The world start loads the pictures that the rows' item icons read.
+            ExternalAbManager.Init();
             PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = uid;
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));

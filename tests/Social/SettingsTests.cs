@@ -19,7 +19,7 @@ namespace Tests.Social
 
         public SettingsTests()
         {
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             Manager<RoleManager>.Instance.ToString();
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));
