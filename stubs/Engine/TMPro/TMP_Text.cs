@@ -8,14 +8,6 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions
-    {
-        TopLeft = 257, Top = 258, TopRight = 260, TopJustified = 264, TopFlush = 272, TopGeoAligned = 288,
-        Left = 513, Center = 514, Right = 516, Justified = 520, Flush = 528, CenterGeoAligned = 544,
-        BottomLeft = 1025, Bottom = 1026, BottomRight = 1028, BottomJustified = 1032, BottomFlush = 1040, BottomGeoAligned = 1056,
-        BaselineLeft = 2049, Baseline = 2050, BaselineRight = 2052, MidlineLeft = 4097, Midline = 4098, MidlineRight = 4100,
-        CaplineLeft = 8193, Capline = 8194, CaplineRight = 8196, Converted = 65535
-    }
     [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64, Superscript = 128, Subscript = 256, Highlight = 512 }
     public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate, ScrollRect, Page, Linked }
 
@@ -70,8 +62,6 @@ namespace TMPro
         public TMP_TextInfo textInfo { get { if (info == null) ForceMeshUpdate(); return info; } }
         public float preferredWidth => TextMeasure.Width(m_text, m_fontSize, m_isRichText) + m_margin.x + m_margin.z;
         public float preferredHeight => TextMeasure.Height(m_text, m_fontSize, 1f, m_enableWordWrapping && rectTransform != null ? rectTransform.rect.width : 0f, m_isRichText);
-        public float renderedWidth => Mathf.Min(preferredWidth, rectTransform != null ? rectTransform.rect.width : preferredWidth);
-        public float renderedHeight => preferredHeight;
         public float flexibleWidth => -1f;
         public float flexibleHeight => -1f;
         public float minWidth => 0f;

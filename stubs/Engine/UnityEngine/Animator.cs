@@ -19,7 +19,6 @@ namespace UnityEngine
         bool playing;
         public bool isPlaying => playing;
         public bool isPaused { get; private set; }
-        public float time { get; set; }
         public void Play(bool withChildren) { playing = true; isPaused = false; }
         public void Clear() => Clear(true);
         public void Clear(bool withChildren) { }

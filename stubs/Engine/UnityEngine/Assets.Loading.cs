@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: asset loading. Resources, AssetBundle and their async requests all end in
+// Stand-in for the Unity engine: asset loading. Resources and AssetBundle loads all end in
 // EngineHost.LoadAsset, which reads from the folder EngineHost.AssetRoot (see ViewFile for prefabs).
 using System;
 using System.Collections.Generic;
@@ -6,18 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object result;
-    }
-    public class AssetBundleRequest : ResourceRequest
-    {
-    }
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        internal AssetBundle bundle;
-    }
-
     // Resources.Load("UI/Panel") reads assets/resources/ui/panel.<ext> under EngineHost.AssetRoot.
     public static class Resources
     {

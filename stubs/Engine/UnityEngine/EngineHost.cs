@@ -198,12 +198,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static object CallByName(MonoBehaviour mb, string name, object value)
-        {
-            if (value != null && FindMethod(mb.GetType(), name, 1) != null) return Send(mb, name, value);
-            return Send(mb, name);
-        }
-
         // ---- destroy ----
         internal static void DestroyAtFrameEnd(Object o) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
         internal static void DestroyAt(Object o, float time) => timedDestroy.Add(new KeyValuePair<Object, float>(o, time));

@@ -148,12 +148,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in components.ToArray())
-                if (c is MonoBehaviour mb) EngineHost.CallByName(mb, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             foreach (var go in EngineHost.AllGameObjects())

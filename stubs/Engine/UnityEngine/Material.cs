@@ -57,7 +57,6 @@ namespace UnityEngine
         public bool HasFloat(string name) => props.Get(Shader.PropertyToID(name)) is float;
         public void SetTexture(int nameID, Texture value) => props.Set(nameID, value);
         public void SetFloat(int nameID, float value) => props.Set(nameID, value);
-        public float GetFloat(int nameID) => props.Get(nameID) is float f ? f : 0f;
         public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetColor(int nameID, Color value) => props.Set(nameID, value);
         public void SetVector(int nameID, Vector4 value) => props.Set(nameID, value);

@@ -60,13 +60,6 @@ namespace UnityEngine
             => (T)Instantiate((Object)original, parent, instantiateInWorldSpace);
         public static Object Instantiate(Object original) => Instantiate(original, null, false);
         public static Object Instantiate(Object original, Transform parent) => Instantiate(original, parent, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            var copy = Instantiate(original, parent, false);
-            var t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");

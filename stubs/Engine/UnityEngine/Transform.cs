@@ -58,21 +58,8 @@ namespace UnityEngine
             if (parentT != null) p = parentT.InverseTransformPoint(p);
             return DivScale(Quaternion.Inverse(localRot) * (p - localPosition), localScl);
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         static Vector3 DivScale(Vector3 v, Vector3 s)
             => new Vector3(s.x != 0f ? v.x / s.x : 0f, s.y != 0f ? v.y / s.y : 0f, s.z != 0f ? v.z / s.z : 0f);
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            if (relativeTo == Space.World) position += translation;
-            else position += TransformDirection(translation);
-        }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRot * q;
-            else rotation = q * rotation;
-        }
 
         // hierarchy
         public Transform parent { get => parentT; set => SetParent(value, true); }
