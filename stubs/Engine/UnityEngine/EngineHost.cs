@@ -198,12 +198,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static object CallByName(MonoBehaviour mb, string name, object value)
-        {
-            if (value != null && FindMethod(mb.GetType(), name, 1) != null) return Send(mb, name, value);
-            return Send(mb, name);
-        }
-
         // ---- destroy ----
         internal static void DestroyAtFrameEnd(Object o) { if (!pendingDestroy.Contains(o)) pendingDestroy.Add(o); }
         internal static void DestroyAt(Object o, float time) => timedDestroy.Add(new KeyValuePair<Object, float>(o, time));
@@ -424,12 +418,8 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate)
-            => invokes.Add(new InvokeEntry { mb = mb, method = method, time = Time.time + time, rate = rate });
         internal static void CancelInvoke(MonoBehaviour mb, string method)
             => invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-            => invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
         static void RunInvokes()
         {
             foreach (var e in invokes.ToArray())
