@@ -9,7 +9,6 @@ using UnityEngine.UI;
 namespace TMPro
 {
     [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64, Superscript = 128, Subscript = 256, Highlight = 512 }
-    public enum TextOverflowModes { Overflow, Ellipsis, Masking, Truncate, ScrollRect, Page, Linked }
 
     public class TMP_Asset : ScriptableObject { public int hashCode; public Material material; }
     public class TMP_FontAsset : TMP_Asset { public List<TMP_FontAsset> fallbackFontAssetTable = new List<TMP_FontAsset>(); }

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic, ILayoutElement, ICanvasRaycastFilter
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
         [SerializeField] private Sprite m_Sprite;
         [NonSerialized] private Sprite m_OverrideSprite;
