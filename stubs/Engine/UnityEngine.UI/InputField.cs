@@ -30,6 +30,7 @@ namespace UnityEngine.UI
         public bool isFocused => focused;
         public int caretPosition { get; set; }
         public string text { get => m_Text; set => SetText(value, true); }
+        public EndEditEvent onEndEdit => m_OnEndEdit;
 
         void SetText(string value, bool sendCallback)
         {

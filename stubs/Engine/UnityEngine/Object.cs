@@ -82,6 +82,8 @@ namespace UnityEngine
             var all = FindObjectsOfType(type, includeInactive);
             return all.Length > 0 ? all[0] : null;
         }
+        public static T[] FindObjectsOfType<T>() where T : Object
+            => Array.ConvertAll(FindObjectsOfType(typeof(T), false), o => (T)o);
         public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
             var list = new List<Object>();
