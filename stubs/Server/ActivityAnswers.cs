@@ -22,6 +22,13 @@ public partial class GameServerStandIn
     public readonly Dictionary<int, Proto_AwardData> RedPackAwards = new Dictionary<int, Proto_AwardData>();
     readonly HashSet<int> m_RedPacksOpened = new HashSet<int>();
 
+    /// <summary>
+    /// The family red packets by id (who got how much so far; My is the share each role that opens it gets), and the
+    /// roles that opened each: a role gets its share once.
+    /// </summary>
+    public readonly Dictionary<int, Proto_RedPacket_Info> FamilyRedPackets = new Dictionary<int, Proto_RedPacket_Info>();
+    readonly HashSet<string> m_FamilyRedPacketsOpened = new HashSet<string>();
+
     /// <summary>The diglett lottery as its sync message tells it (state 0 buying, 1 showing the winners; the buy log), and each role's tickets.</summary>
     public Proto_SC_EarthMouseLottery DiglettLottery = new Proto_SC_EarthMouseLottery();
     public readonly Dictionary<string, int> DiglettTickets = new Dictionary<string, int>();
@@ -32,6 +39,9 @@ public partial class GameServerStandIn
     void AnswerActivity()
     {
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
+        // The month card page comes with the card's state, which opens its child page.
+        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => MonthCardState(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC);
+        Answer(LSSPROTO.LSSPROTO_FAMILY_FUNC, body => FamilyRedPacketReply(Proto_CS_Family.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_BLINDBOX_FUNC, body => BlindBoxReply(Proto_CS_BlindBox.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_SKY_DORP_RED_PACK, body => RedPackReply(Proto_CS_SkyDropRedPack.Parser.ParseFrom(body)));
         // The daily expansion's list; the peak duel's page, or its ranking ("ListInfo") under the rank id.
@@ -59,6 +69,16 @@ public partial class GameServerStandIn
             if (!ActivityPages.TryGetValue(id, out var page))
             {
                 return new Proto_SC_Activity { Type = ask.Type, ActivityId = id, KUid = ask.KUid };
+            }
+            // Christmas: a wish marks stocking n (Index) wished and counts the day's wishes; claiming a finished
+            // stocking takes its gift out (wished, empty).
+            if (page.Type == "圣诞活动" && ask.Index >= 1 && (ask.Type == "许愿" || ask.Type == "领取许愿奖励"))
+            {
+                page.WishStatus.TryGetValue(ask.Index, out var wish);
+                if (ask.Type == "许愿" && (wish == null || wish.Status == 0)) page.TodayWishTimes++;
+                else if (ask.Type == "许愿" || wish == null || wish.Status != 2) return null;
+                page.WishStatus[ask.Index] = new Proto_ChristmasWish { Status = 1 };
+                return new Proto_SC_Activity(page) { KUid = ask.KUid };
             }
             if (ask.Type == "领取每日奖励")
             {
@@ -150,6 +170,25 @@ public partial class GameServerStandIn
             else if (ask.Type == "本周星数奖励领取" && dojo.WeekStar >= ask.Star) dojo.WekGets[ask.Star] = true;
             else if (ask.Type != "百人道场") return null;
             return new Proto_SC_HundredLayerBattle(dojo) { Type = "百人道场", KUid = ask.KUid };
+        }
+    }
+
+    Proto_SC_MonthCard MonthCardState(Proto_CS_Activity ask)
+    {
+        lock (ActivityPages)
+            return ask.Type == "活动信息" && ActivityPages.TryGetValue(ask.Id, out var page) && page.Type == "特权月卡"
+                ? new Proto_SC_MonthCard { Type = "更新权益状态", KUid = ask.KUid } : null;
+    }
+
+    /// <summary>"红包领取": the asking role's share of the packet, once (a later asking is not answered); the packet tells who got how much.</summary>
+    Proto_SC_Family FamilyRedPacketReply(Proto_CS_Family ask)
+    {
+        lock (FamilyRedPackets)
+        {
+            if (ask.Type != "红包领取" || !FamilyRedPackets.TryGetValue(ask.Id, out var packet) || !m_FamilyRedPacketsOpened.Add(ask.Id + " " + s_Role)) return null;
+            lock (Players) packet.Name.Add(Players.TryGetValue(s_Role ?? "", out var p) && p.Name != "" ? p.Name : s_Role);
+            packet.Num.Add(packet.My);
+            return new Proto_SC_Family { Type = ask.Type, RedPacket = packet };
         }
     }
 }
