@@ -121,5 +121,21 @@ namespace Tests.Hud
             Assert.Equal("血池 01:00", first.m_Txt_Value.text);
             list.Close();
         }
+
+        [Fact]
+        public void TheDailyTasksHideTheHudsPlayerBarWhileOpenAndGiveItBackOnClosing()
+        {
+            UIGroupLoader.ShowGroup("Main");
+            var player = UIManager.GetUIPanel<PlayerSidebarPanel>();
+            var map = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady && map.eUIState == EUIState.IsReady));
+            map.m_Btn_DailyTask.onClick.Invoke();
+            var daily = UIManager.GetUIPanel<DailyActivityTaskPanel>();
+            Assert.True(RunUntil(() => daily.eUIState == EUIState.IsReady));
+            Assert.True(player.isHided);
+            daily.m_Btn_Close.onClick.Invoke();
+            Assert.True(RunUntil(() => !player.isHided));
+            Assert.Equal(EUIState.IsReady, player.eUIState);
+        }
     }
 }
