@@ -56,11 +56,11 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => LockState(Proto_CS_Lock.Parser.ParseFrom(body).KUid));
     }
 
-    /// <summary>Lets a role in: it is listed, its character info is made under its uid, and its connection is its.</summary>
+    /// <summary>Lets a role in: it is listed, its character info is made under its uid (a new role is at level 1), and its connection is its.</summary>
     string Enter(string cdkey)
     {
         lock (Roles) if (!Roles.Contains(cdkey)) Roles.Add(cdkey);
-        lock (Players) if (!Players.ContainsKey(cdkey)) Players[cdkey] = new Proto_PlayerInfo { Uid = cdkey };
+        lock (Players) if (!Players.ContainsKey(cdkey)) Players[cdkey] = new Proto_PlayerInfo { Uid = cdkey, Level = 1 };
         s_Role ??= cdkey;
         return cdkey;
     }
