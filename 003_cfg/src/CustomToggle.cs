@@ -17,10 +17,16 @@ public class CustomToggle : Toggle
     /// <summary>Raised on a double click with the toggle's state (pet lists open the pet on it).</summary>
     public event Action<bool> OnDoubleClick;
 
+    /// <summary>Sets the state and raises onValueChanged, also when it is already so (makePanel sets an open tab on
+    /// again to build it anew).</summary>
     public bool IsOn
     {
         get => isOn;
-        set => isOn = value;
+        set
+        {
+            if (isOn == value) onValueChanged.Invoke(value);
+            else isOn = value;
+        }
     }
 
     public void SetIsOnWithoutInvoke(bool value)
