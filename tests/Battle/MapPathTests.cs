@@ -6,8 +6,10 @@ using Xunit;
 
 namespace Tests.Battle
 {
-    public class MapPathTests
+    public class MapPathTests : System.IDisposable
     {
+        public void Dispose() => restoreTables();
+
         // A floor file as MapData reads it: width, height, hit bytes (0 walkable), event bytes.
         internal static void writeFloor(int floor, int width, int height, params (int x, int y)[] walls)
         {
@@ -30,22 +32,31 @@ namespace Tests.Battle
             writeFloor(1001, 3, 3);
             writeFloor(1002, 3, 3, (1, 0), (1, 1), (1, 2));
             MapManager.instance.LoadFloor(1001);
+            return new PathFinder { graphDataPath = writeGraph((1001, 2, 2), (1002, 0, 0)) };
+        }
+
+        // The route graph (map/graph.bytes of the client resources) of one warp from a point to another; the shipped
+        // file is kept until restoreTables puts it back.
+        internal static string writeGraph((int floor, int x, int y) from, (int floor, int x, int y) to)
+        {
             string graph = Path.Combine(GlobalDefine.ClientResourcePath, "map", "graph.bytes");
+            if (!shippedGraphs.ContainsKey(graph))
+                shippedGraphs[graph] = File.Exists(graph) ? File.ReadAllBytes(graph) : null;
             using (var writer = new BinaryWriter(File.Create(graph)))
             {
                 writer.Write(2);
-                foreach (var p in new[] { (1001, 2, 2), (1002, 0, 0) })
+                foreach (var p in new[] { from, to })
                 {
-                    writer.Write((ushort)p.Item1);
-                    writer.Write((ushort)p.Item2);
-                    writer.Write((ushort)p.Item3);
+                    writer.Write((ushort)p.floor);
+                    writer.Write((ushort)p.x);
+                    writer.Write((ushort)p.y);
                 }
                 writer.Write(1);
                 writer.Write((ushort)0);
                 writer.Write((ushort)1);
                 writer.Write(0);
             }
-            return new PathFinder { graphDataPath = graph };
+            return graph;
         }
 
         [Fact]
@@ -76,10 +87,16 @@ namespace Tests.Battle
             Assert.Null(MapManager.instance.AStar.FindPath(new Vector2Int(0, 0), new Vector2Int(1, 1)));
         }
     
+        static readonly Dictionary<string, byte[]> shippedTables = new Dictionary<string, byte[]>();
+        static readonly Dictionary<string, byte[]> shippedGraphs = new Dictionary<string, byte[]>();
+
         // A table file as the config bundle holds it: the row count, then the rows' values (ints, floats, texts).
+        // The shipped file is kept until restoreTables puts it back.
         internal static void writeTable(string name, params System.Array[] rows)
         {
             string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", name + ".bytes");
+            if (!shippedTables.ContainsKey(name))
+                shippedTables[name] = File.ReadAllBytes(path);
             using (var writer = new BinaryWriter(File.Create(path)))
             {
                 writer.Write(rows.Length);
@@ -95,6 +112,29 @@ namespace Tests.Battle
                         else
                             writer.Write((int)value);
             }
+            forgetTable(name, path);
+        }
+
+        // The tables (and the route graph) the tests wrote are the shipped ones again.
+        internal static void restoreTables()
+        {
+            foreach (var table in shippedTables)
+            {
+                string path = Path.Combine(EngineHost.AssetRoot, "assets/res/config/excelgeneral", table.Key + ".bytes");
+                File.WriteAllBytes(path, table.Value);
+                forgetTable(table.Key, path);
+            }
+            shippedTables.Clear();
+            foreach (var graph in shippedGraphs)
+                if (graph.Value == null)
+                    File.Delete(graph.Key);
+                else
+                    File.WriteAllBytes(graph.Key, graph.Value);
+            shippedGraphs.Clear();
+        }
+
+        static void forgetTable(string name, string path)
+        {
             // A table that an earlier test read is read again: the loaded assets, the engine's copy and the table go.
             var hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             ((System.Collections.IDictionary)typeof(EngineHost).GetField("assetCache", System.Reflection.BindingFlags.NonPublic

@@ -24,14 +24,13 @@ namespace Tests.Mapent
             accounts = new AccountServiceStandIn(game.Port);
             accounts.AddAccount("13800000000", "secret");
             GameSetting.Instance.ServerUrl = accounts.Url;
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
             GameWorld.CloseHud();
         }
 
         public void Dispose()
         {
-            writeTable("item_tbitemresourceconfig");
-            writeTable("battle_tbautobattlenavigationconfig");
+            restoreTables();
             GameWorld.CloseHud();
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();

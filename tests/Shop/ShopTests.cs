@@ -23,7 +23,9 @@ namespace Tests.Shop
         public ShopTests()
         {
             EngineHost.Reset();
-            HotfixEntry.InitUI();
+            GameWorld.InitUI();
+            // The world start loads the pictures that the rows' item icons read.
+            ExternalAbManager.Init();
             PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = uid;
             Assert.True(net.Connect("127.0.0.1", server.Port));
             Assert.True(RunUntil(() => server.ClientCount == 1));
@@ -80,6 +82,31 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void AnNpcStoresEquipmentShowsTheEquipDataOfItsItemAndATeacherOffersTheSkillsForSale()
+        {
+            server.ItemEquips[2001] = new Proto_EquipData { AttackPower = 12 };
+            server.NpcStores[8] = new Proto_Shop { Buys = { new Proto_Shop.Types.Buys { Itemid = 2001, Name = "铁剑", Price = 30, Pile = 1, Durable = "100/100" } } };
+            Manager<NpcManager>.Instance.SendLookNpc(0, 8);
+            var store = UIManager.GetUIPanel<NPCStorePanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady));
+            Select(store.m_GRoll_itemList, 0);
+            var texts = store.m_Com_BuyItemInfo.collector.GetComponentsInChildren<TMPro.TextMeshProUGUI>().Select(t => t.text).ToList();
+            Assert.Contains("攻击", texts);
+            Assert.Contains("+12", texts);
+            store.Close();
+
+            // A teacher's talk brings the learn screen with the skills for sale (SkillManager hears it, as the world start makes it).
+            _ = Manager<SkillManager>.Instance;
+            server.Teachers.Add(9);
+            server.SkillsForSale.Add(new Proto_SkillItem { Name = "火焰术", Gold = 100, Level = 1 });
+            Manager<NpcManager>.Instance.SendLookNpc(0, 9);
+            var learn = UIManager.GetUIPanel<PlayerLearnSkillPanel>();
+            Assert.True(RunUntil(() => learn.eUIState == EUIState.IsReady));
+            Assert.False(UIManager.IsPanleOpen<NPCStorePanel>());
+            learn.Close();
+        }
+
+        [Fact]
         public void TheStoreOpensOnItsTabAndABuyComesBackAsTheGoodsNewCount()
         {
             server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
@@ -102,6 +129,29 @@ namespace Tests.Shop
             confirm.m_Btn_confirm.onClick.Invoke();
             Assert.True(RunUntil(() => goods.LimitNum == 1));
             Assert.True(RunUntil(() => panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("1/5")));
+        }
+
+        [Fact]
+        public void TheTradeBankShowsItsGoodsAndABoughtOneLeavesThePileForTheRecord()
+        {
+            server.TradeGoods.Add(new Proto_CommodityInfo { Type = 1, Id = "7", Pric = 80, Item = new Proto_ItemData { Id = AnItem, Pile = 2 } });
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+
+            // The HUD's trade button: the first page of goods opens the trade bank.
+            Manager<TradeManager>.Instance.OpenExchange();
+            var panel = UIManager.GetUIPanel<ExchangePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("1/1", panel.m_Txt_Page.text);
+            Select(panel.m_GRoll_itemList, 0);
+            panel.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => Select(panel.m_GRoll_itemList, 0).m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+
+            panel.m_Btn_Record.onClick.Invoke();
+            var record = UIManager.GetUIPanel<ExchangeRecordPanel>();
+            Assert.True(RunUntil(() => record.eUIState == EUIState.IsReady));
+            Assert.False(record.m_Obj_Empty.activeSelf);
+            record.Close();
+            panel.Close();
         }
 
         [Fact]

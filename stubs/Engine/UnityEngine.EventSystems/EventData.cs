@@ -6,7 +6,6 @@ using UnityEngine;
 
 namespace UnityEngine.EventSystems
 {
-    public enum MoveDirection { Left, Up, Right, Down, None }
     public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
 
     public abstract class AbstractEventData
@@ -21,37 +20,24 @@ namespace UnityEngine.EventSystems
     {
         readonly EventSystem system;
         public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-        public BaseInputModule currentInputModule => null;
-        public GameObject selectedObject
-        {
-            get => system != null ? system.currentSelectedGameObject : null;
-            set { if (system != null) system.SetSelectedGameObject(value); }
-        }
     }
 
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
         public BaseRaycaster module;
-        public float distance, index;
         public int depth, sortingLayer, sortingOrder;
-        public Vector3 worldPosition, worldNormal;
-        public Vector2 screenPosition;
-        public bool isValid => module != null && gameObject != null;
         public void Clear() => this = default;
     }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public GameObject pointerEnter { get; set; }
@@ -60,12 +46,9 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get => press; set { if (press != value) { lastPress = press; press = value; } } }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerClick { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
-        public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
@@ -75,10 +58,7 @@ namespace UnityEngine.EventSystems
         public bool useDragThreshold { get; set; } = true;
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0f;
     }
 
     public interface IEventSystemHandler { }
@@ -113,14 +93,9 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IBeginDragHandler> beginDragHandler => (h, e) => h.OnBeginDrag((PointerEventData)e);
         public static EventFunction<IDragHandler> dragHandler => (h, e) => h.OnDrag((PointerEventData)e);
         public static EventFunction<IEndDragHandler> endDragHandler => (h, e) => h.OnEndDrag((PointerEventData)e);
-        public static EventFunction<IDropHandler> dropHandler => (h, e) => h.OnDrop((PointerEventData)e);
         public static EventFunction<IScrollHandler> scrollHandler => (h, e) => h.OnScroll((PointerEventData)e);
         public static EventFunction<ISelectHandler> selectHandler => (h, e) => h.OnSelect(e);
         public static EventFunction<IDeselectHandler> deselectHandler => (h, e) => h.OnDeselect(e);
-        public static EventFunction<ISubmitHandler> submitHandler => (h, e) => h.OnSubmit(e);
-        public static EventFunction<ICancelHandler> cancelHandler => (h, e) => h.OnCancel(e);
-        public static EventFunction<IMoveHandler> moveHandler => (h, e) => h.OnMove((AxisEventData)e);
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, e) => h.OnUpdateSelected(e);
 
         // Sends the event to the active, enabled handlers on the GameObject; true if one handled it.
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
@@ -160,8 +135,6 @@ namespace UnityEngine.EventSystems
         protected override void OnEnable() { base.OnEnable(); EventSystem.raycasters.Add(this); }
         protected override void OnDisable() { EventSystem.raycasters.Remove(this); base.OnDisable(); }
         public abstract Camera eventCamera { get; }
-        public virtual int sortOrderPriority => int.MinValue;
-        public virtual int renderOrderPriority => int.MinValue;
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
@@ -227,28 +200,5 @@ namespace UnityEngine.EventSystems
             }
             if (pointer.scrollDelta.sqrMagnitude > 0f) ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.scrollHandler);
         }
-    }
-
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler, ISelectHandler, IDeselectHandler, ISubmitHandler, ICancelHandler
-    {
-        [Serializable] public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
-        [Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }
-        [SerializeField] private List<Entry> m_Delegates = new List<Entry>();
-        public List<Entry> triggers { get => m_Delegates; set => m_Delegates = value; }
-        void Fire(EventTriggerType id, BaseEventData e) { foreach (var en in m_Delegates.ToArray()) if (en.eventID == id) en.callback?.Invoke(e); }
-        public virtual void OnPointerEnter(PointerEventData e) => Fire(EventTriggerType.PointerEnter, e);
-        public virtual void OnPointerExit(PointerEventData e) => Fire(EventTriggerType.PointerExit, e);
-        public virtual void OnPointerDown(PointerEventData e) => Fire(EventTriggerType.PointerDown, e);
-        public virtual void OnPointerUp(PointerEventData e) => Fire(EventTriggerType.PointerUp, e);
-        public virtual void OnPointerClick(PointerEventData e) => Fire(EventTriggerType.PointerClick, e);
-        public virtual void OnBeginDrag(PointerEventData e) => Fire(EventTriggerType.BeginDrag, e);
-        public virtual void OnDrag(PointerEventData e) => Fire(EventTriggerType.Drag, e);
-        public virtual void OnEndDrag(PointerEventData e) => Fire(EventTriggerType.EndDrag, e);
-        public virtual void OnDrop(PointerEventData e) => Fire(EventTriggerType.Drop, e);
-        public virtual void OnScroll(PointerEventData e) => Fire(EventTriggerType.Scroll, e);
-        public virtual void OnSelect(BaseEventData e) => Fire(EventTriggerType.Select, e);
-        public virtual void OnDeselect(BaseEventData e) => Fire(EventTriggerType.Deselect, e);
-        public virtual void OnSubmit(BaseEventData e) => Fire(EventTriggerType.Submit, e);
-        public virtual void OnCancel(BaseEventData e) => Fire(EventTriggerType.Cancel, e);
     }
 }

@@ -64,13 +64,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static int Run(int maxFrames)
-        {
-            int n = 0;
-            while (n < maxFrames && Step()) n++;
-            return n;
-        }
-
         public static void Reset()
         {
             foreach (var go in objects.ToArray())
@@ -203,12 +196,6 @@ namespace UnityEngine
             try { return m.Invoke(b, args); }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
             return null;
-        }
-
-        internal static object CallByName(MonoBehaviour mb, string name, object value)
-        {
-            if (value != null && FindMethod(mb.GetType(), name, 1) != null) return Send(mb, name, value);
-            return Send(mb, name);
         }
 
         // ---- destroy ----
@@ -431,12 +418,8 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate)
-            => invokes.Add(new InvokeEntry { mb = mb, method = method, time = Time.time + time, rate = rate });
         internal static void CancelInvoke(MonoBehaviour mb, string method)
             => invokes.RemoveAll(e => e.mb == (object)mb && (method == null || e.method == method));
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-            => invokes.Exists(e => e.mb == (object)mb && (method == null || e.method == method));
         static void RunInvokes()
         {
             foreach (var e in invokes.ToArray())
