@@ -51,7 +51,8 @@ public partial class GameServerStandIn
         // Security lock: a role sets its code, then must give it again; a wrong one is refused; a forgotten
         // one is set anew with the account service's check code.
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => Lock(Proto_CS_Lock.Parser.ParseFrom(body)));
-        // The lock's state goes to a role as it enters and after each lock request: to set, or to give.
+        // The lock's state goes to a role as it enters and after each lock request: to set, to give, or given (0: the
+        // role's bag drops, pet and stall moves go through).
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => LockState(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), LSSPROTO.LSSPROTO_LOCK_FUNC);
         Answer(LSSPROTO.LSSPROTO_LOCK_FUNC, body => LockState(Proto_CS_Lock.Parser.ParseFrom(body).KUid));
     }
@@ -66,6 +67,7 @@ public partial class GameServerStandIn
     }
 
     readonly Dictionary<string, int> m_Locks = new Dictionary<string, int>();
+    readonly HashSet<string> m_Given = new HashSet<string>();
 
     Proto_SC_Lock Lock(Proto_CS_Lock request)
     {
@@ -84,6 +86,7 @@ public partial class GameServerStandIn
                     m_Locks[request.KUid] = request.PassWd;
                     return new Proto_SC_Lock { Type = "设置密码成功", Newflag = 2 };
                 case "验证密码" when set && request.PassWd == code:
+                    m_Given.Add(request.KUid);
                     return new Proto_SC_Lock { Type = "验证密码成功", Newflag = 2 };
                 default:
                     return new Proto_SC_Lock { Type = "密码错误", Newflag = set ? 2 : 1 };
@@ -93,7 +96,7 @@ public partial class GameServerStandIn
 
     Proto_SC_Lock LockState(string uid)
     {
-        lock (m_Locks) return new Proto_SC_Lock { Type = "同步二级密码", Newflag = m_Locks.ContainsKey(uid) ? 2 : 1 };
+        lock (m_Locks) return new Proto_SC_Lock { Type = "同步二级密码", Newflag = !m_Locks.ContainsKey(uid) ? 1 : m_Given.Contains(uid) ? 0 : 2 };
     }
 
     // The player update's types by the field they carry, named alike (PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN carries
