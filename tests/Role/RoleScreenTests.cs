@@ -1,3 +1,4 @@
+using System.Linq;
 using Bian;
 using Xunit;
 using static Tests.GameWorld;
@@ -14,6 +15,7 @@ namespace Tests.Role
         {
             UIManager.GetUIPanel<RoleInfoPanel>().Close();
             UIManager.GetUIPanel<makePanel>().Close();
+            UIManager.GetUIPanel<EffectCultivatePanel>().Close();
             base.Dispose();
         }
 
@@ -56,6 +58,25 @@ namespace Tests.Role
             make.m_Btn_MakeSubmit.onClick.Invoke();
             Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf));
             Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 2001) == 1));
+        }
+    
+        [Fact]
+        public void TheHaloListOpensTheCultivationScreenAndAnActivationComesBackDone()
+        {
+            enter();
+            string uid = PlayerDataHolder.MainPlayerUid;
+            var halo = new Proto_RoleHaloData { Id = 1, Level = 0 };
+            lock (game.Halos) game.Halos[uid] = new() { halo };
+            Manager<SkinManager>.Instance.SendFrame("角色光环列表", uid);
+            var panel = UIManager.GetUIPanel<EffectCultivatePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+
+            panel.m_Btn_Activate.onClick.Invoke();
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            box.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.LastOrDefault() == "操作成功"));
+            Assert.Equal(1, halo.Level);
         }
     }
 }
