@@ -174,6 +174,7 @@ public class ActivityManager : Manager<ActivityManager>
         // handlers are registered before the server opens those screens.
         _ = Manager<PVPActivityManager>.Instance;
         _ = Manager<LandBossManager>.Instance;
+        _ = Manager<BossManager>.Instance;
     }
 
     protected override void OnDisConnect()

@@ -4,7 +4,10 @@
 // claim, the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
 // for, then opened once each for their award), the daily expansion's list, the peak duel's page and
 // ranking, the diglett lottery (its state, winners and buy log; a ticket bought is logged under the
-// role's name) and each role's hundred dojo (a star award reached is marked claimed).
+// role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
+// count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
+// tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
+// made, last week's award claimed once).
 using System.Collections.Generic;
 
 public partial class GameServerStandIn
@@ -29,6 +32,10 @@ public partial class GameServerStandIn
     /// <summary>Each role's hundred dojo: its layers, its stars by layer, day and week, and the star awards claimed.</summary>
     public readonly Dictionary<string, Proto_SC_HundredLayerBattle> Dojo = new Dictionary<string, Proto_SC_HundredLayerBattle>();
 
+    /// <summary>Each role's monster tower (times and layer reached, as "界面信息" tells them) and ruby trial (as "同步数据" tells it).</summary>
+    public readonly Dictionary<string, Proto_SC_MonsterTower> Towers = new Dictionary<string, Proto_SC_MonsterTower>();
+    public readonly Dictionary<string, Proto_SC_LoopyTrial> RubyTrials = new Dictionary<string, Proto_SC_LoopyTrial>();
+
     void AnswerActivity()
     {
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
@@ -40,6 +47,65 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "ListInfo" ? new Proto_SC_FlurryPkRank() : null, LSSPROTO.LSSPROTO_FLURRYPK_RANK);
         Answer(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, body => DiglettReply(Proto_CS_EarthMouseLottery.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_BOSS_SUPPRESS_TOKEN_FUNC, body => BossTokenReply(Proto_CS_BossSuppressToken.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_LOOPY_TRIAL_FUNC, body => RubyReply(Proto_CS_LoopyTrial.Parser.ParseFrom(body)));
+    }
+
+    /// <summary>"购买次数" gives the role one boss challenge, "挑战BOSS" spends one (the fight is not played here).</summary>
+    Proto_SC_UpdatePlayer BossTokenReply(Proto_CS_BossSuppressToken ask)
+    {
+        lock (Players)
+        {
+            if (!Players.TryGetValue(ask.KUid, out var p) || ask.Type == "挑战BOSS" && p.BossSuppressTokenExpireTime <= 0) return null;
+            p.BossSuppressTokenExpireTime += ask.Type == "购买次数" ? 1 : ask.Type == "挑战BOSS" ? -1 : 0;
+            return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_BOSS_SUPPRESS_TOKEN_EXPIRE_TIME, BossSuppressTokenExpireTime = p.BossSuppressTokenExpireTime } } };
+        }
+    }
+
+    /// <summary>"荣耀升级" lights the rank's next star; after the seventh the next rank starts with none.</summary>
+    Proto_SC_UpdatePlayer HonourReply(Proto_CS_SoldierOfHonor ask)
+    {
+        lock (Players)
+        {
+            if (ask.Type != "荣耀升级" || !Players.TryGetValue(ask.KUid, out var p)) return null;
+            if (++p.HonorStar > 7) (p.HonorId, p.HonorStar) = (p.HonorId + 1, 0);
+            return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_HONOR_ID, HonorId = p.HonorId },
+                new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_HONOR_STAR, HonorStar = p.HonorStar } } };
+        }
+    }
+
+    /// <summary>
+    /// "玩家数据" answers the role's times, "激活次数" adds one first; "开启挑战" of a layer reached spends one and
+    /// answers "副本信息" with the layer (the dungeon itself is not played here).
+    /// </summary>
+    Proto_SC_MonsterTower TowerReply(Proto_CS_MonsterTower ask)
+    {
+        lock (Towers)
+        {
+            if (!Towers.TryGetValue(ask.KUid, out var tower)) Towers[ask.KUid] = tower = new Proto_SC_MonsterTower();
+            if (ask.Type == "激活次数") tower.Times++;
+            if (ask.Type == "开启挑战" && tower.Times > 0 && ask.Layer <= tower.Layer)
+            {
+                tower.Times--;
+                return new Proto_SC_MonsterTower { Type = "副本信息", Cayer = ask.Layer };
+            }
+            return ask.Type == "玩家数据" || ask.Type == "激活次数" ? new Proto_SC_MonsterTower { Type = "玩家数据", Times = tower.Times } : null;
+        }
+    }
+
+    /// <summary>"创建战队" names the role's team, "领取奖励" claims last week's award once; both answer "同步数据".</summary>
+    Proto_SC_LoopyTrial RubyReply(Proto_CS_LoopyTrial ask)
+    {
+        lock (RubyTrials)
+        {
+            if (!RubyTrials.TryGetValue(ask.KUid, out var trial)) RubyTrials[ask.KUid] = trial = new Proto_SC_LoopyTrial();
+            if (ask.Type == "创建战队" && trial.Name == "") trial.Name = ask.Name;
+            else if (ask.Type == "领取奖励" && trial.LastWeekGetAward == 0) trial.LastWeekGetAward = 1;
+            else return null;
+            return new Proto_SC_LoopyTrial(trial) { Type = "同步数据", KUid = ask.KUid };
+        }
     }
 
     Proto_SC_Activity ActivityReply(Proto_CS_Activity ask)
