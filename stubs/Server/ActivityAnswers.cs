@@ -7,7 +7,7 @@
 // role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
-// made, last week's award claimed once).
+// made and shown, last week's award claimed once).
 using System.Collections.Generic;
 
 public partial class GameServerStandIn
@@ -95,7 +95,7 @@ public partial class GameServerStandIn
         }
     }
 
-    /// <summary>"创建战队" names the role's team, "领取奖励" claims last week's award once; both answer "同步数据".</summary>
+    /// <summary>"创建战队" names the role's team, "领取奖励" claims last week's award once, both answering "同步数据"; "查看战队" shows the own team.</summary>
     Proto_SC_LoopyTrial RubyReply(Proto_CS_LoopyTrial ask)
     {
         lock (RubyTrials)
@@ -103,6 +103,7 @@ public partial class GameServerStandIn
             if (!RubyTrials.TryGetValue(ask.KUid, out var trial)) RubyTrials[ask.KUid] = trial = new Proto_SC_LoopyTrial();
             if (ask.Type == "创建战队" && trial.Name == "") trial.Name = ask.Name;
             else if (ask.Type == "领取奖励" && trial.LastWeekGetAward == 0) trial.LastWeekGetAward = 1;
+            else if (ask.Type == "查看战队" && ask.Aid == 0) return new Proto_SC_LoopyTrial(trial) { Type = ask.Type, KUid = ask.KUid };
             else return null;
             return new Proto_SC_LoopyTrial(trial) { Type = "同步数据", KUid = ask.KUid };
         }
