@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
 // (the goods' bought count grows), the score store, an NPC's store window (its goods carry their
-// equip data) or, from a teacher, the skills for sale, the stalls, and the trade bank (its pages of goods, buying and each role's record).
+// equip data; a buy there puts the goods in the bag) or, from a teacher, the skills for sale, the stalls, and the trade bank (its pages of goods, buying and each role's record).
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
@@ -61,6 +61,21 @@ public partial class GameServerStandIn
             lock (NpcStores) if (!Teachers.Contains(Proto_CS_LookNpc.Parser.ParseFrom(body).Objindex)) return null;
             lock (SkillsForSale) return new Proto_SC_Skill { Type = "人物学习技能", Skills = { SkillsForSale } };
         }, LSSPROTO.LSSPROTO_SKILL_FUNC);
+        // A buy in an NPC's store window ("index|count" of its goods): the goods go to the buyer's first free bag slot.
+        Answer(LSSPROTO.LSSPROTO_WINDOWS_FUNC, body =>
+        {
+            var ask = Proto_CS_Windows.Parser.ParseFrom(body);
+            var part = ask.Data.Split('|');
+            lock (NpcStores) lock (Bags)
+            {
+                if (ask.WindowType != 1 || !NpcStores.TryGetValue(ask.Objindex, out var store) || part.Length < 2 || !int.TryParse(part[0], out var i)
+                    || i < 0 || i >= store.Buys.Count || !int.TryParse(part[1], out var num) || num < 1) return null;
+                var bag = Bag(ask.KUid);
+                var item = new Proto_ItemData { Index = FreeSlot(bag), Id = store.Buys[i].Itemid, Name = store.Buys[i].Name, Pile = num, Equip = EquipOf(store.Buys[i].Itemid), UseFlag = true };
+                bag.Add(item);
+                return new Proto_SC_Item { Items = { item }, KUid = ask.KUid };
+            }
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_TRADE_BANK, body => TradeBankReply(Proto_CS_TradeBank.Parser.ParseFrom(body)));
         // Recharge: the platforms of a recharge, and an order number for the web billing service to

@@ -158,6 +158,23 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void MonthCardRepairSettingOpensOnTheServersAskAndSendsTheRaisedThreshold()
+        {
+            game.Push(LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC, new Proto_SC_MonthCard { Type = "请求自动维修", RepairThreshold = 30, KUid = Uid });
+            var panel = UIManager.GetUIPanel<MonthCardSettingPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.False(panel.m_Rollv_Consume.gameObject.activeSelf);
+
+            panel.m_Btn_Add.onClick.Invoke();
+            Assert.Contains(">31%<", panel.m_Txt_Repair.text);
+            panel.m_Btn_Confirm.onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<MonthCardSettingPanel>());
+            Assert.True(RunUntil(() => game.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC)));
+            var sent = LastRequest<Proto_CS_MonthCard>(LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC);
+            Assert.Equal(("更新自动维修", 31, Uid), (sent.Type, sent.RepairThreshold, sent.KUid));
+        }
+
+        [Fact]
         public void TeleportCooldownCountsDownAndDropsItsTimer()
         {
             var tasks = Manager<TaskManager>.Instance;

@@ -23,6 +23,7 @@ namespace Tests.Shop
             store.Buys.Add(new Proto_Shop.Types.Buys { Itemid = AnItem, Name = "药水", Price = 50, Grano = 3, Pile = 1, Durable = "0/0", Equips = new Proto_EquipData() });
             server.NpcStores[7] = store;
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 30;
+            int had = Manager<ItemManager>.Instance.GetItemNumByUid(uid, AnItem);
 
             Manager<NpcManager>.Instance.SendLookNpc(0, 7);
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<NPCStorePanel>()));
@@ -46,6 +47,7 @@ namespace Tests.Shop
             Assert.True(RunUntil(() => Sent(LSSPROTO.LSSPROTO_WINDOWS_FUNC) == 1));
             var answer = Proto_CS_Windows.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_WINDOWS_FUNC).Value);
             Assert.Equal(("0|1", 7, uid), (answer.Data, answer.Objindex, answer.KUid));
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemNumByUid(uid, AnItem) == had + 1));
         }
 
         [Fact]

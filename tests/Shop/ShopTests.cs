@@ -137,8 +137,8 @@ namespace Tests.Shop
             server.TradeGoods.Add(new Proto_CommodityInfo { Type = 1, Id = "7", Pric = 80, Item = new Proto_ItemData { Id = AnItem, Pile = 2 } });
             PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
 
-            // The HUD's trade button: the first page of goods opens the trade bank.
-            Manager<TradeManager>.Instance.OpenExchange();
+            // An item's source 交易行 (item resource 7): the first page of goods opens the trade bank.
+            Manager<ItemManager>.Instance.GoToSource(7, AnItem);
             var panel = UIManager.GetUIPanel<ExchangePanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
             Assert.Equal("1/1", panel.m_Txt_Page.text);
