@@ -158,6 +158,41 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void GiftPackPageShowsItsRechargesPetAndItsBuyAsksThePayPlatforms()
+        {
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 25, Name = "超值礼包" });
+            game.ActivityPages[25] = new Proto_SC_Activity { Type = "露比礼包", ActivityId = 25, KUid = Uid };
+            var recharge = Manager<cfg.ConfigManager>.Instance.GetTbRechargeConfig().Get(39);
+            var pet = Manager<cfg.ConfigManager>.Instance.GetTbCommEnemyBaseConfig().GetOrDefault(recharge.Reward[0].Id);
+
+            Manager<ActivityManager>.Instance.OpenActivity();
+            var gift = UIManager.GetChildPanel<GiftBagChildPanel>();
+            Assert.True(RunUntil(() => gift.eUIState == EUIState.IsReady));
+            Assert.Equal((pet.ETNAME, recharge.Rmb.ToString()), (gift.m_Txt_Name.text, gift.m_Txt_Money.text));
+
+            gift.m_Btn_BuyPet.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_PAY_LUA)));
+            Assert.Equal(("获取配置", 39), (LastRequest<Proto_CS_PayLua>(LSSPROTO.LSSPROTO_PAY_LUA).Type, LastRequest<Proto_CS_PayLua>(LSSPROTO.LSSPROTO_PAY_LUA).Id));
+            UIManager.GetUIPanel<ActivityPanel>().Close();
+        }
+
+        [Fact]
+        public void PushGiftsPageListsThePushedGiftActivitiesWithTheirRecharge()
+        {
+            game.Push(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, new Proto_SC_Activity { Type = "秘境信息", ActivityId = 10001, KUid = Uid });
+            Assert.True(RunUntil(() => Manager<ActivityManager>.Instance.PushGiftData.ContainsKey(10001)));
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 27, Name = "每日特惠" });
+            game.ActivityPages[27] = new Proto_SC_Activity { Type = "每日特惠", ActivityId = 27, KUid = Uid };
+
+            Manager<ActivityManager>.Instance.OpenActivity();
+            var push = UIManager.GetChildPanel<PushGiftChildPanel>();
+            Assert.True(RunUntil(() => push.eUIState == EUIState.IsReady && push.m_GRoll_ScrollView.Count == 1));
+            var buy = push.m_GRoll_ScrollView.GetComponentsInChildren<CustomButton>().First(b => b.name == "Btn_Buy");
+            Assert.Equal("￥ 6", buy.Title.text);
+            UIManager.GetUIPanel<ActivityPanel>().Close();
+        }
+
+        [Fact]
         public void MonthCardRepairSettingOpensOnTheServersAskAndSendsTheRaisedThreshold()
         {
             game.Push(LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC, new Proto_SC_MonthCard { Type = "请求自动维修", RepairThreshold = 30, KUid = Uid });
