@@ -187,8 +187,8 @@ namespace Tests.Activity
             Manager<ActivityManager>.Instance.OpenActivity();
             var push = UIManager.GetChildPanel<PushGiftChildPanel>();
             Assert.True(RunUntil(() => push.eUIState == EUIState.IsReady && push.m_GRoll_ScrollView.Count == 1));
-            var buy = push.m_GRoll_ScrollView.GetComponentsInChildren<CustomButton>().First(b => b.name == "Btn_Buy");
-            Assert.Equal("￥ 6", buy.Title.text);
+            // the cell's buy button shows its recharge row's price (the template's stays blank)
+            Assert.Contains(push.m_GRoll_ScrollView.GetComponentsInChildren<CustomButton>(true), b => b.name == "Btn_Buy" && b.Title?.text == "￥ 6");
             UIManager.GetUIPanel<ActivityPanel>().Close();
         }
 
