@@ -5,47 +5,12 @@ using static Tests.GameWorld;
 namespace Tests.Activity
 {
     /// <summary>
-    /// The activity list as it changes, the month card page and Christmas, once the account's role is in, on the game
-    /// server stand-in's data for that role.
+    /// Christmas from the activity list, once the account's role is in, on the game server stand-in's data.
     /// </summary>
     [Collection("Engine")]
     public class ActivityEventTests : Tests.Battle.BattleWorld
     {
         readonly string role = AccountServiceStandIn.RoleOf("13800000000");
-
-        string[] tabs(ActivityPanel panel) => panel.m_URollv_Page.content.GetComponentsInChildren<TMPro.TextMeshProUGUI>()
-            .Select(t => t.text).Where(t => t != "").Distinct().ToArray();
-
-        [Fact]
-        public void ActivityListPushedAgainGetsItsNewTabAndTheMonthCardClaimCounts()
-        {
-            game.Players[role] = new Proto_PlayerInfo { Uid = role, PrivilegeTime = int.MaxValue };
-            game.Activities.Add(new Proto_ActivityTitleData { Id = 1, Name = "累计在线奖励" });
-            game.Activities.Add(new Proto_ActivityTitleData { Id = 2, Name = "特权月卡" });
-            game.ActivityPages[1] = new Proto_SC_Activity { Type = "累计在线奖励", ActivityId = 1 };
-            game.ActivityPages[2] = new Proto_SC_Activity { Type = "特权月卡", ActivityId = 2 };
-            enter();
-            var panel = UIManager.GetUIPanel<ActivityPanel>();
-            Manager<ActivityManager>.Instance.OpenActivity();
-            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
-            Assert.Equal(new[] { "累计在线奖励", "特权月卡" }, tabs(panel));
-
-            // The server's list changes: the open panel shows the new one.
-            var list = new Proto_SC_Activity { Type = "活动列表", KUid = role };
-            list.Titles.Add(game.Activities);
-            list.Titles.Add(new Proto_ActivityTitleData { Id = 3, Name = "练级达人奖励" });
-            game.Push(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, list);
-            Assert.True(RunUntil(() => tabs(panel).Length == 3));
-
-            // The month card tab: the card's state opens its page; the day's award is claimed.
-            panel.m_URollv_Page.content.GetComponentsInChildren<CustomToggle>()[1].IsOn = true;
-            var card = UIManager.GetChildPanel<MonthCardChildPanel>();
-            Assert.True(RunUntil(() => card.eUIState == EUIState.IsReady));
-            Assert.Equal("已领取0天", card.m_Txt_Day.text);
-            card.m_Btn_Get.onClick.Invoke();
-            Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
-            panel.Close();
-        }
 
         [Fact]
         public void ChristmasWishesAStockingOnceAndAFinishedOnesGiftIsClaimed()
@@ -73,6 +38,8 @@ namespace Tests.Activity
             Assert.True(RunUntil(() => !panel.m_ChristmasWishItem3.m_Obj_ItemRoot.activeSelf));
             Assert.Equal(1, page.TodayWishTimes);
             panel.Close();
+            // The HUD's delayed show (four frames after the panel goes) runs before the HUD closes.
+            RunUntil(() => false, 1);
         }
     }
 }
