@@ -56,8 +56,10 @@ namespace Tests
 
         public static void CloseHud()
         {
-            // Its delayed work (the line label, 0.2 s after it shows) runs before its panels close.
+            // Its delayed work (the line label, 0.2 s after it shows; the slide back, frames after a screen closes) runs
+            // before its panels close.
             Timer.Update(0.5f, 0.5f);
+            for (int i = 0; i < 8; i++) UnityEngine.EngineHost.Step();
             UIManager.GetUIPanel<MapSidebarPanel>().Close();
             UIManager.GetUIPanel<PlayerSidebarPanel>().Close();
             UIManager.GetUIPanel<MissionSidebarPanel>().Close();

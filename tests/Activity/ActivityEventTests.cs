@@ -16,6 +16,13 @@ namespace Tests.Activity
         string[] tabs(ActivityPanel panel) => panel.m_URollv_Page.content.GetComponentsInChildren<TMPro.TextMeshProUGUI>()
             .Select(t => t.text).Where(t => t != "").Distinct().ToArray();
 
+        public override void Dispose()
+        {
+            // The role's month card (kept on the client's role) is this test's alone.
+            PlayerDataHolder.GetPlayerFromUid(role).MonthCardTime = 0;
+            base.Dispose();
+        }
+
         [Fact]
         public void ActivityListPushedAgainGetsItsNewTabAndTheMonthCardClaimCounts()
         {

@@ -16,8 +16,6 @@ namespace Tests.Role
             UIManager.GetUIPanel<RoleInfoPanel>().Close();
             UIManager.GetUIPanel<makePanel>().Close();
             UIManager.GetUIPanel<EffectCultivatePanel>().Close();
-            // The HUD's slide back (a few frames after the screens close) runs while the HUD is there.
-            for (int i = 0; i < 8; i++) UnityEngine.EngineHost.Step();
             base.Dispose();
         }
 
