@@ -52,8 +52,6 @@ namespace Tests.Activity
             card.m_Btn_Get.onClick.Invoke();
             Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
             panel.Close();
-            // The client keeps its roles' data from world to world: the next test's role has no month card.
-            PlayerDataHolder.GetPlayerFromUid(role).MonthCardTime = 0;
         }
 
         [Fact]
