@@ -45,6 +45,8 @@ namespace Tests.Activity
             card.m_Btn_Get.onClick.Invoke();
             Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
             panel.Close();
+            // The role's data outlives the test (PlayerDataHolder): the card goes with it.
+            PlayerDataHolder.GetPlayerFromUid(role).MonthCardTime = 0;
         }
 
         [Fact]
