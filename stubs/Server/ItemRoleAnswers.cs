@@ -28,6 +28,9 @@ public partial class GameServerStandIn
     public int RepairPrice;
     /// <summary>The recipes the making screen asks for, by recipe id (the recipe table's Id): what it makes and needs.</summary>
     public readonly Dictionary<int, Proto_RecipeOne> Recipes = new Dictionary<int, Proto_RecipeOne>();
+    /// <summary>What a gem upgrade (keyed by the gem it uses up) or a jewelry merge (by the jewelry it makes) takes from
+    /// the bag (Needitem: id and count) and gives (Item).</summary>
+    public readonly Dictionary<int, Proto_RecipeOne> Merges = new Dictionary<int, Proto_RecipeOne>();
     /// <summary>Each character's skins ("获取皮肤数据": Flg owned; the one worn is its Players entry's SkinId).</summary>
     public readonly Dictionary<string, List<Proto_SkinData>> Skins = new Dictionary<string, List<Proto_SkinData>>();
     /// <summary>Each character's halos ("发送角色光环列表": level 0 not active yet), and the one shown.</summary>
@@ -187,7 +190,8 @@ public partial class GameServerStandIn
         }, LSSPROTO.LSSPROTO_FRAME_FUNC);
         // Making: a recipe asked for comes back as "发送制造数据"; one made (when it can be) puts its item, as many as asked,
         // in the bag (its update first), and comes back with them; a gem inlaid in an equipment marks it inlaid with the
-        // gem's name and uses the gem up. A gem upgrade and a jewelry merge come back as done.
+        // gem's name and uses the gem up. A gem upgrade and a jewelry merge take their pieces from the bag and give their
+        // item (the bag's update first), then come back as done.
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body => MakeOrInlay(Proto_CS_Recipe.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
         {
@@ -204,6 +208,16 @@ public partial class GameServerStandIn
                 return null;
             }
         });
+        Answer(LSSPROTO.LSSPROTO_GEM_FUNCTION, body =>
+        {
+            var ask = Proto_CS_GemFunction.Parser.ParseFrom(body);
+            return ask.Type == "宝石升阶" ? Merge(ask.KUid, ask.Id) : null;
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC, body =>
+        {
+            var ask = Proto_CS_JewelryMerge.Parser.ParseFrom(body);
+            return ask.Type == "合并首饰" ? Merge(ask.KUid, ask.Id) : null;
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_GEM_FUNCTION, body => Proto_CS_GemFunction.Parser.ParseFrom(body).Type == "宝石升阶" ? new Proto_SC_GemFunction { Type = "宝石更新" } : null);
         Answer(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC, body =>
         {
@@ -244,6 +258,33 @@ public partial class GameServerStandIn
             equip.Flg |= PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_INLAY;
             equip.Jewelry = "【宝石】" + gem.Name;
             return new Proto_SC_Item { Items = { equip, Take(bag, gem.Index, 1) }, KUid = ask.KUid };
+        }
+    }
+
+    // The bag slots a gem upgrade or a jewelry merge changed: the piles it took from and the item it gave; null when the
+    // bag holds too few pieces.
+    Proto_SC_Item Merge(string uid, int id)
+    {
+        Proto_RecipeOne merge;
+        lock (Merges) if (!Merges.TryGetValue(id, out merge)) return null;
+        lock (Bags)
+        {
+            var bag = Bag(uid);
+            if (merge.Needitem.Any(n => bag.Where(i => i.Id == n.Data.Id && i.UseFlag).Sum(i => i.Pile) < n.Num)) return null;
+            var reply = new Proto_SC_Item { KUid = uid };
+            foreach (var need in merge.Needitem)
+                for (int left = need.Num; left > 0;)
+                {
+                    var pile = bag.First(i => i.Id == need.Data.Id && i.UseFlag);
+                    int num = Math.Min(left, pile.Pile);
+                    left -= num;
+                    reply.Items.Add(Take(bag, pile.Index, num));
+                }
+            var made = Made(merge, 1);
+            made.Index = FreeSlot(bag);
+            bag.Add(made);
+            reply.Items.Add(made);
+            return reply;
         }
     }
 
