@@ -59,6 +59,29 @@ namespace Tests.Role
             Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf));
             Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 2001) == 1));
         }
+
+        [Fact]
+        public void TheGemUpgradeTakesThreeRubiesFromTheBagAndTheGemTabShowsTheRest()
+        {
+            enter();
+            string uid = PlayerDataHolder.MainPlayerUid;
+            var player = PlayerDataHolder.GetPlayerFromUid(uid);
+            (player.level, player.unBindGold) = (20, 5000);
+            var rubies = new Proto_ItemData { Index = 8, Id = 4001, Type = 39, Pile = 7, Name = "一级红宝石", UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL };
+            lock (game.Bags) game.Bags[uid] = new() { rubies };
+            lock (game.Merges) game.Merges[4001] = new Proto_RecipeOne { Item = new Proto_ItemData { Id = 4002, Type = 39, Name = "二级红宝石" },
+                Needitem = { new Proto_RecipeOne.Types.Needitem { Data = new Proto_ItemData { Id = 4001 }, Num = 3 } } };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { rubies } });
+            lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Level = 1, Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑" } };
+            Manager<MakeManager>.Instance.Open(0);
+            var make = UIManager.GetUIPanel<makePanel>();
+            Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady && PlayerDataHolder.GetItemCount(uid, 4001) == 7));
+
+            make.m_Tog_Tab_3.IsOn = true;
+            make.m_Btn_Upgrade.onClick.Invoke();
+            Assert.True(RunUntil(() => make.m_Com_GemUpItem1.m_Txt_Num.text.Contains("4/3")));
+            Assert.Equal(1, PlayerDataHolder.GetItemCount(uid, 4002));
+        }
     
         [Fact]
         public void TheHaloListOpensTheCultivationScreenAndAnActivationComesBackDone()
