@@ -152,13 +152,13 @@ public partial class MapManager : MonoSingleton<MapManager>
     }
 
     /// <summary>
-    /// The route arrows: copies of a blank path node under "PathNodes".
+    /// The route arrows: copies of a blank path node (parked off the map, as the recycled arrows are) under "PathNodes".
     /// </summary>
     private void Awake()
     {
         var template = new GameObject("PathNode");
         template.AddComponent<RenderOcclusionShowEffect>();
-        template.SetActive(false);
+        template.transform.localPosition = new Vector3(-999999, -999999, -999999);
         template.transform.SetParent(transform, false);
         var parent = new GameObject("PathNodes").transform;
         parent.SetParent(transform, false);

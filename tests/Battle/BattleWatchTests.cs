@@ -15,6 +15,8 @@ namespace Tests.Battle
         public BattleWatchTests()
         {
             Assert.True(net.Connect("127.0.0.1", server.Port));
+            // A push reaches only the clients the server has accepted.
+            Assert.True(RunUntil(() => server.ClientCount == 1));
             GameWorld.InitUI();
         }
 

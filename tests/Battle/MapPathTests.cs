@@ -188,8 +188,11 @@ namespace Tests.Battle
             MapManager.instance.SetPathNavigate(path);
             var nodes = MapManager.instance.transform.Find("PathNodes");
             Assert.Equal(4, nodes.childCount); // every fourth tile gets no arrow
+            int onMap() => Enumerable.Range(0, nodes.childCount).Count(i => nodes.GetChild(i).gameObject.activeInHierarchy
+                && MapManager.instance.curCameraRect.Contains(nodes.GetChild(i).position));
+            Assert.Equal(4, onMap());
             MapManager.instance.SetPathNavigate(null);
-            Assert.Equal(0, Enumerable.Range(0, nodes.childCount).Count(i => nodes.GetChild(i).gameObject.activeSelf));
+            Assert.Equal(0, onMap());
         }
     }
 }

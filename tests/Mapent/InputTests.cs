@@ -95,7 +95,8 @@ namespace Tests.Mapent
             Assert.True(frames(() => player.location == target && !player.walkSys.IsMoving));
             Assert.True(MapManager.instance.clickFlagGameObject.activeSelf);
             Assert.Equal(MapManager.LocationToWorldPos(target), (Vector2)MapManager.instance.clickFlagTransform.position);
-            Assert.True(sent(LSSPROTO.LSSPROTO_WALK_FUNC) > 0);
+            // The stand-in reads requests on its own thread: the walk may still be on its way.
+            Assert.True(RunUntil(() => sent(LSSPROTO.LSSPROTO_WALK_FUNC) > 0));
         }
 
         [Fact]

@@ -62,26 +62,22 @@ namespace Tests.Mapent
             // The HUD's minimap draws in the Launcher's coroutines, and no Launcher runs here.
             GameWorld.CloseHud();
             var player = Manager<PlayerManager>.Instance.playerEntity;
-            twoFloors();
-            player.CorrectLocation(new Vector2Int(0, 0));
-            // Source 5 is "go to a map" (type 6) at floor 1002, (0,2): past the warp (1001,2,2) -> (1002,0,0).
-            writeTable("item_tbitemresourceconfig", new object[] { 5, 6, 0, "", 3, 1002, 0, 2 });
+            // The server puts him on floor 1100 at (2,2), beyond the warp (1100,0,0) -> (1000,12,9).
+            game.Push(LSSPROTO.LSSPROTO_FIX_POS_FUNC, new Proto_SC_PlayerFixPos { KUid = PlayerDataHolder.MainPlayerUid, X = 2, Y = 2 });
+            var update = new Proto_SC_UpdatePlayer { KUid = PlayerDataHolder.MainPlayerUid };
+            update.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_FLOOR, Floor = 1100 });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, update);
+            Assert.True(RunUntil(() => MapManager.instance.currentFloor == 1100));
 
-            Manager<ItemManager>.Instance.GoToSource(5);
+            // Source 4, the town's merchant, is at floor 1000 (3,5) (the town's record points are in the route graph).
+            Manager<ItemManager>.Instance.GoToSource(4);
             var screen = UIManager.GetUIPanel<AutoPathFindingPanel>();
             Assert.True(walkUntil(() => screen.eUIState == EUIState.IsReady && !screen.isHided));
             // Its route shows as arrows on the map.
             Assert.True(MapManager.instance.transform.Find("PathNodes").childCount > 0);
-            Assert.True(walkUntil(() => player.walkSys.state == EWalkState.WaitTransport));
-            Assert.Equal(new Vector2Int(2, 2), player.location);
-
-            // The server warps the player onto the next floor's warp tile.
-            game.Push(LSSPROTO.LSSPROTO_FIX_POS_FUNC, new Proto_SC_PlayerFixPos { KUid = PlayerDataHolder.MainPlayerUid, X = 0, Y = 0 });
-            var update = new Proto_SC_UpdatePlayer { KUid = PlayerDataHolder.MainPlayerUid };
-            update.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_FLOOR, Floor = 1002 });
-            game.Push(LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, update);
-            Assert.True(walkUntil(() => !player.walkSys.IsMoving && MapManager.instance.currentFloor == 1002));
-            Assert.Equal(new Vector2Int(0, 2), player.location);
+            // He stops on the warp, the server moves him to its other end, and the walk goes on there.
+            Assert.True(walkUntil(() => !player.walkSys.IsMoving && MapManager.instance.currentFloor == 1000));
+            Assert.Equal(new Vector2Int(3, 5), player.location);
             Assert.True(screen.isHided);
         }
 
