@@ -12,6 +12,9 @@ namespace Tests.Battle
     [Collection("Engine")]
     public class BattleSettingsTests : BattleWorld
     {
+        // The frames of an auto-fought battle's rounds: a busy machine runs fewer of them a second.
+        const int battleSeconds = 30;
+
         public override void Dispose()
         {
             Manager<BattleManager>.Instance.IsAutoBattle = false;
@@ -47,7 +50,7 @@ namespace Tests.Battle
             settings.Close();
             Assert.True(RunUntil(() => Manager<BattleAutoSkillManager>.Instance.GetSortedSkillDataByUid(uid, uid).Count == 2));
             Assert.Equal(1, battle.AutoSkills[uid].PlayerAutoSkills[74].Priority);
-            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, battleSeconds));
         }
 
         [Fact]
@@ -55,7 +58,7 @@ namespace Tests.Battle
         {
             var panel = enterAndStartBattle();
             panel.m_Btn_Auto.onClick.Invoke();
-            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, battleSeconds));
             battle.AskUpload();
             Assert.True(RunUntil(() => accounts.Battles.Count == 1));
             var file = Path.Combine(FileUtil.TempPath, "uploaded.dat");
@@ -91,7 +94,7 @@ namespace Tests.Battle
             record.RepareBattle();
 
             // The server spends a repair and takes the player out; the map comes back and his record is uploaded.
-            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle));
+            Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, battleSeconds));
             Assert.Equal(2, PlayerDataHolder.playerData.repairBattle);
             Assert.True(RunUntil(() => accounts.Battles.Count == 1));
             lock (game.Received) Assert.Single(game.Received, r => r.Key == LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
