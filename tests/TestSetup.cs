@@ -56,8 +56,10 @@ namespace Tests
 
         public static void CloseHud()
         {
-            // Its delayed work (the line label, 0.2 s after it shows) runs before its panels close.
-            Timer.Update(0.5f, 0.5f);
+            // Its delayed work (the line label, 0.2 s after it shows; a slide 4 frames after a full screen covers or
+            // uncovers it) runs before its panels close.
+            for (int i = 0; i < 5; i++)
+                Timer.Update(0.1f, 0.1f);
             UIManager.GetUIPanel<MapSidebarPanel>().Close();
             UIManager.GetUIPanel<PlayerSidebarPanel>().Close();
             UIManager.GetUIPanel<MissionSidebarPanel>().Close();
