@@ -52,8 +52,6 @@ namespace Tests.Activity
             card.m_Btn_Get.onClick.Invoke();
             Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
             panel.Close();
-            // The role's data stays with its uid for the next test's role: its month card goes.
-            PlayerDataHolder.playerData.MonthCardTime = 0;
         }
 
         [Fact]
