@@ -7,8 +7,11 @@
 // role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
-// made and shown, last week's award claimed once).
+// made and shown, last week's award claimed once); national day's card exchange (the cost taken from the bag, the
+// award given, the exchanges counted; too few cards refused).
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public partial class GameServerStandIn
 {
@@ -43,8 +46,18 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, Proto_SC_MonsterTower> Towers = new Dictionary<string, Proto_SC_MonsterTower>();
     public readonly Dictionary<string, Proto_SC_LoopyTrial> RubyTrials = new Dictionary<string, Proto_SC_LoopyTrial>();
 
+    /// <summary>
+    /// National day's exchange (集字纳福), as the collect-card table's row: the cards it costs (item id, count), the items
+    /// it gives, and each role's exchanges so far.
+    /// </summary>
+    public readonly Dictionary<int, int> CollectCardCost = new Dictionary<int, int>();
+    public readonly List<Proto_ItemData> CollectCardAwards = new List<Proto_ItemData>();
+    public readonly Dictionary<string, int> CollectCardExchanges = new Dictionary<string, int>();
+
     void AnswerActivity()
     {
+        // The exchange's bag slots go out before the page that is answered again.
+        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => CollectCardExchange(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
         // The month card page comes with the card's state, which opens its child page.
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => MonthCardState(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC);
@@ -116,6 +129,36 @@ public partial class GameServerStandIn
             else if (ask.Type == "查看战队" && ask.Aid == 0) return new Proto_SC_LoopyTrial(trial) { Type = ask.Type, KUid = ask.KUid };
             else return null;
             return new Proto_SC_LoopyTrial(trial) { Type = "同步数据", KUid = ask.KUid };
+        }
+    }
+
+    /// <summary>"领取集字纳福奖励": takes the cost's cards from the role's bag and gives the awards; too few cards, nothing.</summary>
+    Proto_SC_Item CollectCardExchange(Proto_CS_Activity ask)
+    {
+        if (ask.Type != "领取集字纳福奖励") return null;
+        lock (Bags)
+        {
+            var bag = Bag(ask.KUid);
+            if (CollectCardCost.Count == 0 || CollectCardCost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value)) return null;
+            var slots = new List<Proto_ItemData>();
+            foreach (var c in CollectCardCost)
+            {
+                for (int left = c.Value; left > 0;)
+                {
+                    var pile = bag.First(i => i.Id == c.Key);
+                    int taken = Math.Min(left, pile.Pile);
+                    slots.Add(Take(bag, pile.Index, taken));
+                    left -= taken;
+                }
+            }
+            foreach (var award in CollectCardAwards)
+            {
+                var given = new Proto_ItemData(award) { Index = FreeSlot(bag) };
+                bag.Add(given);
+                slots.Add(given);
+            }
+            CollectCardExchanges[ask.KUid] = CollectCardExchanges.GetValueOrDefault(ask.KUid) + 1;
+            return new Proto_SC_Item { Items = { slots.Select(i => new Proto_ItemData(i) { UseFlag = i.Id != 0 }) }, KUid = ask.KUid };
         }
     }
 

@@ -81,5 +81,62 @@ namespace Tests.Activity
             Assert.Equal(1, page.TodayWishTimes);
             panel.Close();
         }
+
+        [Fact]
+        public void AFamilyRedPacketOpenedFromTheHudGivesTheRoleItsShareOnce()
+        {
+            game.FamilyRedPackets[7] = new Proto_RedPacket_Info { Fname = 12, Id = 7, My = 30 };
+            enter();
+            var middle = UIManager.GetUIPanel<MiddleBtnsPanel>();
+            Assert.True(RunUntil(() => middle.eUIState == EUIState.IsReady));
+            var sent = new Proto_SC_Family { Type = "红包", RedPacket = new Proto_RedPacket_Info { Fname = 12, Id = 7 } };
+            game.Push(LSSPROTO.LSSPROTO_FAMILY_FUNC, sent);
+            // The button's view is shown as it stands before the packet comes: the packet has come when it is kept.
+            Assert.True(RunUntil(() => Manager<FamilyManager>.Instance.m_RedPacketRecord.Count == 1 && middle.m_Btn_RedPacket.gameObject.activeSelf));
+            middle.m_Btn_RedPacket.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<RedPacketPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Btn_Open.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Obj_Get.activeSelf && panel.m_Com_Money1.m_Txt_Money.text == "30"));
+            panel.Close();
+
+            // Sent once more, the packet opens to nothing: the role had its share.
+            game.Push(LSSPROTO.LSSPROTO_FAMILY_FUNC, sent);
+            Assert.True(RunUntil(() => Manager<FamilyManager>.Instance.m_RedPacketRecord.Count == 1));
+            middle.m_Btn_RedPacket.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            int asked = game.Received.Count;
+            panel.m_Btn_Open.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.Count > asked));
+            Assert.False(RunUntil(() => Manager<FamilyManager>.Instance.m_RedPacketRecord.Count == 0, 1));
+            panel.Close();
+        }
+
+        [Fact]
+        public void NationalDayExchangesTheTablesCardsForItsAwardAndRefusesTooFew()
+        {
+            game.Bags[role] = new System.Collections.Generic.List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Pile = 3, Type = 43 } };
+            game.CollectCardCost[1001] = 2;
+            game.CollectCardAwards.Add(new Proto_ItemData { Id = 1002, Pile = 1, Type = 43 });
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 23, Name = "集字纳福" });
+            game.ActivityPages[23] = new Proto_SC_Activity { Type = "集字纳福信息23", ActivityId = 23, Endtime = int.MaxValue };
+            enter();
+            var panel = UIManager.GetUIPanel<ActivityPanel>();
+            Manager<ActivityManager>.Instance.OpenActivity();
+            var page = UIManager.GetChildPanel<NationalDayChildPanel>();
+            Assert.True(RunUntil(() => page.eUIState == EUIState.IsReady));
+            var items = PlayerDataHolder.GetItemDatasFromUid(role);
+
+            page.m_Btn_Exchange.onClick.Invoke();
+            Assert.True(RunUntil(() => items[8].data.Pile == 1 && items[9].useFlag == 1));
+            Assert.Equal(1002, items[9].data.Id);
+            // One card left of the two: the server takes nothing.
+            int asked = game.Received.Count;
+            page.m_Btn_Exchange.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.Count > asked));
+            Assert.False(RunUntil(() => items[8].data.Pile != 1, 1));
+            Assert.Equal(1, game.CollectCardExchanges[role]);
+            panel.Close();
+        }
     }
 }
