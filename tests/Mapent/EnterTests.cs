@@ -112,17 +112,22 @@ namespace Tests.Mapent
             // Ride skin 1 is the placeholder figure 100001.
             writeTable("other_tbridepetskinconfig", new object[] { 1, 100001, 0, 0, "", "", 0 });
             var player = Manager<PlayerManager>.Instance.playerEntity;
-            void update(int rideSkin)
+            void update(int rideSkin, int halo = 0)
             {
                 var update = new Proto_SC_UpdateObj();
                 update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA, Char = new Proto_Obj_Char
-                    { Index = PlayerDataHolder.playerData.objindex, Grano = 100001, X = player.location.x, Y = player.location.y, Rideskin = rideSkin } });
+                    { Index = PlayerDataHolder.playerData.objindex, Grano = 100001, X = player.location.x, Y = player.location.y, Rideskin = rideSkin, Rolehalo = halo } });
                 game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
             }
             update(1);
             Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() != null));
             update(0);
             Assert.True(RunUntil(() => player.DisplaySys.GetRideRenderSystem() == null));
+            // The role's halo (a picture of 100 or more: the placeholder figure) shows under him, and goes at none.
+            update(0, 100001);
+            Assert.True(RunUntil(() => player.DisplaySys.GetCurHaloId() == 100001));
+            update(0);
+            Assert.True(RunUntil(() => player.DisplaySys.GetCurHaloId() == 0));
             login.Close();
         }
     }
