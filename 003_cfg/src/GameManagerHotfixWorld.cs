@@ -53,11 +53,12 @@ public partial class GameManagerHotfix
 
     /// <summary>
     /// The "Entity" pool of EntityFactory: its prefabs (view files) under it, the spawned figures under Game and
-    /// Battle.
+    /// Battle, all on its canvas (the figures' parts are images, whose material centre is placed in its space).
     /// </summary>
     private static void createEntityPool()
     {
         var pool = new GameObject("Entity");
+        pool.AddComponent<Canvas>();
         DontDestroyOnLoad(pool);
         new GameObject("Game").transform.SetParent(pool.transform, false);
         new GameObject("Battle").transform.SetParent(pool.transform, false);
