@@ -142,15 +142,7 @@ public partial class GameServerStandIn
             if (CollectCardCost.Count == 0 || CollectCardCost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value)) return null;
             var slots = new List<Proto_ItemData>();
             foreach (var c in CollectCardCost)
-            {
-                for (int left = c.Value; left > 0;)
-                {
-                    var pile = bag.First(i => i.Id == c.Key);
-                    int taken = Math.Min(left, pile.Pile);
-                    slots.Add(Take(bag, pile.Index, taken));
-                    left -= taken;
-                }
-            }
+                TakePieces(bag, i => i.Id == c.Key, c.Value, slots);
             foreach (var award in CollectCardAwards)
             {
                 var given = new Proto_ItemData(award) { Index = FreeSlot(bag) };

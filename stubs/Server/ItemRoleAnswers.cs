@@ -273,13 +273,7 @@ public partial class GameServerStandIn
             if (merge.Needitem.Any(n => bag.Where(i => i.Id == n.Data.Id && i.UseFlag).Sum(i => i.Pile) < n.Num)) return null;
             var reply = new Proto_SC_Item { KUid = uid };
             foreach (var need in merge.Needitem)
-                for (int left = need.Num; left > 0;)
-                {
-                    var pile = bag.First(i => i.Id == need.Data.Id && i.UseFlag);
-                    int num = Math.Min(left, pile.Pile);
-                    left -= num;
-                    reply.Items.Add(Take(bag, pile.Index, num));
-                }
+                TakePieces(bag, i => i.Id == need.Data.Id && i.UseFlag, need.Num, reply.Items);
             var made = Made(merge, 1);
             made.Index = FreeSlot(bag);
             bag.Add(made);
@@ -428,6 +422,18 @@ public partial class GameServerStandIn
         }
         items.Remove(item);
         return new Proto_ItemData { Index = index };
+    }
+
+    /// <summary>Takes num pieces from the bag's piles that match, pile after pile; each slot it changed goes to slots.</summary>
+    static void TakePieces(List<Proto_ItemData> bag, Func<Proto_ItemData, bool> piece, int num, ICollection<Proto_ItemData> slots)
+    {
+        for (int left = num; left > 0;)
+        {
+            var pile = bag.First(piece);
+            int taken = Math.Min(left, pile.Pile);
+            slots.Add(Take(bag, pile.Index, taken));
+            left -= taken;
+        }
     }
 
     Proto_SC_Item BankMove(Proto_CS_Bank ask)
