@@ -112,6 +112,7 @@ public class BackPackPanel : UIPanel, IUIGeneral
     protected override void OnDestroy()
     {
         m_ChildWH = null;
+        RoleManager.Instance.OpenBankFromBag = false;
     }
     /// <summary>
     /// Handles the pet experience slot: equipped usable data is shown, otherwise the slot falls

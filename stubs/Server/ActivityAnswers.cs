@@ -182,6 +182,12 @@ public partial class GameServerStandIn
                 page.WishStatus[ask.Index] = new Proto_ChristmasWish { Status = 1 };
                 return new Proto_SC_Activity(page) { KUid = ask.KUid };
             }
+            // New Year's exchange (元旦快乐, GatherChildPanel) counts the day's exchanges.
+            if (ask.Type == "兑换奖励" && page.Type == "元旦快乐")
+            {
+                page.TodayWishTimes++;
+                return new Proto_SC_Activity(page) { KUid = ask.KUid };
+            }
             if (ask.Type == "领取每日奖励")
             {
                 page.TqkbDay++;

@@ -122,12 +122,19 @@ public partial class GameServerStandIn
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
             return Mend(ask.KUid, ask.Gird, ask.Type == "单个修理", item => item.MinDurable = item.MaxDurable);
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
-        // The backpack's warehouse tab opens the role's bank window.
-        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body =>
+        // The backpack's warehouse tab opens the role's bank window: its money ("更新魔币"), then its items.
+        foreach (var type in new[] { "更新魔币", "仓库信息" })
+            Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body =>
+            {
+                var ask = Proto_CS_Activity.Parser.ParseFrom(body);
+                return ask.Type == "远程个人道具仓库" ? BankReply(new Proto_CS_Bank { Type = type, KUid = ask.KUid }) : null;
+            }, LSSPROTO.LSSPROTO_BANK_FUNC);
+        // Gathering (CollectionManager): the role's gathering data opens its screen.
+        Answer(LSSPROTO.LSSPROTO_AREA_FUNC, body =>
         {
-            var ask = Proto_CS_Activity.Parser.ParseFrom(body);
-            return ask.Type == "远程个人道具仓库" ? BankReply(new Proto_CS_Bank { Type = "仓库信息", KUid = ask.KUid }) : null;
-        }, LSSPROTO.LSSPROTO_BANK_FUNC);
+            var ask = Proto_CS_Area.Parser.ParseFrom(body);
+            return ask.Type == "获取数据" ? new Proto_SC_AREA { Type = ask.Type, KUid = ask.KUid } : null;
+        });
         // An item taken out of the bank goes to the bag's first empty slot, one stored leaves its bag slot for the bank's
         // first free one; the bag slot's update goes first, then the bank's list.
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankMove(Proto_CS_Bank.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);

@@ -9,6 +9,7 @@
 // (if it can be ridden) or takes off again.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Google.Protobuf;
 
 public class PetStandIn
@@ -86,7 +87,7 @@ public class PetStandIn
             m_Server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
             {
                 var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
-                lock (Pets) return PetsOf(uid).TryGetValue(index, out var pet) ? new Proto_SC_PetTech { KUid = uid, Petindex = index, Skills = { pet.PetSkills } } : null;
+                lock (Pets) return PetsOf(uid).TryGetValue(index, out var pet) ? Tech(uid, pet) : null;
             }, LSSPROTO.LSSPROTO_PET_TECH_FUNC);
         }
     }
@@ -101,7 +102,17 @@ public class PetStandIn
             update = Update(uid, pet.Index);
         }
         m_Server.Push(LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, update);
-        m_Server.Push(LSSPROTO.LSSPROTO_PET_TECH_FUNC, new Proto_SC_PetTech { KUid = uid, Petindex = pet.Index, Skills = { pet.PetSkills } });
+        m_Server.Push(LSSPROTO.LSSPROTO_PET_TECH_FUNC, Tech(uid, pet));
+    }
+
+    // A pet's skills as the client reads them: one entry a slot of the ten-slot skill bar (PetInfoPanel's, Com_PetSkill's),
+    // each skill at its Index, the other slots empty (not in use).
+    static Proto_SC_PetTech Tech(string uid, Proto_PetInfo pet)
+    {
+        var tech = new Proto_SC_PetTech { KUid = uid, Petindex = pet.Index };
+        for (int slot = 0; slot < 10; slot++)
+            tech.Skills.Add(pet.PetSkills.FirstOrDefault(s => s.Index == slot) ?? new Proto_TechData { Index = slot });
+        return tech;
     }
 
     Dictionary<int, Proto_PetInfo> PetsOf(string uid) => Pets.TryGetValue(uid, out var pets) ? pets : Pets[uid] = new Dictionary<int, Proto_PetInfo>();

@@ -21,7 +21,7 @@ namespace Tests.Battle
             {
                 game.Pets.SendPet(PlayerDataHolder.MainPlayerUid, new Proto_PetInfo { Index = 0, Id = 1, Name = "乌力", Level = 3, DepartureBattleStatus = (int)CHAR_PET_BATTLE.FIGHT,
                     PetSkills = { new Proto_TechData { Use = true, Index = 0, SkillId = 1, Name = "攻击" } } });
-                Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(PlayerDataHolder.MainPlayerUid)[0]?.data.PetSkills.Count == 1));
+                Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(PlayerDataHolder.MainPlayerUid)[0]?.data.PetSkills.Count == 10));
                 chars.Add(new Proto_BattleChar { Index = 7, Name = "乌力", Level = 3, Hp = 20, MaxHp = 20, AnimationId = 100001 });
             }
             return startBattle(chars);

@@ -195,6 +195,10 @@ namespace Tests.Item
             Assert.Equal("伤害增加", player.GetAttrName("rdmginc", out bool rate));
             Assert.True(rate);
             Assert.Equal("未知", player.GetAttrName("nothing", out _));
+            // The shipped bond and halo rows name only attributes it knows.
+            var tables = Manager<cfg.ConfigManager>.Instance;
+            var names = tables.GetTbPetBondListConfig().DataList.SelectMany(r => r.Attr.Keys).Concat(tables.GetTbRoleHaloLevelConfig().DataList.SelectMany(r => r.Attr.Keys));
+            Assert.DoesNotContain("未知", names.Select(player.GetAttrName));
         }
     }
 }

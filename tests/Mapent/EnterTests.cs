@@ -59,7 +59,7 @@ namespace Tests.Mapent
             Assert.Equal(2, Manager<RoleManager>.Instance.OnLineInfo.LineInfos.Count);
             Assert.Contains(Manager<TeamManager>.Instance.MultiInfo.Players, p => p.Uid == role);
             Assert.Equal(0, Manager<TeamManager>.Instance.GetTeamMulitCount());
-            Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)[1].data.PetSkills.Count == 1));
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPetDatasFromUid(role)[1].data.PetSkills.Count == 10));
             login.Close();
         }
 

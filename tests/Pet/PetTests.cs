@@ -240,11 +240,14 @@ namespace Tests.Pet
         public void ThePetScreensGradeAndSkillTabsShowThePetsBaseValuesAndSkills()
         {
             var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 20, Maxvitalbase = 22, Slot = 4, PetSkills = { new Proto_TechData { SkillId = 101, TechId = 101, Name = "撕咬", Use = true } } });
-            Assert.Equal(1, Pet(0).data.PetSkills.Count);
             main.m_Tog_Tab_2.isOn = true;
             Assert.Equal("20/22", main.m_Com_PetAttributeBar.m_Com_AttributePhysical.m_Txt_Value.text);
             main.m_Tog_Tab_3.isOn = true;
             Assert.Equal("技能栏：<color=#F6DC64>1/4</color>", main.m_Com_PetSkill.m_Txt_Num.text);
+            Assert.True(main.m_Com_PetSkill.m_Com_PetSkillItem1.collector.gameObject.activeSelf);
+            // 猛犸 has no skills: the tab keeps none of 乌力's.
+            main.m_Com_PetHeadBtn_PetMain2.Toggle.isOn = true;
+            Assert.False(main.m_Com_PetSkill.m_Com_PetSkillItem1.collector.gameObject.activeSelf);
         }
 
         // The pet screen on two pets (乌力 fighting in slot 0, with what first adds, and 猛犸 resting in slot 1), as the
@@ -323,6 +326,28 @@ namespace Tests.Pet
             Assert.Equal("乌力", main.m_Txt_PetName.text);
         }
 
+        static int Cells(LoopGridScroll grid) => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+
+        [Fact]
+        public void ThePetExchangeAndTheCollectionsRewardsListTheirRows()
+        {
+            SendPet(0, 1, "乌力");
+            PlayerDataHolder.MainPlayerUid = uid;
+            Manager<TeamManager>.Instance.MultiInfo = null;
+            game.Push(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, new Proto_SC_PetExchangeOrMerge { Type = "兑换宠物" });
+            var exchange = UIManager.GetUIPanel<PetExchangePanel>();
+            Assert.True(RunUntil(() => exchange.eUIState == EUIState.IsReady));
+            Assert.Equal(Manager<cfg.ConfigManager>.Instance.GetTbPetExchangeConfig().DataList.Count, Cells(exchange.m_GRoll_LeftScrollView));
+            Assert.NotEqual(0, Cells(exchange.m_GRoll_RightScrollView));
+            exchange.Close();
+
+            var awards = new Proto_AwardList { List = { new Proto_AwardData { Tp = 1, Count = 2, Item = new Proto_ItemData { Id = 1001 } } } };
+            game.Push(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE, new Proto_SC_PetRecycleExchange { Type = "打开收藏界面", KUid = uid, PetRewardMap = { { 0, awards } } });
+            var collect = UIManager.GetUIPanel<PetCollectPanel>();
+            Assert.True(RunUntil(() => collect.eUIState == EUIState.IsReady && Cells(collect.m_GRoll_ScrollView) == 1));
+            collect.Close();
+        }
+
         [Fact]
         public void TheBookListsARacesPetsUnderItsSubTypeAndCloses()
         {
@@ -333,6 +358,7 @@ namespace Tests.Pet
             row("Com_PetRaceButton").GetComponent<CustomButton>().onClick.Invoke();
             row("Com_PetRaceSecBtn").GetComponent<CustomToggle>().isOn = true;
             Assert.Equal("乌力", book.m_Com_PetBook.m_Txt_PetName.text);
+            Assert.NotEqual(0, book.m_Com_PetBook.m_URollv_HeadList.content.childCount);
             book.m_Btn_Close.onClick.Invoke();
             Assert.False(UIManager.IsPanleOpen<PetBookPanel>());
         }

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using Xunit;
+using static Tests.GameWorld;
+
+namespace Tests.Item
+{
+    /// <summary>
+    /// The backpack, the bank and gathering of an entered role, on their views, as the game server stand-in answers them.
+    /// </summary>
+    [Collection("Engine")]
+    public class BagTests : Tests.Battle.BattleWorld
+    {
+        readonly string uid = AccountServiceStandIn.RoleOf("13800000000");
+
+        public override void Dispose()
+        {
+            UIManager.GetUIPanel<ItemInfoPanel>().Close();
+            UIManager.GetUIPanel<BackPackPanel>().Close();
+            UIManager.GetUIPanel<BankPanel>().Close();
+            UIManager.GetUIPanel<CollectionPanel>().Close();
+            UIManager.GetUIPanel<ActivityPanel>().Close();
+            // The HUD's slides back (a few beats after a full screen closes) run while it is there.
+            for (int i = 0; i < 5; i++) Timer.Update(0f, 0f);
+            base.Dispose();
+        }
+
+        // Enters with the role (its info and bag as given) and opens the backpack, as the B key does.
+        BackPackPanel openBag(Proto_PlayerInfo player, params Proto_ItemData[] items)
+        {
+            game.Players[uid] = player;
+            game.Bags[uid] = new List<Proto_ItemData>(items);
+            enter();
+            var bag = UIManager.GetUIPanel<BackPackPanel>();
+            bag.Open();
+            Assert.True(RunUntil(() => bag.eUIState == EUIState.IsReady));
+            return bag;
+        }
+
+        [Fact]
+        public void ItemInfoOffersOnlyTheButtonsOfTheItemsKindAndTheCellAnItemLeavesShowsNoLabel()
+        {
+            var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28 },
+                new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Name = "回复药水", Pile = 5, UseFlag = true, TypeUseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL },
+                new Proto_ItemData { Index = 9, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Equip = new Proto_EquipData { AttackPower = 12 }, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL | Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 100, MaxDurable = 100 });
+            var cells = bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items;
+            var info = UIManager.GetUIPanel<ItemInfoPanel>();
+            cells[0].m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
+            Assert.Equal((true, false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_EquipUse.gameObject.activeInHierarchy, info.m_Btn_Putin.gameObject.activeInHierarchy));
+
+            cells[1].m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => info.m_Btn_EquipUse.gameObject.activeInHierarchy));
+            Assert.Equal((false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_Split.gameObject.activeInHierarchy));
+            Assert.True(cells[1].m_Txt_Label.gameObject.activeInHierarchy);
+            // Worn, the sword leaves its bag cell: the cell's label goes with it.
+            info.m_Btn_EquipUse.onClick.Invoke();
+            // The bag redraws a few beats after its data changes.
+            Assert.True(RunUntil(() => { Timer.Update(0f, 0f); return !cells[1].m_Txt_Label.gameObject.activeInHierarchy; }));
+        }
+
+        [Fact]
+        public void TheWarehouseTabShowsTheBanksMoneyAndOnceTheBagClosesTheServersBankWindowOpens()
+        {
+            game.BankGold[uid] = 900;
+            var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28, PrivilegeTime = int.MaxValue });
+            bag.m_Tog_Tab_2.isOn = true;
+            var warehouse = UIManager.GetChildPanel<ChildWareHousePanel>();
+            Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady && warehouse.m_Txt_Gold.text == "900"));
+
+            bag.Close();
+            game.Push(LSSPROTO.LSSPROTO_BANK_FUNC, new Proto_SC_Bank { Type = "更新魔币", OpenWindow = "Bank", Gold = 900, KUid = uid });
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<BankPanel>()));
+        }
+
+        [Fact]
+        public void GatheringOpensOnTheRolesDataAndTheNewYearExchangeIsCounted()
+        {
+            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 40 };
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 30, Name = "元旦快乐" });
+            game.ActivityPages[30] = new Proto_SC_Activity { Type = "元旦快乐", ActivityId = 30 };
+            enter();
+            Manager<CollectionManager>.Instance.Open(uid);
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<CollectionPanel>()));
+
+            Manager<ActivityManager>.Instance.OpenActivity();
+            var gather = UIManager.GetChildPanel<GatherChildPanel>();
+            Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
+            gather.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => gather.m_Txt_BuyDesc.text.StartsWith("今日限购:1/")));
+        }
+    }
+}
