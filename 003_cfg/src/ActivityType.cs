@@ -4,10 +4,11 @@
 public enum ActivityType
 {
     /// <summary>
-    /// Used as activity config ids; no caller or table here gives the ids, so the values are
-    /// implicit from 0 in declaration order.
+    /// Activity ids, as the activity pages and rows use them: the daily specials' page (每日特惠, whose
+    /// gifts sell as RechargeTipType.shuang11), the gift pack (露比礼包, GiftBagChildPanel's row) and
+    /// the Dharam page (多拉姆糖骑证, DharamChildPanel's row).
     /// </summary>
-    DoubleTwelveSell,   // 双12
-    RechargeGift,       // 充值礼包
-    FirstDayBlessing,   // 首日祝福
+    DoubleTwelveSell = 27,      // 双12
+    RechargeGift = 25,          // 充值礼包
+    FirstDayBlessing = 26,      // 首日祝福
 }

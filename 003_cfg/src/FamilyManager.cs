@@ -44,11 +44,14 @@ public class FamilyManager : Manager<FamilyManager>
     /// <summary>
     /// The family battle of a zone: an open contest screen takes it; else a battle set between two
     /// families opens its info (FamilyShowInfoPanel), one still signing up opens the sign-up screen.
+    /// A sign-up is no battle between two families: the info screen gives way to the sign-up screen.
     /// </summary>
     private void OnFamilyBattleCallback(byte[] data)
     {
         var msg = NetManager.ReadMsg<Proto_SC_FamilyBattle>(data);
         FamilyBattleInfo = msg;
+        if (msg.BattleFamily.Count < 2 && UIManager.IsPanleOpen<FamilyShowInfoPanel>())
+            UIManager.GetUIPanel<FamilyShowInfoPanel>().Close();
         if (UIManager.IsPanleOpen<FamilyShowInfoPanel>() || UIManager.IsPanleOpen<FamilyPVPPanel>())
             OnEvent.Dispatch(FamilyEventType.FamilyBattle, msg);
         else if (msg.BattleFamily.Count >= 2)

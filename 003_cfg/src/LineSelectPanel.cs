@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The server lines (from the HUD's line button, when there is more than one): each line of the
-/// last online info, the one the player is on marked.
+/// last online info, the one the player is on marked; a row picked asks the server for its line.
 /// </summary>
 public class LineSelectPanel : UIPanel, IUIGeneral
 {
@@ -62,6 +62,12 @@ public class LineSelectPanel : UIPanel, IUIGeneral
             var row = Object.Instantiate(m_Txt_Line.gameObject, m_URollv_Lines.content);
             row.SetActive(true);
             row.GetComponent<TextMeshProUGUI>().text = line.LineId + "线" + (line.LineId == info.LineId ? "（当前）" : "");
+            var lineId = line.LineId;
+            row.GetComponent<CustomButton>().onClick.AddListener(() =>
+            {
+                Manager<RoleManager>.Instance.SendSwitchServer(PlayerDataHolder.SelectPlayerUid, lineId);
+                Close();
+            });
             m_Rows.Add(row);
         }
     }

@@ -347,6 +347,8 @@ public class MapSidebarPanel : UIPanel, IUIGeneral
         m_Btn_Token.onClick.AddListener(OnClickAventurerCallback);
         m_Btn_DiglettLottery.onClick.AddListener(OnClickDiglettLottery);
         m_Btn_Trial.onClick.AddListener(OnClickTrialCallback);
+        m_Btn_Shuang11.onClick.AddListener(OnClickShuang11Callback);
+        m_Btn_LuBi.onClick.AddListener(OnClickOpenGigtBag);
         // The order here fixes the index used by AUTO_OPEN_ACTIVITY: 0 is blind box and 1 is
         // bounty.
         m_ActivityBtns = new[] { m_Btn_BlindboxDraw, m_Btn_BountyOffered };
@@ -381,6 +383,8 @@ public class MapSidebarPanel : UIPanel, IUIGeneral
         // the floor is boxed as the int that OnEvent unboxes.
         OnEvent(MINI_MAP_TYPE_EVENT.UPDATE, (int)MonoSingleton<MapManager>.instance.currentFloor);
         OnEvent(MINI_MAP_TYPE_EVENT.MAP_CHANGE, null);
+        // The line info comes on entering, before the panel listens: the role's line shows from it.
+        if (Manager<RoleManager>.Instance.OnLineInfo != null) OnRoleMgsCallback(ROLE_TYPE_EVENT.ONLINEINFO, null);
         m_Shuang11CloseTime = Manager<ConfigManager>.Instance.GetTbCommonConfig().Shuang11EndTime;
         OnRefreshGiftBagShow();
     }

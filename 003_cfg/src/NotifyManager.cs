@@ -122,6 +122,8 @@ public partial class NotifyManager : Manager<NotifyManager>
 
     protected override void OnDisConnect()
     {
+        // The banner running goes with the broadcasts it would show.
+        if (IsShowBroadcast) UIManager.GetUIPanel<BroadcastPanel>().Close();
         IsShowBroadcast = false;
         BroadcastMsgs.Clear();
     }

@@ -1,39 +1,42 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
-/// The full-screen block of ScreenLocker: it takes the clicks under it, and after a short wait
-/// shows its waiting mark (its first child) so a long lock shows that something is running.
-/// ResetHandle starts the wait again.
+/// The handle of ScreenLocker: the player drags it along its track (across, TrackLength long);
+/// let go at the track's end it unlocks the screen (closes ScreenLocker), let go short of it it
+/// goes back to the start and the screen stays locked. ResetHandle puts it at the start.
 /// </summary>
-public class ScreenLockerHandle : MonoBehaviour
+public class ScreenLockerHandle : MonoBehaviour, IDragHandler, IEndDragHandler
 {
-    public float ShowWaitDelay = 1f;
-    private float m_LockedTime;
+    public float TrackLength = 400f;
+    private RectTransform m_Rect;
+    private float m_StartX;
 
     public void ResetHandle()
     {
-        m_LockedTime = 0;
-        SetWaitMark(false);
+        if (m_Rect == null)
+        {
+            m_Rect = transform as RectTransform;
+            m_StartX = m_Rect.anchoredPosition.x;
+        }
+        m_Rect.anchoredPosition = new Vector2(m_StartX, m_Rect.anchoredPosition.y);
     }
 
-    private void Update()
+    public void OnDrag(PointerEventData eventData)
     {
-        if (m_LockedTime >= ShowWaitDelay)
-        {
-            return;
-        }
-        m_LockedTime += Time.unscaledDeltaTime;
-        if (m_LockedTime >= ShowWaitDelay)
-        {
-            SetWaitMark(true);
-        }
+        var x = Mathf.Clamp(m_Rect.anchoredPosition.x + eventData.delta.x, m_StartX, m_StartX + TrackLength);
+        m_Rect.anchoredPosition = new Vector2(x, m_Rect.anchoredPosition.y);
     }
 
-    private void SetWaitMark(bool show)
+    public void OnEndDrag(PointerEventData eventData)
     {
-        if (transform.childCount > 0)
+        if (m_Rect.anchoredPosition.x >= m_StartX + TrackLength)
         {
-            transform.GetChild(0).gameObject.SetActive(show);
+            UIManager.GetUIPanel<ScreenLocker>().Close();
+        }
+        else
+        {
+            ResetHandle();
         }
     }
 }

@@ -15,8 +15,9 @@ public partial class GameServerStandIn
     /// <summary>The map object index each role gets on entering (its place in Roles, from 1).</summary>
     public int ObjIndexOf(string uid) => Roles.IndexOf(uid) + 1;
 
-    /// <summary>The server's lines; a role enters on the first.</summary>
+    /// <summary>The server's lines; a role enters on the first, or on the one it last moved to.</summary>
     public readonly List<LineInfo> Lines = new List<LineInfo> { new LineInfo { LineId = 1 } };
+    public readonly Dictionary<string, int> RoleLines = new Dictionary<string, int>();
 
     void AnswerLoginSocial()
     {
@@ -29,7 +30,14 @@ public partial class GameServerStandIn
             var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
             lock (Bags) return new Proto_SC_Item { Items = { Bag(uid).Select(i => new Proto_ItemData(i) { UseFlag = true }) }, KUid = uid };
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
-        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, _ => { lock (Lines) return new Proto_SC_OnLineInfo { LineInfos = { Lines }, LineId = Lines.Count > 0 ? Lines[0].LineId : 0 }; }, LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => LineInfo(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC);
+        // A role switching lines is moved to the line asked for, if there is one, and told the line it is on.
+        Answer(LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC, body =>
+        {
+            var ask = Proto_CS_OnLineInfo.Parser.ParseFrom(body);
+            lock (Lines) if (Lines.Any(l => l.LineId == ask.LineId)) RoleLines[ask.KUid] = ask.LineId;
+            return LineInfo(ask.KUid);
+        });
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, _ => Multi(), LSSPROTO.LSSPROTO_MULTI_FUNC);
         // Several roles on one client: the roles let in are the account's online roles.
         Answer(LSSPROTO.LSSPROTO_MULTI_FUNC, _ => Multi());
@@ -131,12 +139,20 @@ public partial class GameServerStandIn
         return update;
     }
 
+    Proto_SC_OnLineInfo LineInfo(string uid)
+    {
+        lock (Lines) return new Proto_SC_OnLineInfo { LineInfos = { Lines }, LineId = RoleLines.TryGetValue(uid, out var line) ? line : Lines.Count > 0 ? Lines[0].LineId : 0 };
+    }
+
+    /// <summary>The online roles, each with its character info (name, level, figure...).</summary>
     Proto_SC_Multi Multi()
     {
         var multi = new Proto_SC_Multi();
-        lock (Roles)
-            foreach (var uid in Roles)
-                multi.Players.Add(new Proto_PlayerInfo { Uid = uid, Online = 1 });
+        List<string> roles;
+        lock (Roles) roles = Roles.ToList();
+        lock (Players)
+            foreach (var uid in roles)
+                multi.Players.Add(new Proto_PlayerInfo(Players[uid]) { Online = 1 });
         return multi;
     }
 

@@ -46,6 +46,48 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void TheGiftPackAndDoubleTwelveButtonsOpenTheirPagesOnceTheServerHasOpenedThem()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Activities.Add(new Proto_ActivityTitleData { Id = 25, Name = "超值礼包" });
+                game.ActivityPages[25] = new Proto_SC_Activity { Type = "露比礼包", ActivityId = 25 };
+                game.Activities.Add(new Proto_ActivityTitleData { Id = 27, Name = "每日特惠" });
+                game.ActivityPages[27] = new Proto_SC_Activity { Type = "每日特惠", ActivityId = 27 };
+            });
+            hud.m_Btn_LuBi.onClick.Invoke();   // not opened yet: nothing is asked
+            RunUntil(() => false, 1);
+            Assert.DoesNotContain(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_ACTIVITY_FUNC && Proto_CS_Activity.Parser.ParseFrom(r.Value).Type == "活动列表");
+
+            foreach (var id in new[] { 25, 27 })
+                game.Push(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, new Proto_SC_Activity { Type = "主动活动推送", ActivityId = id, KUid = role });
+            Assert.True(RunUntil(() => Manager<ActivityManager>.Instance.OpenActivityDic.ContainsKey(27)));
+            hud.m_Btn_LuBi.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.GetChildPanel<GiftBagChildPanel>().eUIState == EUIState.IsReady));
+            UIManager.GetUIPanel<ActivityPanel>().Close();
+            hud.m_Btn_Shuang11.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.GetChildPanel<PushGiftChildPanel>().eUIState == EUIState.IsReady));
+            UIManager.GetUIPanel<ActivityPanel>().Close();
+        }
+
+        [Fact]
+        public void TheUpgradeButtonOpensTheLevelRushWithItsRanking()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 5 };
+                var page = new Proto_SC_Activity { Type = "开服冲级活动信息", ActivityId = 21, Endtime = 2000000000, MyRank = 1, RankList = new Proto_SC_Activity.Types.RankList() };
+                page.RankList.List.Add(new Proto_RankInfo { Name = "勇者", Job = "剑士", Score = 5, Cdkey = role });
+                game.ActivityPages[21] = page;
+            });
+            hud.m_Btn_Upgrade.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<UpgradeActivityPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("勇者", panel.m_Txt_OnerTwoText.text);
+            panel.Close();
+        }
+
+        [Fact]
         public void HundredDojoShowsTheRolesStarsAndADayAwardItsStarsReachIsClaimed()
         {
             var hud = enterWith(() => game.Dojo[role] = new Proto_SC_HundredLayerBattle { Layer = 3, DayStar = 4 });

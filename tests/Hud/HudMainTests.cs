@@ -101,6 +101,27 @@ namespace Tests.Hud
         }
 
         [Fact]
+        public void TheHudShowsTheRolesLineAndARowOfTheLineListMovesItThere()
+        {
+            server.Lines.Add(new LineInfo { LineId = 2 });
+            server.Push(LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC, new Proto_SC_OnLineInfo { LineInfos = { server.Lines }, LineId = 1 });
+            Assert.True(RunUntil(() => Manager<RoleManager>.Instance.OnLineInfo?.LineInfos.Count == 2));
+            UIGroupLoader.ShowGroup("Main");
+            var map = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => map.eUIState == EUIState.IsReady));
+            Timer.Update(0.5f, 0.5f);
+            Assert.Equal("一线", map.m_Txt_Server.text);
+
+            map.m_Btn_Server.onClick.Invoke();
+            var lines = UIManager.GetUIPanel<LineSelectPanel>();
+            Assert.True(RunUntil(() => lines.eUIState == EUIState.IsReady));
+            lines.m_URollv_Lines.content.GetChild(1).GetComponent<CustomButton>().onClick.Invoke();
+            Assert.True(RunUntil(() => map.m_Txt_Server.text == "二线"));
+            Assert.Equal(2, server.RoleLines[Uid]);
+            Assert.False(UIManager.IsPanleOpen<LineSelectPanel>());
+        }
+
+        [Fact]
         public void TheBuffListPutsTheAskedBuffFirstAndSaysWhenThereIsNone()
         {
             var list = UIManager.GetUIPanel<PlayerBuffPanel>();

@@ -79,6 +79,18 @@ namespace Tests.Login
         }
 
         [Fact]
+        public void ADroppedConnectionTakesTheRunningBroadcastWithIt()
+        {
+            GameWorld.InitUI();
+            server.Push(LSSPROTO.LSSPROTO_TALK_FUNC, new Proto_SC_TalkEx { Channel = PROTO_CHANNEL_TYPE.PROTO_CHANNEL_TYPE_SYSTEM, Msg = "维护通知" });
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<BroadcastPanel>().eUIState == EUIState.IsReady));
+
+            server.Dispose();   // the connection drops and cannot be taken up again
+            Assert.True(RunUntil(() => !Manager<NotifyManager>.Instance.IsShowBroadcast));
+            Assert.False(UIManager.IsPanleOpen<BroadcastPanel>());
+        }
+
+        [Fact]
         public void PrivateChatIsLoggedAndComesBackWhenTheRoleEntersAgain()
         {
             Enter();

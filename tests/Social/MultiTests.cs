@@ -46,6 +46,7 @@ namespace Tests.Social
         TeamManager AskRoles(params string[] online)
         {
             server.Roles.AddRange(online);
+            foreach (var uid in online) server.Players[uid] = new Proto_PlayerInfo { Uid = uid, Name = uid + "名", Level = 7 };
             var team = Manager<TeamManager>.Instance;
             team.SendMulti("获取多控", 0, 0, Vector2Int.zero, ask);
             Assert.True(NoticeTests.RunUntil(() => team.MultiInfo != null));
@@ -63,6 +64,8 @@ namespace Tests.Social
             Assert.True(mulit.collector.gameObject.activeSelf);
             Assert.Equal("r1", picked);
             Assert.True(mulit.m_Com_PlayerMulit2.collector.gameObject.activeSelf);
+            // each online role comes with its stored data: its level shows on its head
+            Assert.Equal("7", mulit.m_Com_PlayerMulit2.m_Com_PlayerHead.m_Txt_Level.text);
             Assert.False(mulit.m_Com_PlayerMulit3.collector.gameObject.activeSelf);
 
             mulit.m_Com_PlayerMulit2.Button.onClick.Invoke();

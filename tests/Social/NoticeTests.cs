@@ -78,7 +78,7 @@ namespace Tests.Social
         }
 
         [Fact]
-        public void AFamilyBattleOpensItsInfoWithThePlayersFamilyOnTheLeft()
+        public void AFamilyBattleOpensItsInfoWithThePlayersFamilyOnTheLeft_ASignUpTheSignUpScreen()
         {
             string main = PlayerDataHolder.MainPlayerUid;
             PlayerDataHolder.MainPlayerUid = "r1";
@@ -98,7 +98,15 @@ namespace Tests.Social
             battle.BattleFamily[0].FamilyName = "丙";
             server.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, battle);
             Assert.True(RunUntil(() => info.m_Txt_RightFamilyName.text == "丙"));
-            info.Close();
+
+            // a sign-up (one family) is the sign-up screen's: the info screen gives way to it
+            var signUp = new Proto_SC_FamilyBattle { Zone = 1 };
+            signUp.BattleFamily.Add(new Proto_FamilyBattleFamily { FamilyName = "丁" });
+            server.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, signUp);
+            var pvp = UIManager.GetUIPanel<FamilyPVPPanel>();
+            Assert.True(RunUntil(() => pvp.eUIState == EUIState.IsReady));
+            Assert.False(UIManager.IsPanleOpen<FamilyShowInfoPanel>());
+            pvp.Close();
             PlayerDataHolder.MainPlayerUid = main;
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 using Proto;
+using UnityEngine.EventSystems;
 using static Tests.GameWorld;
 
 namespace Tests.Social
@@ -56,6 +57,29 @@ namespace Tests.Social
             var tab = UIManager.FindChildPanelByType<Com_SecurityCode>();
             Assert.True(tab.m_Btn_Setting.gameObject.activeSelf);
             Assert.False(tab.m_Btn_ChangePasswd.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheScreenLockStaysOnAShortDragOfItsHandleAndGoesOnADragAcrossItsTrack()
+        {
+            var settings = UIManager.GetUIPanel<SystemSettingPanel>();
+            settings.Open("r1");
+            Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+            settings.m_Btn_LockScreeen.onClick.Invoke();
+            var locker = UIManager.GetUIPanel<ScreenLocker>();
+            Assert.True(RunUntil(() => locker.eUIState == EUIState.IsReady));
+
+            void Drag(float x)
+            {
+                var pointer = new PointerEventData(EventSystem.current) { delta = new UnityEngine.Vector2(x, 0) };
+                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.beginDragHandler);
+                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.dragHandler);
+                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.endDragHandler);
+            }
+            Drag(100);
+            Assert.True(UIManager.IsPanleOpen<ScreenLocker>());
+            Drag(1000);
+            Assert.False(UIManager.IsPanleOpen<ScreenLocker>());
         }
     }
 }
