@@ -360,7 +360,7 @@ public class Com_Item : IUIGeneral {
         SetQualityBg(0);
     }
 
-    public void SetSimpleData(int icon, int num, bool showOne = false, bool isPrayItem = false) {
+    public void SetSimpleData(int icon, int num = 0, bool showOne = false, bool isPrayItem = false) {
         SetEmpty();
         if (!isPrayItem) {
             m_Img_Icon.enabled = true;

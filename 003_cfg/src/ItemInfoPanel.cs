@@ -524,14 +524,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
     }
     private void OnClickPetEquipUse()
     {
-        if (m_itemInfoData != null && m_itemInfoData.type == ITEM_INFO_PANEL_TYPE.PET_EQUIP_BACKPACK)
-        {
-            this.m_Callback?.Invoke(ITEM_INFO_CLICK_TYPE.PET_EQUIP_ACTION, m_Info.Index);
-        }
-        else
-        {
-            Manager<ItemManager>.Instance.GoToSource(204, -1);
-        }
+        Manager<ItemManager>.Instance.GoToSource(204, -1);
         base.Close();
     }
     private void OnClickPetExpPotionEquip()
@@ -663,13 +656,6 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     m_Obj_ItemUse.SetActive(false);
                     m_Obj_EquipUse.SetActive(false);
                     m_Obj_Warehouse.SetActive(false);
-                    break;
-                // A pet equipment of the pet screen's bag: its use button equips it on the pet.
-                case ITEM_INFO_PANEL_TYPE.PET_EQUIP_BACKPACK:
-                    m_Obj_ItemUse.SetActive(false);
-                    m_Obj_EquipUse.SetActive(false);
-                    m_Obj_Warehouse.SetActive(false);
-                    m_Obj_PetEquipUse.SetActive(true);
                     break;
                 case ITEM_INFO_PANEL_TYPE.BACKPACK:
                     m_Obj_Warehouse.SetActive(false);

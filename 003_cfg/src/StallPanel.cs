@@ -1207,7 +1207,7 @@ public class StallPanel : UIPanel, IUIGeneral
                         // The pet's list position is stored so that cancelling can find and
                         // release its mark.
                         backItemStatusDic.Add(int.Parse(checkInfo.List[shelfIndex].Id), i);
-                        m_Com_PetSelect.SetUseFlg(i, true);
+                        m_Com_PetSelect.SetUseFlg(i);
                         break;
                     }
                 }

@@ -158,7 +158,7 @@ public class SuitEquipChildPanel : UIChild, IUIGeneral
             m_ItemDic.Add(objId, item);
         }
         var config = m_SuitConfig[rIndex];
-        m_ItemDic[objId].SetSimpleData(config.Image, 0);
+        m_ItemDic[objId].SetSimpleData(config.Image);
         m_ItemDic[objId].m_Index = rIndex;
         m_ItemDic[objId].m_Txt_Name.gameObject.SetActive(true);
         m_ItemDic[objId].m_Txt_Name.text = config.Name;
@@ -186,7 +186,7 @@ public class SuitEquipChildPanel : UIChild, IUIGeneral
         }
         var config = m_SuitConfig[rIndex];
         m_Com_SelectItem.SetAdd(true);
-        m_Com_SuitItem.SetSimpleData(m_SuitConfig[rIndex].Image, 0);
+        m_Com_SuitItem.SetSimpleData(m_SuitConfig[rIndex].Image);
         m_Com_SuitItem.m_Txt_Name.gameObject.SetActive(true);
         m_Com_SuitItem.m_Txt_Name.text = m_SuitConfig[rIndex].Name;
         // This needs config.Cost to hold at least two entries. Only the second entry is shown as

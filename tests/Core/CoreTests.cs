@@ -48,8 +48,6 @@ namespace Tests.Core
         [Fact]
         public void TimerCountsItsLoopsDownAndKilledInvokesNeverRun()
         {
-            // Frame invokes that an earlier test's screens left (destroyed since) run on the first beats: not this test's.
-            for (int i = 0; i < 5; i++) try { Timer.Update(0f, 0f); } catch (System.NullReferenceException) { }
             int ticks = 0, invoked = 0;
             Timer timer = Timer.Create(() => ticks++, 1f, 3);
             timer.Start();
