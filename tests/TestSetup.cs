@@ -58,8 +58,7 @@ namespace Tests
         {
             // Its delayed work (the line label, 0.2 s after it shows; the slide back, frames after a screen closes) runs
             // before its panels close.
-            Timer.Update(0.5f, 0.5f);
-            for (int i = 0; i < 8; i++) UnityEngine.EngineHost.Step();
+            for (int i = 0; i < 8; i++) { Timer.Update(0.5f, 0.5f); UnityEngine.EngineHost.Step(); }
             UIManager.GetUIPanel<MapSidebarPanel>().Close();
             UIManager.GetUIPanel<PlayerSidebarPanel>().Close();
             UIManager.GetUIPanel<MissionSidebarPanel>().Close();

@@ -223,8 +223,11 @@ public abstract class UIPanel : UIBase
             return;
         }
         isRepeling = false;
-        // The hide and custom repels are undone through the configer; closed panels stay closed.
-        UIBaseConfiger.CancelRepelOtherUI(this);
+        // Only hide, custom layer and custom group repels are undone through the configer here.
+        if ((this.eUIRepelType & (EUIRepelType.CustomLayer | EUIRepelType.CustomGroup | EUIRepelType.HideLayer)) > (EUIRepelType)0)
+        {
+            UIBaseConfiger.CancelRepelOtherUI(this);
+        }
     }
 
     /// <summary>

@@ -89,12 +89,11 @@ public class DropRedPackPanel : UIPanel, IUIGeneral
 
     }
 
+    public enum ViewType { EXplore }
     /// <summary>
     /// The idx argument is unused; the packet always comes from RedPackManager.SelectRedPack, which
     /// must be set before this call.
     /// </summary>
-    public enum ViewType { EXplore }
-
     public void Open(ViewType idx)
     {
         m_RedPackData = Manager<RedPackManager>.Instance.SelectRedPack;

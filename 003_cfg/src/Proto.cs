@@ -559,7 +559,7 @@ using pbr = global::Google.Protobuf.Reflection;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
     public static pbr::MessageDescriptor Descriptor {
-      // Position in the same descriptor list as the message above, one place later.
+      // Position in the same descriptor list as the message above, two places later.
       get { return global::GameReflection.Descriptor.MessageTypes[10]; }
     }
 

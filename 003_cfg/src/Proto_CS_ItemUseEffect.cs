@@ -17,8 +17,8 @@ public sealed class Proto_CS_ItemUseEffect : pb::IMessage<Proto_CS_ItemUseEffect
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
   public static pbr::MessageDescriptor Descriptor {
-    // 543 is this message's position among the message types of the generated file descriptor. It
-    // must follow the order of messages there; the next two types use 544 and 545.
+    // 15 is this message's position among the message types of the generated file descriptor. It
+    // must follow the order of messages there; the next two types use 16 and 17.
     get { return global::GameReflection.Descriptor.MessageTypes[15]; }
   }
 

@@ -32,6 +32,8 @@ public partial class GameServerStandIn : IDisposable
 
     // The role that entered first on the connection whose request is being answered (each connection is read on its own thread).
     [ThreadStatic] static string s_Role;
+    // What the request's answer before the one being asked gave (null: nothing, e.g. a change refused).
+    [ThreadStatic] internal static IMessage s_Before;
     public int Port => ((IPEndPoint)m_Listener.LocalEndpoint).Port;
 
     public GameServerStandIn(int port = 0)
@@ -158,10 +160,11 @@ public partial class GameServerStandIn : IDisposable
                 lock (m_Answers) replies = m_Answers.TryGetValue(id, out var list) ? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>(list) : null;
                 // A request's replies go out together, before any message pushed meanwhile.
                 var frames = new MemoryStream();
+                s_Before = null;
                 foreach (var reply in replies ?? new List<KeyValuePair<LSSPROTO, Func<byte[], IMessage>>>())
                 {
                     // A reply that has nothing to say this time gives null and is not sent.
-                    var message = reply.Value(body);
+                    var message = s_Before = reply.Value(body);
                     if (message == null) continue;
                     var frame = Frame(reply.Key, message.ToByteArray());
                     frames.Write(frame, 0, frame.Length);

@@ -115,7 +115,7 @@ public partial class GameServerStandIn
             var ask = Proto_CS_Production.Parser.ParseFrom(body);
             return Mend(ask.KUid, ask.Haveitemindex, ask.Type == "鉴定道具", item => item.Flg |= PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL);
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
-        Answer(LSSPROTO.LSSPROTO_PRODUCTION_FUNC, body => new Proto_SC_Production());
+        Answer(LSSPROTO.LSSPROTO_PRODUCTION_FUNC, body => s_Before == null ? null : new Proto_SC_Production());
         // Repairing one item gives it back its full durability.
         Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
         {
@@ -203,7 +203,7 @@ public partial class GameServerStandIn
                 {
                     case "获取数据": return recipe == null ? null : new Proto_SC_Recipe { Type = "发送制造数据", Data2 = new Proto_RecipeOne(recipe) { Id = ask.Id } };
                     case "制造道具": return recipe == null || !recipe.Canmake ? null : new Proto_SC_Recipe { Type = ask.Type, Item = { Made(recipe, ask.Num) } };
-                    case "镶嵌宝石": return new Proto_SC_Recipe { Type = ask.Type };
+                    case "镶嵌宝石": return s_Before == null ? null : new Proto_SC_Recipe { Type = ask.Type };
                 }
                 return null;
             }
@@ -218,16 +218,16 @@ public partial class GameServerStandIn
             var ask = Proto_CS_JewelryMerge.Parser.ParseFrom(body);
             return ask.Type == "合并首饰" ? Merge(ask.KUid, ask.Id) : null;
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
-        Answer(LSSPROTO.LSSPROTO_GEM_FUNCTION, body => Proto_CS_GemFunction.Parser.ParseFrom(body).Type == "宝石升阶" ? new Proto_SC_GemFunction { Type = "宝石更新" } : null);
+        Answer(LSSPROTO.LSSPROTO_GEM_FUNCTION, body => s_Before == null ? null : new Proto_SC_GemFunction { Type = "宝石更新" });
         Answer(LSSPROTO.LSSPROTO_JEWELRY_MERGE_FUNC, body =>
         {
             var ask = Proto_CS_JewelryMerge.Parser.ParseFrom(body);
-            return new Proto_SC_JewelryMerge { Type = ask.Type, KUid = ask.KUid };
+            return s_Before == null ? null : new Proto_SC_JewelryMerge { Type = ask.Type, KUid = ask.KUid };
         });
         // The role's BP: "加点" spends its points on its five BP values (100 a point, as the client shows them); the
-        // change goes out as the player update, then the answer. Points it does not have change nothing.
+        // change goes out as the player update, then the answer. Points it does not have change nothing and get no answer.
         Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => AddPoints(Proto_CS_PlayerPoint.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
-        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => new Proto_SC_PlayerPoint());
+        Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => s_Before == null ? null : new Proto_SC_PlayerPoint());
         Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
         {
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);

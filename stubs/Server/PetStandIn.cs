@@ -1,7 +1,7 @@
 // Stand-in for the game server's pet answers (not the game server): it keeps each role's pets, by the role's uid and
 // the pet's slot, and answers the BP requests on them (LSSPROTO_PET_POINT_FUNC): "加点" spends the pet's points on
 // its five BP values, "重置BP" gives them all back. Each change goes out as the pet update the client reads
-// (LSSPROTO_UPDATE_PET_FUNC), then the request's answer; a request the pet's points do not cover changes nothing.
+// (LSSPROTO_UPDATE_PET_FUNC), then the request's answer; a request the pet's points do not cover changes nothing and gets no answer.
 // It also answers, each as the pet update of the pets it changed: the five slots' fight/wait states
 // (LSSPROTO_OPERATION_PET_FUNC, as the request gives them), a rename (LSSPROTO_CHANGE_PET_NAME_FUNC, the pet's own
 // name) and a drop (LSSPROTO_DROP_PET_FUNC, the slot empties); and the ride requests (LSSPROTO_PET_RIDE_FUNC) with the
@@ -28,7 +28,7 @@ public class PetStandIn
             var ask = Proto_CS_PetPoint.Parser.ParseFrom(body);
             lock (Pets) return Update(ask.KUid, ApplyPoint(ask));
         }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
-        server.Answer(LSSPROTO.LSSPROTO_PET_POINT_FUNC, body => new Proto_SC_PetPoint { Type = Proto_CS_PetPoint.Parser.ParseFrom(body).Type });
+        server.Answer(LSSPROTO.LSSPROTO_PET_POINT_FUNC, body => GameServerStandIn.s_Before == null ? null : new Proto_SC_PetPoint { Type = Proto_CS_PetPoint.Parser.ParseFrom(body).Type });
         for (int slot = 0; slot < 5; slot++)
         {
             int index = slot;
@@ -145,15 +145,13 @@ public class PetStandIn
         }
     }
 
-    // The pet update for a role's slot: the given fields of the kept pet, or every field (an empty update when index is -1).
+    // The pet update for a role's slot: the given fields of the kept pet, or every field (none when index is -1).
     Proto_SC_UpdatePet Update(string uid, int index, params PROTO_PET_TYPE[] types)
     {
-        var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = index >= 0 };
-        if (index >= 0)
-        {
-            foreach (PROTO_PET_TYPE type in types.Length > 0 ? types : Enum.GetValues(typeof(PROTO_PET_TYPE)))
-                msg.Pets.Add(new Proto_PetData { Type = type, Pet = Pets[uid][index] });
-        }
+        if (index < 0) return null;
+        var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = true };
+        foreach (PROTO_PET_TYPE type in types.Length > 0 ? types : Enum.GetValues(typeof(PROTO_PET_TYPE)))
+            msg.Pets.Add(new Proto_PetData { Type = type, Pet = Pets[uid][index] });
         return msg;
     }
 }

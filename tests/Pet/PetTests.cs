@@ -131,12 +131,15 @@ namespace Tests.Pet
         public void PointsBeyondWhatThePetHasAreRefusedByTheServer()
         {
             SendPet(0, 1, "乌力", points: 2);
-            int answers = 0;
-            MEventHandle handle = Manager<PetManager>.Instance.OnEvent.Add((type, obj) => { if (type == PET_TYPE_EVENT.BP_ADD) answers++; });
+            int answers = 0, resets = 0;
+            MEventHandle handle = Manager<PetManager>.Instance.OnEvent.Add((type, obj) => { if (type == PET_TYPE_EVENT.BP_ADD) answers++; if (type == PET_TYPE_EVENT.BP_RESET) resets++; });
             try
             {
+                // The refusal is not answered: the reset sent after it comes back first.
                 Manager<PetManager>.Instance.SendResetPoint(uid, "加点", 0, 2, 1);
-                Assert.True(RunUntil(() => answers == 1));
+                Manager<PetManager>.Instance.SendResetPoint(uid, "重置BP", 0);
+                Assert.True(RunUntil(() => resets == 1));
+                Assert.Equal(0, answers);
                 Assert.Equal(2, Pet(0).data.Pointvalue);
                 Assert.Equal(0, Pet(0).data.BpVital);
             }

@@ -18,8 +18,8 @@ namespace Proto
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("protoc", null)]
         public static pbr::MessageDescriptor Descriptor {
-            // Index 13 must match this message's position in the schema, just after
-            // Proto_PetEquipAttr at 12.
+            // Index 1 must match this message's position in the schema, just after
+            // Proto_PetEquipAttr at 0.
             get { return global::Proto.GameReflection.Descriptor.MessageTypes[1]; }
         }
 
