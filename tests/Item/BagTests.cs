@@ -19,6 +19,9 @@ namespace Tests.Item
             UIManager.GetUIPanel<BankPanel>().Close();
             UIManager.GetUIPanel<CollectionPanel>().Close();
             UIManager.GetUIPanel<ActivityPanel>().Close();
+            // The role's month card (kept on the client's role) is the warehouse test's alone.
+            var role = PlayerDataHolder.GetPlayerFromUid(uid);
+            if (role != null) role.MonthCardTime = 0;
             // The HUD's slides back (a few beats after a full screen closes) run while it is there.
             for (int i = 0; i < 5; i++) Timer.Update(0f, 0f);
             base.Dispose();
@@ -82,6 +85,8 @@ namespace Tests.Item
             Manager<CollectionManager>.Instance.Open(uid);
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<CollectionPanel>()));
 
+            // An earlier test's list, its panel never shown, would keep this one from opening.
+            Manager<ActivityManager>.Instance.activeListInfo = null;
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
