@@ -84,6 +84,34 @@ namespace Tests.Role
         }
     
         [Fact]
+        public void TheJewelryMergeTakesThreePiecesEachTimeAndGivesItsNecklace()
+        {
+            enter();
+            string uid = PlayerDataHolder.MainPlayerUid;
+            PlayerDataHolder.GetPlayerFromUid(uid).gold = 5000;
+            var rubies = new Proto_ItemData { Index = 8, Id = 4001, Type = 39, Pile = 6, Name = "一级红宝石", UseFlag = true };
+            lock (game.Bags) game.Bags[uid] = new() { rubies };
+            lock (game.Merges) game.Merges[2101] = new Proto_RecipeOne { Item = new Proto_ItemData { Id = 2101, Type = 17, Name = "银项链" },
+                Needitem = { new Proto_RecipeOne.Types.Needitem { Data = new Proto_ItemData { Id = 4001 }, Num = 3 } } };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { rubies } });
+            lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Level = 1, Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑" } };
+            Manager<MakeManager>.Instance.Open(0);
+            var make = UIManager.GetUIPanel<makePanel>();
+            Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady && PlayerDataHolder.GetItemCount(uid, 4001) == 6));
+
+            make.m_Tog_Tab_5.IsOn = true;
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            foreach (int left in new[] { 3, 0 })
+            {
+                make.m_Btn_Merge.onClick.Invoke();
+                Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+                box.m_Btn_Confirm.onClick.Invoke();
+                Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 4001) == left));
+            }
+            Assert.Equal(2, PlayerDataHolder.GetItemCount(uid, 2101));
+        }
+
+        [Fact]
         public void TheHaloListOpensTheCultivationScreenAndAnActivationComesBackDone()
         {
             enter();
