@@ -60,6 +60,7 @@ public static class UIManager
         RootCanvas = canvasObj.AddComponent<Canvas>();
         RootCanvas.renderMode = RenderMode.ScreenSpaceCamera;
         RootCanvas.worldCamera = UICamera;
+        canvasObj.AddComponent<GraphicRaycaster>();
 
         if (EventSystem.current == null)
         {
