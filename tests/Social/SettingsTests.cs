@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Xunit;
 using Proto;
-using UnityEngine.EventSystems;
 using static Tests.GameWorld;
 
 namespace Tests.Social
@@ -69,12 +68,16 @@ namespace Tests.Social
             var locker = UIManager.GetUIPanel<ScreenLocker>();
             Assert.True(RunUntil(() => locker.eUIState == EUIState.IsReady));
 
+            // The player's pointer, a few frames a step: pressed on the handle, moved x along, let go (the UI root's
+            // raycaster finds the handle).
             void Drag(float x)
             {
-                var pointer = new PointerEventData(EventSystem.current) { delta = new UnityEngine.Vector2(x, 0) };
-                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.beginDragHandler);
-                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.dragHandler);
-                ExecuteEvents.Execute(locker.m_Obj_LockHandle, pointer, ExecuteEvents.endDragHandler);
+                UnityEngine.Input.mousePosition = UIManager.UICamera.WorldToScreenPoint(locker.m_Obj_LockHandle.transform.position);
+                foreach (var step in new Action[] { () => UnityEngine.Input.SetMouseButton(0, true), () => UnityEngine.Input.mousePosition += new UnityEngine.Vector3(x, 0), () => UnityEngine.Input.SetMouseButton(0, false) })
+                {
+                    step();
+                    for (int i = 0; i < 3; i++) UnityEngine.EngineHost.Step();
+                }
             }
             Drag(100);
             Assert.True(UIManager.IsPanleOpen<ScreenLocker>());
