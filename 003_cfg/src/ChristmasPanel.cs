@@ -273,5 +273,7 @@ public partial class ChristmasPanel : UIPanel
         // Uses the handle saved in InitEvent; it must be removed before being set to null.
         Manager<ChristmasManager>.Instance.OnEvent.Remove(m_EventHandle);
         m_EventHandle = null;
+        // Opened on the activity list's page in ActivityPanel's place: the next list opens its page again.
+        Manager<ActivityManager>.Instance.activeListInfo = null;
     }
 }

@@ -58,7 +58,8 @@ public class FamilyManager : Manager<FamilyManager>
     }
 
     /// <summary>
-    /// "红包" brings a new red packet; "红包领取" the result of opening one, which then leaves the record.
+    /// "红包" brings a new red packet; "红包领取" the result of opening one, which then leaves the record
+    /// (RedPacket tells the record's listeners that it changed).
     /// </summary>
     private void OnFamilyCallback(byte[] data)
     {
@@ -72,6 +73,7 @@ public class FamilyManager : Manager<FamilyManager>
             case "红包领取":
                 m_RedPacketRecord.Remove(msg.RedPacket.Id);
                 OnEvent.Dispatch(FamilyEventType.RedPacket_Get, msg.RedPacket);
+                OnEvent.Dispatch(FamilyEventType.RedPacket, null);
                 break;
             default:
                 OnEvent.Dispatch(FamilyEventType.Normal, msg);

@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): its activities. It keeps the activities, their
 // pages and the blind box's goods that the host or a test puts in and answers from them: the
 // activity list, an activity's page, a tier's claim (marked on the page), the month card's daily
-// claim, the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
+// claim (once a day), the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
 // for, then opened once each for their award), the daily expansion's list, the peak duel's page and
 // ranking, the diglett lottery (its state, winners and buy log; a ticket bought is logged under the
 // role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
@@ -34,6 +34,9 @@ public partial class GameServerStandIn
     /// </summary>
     public readonly Dictionary<int, Proto_RedPacket_Info> FamilyRedPackets = new Dictionary<int, Proto_RedPacket_Info>();
     readonly HashSet<string> m_FamilyRedPacketsOpened = new HashSet<string>();
+
+    /// <summary>The month card's daily claims made, as role and day.</summary>
+    readonly HashSet<string> m_MonthCardClaims = new HashSet<string>();
 
     /// <summary>The diglett lottery as its sync message tells it (state 0 buying, 1 showing the winners; the buy log), and each role's tickets.</summary>
     public Proto_SC_EarthMouseLottery DiglettLottery = new Proto_SC_EarthMouseLottery();
@@ -184,6 +187,8 @@ public partial class GameServerStandIn
             }
             if (ask.Type == "领取每日奖励")
             {
+                // One claim a role a day: a second one that day is refused.
+                if (!m_MonthCardClaims.Add(ask.KUid + " " + DateTime.Today.ToString("yyyy-MM-dd"))) return null;
                 page.TqkbDay++;
                 return new Proto_SC_Activity { Type = ask.Type, ActivityId = id, TqkbDay = page.TqkbDay, KUid = ask.KUid };
             }

@@ -1,6 +1,6 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
-// (the goods' bought count grows), the score store, an NPC's store window (its goods carry their
+// (the goods' bought count grows, up to their limit), the score store, an NPC's store window (its goods carry their
 // equip data; a buy there puts the goods in the bag) or, from a teacher, the skills for sale, the stalls, and the trade bank (its pages of goods, buying and each role's record).
 using System.Collections.Generic;
 using System.Linq;
@@ -113,7 +113,8 @@ public partial class GameServerStandIn
                     break;
                 case "购买商品":
                     var bought = goods?.FirstOrDefault(g => g.Index == ask.Infos.Index);
-                    if (bought != null)
+                    // Limited goods (LimitMax above 0) are not sold past their limit.
+                    if (bought != null && (bought.LimitMax <= 0 || bought.LimitNum + ask.Infos.Num <= bought.LimitMax))
                     {
                         bought.LimitNum += ask.Infos.Num;
                         reply.Items.Add(bought);

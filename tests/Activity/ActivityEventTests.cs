@@ -51,6 +51,11 @@ namespace Tests.Activity
             Assert.Equal("已领取0天", card.m_Txt_Day.text);
             card.m_Btn_Get.onClick.Invoke();
             Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
+            // A second claim that day is refused.
+            int asked = game.Received.Count;
+            card.m_Btn_Get.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.Count > asked));
+            Assert.False(RunUntil(() => card.m_Txt_Day.text != "已领取1天", 1));
             panel.Close();
         }
 
@@ -80,6 +85,11 @@ namespace Tests.Activity
             Assert.True(RunUntil(() => !panel.m_ChristmasWishItem3.m_Obj_ItemRoot.activeSelf));
             Assert.Equal(1, page.TodayWishTimes);
             panel.Close();
+            // The next press opens Christmas again, not the bare list.
+            Manager<ActivityManager>.Instance.OpenActivity();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.False(UIManager.IsPanleOpen<ActivityPanel>());
+            panel.Close();
         }
 
         [Fact]
@@ -89,15 +99,16 @@ namespace Tests.Activity
             enter();
             var middle = UIManager.GetUIPanel<MiddleBtnsPanel>();
             Assert.True(RunUntil(() => middle.eUIState == EUIState.IsReady));
+            Assert.False(middle.m_Btn_RedPacket.gameObject.activeSelf);
             var sent = new Proto_SC_Family { Type = "红包", RedPacket = new Proto_RedPacket_Info { Fname = 12, Id = 7 } };
             game.Push(LSSPROTO.LSSPROTO_FAMILY_FUNC, sent);
-            // The button's view is shown as it stands before the packet comes: the packet has come when it is kept.
-            Assert.True(RunUntil(() => Manager<FamilyManager>.Instance.m_RedPacketRecord.Count == 1 && middle.m_Btn_RedPacket.gameObject.activeSelf));
+            Assert.True(RunUntil(() => middle.m_Btn_RedPacket.gameObject.activeSelf));
             middle.m_Btn_RedPacket.onClick.Invoke();
             var panel = UIManager.GetUIPanel<RedPacketPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
             panel.m_Btn_Open.onClick.Invoke();
             Assert.True(RunUntil(() => panel.m_Obj_Get.activeSelf && panel.m_Com_Money1.m_Txt_Money.text == "30"));
+            Assert.False(middle.m_Btn_RedPacket.gameObject.activeSelf);
             panel.Close();
 
             // Sent once more, the packet opens to nothing: the role had its share.

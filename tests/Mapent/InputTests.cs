@@ -161,5 +161,31 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => !EntityContainer.entities.ContainsKey(77)));
             UIManager.GetUIPanel<NPCStorePanel>().Close();
         }
+
+        [Fact]
+        public void AClickOnAStallOnTheMapWalksThePlayerThereAndItsEntryLooksAtIt()
+        {
+            game.Stalls["role_other"] = new Proto_SC_Street { Name = "杂货摊", Info = new Proto_commodityInfoArr { Id = "role_other" } };
+            var update = new Proto_SC_UpdateObj();
+            update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA,
+                Char = new Proto_Obj_Char { Index = 78, Type = (int)CharacterEntityType.Vender, Id = "role_other", Name = "杂货摊", Grano = 100002, X = 4, Y = 1 } });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
+            VenderEntity stall = null;
+            Assert.True(RunUntil(() => EntityContainer.TryGetStall(78, out stall)));
+
+            UnityEngine.EventSystems.ExecuteEvents.Execute(stall.GetComponentInChildren<UIEventTrigger>().gameObject,
+                new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            var entities = UIManager.GetUIPanel<EntityInteractionPanel>();
+            Assert.True(frames(() => entities.eUIState == EUIState.IsReady));
+            Assert.Equal(new Vector2Int(4, 1), player.location);
+            // Stalls are looked at from the stall town (floor 1000).
+            PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.MainPlayerUid).floor = 1000;
+            entities.collector.GetComponentsInChildren<CustomButton>().Last().onClick.Invoke();
+            var check = UIManager.GetUIPanel<StallCheckPanel>();
+            Assert.True(RunUntil(() => check.eUIState == EUIState.IsReady));
+            Assert.Equal("杂货摊", check.m_Txt_Name.text);
+            check.Close();
+            EntityContainer.Remove(78);
+        }
     }
 }

@@ -110,7 +110,7 @@ namespace Tests.Shop
         public void TheStoreOpensOnItsTabAndABuyComesBackAsTheGoodsNewCount()
         {
             server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
-            var goods = new Proto_ShopItemData { Index = 4, Price = 20, LimitMax = 5, Type = 1 };
+            var goods = new Proto_ShopItemData { Index = 4, Price = 20, LimitMax = 5, LimitNum = 4, Type = 1 };
             goods.Item.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 1, Type = 30 } });
             server.ShopGoods[2] = new System.Collections.Generic.List<Proto_ShopItemData> { goods };
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 100;
@@ -127,8 +127,16 @@ namespace Tests.Shop
             var confirm = UIManager.GetUIPanel<BuyItemPanel>();
             Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
             confirm.m_Btn_confirm.onClick.Invoke();
-            Assert.True(RunUntil(() => goods.LimitNum == 1));
-            Assert.True(RunUntil(() => panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("1/5")));
+            Assert.True(RunUntil(() => goods.LimitNum == 5));
+            Assert.True(RunUntil(() => panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("5/5")));
+
+            // At its limit the server sells no more.
+            int asked = server.Received.Count;
+            panel.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => server.Received.Count > asked));
+            Assert.False(RunUntil(() => goods.LimitNum != 5 || !panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("5/5"), 1));
         }
 
         [Fact]
