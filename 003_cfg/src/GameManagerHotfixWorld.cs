@@ -22,8 +22,9 @@ public partial class GameManagerHotfix
         // The figures' animation and picture data, then the pool that the map's and the battles' figures spawn from.
         ExternalAbManager.Init();
         createEntityPool();
-        // The map's objects, the role, its items, pets, skills, making and cosmetics, the party and the family hear
-        // the server from its first message on; resources still missing download in the game.
+        // The map's objects, the role, its items, pets, skills, making and cosmetics, the party, the family and the
+        // stores (the score store that the server opens) hear the server from its first message on; resources still
+        // missing download in the game.
         _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;
@@ -34,6 +35,7 @@ public partial class GameManagerHotfix
         _ = Manager<SkillManager>.Instance;
         _ = Manager<MakeManager>.Instance;
         _ = Manager<SkinManager>.Instance;
+        _ = Manager<ShopManager>.Instance;
         screenEffectHandle = SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
 // (the goods' bought count grows, up to their limit), the score store, an NPC's store window (its goods carry their
-// equip data; a buy there puts the goods in the bag) or, from a teacher, the skills for sale, the stalls, and the trade bank (its pages of goods, buying and each role's record).
+// equip data; a buy there puts the goods in the bag) or, from a teacher, the skills for sale, the stalls (goods put up on one's own), and the trade bank (its pages of goods, buying and each role's record).
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
@@ -142,7 +142,8 @@ public partial class GameServerStandIn
 
     /// <summary>
     /// "摊位状态" and "摊位管理" answer with the asker's own stall, "查看摊位" with the stall of the id
-    /// asked for, a search with the stalls selling goods of that name, the logs with a page of six entries.
+    /// asked for, a search with the stalls selling goods of that name, the logs with a page of six entries;
+    /// "上架摊位" puts goods up on the own stall.
     /// </summary>
     Proto_SC_Street StreetReply(Proto_CS_Street ask)
     {
@@ -173,6 +174,16 @@ public partial class GameServerStandIn
                         if (pair.Key != ask.KUid && !string.IsNullOrEmpty(ask.Id) && pair.Value.Info.List.Any(c => (c.Item?.Name ?? c.Pet?.Name ?? "").Contains(ask.Id)))
                             found.SearchList.Add(new Proto_SearchStreetInfo { Name = pair.Value.Name, Cdkey = pair.Key, ObjIndex = pair.Value.Info.ObjIndex });
                     return found;
+                case "上架摊位":
+                    // The goods go up on the asker's stall under the name given (an item from its bag slot, a pet
+                    // from its slot + 1), and its goods are answered again.
+                    if (!Stalls.TryGetValue(ask.KUid, out var own)) Stalls[ask.KUid] = own = new Proto_SC_Street { Info = new Proto_commodityInfoArr { Id = ask.KUid } };
+                    own.Name = ask.Id;
+                    lock (Bags) lock (Pets.Pets)
+                        foreach (var c in ask.List.List)
+                            own.Info.List.Add(new Proto_CommodityInfo(c) { Status = 1, Item = c.Type == 1 ? Bag(ask.KUid).FirstOrDefault(i => i.Index.ToString() == c.Id)?.Clone() : null,
+                                Pet = c.Type == 2 ? Pets.Pets.GetValueOrDefault(ask.KUid)?.Values.FirstOrDefault(p => (p.Index + 1).ToString() == c.Id)?.Clone() : null });
+                    return StreetReply(new Proto_CS_Street { Type = "摊位管理", KUid = ask.KUid });
                 case "购买商品":
                     // The goods leave the stall (an item by the count bought), the owner's log gets
                     // the sale, and the buyer sees the stall again.

@@ -64,6 +64,21 @@ namespace Tests.Mapent
         }
 
         [Fact]
+        public void TheStoresHearTheServerFromTheWorldsStart()
+        {
+            // A world started anew: its managers are those its start makes.
+            Manager<ShopManager>.Instance.DestroySingleton();
+            EngineHost.Reset();
+            GameWorld.InitUI();
+            GameWorld.CloseHud();
+            var login = GameWorld.Enter("13800000000", "secret");
+            game.Push(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, new Proto_SC_ScoreShop { KUid = AccountServiceStandIn.RoleOf("13800000000"), Tabs = { new Proto_ShopTabScore { Id = 1, Name = "积分" } } });
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<ScoreStorePanel>()));
+            UIManager.GetUIPanel<ScoreStorePanel>().Close();
+            login.Close();
+        }
+
+        [Fact]
         public void AnItemTheServerPutsOnTheMapSpawnsFromTheEntityPool()
         {
             var login = GameWorld.Enter("13800000000", "secret");

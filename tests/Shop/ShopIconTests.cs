@@ -110,7 +110,7 @@ namespace Tests.Shop
         public void TheStallScreenManagesTheOwnGoodsAndFindsTheStallsSellingAName()
         {
             var mine = new Proto_SC_Street { Name = "我的摊", Info = new Proto_commodityInfoArr { Id = uid } };
-            mine.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
+            mine.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Status = 1, Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
             server.Stalls[uid] = mine;
             var other = new Proto_SC_Street { Name = "杂货摊", Info = new Proto_commodityInfoArr { Id = "owner1" } };
             other.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g2", Pric = 12, Item = new Proto_ItemData { Id = AnItem, Name = "魔力药水", Pile = 1, Type = 30 } });
@@ -122,8 +122,20 @@ namespace Tests.Shop
             Manager<StallManager>.Instance.OpenStall(uid);
             var panel = UIManager.GetUIPanel<StallPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            server.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = AnItem, Name = "药水", Pile = 3, Type = 30, UseFlag = true } };
+            server.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { Items = { server.Bags[uid] }, KUid = uid });
+            server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.None });
             panel.m_Tog_1.isOn = true;
-            Assert.True(RunUntil(() => panel.m_ITxt_nameInput.text == "我的摊"));
+            Assert.True(RunUntil(() => panel.m_ITxt_nameInput.text == "我的摊" && PlayerDataHolder.GetItemDatasFromUid(uid)[8].useFlag == 1));
+
+            // The bag's potion put up (the lock given) goes on the stall as it opens for business.
+            panel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
+            panel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
+            panel.m_UITxt_totalPrice.text = "25";
+            panel.m_Btn_submit.onClick.Invoke();
+            panel.m_Btn_StartSell.onClick.Invoke();
+            Assert.True(RunUntil(() => mine.Info.List.Count == 2));
+            Assert.Equal((3, 25), (mine.Info.List[1].Item.Pile, mine.Info.List[1].Pric));
 
             panel.m_Btn_Close.onClick.Invoke();
             panel.m_Tog_9.isOn = true;
