@@ -4,7 +4,8 @@
 public enum STALLTYPE
 {
     CHECK_OTHER_STALL,
-    CKeck,
+    /// <summary>The looked-at stall again (StallManager sends CHECK_OTHER_STALL, StallCheckPanel hears CKeck).</summary>
+    CKeck = CHECK_OTHER_STALL,
     STALL_LOG,
     STALL_ALL_LOG,
     MANAGE_STALL,

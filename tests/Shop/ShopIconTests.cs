@@ -89,6 +89,16 @@ namespace Tests.Shop
             Assert.True(RunUntil(() => check.eUIState == EUIState.IsReady && check.m_GRoll_itemList.Count == 1));
             Assert.Equal("杂货摊", check.m_Txt_Name.text);
 
+            // One of the two bought (the lock given): the stall is shown again with one.
+            server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.None });
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+            var row = Select(check.m_GRoll_itemList, 0);
+            check.m_Btn_Buy.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<BuyItemPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => row.m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+
             var logs = server.StallLogs[uid] = new System.Collections.Generic.List<Proto_LogInfo>();
             for (int i = 1; i <= 7; i++)
                 logs.Add(new Proto_LogInfo { Id = i, ItemType = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水" + i }, Pric = i, PricType = 6, Flg = i % 2 });
