@@ -89,6 +89,16 @@ namespace Tests.Shop
             Assert.True(RunUntil(() => check.eUIState == EUIState.IsReady && check.m_GRoll_itemList.Count == 1));
             Assert.Equal("杂货摊", check.m_Txt_Name.text);
 
+            // One of the two bought (the lock given): the stall is shown again with one.
+            server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.None });
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+            var row = Select(check.m_GRoll_itemList, 0);
+            check.m_Btn_Buy.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<BuyItemPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => row.m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+
             var logs = server.StallLogs[uid] = new System.Collections.Generic.List<Proto_LogInfo>();
             for (int i = 1; i <= 7; i++)
                 logs.Add(new Proto_LogInfo { Id = i, ItemType = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水" + i }, Pric = i, PricType = 6, Flg = i % 2 });
@@ -110,7 +120,7 @@ namespace Tests.Shop
         public void TheStallScreenManagesTheOwnGoodsAndFindsTheStallsSellingAName()
         {
             var mine = new Proto_SC_Street { Name = "我的摊", Info = new Proto_commodityInfoArr { Id = uid } };
-            mine.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
+            mine.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g1", Status = 1, Pric = 30, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 2, Type = 30 } });
             server.Stalls[uid] = mine;
             var other = new Proto_SC_Street { Name = "杂货摊", Info = new Proto_commodityInfoArr { Id = "owner1" } };
             other.Info.List.Add(new Proto_CommodityInfo { Type = 1, Id = "g2", Pric = 12, Item = new Proto_ItemData { Id = AnItem, Name = "魔力药水", Pile = 1, Type = 30 } });
@@ -122,8 +132,20 @@ namespace Tests.Shop
             Manager<StallManager>.Instance.OpenStall(uid);
             var panel = UIManager.GetUIPanel<StallPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            server.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = AnItem, Name = "药水", Pile = 3, Type = 30, UseFlag = true } };
+            server.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { Items = { server.Bags[uid] }, KUid = uid });
+            server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.None });
             panel.m_Tog_1.isOn = true;
-            Assert.True(RunUntil(() => panel.m_ITxt_nameInput.text == "我的摊"));
+            Assert.True(RunUntil(() => panel.m_ITxt_nameInput.text == "我的摊" && PlayerDataHolder.GetItemDatasFromUid(uid)[8].useFlag == 1));
+
+            // The bag's potion put up (the lock given) goes on the stall as it opens for business.
+            panel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
+            panel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
+            panel.m_UITxt_totalPrice.text = "25";
+            panel.m_Btn_submit.onClick.Invoke();
+            panel.m_Btn_StartSell.onClick.Invoke();
+            Assert.True(RunUntil(() => mine.Info.List.Count == 2));
+            Assert.Equal((3, 25), (mine.Info.List[1].Item.Pile, mine.Info.List[1].Pric));
 
             panel.m_Btn_Close.onClick.Invoke();
             panel.m_Tog_9.isOn = true;
