@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UniRx;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
@@ -107,13 +108,17 @@ namespace Tests.Battle
         public void AutoFightActsForThePlayerAndHisPetUntilTheBattleEnds()
         {
             var panel = enterAndStartBattle(withPet: true);
+            // An enemy of 40 HP takes the player's attack (15 a hit) three rounds; from the second on the commands go
+            // out on the auto bar's countdown.
+            battle.Chars[1].Hp = battle.Chars[1].MaxHp = 40;
+            var played = new List<string>();
+            battle.Played += played.Add;
             Assert.True(RunUntil(() => panel.m_Btn_Auto.gameObject.activeSelf));
-            panel.m_Btn_Auto.onClick.Invoke();
-            Assert.True(Manager<BattleManager>.Instance.IsAutoBattle);
-            // The player's attack on the standing enemy takes its 10 HP.
-            Assert.True(RunUntil(() => battle.LastAction != null));
-            Assert.StartsWith("A|2|0|0|1|C|21|-A|", battle.LastAction);
+            // The click comes in a frame before its coroutines, as the event system's does.
+            Observable.Timer(System.TimeSpan.Zero, Scheduler.MainThread).Subscribe(_ => panel.m_Btn_Auto.onClick.Invoke());
+            Assert.True(RunUntil(() => Manager<BattleManager>.Instance.IsAutoBattle));
             assertTheBattleEndsAndTheMapComesBack(panel);
+            Assert.Equal(new[] { "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|21|-A|", "END" }, played);
             // The session's next battle makes its figures while the battle pool still hides from the last exit.
             panel = startBattle(playerAndEnemy());
             assertTheBattleEndsAndTheMapComesBack(panel);

@@ -51,11 +51,12 @@ namespace UnityEngine
             SendMouseEvents();
             SendAll("Update");
             RunInvokes();
-            RunCoroutines(false);
+            // the packages' frame work (UniRx's timers and queue, tweens, loads) runs before the game's coroutines look again
             var hooks = FrameUpdate;
             if (hooks != null)
                 foreach (Action<float> h in hooks.GetInvocationList())
                     try { h(Time.deltaTime); } catch (Exception ex) { Debug.LogException(ex); }
+            RunCoroutines(false);
             SendAll("LateUpdate");
             try { PreRender?.Invoke(); } catch (Exception ex) { Debug.LogException(ex); }
             RunCoroutines(true);
