@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The common settings: page 0 the system settings, page 1 the auto-battle skill settings of the
 /// main character. Open(page) turns that page's tab on, which opens its screen; the tabs stay open beside the
-/// screens they open (it takes no repel from them).
+/// screens they open (it takes no repel from them). The tabs are a group (the view's ToggleGroup): one page is
+/// open at a time, the other closing as a tab turns on, and a press on the tab that is on opens its page again.
 /// </summary>
 public class CommonlyPanel : UIPanel, IUIGeneral
 {
@@ -73,11 +74,13 @@ public class CommonlyPanel : UIPanel, IUIGeneral
         m_Page = page;
         if (page == PAGE_AUTO_SKILL)
         {
+            UIManager.GetUIPanel<SystemSettingPanel>().Close();
             // The settings screen opens once the server has sent the character's auto skills.
             Manager<BattleAutoSkillManager>.Instance.OpenAutoSkillSettingPanel(PlayerDataHolder.MainPlayerUid);
         }
         else
         {
+            UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<SystemSettingPanel>().Open(PlayerDataHolder.MainPlayerUid);
         }
     }

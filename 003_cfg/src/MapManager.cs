@@ -192,7 +192,8 @@ public partial class MapManager : MonoSingleton<MapManager>
     }
 
     /// <summary>
-    /// Loads a floor's tiles and grid, announcing it through EventCenter Begin/EndLoadMap. The old
+    /// Loads a floor's tiles and grid, announcing it through EventCenter Begin/EndLoadMap and to the
+    /// mini map's hearers (its name, the map change). The old
     /// floor's figures go, as they go when the battle's map comes (the server sends the new floor's).
     /// </summary>
     public void LoadFloor(int floor, int mapId = 0)
@@ -211,6 +212,8 @@ public partial class MapManager : MonoSingleton<MapManager>
         spriteAtlas.Load(floor);
         MapLoading = false;
         EventCenter.Instance.EndLoadMap.Dispatch(floor);
+        Manager<MiniMapManager>.Instance.OnEvent.Dispatch(MINI_MAP_TYPE_EVENT.UPDATE, floor);
+        Manager<MiniMapManager>.Instance.OnEvent.Dispatch(MINI_MAP_TYPE_EVENT.MAP_CHANGE, floor);
     }
 
     /// <summary>

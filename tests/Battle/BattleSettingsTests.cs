@@ -21,6 +21,7 @@ namespace Tests.Battle
             UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
             UIManager.GetUIPanel<CommonlyPanel>().Close();
+            Manager<TeamManager>.Instance.MultiInfo = null;
             base.Dispose();
         }
 
@@ -74,6 +75,9 @@ namespace Tests.Battle
         [Fact]
         public void RepairFromTheSettingsTakesThePlayerOutOfHisBattleButNotWhileWatchingNorTwiceInTwoSeconds()
         {
+            // A second online role of the client: the pages' role switchers follow each other's pick, and the
+            // auto-skill page sends back a role without a month card.
+            game.Roles.Add("role_other");
             var panel = enterAndStartBattle();
             var record = Manager<BattleRelpayManager>.Instance;
             var mode = BattleDataHolder.battleModeFlag;
@@ -83,9 +87,12 @@ namespace Tests.Battle
 
             panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
             Assert.True(RunUntil(() => UIManager.GetUIPanel<AutoSkillSettingPanel>().eUIState == EUIState.IsReady));
-            UIManager.GetUIPanel<CommonlyPanel>().m_Tog_System.isOn = true;
+            var commonly = UIManager.GetUIPanel<CommonlyPanel>();
+            commonly.m_Tog_System.isOn = true;
             var settings = UIManager.GetUIPanel<SystemSettingPanel>();
             Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+            // One page at a time, as tabs: the auto-skill page has closed and its tab is off.
+            Assert.False(UIManager.IsPanleOpen<AutoSkillSettingPanel>() || commonly.m_Tog_AutoSkill.isOn);
             Assert.Equal(3, PlayerDataHolder.playerData.repairBattle);
             settings.m_Btn_RepareBattle.onClick.Invoke();
             var box = UIManager.GetUIPanel<MessageBoxPanel>();

@@ -28,6 +28,8 @@ namespace Tests.Login
 
         public void Dispose()
         {
+            // The role's entry opens the HUD: it closes before the next test's world takes its views.
+            CloseHud();
             Manager<ChatManager>.Instance.DestroySingleton();
             Manager<ChatDBServiceManager>.Instance.DestroySingleton();
             net.Close();

@@ -1,3 +1,4 @@
+using System.Linq;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
@@ -29,7 +30,28 @@ namespace Tests.Mapent
         }
 
         [Fact]
-        public void TheOldFloorsFiguresGoWhenTheServerPutsThePlayerOnAnotherFloor()
+        public void TheWorldMapShowsTheFloorsEntriesAtTheirTilesAndOnePressedWalksThePlayerThere()
+        {
+            enter();
+            var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
+            sidebar.m_Btn_Bg.onClick.Invoke();
+            var worldMap = UIManager.GetUIPanel<WorldMapPanel>();
+            Assert.True(RunUntil(() => worldMap.eUIState == EUIState.IsReady));
+            // The HUD's minimap draws in the Launcher's coroutines, and no Launcher runs here.
+            CloseHud();
+            // Floor 1000 (16 by 10) drawn a pixel a tile; its two rows: the town at (3,5) with its merchant, the warp at (13,9).
+            Assert.Equal(("法兰城", 16), (worldMap.m_Txt_MapName.text, worldMap.m_RImg_Map.texture.width));
+            Assert.Equal(new[] { ("法兰城", "商人"), ("城外草原入口", "") }, worldMap.m_Icons.Select(i => (i.m_Txt_Name.text, i.m_Txt_NpcName.text)));
+            Assert.True(worldMap.m_Icons[1].collector.GetComponent<RectTransform>().anchoredPosition.x > worldMap.m_Icons[0].collector.GetComponent<RectTransform>().anchoredPosition.x);
+            // The warp's entry walks him round the wall onto the warp, and the server takes him to floor 1100.
+            worldMap.m_Icons[1].collector.GetComponent<CustomButton>().onClick.Invoke();
+            Assert.False(UIManager.IsPanleOpen<WorldMapPanel>());
+            Assert.True(walkUntil(() => MapManager.instance.currentFloor == 1100));
+        }
+
+        [Fact]
+        public void TheOldFloorsFiguresGoAndTheHudNamesTheNewFloorWhenTheServerPutsThePlayerOnAnotherFloor()
         {
             enter();
             var update = new Proto_SC_UpdateObj();
@@ -38,6 +60,9 @@ namespace Tests.Mapent
             game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
             Assert.True(RunUntil(() => EntityContainer.entities.ContainsKey(77)));
             var npc = EntityContainer.entities[77];
+            var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
+            Assert.Equal("法兰城", sidebar.m_Txt_Name.text);
 
             var warp = new Proto_SC_UpdatePlayer { KUid = PlayerDataHolder.MainPlayerUid };
             warp.Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_FLOOR, Floor = 1100 });
@@ -45,6 +70,8 @@ namespace Tests.Mapent
             Assert.True(RunUntil(() => MapManager.instance.currentFloor == 1100));
             Assert.False(EntityContainer.entities.ContainsKey(77));
             Assert.False(PoolManager.Pools["Entity"].IsSpawned(npc.transform));
+            // The HUD's map name is the new floor's.
+            Assert.Equal("城外草原", sidebar.m_Txt_Name.text);
         }
     }
 }
