@@ -53,12 +53,13 @@ public partial class GameManagerHotfix
 
     /// <summary>
     /// The "Entity" pool of EntityFactory: its prefabs (view files) under it, the spawned figures under Game and
-    /// Battle, all on its canvas (the figures' parts are images, whose material centre is placed in its space).
+    /// Battle, all on its canvas (the figures' parts are images, whose material centre is placed in its space), a
+    /// world-space one: a screen canvas would be scaled to the screen's pixels, and the figures and their colliders with it.
     /// </summary>
     private static void createEntityPool()
     {
         var pool = new GameObject("Entity");
-        pool.AddComponent<Canvas>();
+        pool.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
         DontDestroyOnLoad(pool);
         new GameObject("Game").transform.SetParent(pool.transform, false);
         new GameObject("Battle").transform.SetParent(pool.transform, false);

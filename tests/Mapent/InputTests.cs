@@ -141,8 +141,11 @@ namespace Tests.Mapent
             var update = new Proto_SC_UpdateObj();
             update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA,
                 Char = new Proto_Obj_Char { Index = 77, Type = (int)CharacterEntityType.Shop, Name = "商人", Grano = 100002, X = 6, Y = 1, Npcindex = 5 } });
+            // Another NPC stands in front of it, three tiles down: the press is not its.
+            update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA,
+                Char = new Proto_Obj_Char { Index = 78, Type = (int)CharacterEntityType.Shop, Name = "技能导师", Grano = 100001, X = 6, Y = 4, Npcindex = 5 } });
             game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
-            Assert.True(RunUntil(() => EntityContainer.entities.ContainsKey(77)));
+            Assert.True(RunUntil(() => EntityContainer.entities.ContainsKey(77) && EntityContainer.entities.ContainsKey(78)));
 
             Input.mousePosition = screenOf(new Vector2Int(6, 1));
             Input.SetMouseButton(0, true);
@@ -156,7 +159,7 @@ namespace Tests.Mapent
             Assert.Equal(77, look.Objindex);
             // It leaves the map.
             var clear = new Proto_SC_ClearObj();
-            clear.Indexs.Add(77);
+            clear.Indexs.Add(new[] { 77, 78 });
             game.Push(LSSPROTO.LSSPROTO_CLEAR_OBJ_FUNC, clear);
             Assert.True(RunUntil(() => !EntityContainer.entities.ContainsKey(77)));
             UIManager.GetUIPanel<NPCStorePanel>().Close();
