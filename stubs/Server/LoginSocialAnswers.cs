@@ -144,7 +144,7 @@ public partial class GameServerStandIn
         lock (Lines) return new Proto_SC_OnLineInfo { LineInfos = { Lines }, LineId = RoleLines.TryGetValue(uid, out var line) ? line : Lines.Count > 0 ? Lines[0].LineId : 0 };
     }
 
-    /// <summary>The online roles, each with its character info (name, level, figure...).</summary>
+    /// <summary>The online roles, each with its character info (name, level, figure...; a role put in without it, its uid).</summary>
     Proto_SC_Multi Multi()
     {
         var multi = new Proto_SC_Multi();
@@ -152,7 +152,7 @@ public partial class GameServerStandIn
         lock (Roles) roles = Roles.ToList();
         lock (Players)
             foreach (var uid in roles)
-                multi.Players.Add(new Proto_PlayerInfo(Players[uid]) { Online = 1 });
+                multi.Players.Add(new Proto_PlayerInfo(Players.TryGetValue(uid, out var known) ? known : new Proto_PlayerInfo { Uid = uid }) { Online = 1 });
         return multi;
     }
 
