@@ -40,9 +40,10 @@ public static class HotfixEntry
 
     public static void Update()
     {
-        Timer.Update(Time.deltaTime, Time.unscaledDeltaTime);
         UIManager.CheckResolution();
         EventCenter.Instance.UpdateBeat.Dispatch();
+        // After the beat that hands on the frame's press: a frame's delay started on an NPC's press holds IsNpcLookFlag through it.
+        Timer.Update(Time.deltaTime, Time.unscaledDeltaTime);
         UIBaseConfiger.UpdateBeat.Dispatch(Time.deltaTime);
     }
 

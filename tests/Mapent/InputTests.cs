@@ -134,7 +134,7 @@ namespace Tests.Mapent
         }
 
         [Fact]
-        public void APressOnAFarNpcWalksThePlayerToItAndTalksToItThere()
+        public void APressOnAFarNpcWalksThePlayerToItAndTalksToItThereAndOnANearOneOnlyTalks()
         {
             var store = new Proto_Shop { Type = Bian.PROTO_SHOP_TYPE.PROTO_SHOP_TYPE_BUY, WelcomeMsg = "欢迎" };
             game.NpcStores[77] = store;
@@ -157,6 +157,18 @@ namespace Tests.Mapent
             Assert.True(Math.Abs(player.location.x - 6) < 2);
             var look = Proto_CS_LookNpc.Parser.ParseFrom(game.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_LOOK_NPC_FUNC).Value);
             Assert.Equal(77, look.Objindex);
+            // Pressed again from two tiles off: its window opens and the player stays where he is.
+            UIManager.GetUIPanel<NPCStorePanel>().Close();
+            var beside = new Vector2Int(4, 1);
+            game.Push(LSSPROTO.LSSPROTO_FIX_POS_FUNC, new Proto_SC_PlayerFixPos { KUid = PlayerDataHolder.MainPlayerUid, X = 4, Y = 1 });
+            Assert.True(RunUntil(() => player.location == beside));
+            Input.mousePosition = screenOf(new Vector2Int(6, 1));
+            Input.SetMouseButton(0, true);
+            frames(() => false, 2);
+            Input.SetMouseButton(0, false);
+            Assert.True(frames(() => UIManager.IsPanleOpen<NPCStorePanel>()));
+            frames(() => false, 20);
+            Assert.Equal(beside, player.location);
             // It leaves the map.
             var clear = new Proto_SC_ClearObj();
             clear.Indexs.Add(new[] { 77, 78 });
