@@ -75,6 +75,12 @@ public class CommonlyPanel : UIPanel, IUIGeneral
         if (page == PAGE_AUTO_SKILL)
         {
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
+            // The page's own rule (AutoSkillSettingPanel.OnChangeUid): without a month card, the prompt and no page.
+            if (!PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.MainPlayerUid).MonthCardOpen)
+            {
+                Manager<ActivityManager>.Instance.ShowActiveMonthCard(3, "该角色尚未开通月卡功能，无法使用高级自动战斗", Close);
+                return;
+            }
             // The settings screen opens once the server has sent the character's auto skills.
             Manager<BattleAutoSkillManager>.Instance.OpenAutoSkillSettingPanel(PlayerDataHolder.MainPlayerUid);
         }

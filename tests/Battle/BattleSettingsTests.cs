@@ -21,7 +21,10 @@ namespace Tests.Battle
             UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
             UIManager.GetUIPanel<CommonlyPanel>().Close();
+            UIManager.GetUIPanel<MessageBoxPanel>().Close();
             Manager<TeamManager>.Instance.MultiInfo = null;
+            // The role's month card (kept on the client's role) is the auto-skill test's alone.
+            PlayerDataHolder.GetPlayerFromUid(AccountServiceStandIn.RoleOf("13800000000")).MonthCardTime = 0;
             base.Dispose();
         }
 
@@ -35,8 +38,11 @@ namespace Tests.Battle
         [Fact]
         public void AutoSkillsOpenWithTheServersAndAChangeIsKeptByTheServerAndComesBack()
         {
+            // The page is the month card's: the role has one, a second online role has none.
+            string uid = AccountServiceStandIn.RoleOf("13800000000");
+            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 1, PrivilegeTime = int.MaxValue };
+            game.Roles.Add("role_other");
             var panel = enterAndStartBattle();
-            string uid = PlayerDataHolder.MainPlayerUid;
             battle.AutoSkills[uid] = new Proto_SC_JobSwitch { PlayerAutoSkills = { [73] = new Proto_AutoSkillInfo { SkillId = 73, Priority = 0 } } };
             panel.m_Btn_Auto.onClick.Invoke();
             panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
@@ -44,11 +50,21 @@ namespace Tests.Battle
             Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
             Assert.Equal("攻击", settings.m_Com_PlayerAutoSkill1.m_Com_Skill.m_Txt_Name.text);
 
-            // Defence goes in the second slot; closing the screen sends the settings, the server keeps them and echoes.
+            // Defence goes in the second slot.
             settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
             settings.m_Com_Defense.m_Com_Skill.Button.onClick.Invoke();
             Assert.Equal("防御", settings.m_Com_PlayerAutoSkill2.m_Com_Skill.m_Txt_Name.text);
-            settings.Close();
+            // The other role's head (the first: it was let in first) is refused with the month card prompt, and the
+            // pick goes back to the role; the switch sent the role's settings.
+            settings.m_Com_Mulit.m_Com_PlayerMulit1.Button.onClick.Invoke();
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            Assert.Contains("月卡", box.m_Txt_ContentClient.text);
+            Assert.Equal(uid, PlayerDataHolder.SelectPlayerUid);
+            box.m_Btn_Cancel.onClick.Invoke();
+            // The system tab closes the page (one page at a time); the server keeps the settings and echoes.
+            UIManager.GetUIPanel<CommonlyPanel>().m_Tog_System.isOn = true;
+            Assert.False(UIManager.IsPanleOpen<AutoSkillSettingPanel>());
             Assert.True(RunUntil(() => Manager<BattleAutoSkillManager>.Instance.GetSortedSkillDataByUid(uid, uid).Count == 2));
             Assert.Equal(1, battle.AutoSkills[uid].PlayerAutoSkills[74].Priority);
             Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, battleSeconds));
@@ -75,8 +91,7 @@ namespace Tests.Battle
         [Fact]
         public void RepairFromTheSettingsTakesThePlayerOutOfHisBattleButNotWhileWatchingNorTwiceInTwoSeconds()
         {
-            // A second online role of the client: the pages' role switchers follow each other's pick, and the
-            // auto-skill page sends back a role without a month card.
+            // A second online role of the client: the pages' role switchers follow each other's pick.
             game.Roles.Add("role_other");
             var panel = enterAndStartBattle();
             var record = Manager<BattleRelpayManager>.Instance;
@@ -85,17 +100,21 @@ namespace Tests.Battle
             record.RepareBattle();
             BattleDataHolder.battleModeFlag = mode;
 
+            // Without a month card the auto-skill page is not opened: its prompt comes instead.
             panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
-            Assert.True(RunUntil(() => UIManager.GetUIPanel<AutoSkillSettingPanel>().eUIState == EUIState.IsReady));
+            var box = UIManager.GetUIPanel<MessageBoxPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            Assert.Contains("月卡", box.m_Txt_ContentClient.text);
+            Assert.False(RunUntil(() => UIManager.IsPanleOpen<AutoSkillSettingPanel>(), 1));
+            box.m_Btn_Cancel.onClick.Invoke();
             var commonly = UIManager.GetUIPanel<CommonlyPanel>();
             commonly.m_Tog_System.isOn = true;
             var settings = UIManager.GetUIPanel<SystemSettingPanel>();
             Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
-            // One page at a time, as tabs: the auto-skill page has closed and its tab is off.
-            Assert.False(UIManager.IsPanleOpen<AutoSkillSettingPanel>() || commonly.m_Tog_AutoSkill.isOn);
+            // As tabs: the auto-skill tab is off.
+            Assert.False(commonly.m_Tog_AutoSkill.isOn);
             Assert.Equal(3, PlayerDataHolder.playerData.repairBattle);
             settings.m_Btn_RepareBattle.onClick.Invoke();
-            var box = UIManager.GetUIPanel<MessageBoxPanel>();
             Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
             box.m_Btn_Confirm.onClick.Invoke();
             record.RepareBattle();

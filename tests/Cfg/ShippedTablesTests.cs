@@ -22,6 +22,8 @@ namespace Tests.Cfg
             UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
             UIManager.GetUIPanel<CommonlyPanel>().Close();
             Manager<BattleManager>.Instance.IsAutoBattle = false;
+            // The role's month card (kept on the client's role) is the auto-skill picker's alone.
+            if (uid != null) PlayerDataHolder.GetPlayerFromUid(uid).MonthCardTime = 0;
             base.Dispose();
         }
 
@@ -88,6 +90,8 @@ namespace Tests.Cfg
         [Fact]
         public void TheAutoSkillPickerOffersTheRolesMagicFromTheSkillTable()
         {
+            // The auto-skill page is the month card's.
+            game.Players[AccountServiceStandIn.RoleOf("13800000000")] = new Proto_PlayerInfo { Uid = AccountServiceStandIn.RoleOf("13800000000"), PrivilegeTime = int.MaxValue };
             enterAtLevel30();
             var panel = startBattle(playerAndEnemy());
             panel.m_Btn_Auto.onClick.Invoke();
