@@ -866,12 +866,12 @@ public class AutoSkillSettingPanel : UIPanel, IUIGeneral
     }
 
     /// <summary>
-    /// On ResetData, the data is reloaded from the manager and both sections are redrawn, which
-    /// resets the pet selection to the first active pet.
+    /// On AutoSkillDataChange (the server's data came while the page is open), the data is reloaded from the
+    /// manager and both sections are redrawn, which resets the pet selection to the first active pet.
     /// </summary>
     private void OnEvent(AutoSkillEvent type, object obj)
     {
-        if (type == AutoSkillEvent.ResetData)
+        if (type == AutoSkillEvent.AutoSkillDataChange)
         {
             m_PlayerSettingData = Manager<BattleAutoSkillManager>.Instance.GetOriginalAutoSkillByUid(m_Uid, m_Uid);
             RefreshPlayerSetting();

@@ -50,18 +50,20 @@ namespace Tests.Battle
             Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
             Assert.Equal("攻击", settings.m_Com_PlayerAutoSkill1.m_Com_Skill.m_Txt_Name.text);
 
-            // Defence goes in the second slot.
-            settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
-            settings.m_Com_Defense.m_Com_Skill.Button.onClick.Invoke();
-            Assert.Equal("防御", settings.m_Com_PlayerAutoSkill2.m_Com_Skill.m_Txt_Name.text);
             // The other role's head (the first: it was let in first) is refused with the month card prompt, and the
             // pick goes back to the role; the switch sent the role's settings.
+            var asked = Manager<BattleAutoSkillManager>.Instance.GetOriginalAutoSkillByUid(uid, uid);
             settings.m_Com_Mulit.m_Com_PlayerMulit1.Button.onClick.Invoke();
             var box = UIManager.GetUIPanel<MessageBoxPanel>();
             Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
             Assert.Contains("月卡", box.m_Txt_ContentClient.text);
             Assert.Equal(uid, PlayerDataHolder.SelectPlayerUid);
             box.m_Btn_Cancel.onClick.Invoke();
+            // The page takes the role's settings the switch asked for again; defence goes in the second slot.
+            Assert.True(RunUntil(() => Manager<BattleAutoSkillManager>.Instance.GetOriginalAutoSkillByUid(uid, uid) != asked));
+            settings.m_Com_PlayerAutoSkill2.m_Btn_AddSkill.onClick.Invoke();
+            settings.m_Com_Defense.m_Com_Skill.Button.onClick.Invoke();
+            Assert.Equal("防御", settings.m_Com_PlayerAutoSkill2.m_Com_Skill.m_Txt_Name.text);
             // The system tab closes the page (one page at a time); the server keeps the settings and echoes.
             UIManager.GetUIPanel<CommonlyPanel>().m_Tog_System.isOn = true;
             Assert.False(UIManager.IsPanleOpen<AutoSkillSettingPanel>());
