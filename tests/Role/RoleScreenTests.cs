@@ -60,6 +60,21 @@ namespace Tests.Role
             Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 2001) == 1));
         }
 
+        // The making screen, opened with a pile of the role's rubies in the bag and the stand-in's merge of three into made.
+        makePanel openMakeWithRubies(string uid, int pile, int mergeId, Proto_ItemData made)
+        {
+            var rubies = new Proto_ItemData { Index = 8, Id = 4001, Type = 39, Pile = pile, Name = "一级红宝石", UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL };
+            lock (game.Bags) game.Bags[uid] = new() { rubies };
+            lock (game.Merges) game.Merges[mergeId] = new Proto_RecipeOne { Item = made,
+                Needitem = { new Proto_RecipeOne.Types.Needitem { Data = new Proto_ItemData { Id = 4001 }, Num = 3 } } };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { rubies } });
+            lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Level = 1, Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑" } };
+            Manager<MakeManager>.Instance.Open(0);
+            var make = UIManager.GetUIPanel<makePanel>();
+            Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady && PlayerDataHolder.GetItemCount(uid, 4001) == pile));
+            return make;
+        }
+
         [Fact]
         public void TheGemUpgradeTakesThreeRubiesFromTheBagAndTheGemTabShowsTheRest()
         {
@@ -67,15 +82,7 @@ namespace Tests.Role
             string uid = PlayerDataHolder.MainPlayerUid;
             var player = PlayerDataHolder.GetPlayerFromUid(uid);
             (player.level, player.unBindGold) = (20, 5000);
-            var rubies = new Proto_ItemData { Index = 8, Id = 4001, Type = 39, Pile = 7, Name = "一级红宝石", UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL };
-            lock (game.Bags) game.Bags[uid] = new() { rubies };
-            lock (game.Merges) game.Merges[4001] = new Proto_RecipeOne { Item = new Proto_ItemData { Id = 4002, Type = 39, Name = "二级红宝石" },
-                Needitem = { new Proto_RecipeOne.Types.Needitem { Data = new Proto_ItemData { Id = 4001 }, Num = 3 } } };
-            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { rubies } });
-            lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Level = 1, Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑" } };
-            Manager<MakeManager>.Instance.Open(0);
-            var make = UIManager.GetUIPanel<makePanel>();
-            Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady && PlayerDataHolder.GetItemCount(uid, 4001) == 7));
+            var make = openMakeWithRubies(uid, 7, 4001, new Proto_ItemData { Id = 4002, Type = 39, Name = "二级红宝石" });
 
             make.m_Tog_Tab_3.IsOn = true;
             make.m_Btn_Upgrade.onClick.Invoke();
@@ -89,15 +96,7 @@ namespace Tests.Role
             enter();
             string uid = PlayerDataHolder.MainPlayerUid;
             PlayerDataHolder.GetPlayerFromUid(uid).gold = 5000;
-            var rubies = new Proto_ItemData { Index = 8, Id = 4001, Type = 39, Pile = 6, Name = "一级红宝石", UseFlag = true };
-            lock (game.Bags) game.Bags[uid] = new() { rubies };
-            lock (game.Merges) game.Merges[2101] = new Proto_RecipeOne { Item = new Proto_ItemData { Id = 2101, Type = 17, Name = "银项链" },
-                Needitem = { new Proto_RecipeOne.Types.Needitem { Data = new Proto_ItemData { Id = 4001 }, Num = 3 } } };
-            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { rubies } });
-            lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Level = 1, Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑" } };
-            Manager<MakeManager>.Instance.Open(0);
-            var make = UIManager.GetUIPanel<makePanel>();
-            Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady && PlayerDataHolder.GetItemCount(uid, 4001) == 6));
+            var make = openMakeWithRubies(uid, 6, 2101, new Proto_ItemData { Id = 2101, Type = 17, Name = "银项链" });
 
             make.m_Tog_Tab_5.IsOn = true;
             var box = UIManager.GetUIPanel<MessageBoxPanel>();
