@@ -58,17 +58,18 @@ public enum EUIRepelType
     MAIN_INFO = None, MAIN_TOP_CENTER = None, MAIN_TOP_LEFT = None, MAIN_TOP_RIGHT = None, HomeTop = None,
     HomeBottom = None, Mod = None, Wish = None, PetAttribute = None, PetTabUI = None, NavPanel = None,
     SingletonPanel = None, 不触发玩家无敌 = None, 不触发屏蔽播放的时装动作效果 = None, 不设置角色摇杆ID = None,
-    Default = LowerLayer | CustomLayer, DEFAULT = Default, Normal = Default, Standard = Default,
+    Default = LowerLayer | CustomLayer, DEFAULT = Default, Normal = Default,
     Can = Default, Other = Default, CurrencyPanel = Default, MessageBoxAndLowLayerPanel = Default,
     SystemSettingGroup = Default, MainUI = Default, Popup = Default, PopUp = Default,
     All = CloseAll | HideAll | CustomAll, ALL = All, SameLayerAll = CloseLayer | HideLayer | CustomLayer,
-    Close = CloseLayer, CloseOthers = CloseLayer, RepelOther = CloseLayer, RepelWhenOpen = CloseLayer,
+    Close = CloseLayer, CloseOthers = CloseLayer, RepelOther = CloseLayer,
     RepelWhenClose = CloseLayer, TipsPop = CloseLayer, PopUIRepel = CloseLayer,
     BottomPop = CloseLayer, Dialog = CloseLayer,
     Hide = HideLayer, HideOther = HideLayer, HideBackgroundPanel = HideLayer, HidePreVisitPanel = HideLayer,
     HideOwnerGroup = HideLayer, HideIfNeed = HideLayer, ByLayer = HideLayer, MainPanel = HideLayer, MainRepel = HideLayer, Common = HideLayer,
     SystemSetting = HideLayer, PanelCorm = HideLayer,
-    Full = HideAll, FULL = HideAll, FullScreen = HideAll,
+    // The screens opened over the HUD (RedPacketPanel, ScoreStorePanel) hide the side bars while open, as the store does.
+    Full = HideAll, FULL = HideAll, FullScreen = HideAll, Standard = HideAll, RepelWhenOpen = HideAll,
     Group = CustomGroup,
 }
 /// <summary>

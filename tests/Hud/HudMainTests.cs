@@ -158,5 +158,32 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => !player.isHided));
             Assert.Equal(EUIState.IsReady, player.eUIState);
         }
+
+        [Fact]
+        public void TheRedPacketAndTheScoreStoreHideTheHudsPlayerBarWhileOpenAndGiveItBackOnClosing()
+        {
+            _ = Manager<FamilyManager>.Instance;
+            _ = Manager<ShopManager>.Instance;
+            UIGroupLoader.ShowGroup("Main");
+            var player = UIManager.GetUIPanel<PlayerSidebarPanel>();
+            var middle = UIManager.GetUIPanel<MiddleBtnsPanel>();
+            Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady && middle.eUIState == EUIState.IsReady));
+            server.Push(LSSPROTO.LSSPROTO_FAMILY_FUNC, new Proto_SC_Family { Type = "红包", RedPacket = new Proto_RedPacket_Info { Fname = 12, Id = 7 } });
+            Assert.True(RunUntil(() => middle.m_Btn_RedPacket.gameObject.activeSelf));
+            middle.m_Btn_RedPacket.onClick.Invoke();
+            var packet = UIManager.GetUIPanel<RedPacketPanel>();
+            Assert.True(RunUntil(() => packet.eUIState == EUIState.IsReady));
+            Assert.True(player.isHided);
+            packet.m_Btn_Bg.onClick.Invoke();
+            Assert.True(RunUntil(() => !player.isHided));
+
+            server.Push(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, new Proto_SC_ScoreShop { KUid = Uid, Tabs = { new Proto_ShopTabScore { Id = 1, Name = "积分" } } });
+            var store = UIManager.GetUIPanel<ScoreStorePanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady));
+            Assert.True(player.isHided);
+            store.m_Btn_Close.onClick.Invoke();
+            Assert.True(RunUntil(() => !player.isHided));
+            Assert.Equal(EUIState.IsReady, player.eUIState);
+        }
     }
 }
