@@ -57,11 +57,13 @@ public partial class GameManagerHotfix
     /// The "Entity" pool of EntityFactory: its prefabs (view files) under it, the spawned figures under Game and
     /// Battle, all on its canvas (the figures' parts are images, whose material centre is placed in its space), a
     /// world-space one: a screen canvas would be scaled to the screen's pixels, and the figures and their colliders with it.
+    /// Its raycaster finds the figures' raycast-target images under a press (a stall's picture).
     /// </summary>
     private static void createEntityPool()
     {
         var pool = new GameObject("Entity");
         pool.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+        pool.AddComponent<UnityEngine.UI.GraphicRaycaster>();
         DontDestroyOnLoad(pool);
         new GameObject("Game").transform.SetParent(pool.transform, false);
         new GameObject("Battle").transform.SetParent(pool.transform, false);
@@ -69,7 +71,10 @@ public partial class GameManagerHotfix
             EntityFactory.VENDER_ENTITY, EntityFactory.SIMPLE_ENTITY, EntityFactory.WARP_ENTITY, EntityFactory.BATTLE_ENTITY })
         {
             var asset = ResourceManager.Instance.LoadAsset("assets/res/prefabs/entity/" + prefabName.ToLower() + ".prefab", typeof(GameObject));
-            Instantiate(asset, pool.transform).name = prefabName;
+            var prefab = (GameObject)Instantiate(asset, pool.transform);
+            prefab.name = prefabName;
+            // a prefab is no figure on the map: only its spawned copies show (and take presses)
+            prefab.SetActive(false);
         }
         pool.AddComponent<SpawnPool>();
     }

@@ -178,7 +178,7 @@ namespace Tests.Mapent
         }
 
         [Fact]
-        public void AClickOnAStallOnTheMapWalksThePlayerThereAndItsEntryLooksAtIt()
+        public void APressOnAStallOnTheMapWalksThePlayerThereAndItsEntryLooksAtIt()
         {
             game.Stalls["role_other"] = new Proto_SC_Street { Name = "杂货摊", Info = new Proto_commodityInfoArr { Id = "role_other" } };
             var update = new Proto_SC_UpdateObj();
@@ -188,8 +188,11 @@ namespace Tests.Mapent
             VenderEntity stall = null;
             Assert.True(RunUntil(() => EntityContainer.TryGetStall(78, out stall)));
 
-            UnityEngine.EventSystems.ExecuteEvents.Execute(stall.GetComponentInChildren<UIEventTrigger>().gameObject,
-                new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            // A press on its picture (just above its tile) is on the stall, not on the map.
+            Input.mousePosition = screenOf(new Vector2Int(4, 1)) + new Vector2(0, 10);
+            Input.SetMouseButton(0, true);
+            frames(() => false, 2);
+            Input.SetMouseButton(0, false);
             var entities = UIManager.GetUIPanel<EntityInteractionPanel>();
             Assert.True(frames(() => entities.eUIState == EUIState.IsReady));
             Assert.Equal(new Vector2Int(4, 1), player.location);

@@ -11,7 +11,8 @@ namespace UnityEngine.UI
         Canvas canvas => GetComponent<Canvas>();
         public override Camera eventCamera
         {
-            get { var c = canvas; return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera; }
+            // a world-space canvas without its own camera takes the main one
+            get { var c = canvas; return c == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? null : c.worldCamera ?? (c.renderMode == RenderMode.WorldSpace ? Camera.main : null); }
         }
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
         {
