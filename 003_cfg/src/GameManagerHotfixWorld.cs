@@ -22,9 +22,9 @@ public partial class GameManagerHotfix
         // The figures' animation and picture data, then the pool that the map's and the battles' figures spawn from.
         ExternalAbManager.Init();
         createEntityPool();
-        // The map's objects, the role, its items, pets, skills, making and cosmetics, the party, the family and the
-        // stores (the score store that the server opens) hear the server from its first message on; resources still
-        // missing download in the game.
+        // The map's objects, the role, its items, pets, skills, making and cosmetics, the party, the family, the
+        // stores (the score store that the server opens) and the trade (another player's request) hear the server from
+        // its first message on; resources still missing download in the game.
         _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;
@@ -36,6 +36,7 @@ public partial class GameManagerHotfix
         _ = Manager<MakeManager>.Instance;
         _ = Manager<SkinManager>.Instance;
         _ = Manager<ShopManager>.Instance;
+        _ = Manager<TradeManager>.Instance;
         screenEffectHandle = SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
     }
 

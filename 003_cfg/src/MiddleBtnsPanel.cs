@@ -172,6 +172,9 @@ public class MiddleBtnsPanel : UIPanel, IUIGeneral
 				m_Btn_RedPacket.gameObject.SetActive(false);
 				m_Btn_Mail.gameObject.SetActive(false);
 				break;
+			case ROLE_TYPE_EVENT.APPLY_INFO:
+				UIManager.GetUIPanel<ApplyConfirmPanel>().Open((ApplyInfo)_obj);
+				break;
 			case ROLE_TYPE_EVENT.PLAYER_BUFF:
 				var uid = (string)_obj;
 				//只处理自己

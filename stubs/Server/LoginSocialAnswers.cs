@@ -49,6 +49,12 @@ public partial class GameServerStandIn
         });
         // A party: the first role creates it and leads it alone; leaving empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        // A trade: a role that accepts another's request ("开始交易" with the asker's id) is told that the trade starts with it.
+        Answer(LSSPROTO.LSSPROTO_TRADE_FUNC, body =>
+        {
+            var ask = Proto_CS_Trade.Parser.ParseFrom(body);
+            return ask.Type == "开始交易" ? new Proto_SC_Trade { Type = ask.Type, Cdkey = ask.Id, KUid = s_Role ?? "" } : null;
+        });
         // System settings: each role's flags are kept as last sent and answered back.
         Answer(LSSPROTO.LSSPROTO_CONFIG_FUNC, body =>
         {
