@@ -188,7 +188,9 @@ namespace Tests.Mapent
             VenderEntity stall = null;
             Assert.True(RunUntil(() => EntityContainer.TryGetStall(78, out stall)));
 
-            // A press on its picture (just above its tile) is on the stall, not on the map.
+            // A press on its picture (just above its tile) is on the stall, not on the map; one two tiles off is on the map.
+            Input.mousePosition = screenOf(new Vector2Int(2, 3));
+            Assert.False(UIManager.IsClickUI());
             Input.mousePosition = screenOf(new Vector2Int(4, 1)) + new Vector2(0, 10);
             Input.SetMouseButton(0, true);
             frames(() => false, 2);
