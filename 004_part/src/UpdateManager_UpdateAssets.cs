@@ -333,6 +333,7 @@ class UpdateManager_UpdateAssets
 				for (int i=0;i< listDifferent.Count;i++)
                 {
 					var fileHead = serverFileStructure.GetOriginalFileWithExtendFile(listDifferent[i]);
+					if (listDifferent.FindIndex(f => serverFileStructure.GetOriginalFileWithExtendFile(f) == fileHead) < i) continue;
 					string localPath = FileUtil.AssetPath + "/" + fileHead.relativeFilePath;
                     Debug.LogError(localPath+"::File is bad,need redownloap~!");
 
