@@ -318,7 +318,7 @@ public class AutoSkillSettingPanel : UIPanel, IUIGeneral
         m_Btn_Close.onClick.AddListener(Close);
         m_Btn_Bg.onClick.AddListener(Close);
 
-        // The handle is kept so that OnDestroy can remove this listener. Without that, ResetData
+        // The handle is kept so that OnDestroy can remove this listener. Without that, AutoSkillDataChange
         // events would reach a destroyed panel.
         m_Event = Manager<BattleAutoSkillManager>.Instance.OnEvent.Add(OnEvent);
 

@@ -630,7 +630,6 @@ public enum AutoSelectMode
 public enum AutoSkillEvent
 {
   AutoSkillDataChange,
-  ResetData,
 }
 public enum AvailableHotKey
 {
