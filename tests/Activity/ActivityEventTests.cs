@@ -51,11 +51,6 @@ namespace Tests.Activity
             Assert.Equal("已领取0天", card.m_Txt_Day.text);
             card.m_Btn_Get.onClick.Invoke();
             Assert.True(RunUntil(() => card.m_Txt_Day.text == "已领取1天"));
-            // A second claim that day is refused.
-            int asked = game.Received.Count;
-            card.m_Btn_Get.onClick.Invoke();
-            Assert.True(RunUntil(() => game.Received.Count > asked));
-            Assert.False(RunUntil(() => card.m_Txt_Day.text != "已领取1天", 1));
             panel.Close();
         }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UniRx;
 using UnityEngine;
 using Xunit;
 using static Tests.GameWorld;
@@ -114,8 +113,7 @@ namespace Tests.Battle
             var played = new List<string>();
             battle.Played += played.Add;
             Assert.True(RunUntil(() => panel.m_Btn_Auto.gameObject.activeSelf));
-            // The click comes in a frame before its coroutines, as the event system's does.
-            Observable.Timer(System.TimeSpan.Zero, Scheduler.MainThread).Subscribe(_ => panel.m_Btn_Auto.onClick.Invoke());
+            panel.m_Btn_Auto.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<BattleManager>.Instance.IsAutoBattle));
             assertTheBattleEndsAndTheMapComesBack(panel);
             Assert.Equal(new[] { "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|21|-A|", "END" }, played);

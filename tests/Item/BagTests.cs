@@ -85,8 +85,6 @@ namespace Tests.Item
             Manager<CollectionManager>.Instance.Open(uid);
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<CollectionPanel>()));
 
-            // An earlier test's list, its panel never shown, would keep this one from opening.
-            Manager<ActivityManager>.Instance.activeListInfo = null;
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));

@@ -154,7 +154,6 @@ namespace Tests.Item
         public void BankOpensOnTheServersWordAndMovesMoneyByTheTypedAmount()
         {
             var role = Manager<RoleManager>.Instance;
-            role.OpenBankFromBag = false;
             role.OpenBankFromPet = false;
             server.Push(LSSPROTO.LSSPROTO_BANK_FUNC, new Proto_SC_Bank { Type = "更新魔币", OpenWindow = "Bank", Gold = 0, KUid = Uid });
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<BankPanel>()));

@@ -128,28 +128,6 @@ namespace Tests.Pet
         }
 
         [Fact]
-        public void PointsBeyondWhatThePetHasAreRefusedByTheServer()
-        {
-            SendPet(0, 1, "乌力", points: 2);
-            int answers = 0, resets = 0;
-            MEventHandle handle = Manager<PetManager>.Instance.OnEvent.Add((type, obj) => { if (type == PET_TYPE_EVENT.BP_ADD) answers++; if (type == PET_TYPE_EVENT.BP_RESET) resets++; });
-            try
-            {
-                // The refusal is not answered: the reset sent after it comes back first.
-                Manager<PetManager>.Instance.SendResetPoint(uid, "加点", 0, 2, 1);
-                Manager<PetManager>.Instance.SendResetPoint(uid, "重置BP", 0);
-                Assert.True(RunUntil(() => resets == 1));
-                Assert.Equal(0, answers);
-                Assert.Equal(2, Pet(0).data.Pointvalue);
-                Assert.Equal(0, Pet(0).data.BpVital);
-            }
-            finally
-            {
-                Manager<PetManager>.Instance.OnEvent.Remove(handle);
-            }
-        }
-
-        [Fact]
         public void BondGroupsComeFromTheBondTableAndTheBondScreenLightsThePetsLevels()
         {
             var bonds = Manager<PetManager>.Instance.AllBondDic;

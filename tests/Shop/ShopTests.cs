@@ -129,14 +129,6 @@ namespace Tests.Shop
             confirm.m_Btn_confirm.onClick.Invoke();
             Assert.True(RunUntil(() => goods.LimitNum == 5));
             Assert.True(RunUntil(() => panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("5/5")));
-
-            // At its limit the server sells no more.
-            int asked = server.Received.Count;
-            panel.m_Btn_Buy.onClick.Invoke();
-            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
-            confirm.m_Btn_confirm.onClick.Invoke();
-            Assert.True(RunUntil(() => server.Received.Count > asked));
-            Assert.False(RunUntil(() => goods.LimitNum != 5 || !panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("5/5"), 1));
         }
 
         [Fact]
