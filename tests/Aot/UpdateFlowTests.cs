@@ -51,24 +51,23 @@ namespace Tests.Aot
         }
 
         [Fact]
-        public void BrokenPackedDownloadIsLoadedAgainAsThePackAndUnpacked()
+        public void BrokenFilesOfOnePackAreLoadedAgainAsThePackOnceAndUnpacked()
         {
             using var cdn = new Cdn();
             AotGame.Reset(AotGame.Version(100), cdn.Url);
             AotGame.WriteStreaming(new FileStructure(EFileStructure.InStreamingPath));
-            var one = Bytes("one packed file " + new string('z', 3000));
-            var lz = Lzma(one);
-            var broken = (byte[])lz.Clone();
-            broken[broken.Length / 2] ^= 0x5a;
-            cdn.Write("lz/one.lz", broken);
+            var g1 = Bytes("group file one");
+            var g2 = Bytes("group file two");
+            var zip = Zip(("g1.txt", g1), ("sub/g2.txt", g2));
+            cdn.Write("pack/group.zip", Zip(("g1.txt", Bytes("broken")), ("sub/g2.txt", Bytes("broken"))));
             var structure = new FileStructure(EFileStructure.InWeb);
-            structure.AddFile(AotGame.Head("lz/one.lz", lz, EFileSaveType.SingleFile, AotGame.Head("lz/one.txt", one)));
+            structure.AddFile(AotGame.Head("pack/group.zip", zip, EFileSaveType.GroupFile, AotGame.Head("pack/g1.txt", g1), AotGame.Head("pack/sub/g2.txt", g2)));
             structure.SaveData(Path.Combine(cdn.Folder, "filestructure.bin"), false, false);
             AotGame.Version(101).Save(Path.Combine(cdn.Folder, "version.bin"));
             Application.LogCallback repair = (text, stack, type) =>
             {
                 if (text.Contains("File is bad"))
-                    cdn.Write("lz/one.lz", lz);
+                    cdn.Write("pack/group.zip", zip);
             };
             Application.logMessageReceived += repair;
             try
@@ -81,8 +80,10 @@ namespace Tests.Aot
                 Application.logMessageReceived -= repair;
             }
 
-            Assert.True(AotGame.Logged("lz/one.lz::File is bad"));
-            Assert.Equal(one, File.ReadAllBytes(FileUtil.AssetPath + "/lz/one.txt"));
+            // Both of the pack's files were bad: the pack is loaded and unpacked again once.
+            Assert.Equal(1, AotGame.Logs.Count(l => l.Contains("pack/group.zip::File is bad")));
+            Assert.Equal(g1, File.ReadAllBytes(FileUtil.AssetPath + "/pack/g1.txt"));
+            Assert.Equal(g2, File.ReadAllBytes(FileUtil.AssetPath + "/pack/sub/g2.txt"));
         }
 
         [Fact]
