@@ -7,10 +7,24 @@
 // name) and a drop (LSSPROTO_DROP_PET_FUNC, the slot empties); and the ride requests (LSSPROTO_PET_RIDE_FUNC) with the
 // role's ride state: the ride pets it has unlocked and the one it rides, which "改变骑乘状态" sets to the slot's pet
 // (if it can be ridden) or takes off again.
+// Refinement, reform and exchange are answered from the role's pets and the shipped tables (pet_tbpetresetpriceconfig:
+// the costs, taken from the role's money; pet_tbpetexchangeconfig: what is given up and got; pet_tbcommenemybaseconfig:
+// the new pet's grades): the money's player update, each changed slot's pet update, then the request's answer; a
+// request the role cannot do (too little money, a pet missing) changes nothing and gets no answer.
+// LSSPROTO_PET_RESET_FUNC: "宠物锁档" keeps the locks (no answer); "宠物洗档" rolls the unlocked grades into the pet's
+// ResetInfo, each within four of its maximum (a locked one keeps the pet's), for the price row's GroomCost;
+// "替换洗档" makes them the pet's; "宠物补档" gives the pet the chosen grade (AttrIndex 1-5) of a pet of its kind
+// (CostIndex, of the ResetInfo's SupplementLevel and a higher grade there), which is given up, for SupplementCost coins.
+// LSSPROTO_PET_REFORM_MUTATION_FUNC: "宠物改造" rolls ReformBack (ten points spread over the five grades) for the first
+// ReformCost (ReformCostBackup when Backup); "替换改造" makes it the pet's Reform, its grades moving by the difference.
+// LSSPROTO_PET_EXCHANGE_OR_MERGE: "兑换宠物" takes the exchange row's pets (Cost: pet id and count) from the slots
+// given and gives a pet drawn by PetWgt into the first free slot, its grades less a number drawn by GearWgt.
 using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
+using Proto;
 
 public class PetStandIn
 {
@@ -63,6 +77,178 @@ public class PetStandIn
             lock (Pets) return PetsOf(ask.KUid).Remove(ask.Petindex) ? new Proto_SC_UpdatePet { KUid = ask.KUid, Index = ask.Petindex, Useflg = false } : null;
         }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_PET_RIDE_FUNC, body => Ride(Proto_CS_Pet_Ride.Parser.ParseFrom(body)));
+        AnswerChange(LSSPROTO.LSSPROTO_PET_RESET_FUNC, body => Reset(Proto_CS_PetReset.Parser.ParseFrom(body)));
+        AnswerChange(LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC, body => Reform(Proto_CS_ReformMutation.Parser.ParseFrom(body)));
+        AnswerChange(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, body => Exchange(Proto_CS_PetExchangeOrMerge.Parser.ParseFrom(body)));
+    }
+
+    // What the request being answered changed (each connection is read on its own thread): the role, the player update
+    // of the money taken, the slots changed with the fields sent (none: the whole pet, or the slot emptied), the answer.
+    [ThreadStatic] static Change s_Change;
+    class Change
+    {
+        public string Uid;
+        public IMessage Money, Answer;
+        public readonly Dictionary<int, PROTO_PET_TYPE[]> Slots = new Dictionary<int, PROTO_PET_TYPE[]>();
+    }
+
+    void AnswerChange(LSSPROTO id, Func<byte[], Change> change)
+    {
+        m_Server.Answer(id, body => { lock (Pets) return (s_Change = change(body))?.Money; }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        for (int slot = 0; slot < 5; slot++)
+        {
+            int index = slot;
+            m_Server.Answer(id, _ =>
+            {
+                lock (Pets)
+                    if (s_Change == null || s_Change.Answer == null || !s_Change.Slots.TryGetValue(index, out var types)) return null;
+                    else return PetsOf(s_Change.Uid).ContainsKey(index) ? Update(s_Change.Uid, index, types) : new Proto_SC_UpdatePet { KUid = s_Change.Uid, Index = index, Useflg = false };
+            }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+            m_Server.Answer(id, _ =>
+            {
+                lock (Pets) return s_Change?.Answer != null && s_Change.Slots.TryGetValue(index, out var types) && types.Length == 0 && PetsOf(s_Change.Uid).TryGetValue(index, out var pet) ? Tech(s_Change.Uid, pet) : null;
+            }, LSSPROTO.LSSPROTO_PET_TECH_FUNC);
+        }
+        m_Server.Answer(id, _ => s_Change?.Answer);
+    }
+
+    static readonly string[] s_Grades = { "vital", "str", "tgh", "quick", "magic" };
+    static readonly Random s_Random = new Random();
+
+    static object Value(IMessage message, string field) => message.Descriptor.FindFieldByName(field).Accessor.GetValue(message);
+    static int Get(IMessage message, string field) => (int)Value(message, field);
+    static void Set(IMessage message, string field, object value) => message.Descriptor.FindFieldByName(field).Accessor.SetValue(message, value);
+    static PROTO_PET_TYPE Type(string field) => Enum.Parse<PROTO_PET_TYPE>("PROTO_PET_TYPE_" + field.ToUpperInvariant());
+    static T Table<T>(string name, Func<Bright.Serialization.ByteBuf, T> read) =>
+        read(new Bright.Serialization.ByteBuf(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "assets/res/config/excelgeneral", name + ".bytes"))));
+    static cfg.Pet.PetResetPriceConfig Price(int petId) => Table("pet_tbpetresetpriceconfig", b => new cfg.Pet.TbPetResetPriceConfig(b)).GetOrDefault(petId);
+
+    // The money a cost of the tables takes (a currency, type 3), into the change; false when the role has too little.
+    bool Pay(Change change, cfg.Award_s cost) => cost?.Type == 3 && Pay(change, (PROTO_CURRENCY)cost.Id, cost.Count);
+    bool Pay(Change change, PROTO_CURRENCY currency, int count) => (change.Money = m_Server.Pay(change.Uid, currency, count)) != null;
+
+    Change Reset(Proto_CS_PetReset ask)
+    {
+        var change = new Change { Uid = ask.KUid, Answer = new Proto_SC_PetReset { Type = ask.Type } };
+        if (!PetsOf(ask.KUid).TryGetValue(ask.Index, out var pet) || Price(pet.Id) is not { } price)
+            return null;
+        var reset = pet.ResetInfo ??= new Proto_PetInfo.Types.ResetInfo();
+        switch (ask.Type)
+        {
+            case "宠物锁档":
+                foreach (var grade in s_Grades)
+                    Set(reset, grade + "Lock", Value(ask, grade + "Lock"));
+                change.Answer = null;
+                return change;
+            case "宠物洗档" when reset.SupplementCost <= 0 && Pay(change, price.GroomCost):
+                foreach (var grade in s_Grades)
+                {
+                    int max = Get(pet, "max" + grade + "base");
+                    Set(reset, grade + "base", (bool)Value(reset, grade + "Lock") ? Get(pet, "now" + grade + "base") : s_Random.Next(Math.Max(0, max - 4), max + 1));
+                }
+                reset.UseFlag = true;
+                change.Slots[ask.Index] = new[] { PROTO_PET_TYPE.PROTO_PET_TYPE_RESET_INFO };
+                return change;
+            case "替换洗档" when reset.UseFlag:
+                foreach (var grade in s_Grades)
+                    Set(pet, "now" + grade + "base", Get(reset, grade + "base"));
+                reset.UseFlag = false;
+                change.Slots[ask.Index] = s_Grades.Select(g => Type("now" + g + "base")).Append(PROTO_PET_TYPE.PROTO_PET_TYPE_RESET_INFO).ToArray();
+                return change;
+            case "宠物补档" when reset.SupplementCost > 0 && ask.AttrIndex >= 1 && ask.AttrIndex <= 5 && ask.CostIndex != ask.Index
+                && PetsOf(ask.KUid).TryGetValue(ask.CostIndex, out var given) && given.Id == pet.Id && given.Level >= reset.SupplementLevel:
+                string field = "now" + s_Grades[ask.AttrIndex - 1] + "base";
+                if (Get(given, field) <= Get(pet, field) || !Pay(change, PROTO_CURRENCY.PROTO_CURRENCY_COINS, reset.SupplementCost))
+                    return null;
+                Set(pet, field, Get(given, field));
+                PetsOf(ask.KUid).Remove(ask.CostIndex);
+                change.Slots[ask.Index] = new[] { Type(field) };
+                change.Slots[ask.CostIndex] = new PROTO_PET_TYPE[0];
+                return change;
+        }
+        return null;
+    }
+
+    Change Reform(Proto_CS_ReformMutation ask)
+    {
+        var change = new Change { Uid = ask.KUid, Answer = new Proto_SC_ReformMutation { Type = ask.Type } };
+        if (!PetsOf(ask.KUid).TryGetValue(ask.Gird, out var pet) || Price(pet.Id) is not { } price)
+            return null;
+        var types = new[] { PROTO_PET_TYPE.PROTO_PET_TYPE_REFORM_MUTATION };
+        if (ask.Type == "宠物改造" && Pay(change, (ask.Backup ? price.ReformCostBackup : price.ReformCost).FirstOrDefault()))
+        {
+            var points = new int[5];
+            for (int i = 0; i < 10; i++)
+                points[s_Random.Next(5)]++;
+            pet.ReformBack = points.Select((p, i) => p << (24 - 6 * i)).Sum();
+        }
+        else if (ask.Type == "替换改造" && pet.ReformBack > 0)
+        {
+            for (int i = 0; i < 5; i++)
+                foreach (var field in new[] { "now" + s_Grades[i] + "base", "max" + s_Grades[i] + "base" })
+                    Set(pet, field, Get(pet, field) + Grade(pet.ReformBack, i) - Grade(pet.Reform, i));
+            pet.Reform = pet.ReformBack;
+            pet.ReformBack = 0;
+            types = s_Grades.SelectMany(g => new[] { Type("now" + g + "base"), Type("max" + g + "base") }).Concat(types).ToArray();
+        }
+        else
+            return null;
+        change.Slots[ask.Gird] = types;
+        return change;
+    }
+
+    // A grade of a reform's packed grades: six bits each, vital's highest, the top bit the sign.
+    static int Grade(int packed, int i)
+    {
+        int bits = packed >> (24 - 6 * i);
+        return (bits & 31) * ((bits & 32) != 0 ? -1 : 1);
+    }
+
+    Change Exchange(Proto_CS_PetExchangeOrMerge ask)
+    {
+        var row = Table("pet_tbpetexchangeconfig", b => new cfg.Pet.TbPetExchangeConfig(b)).DataList.FirstOrDefault(r => r.Id == ask.Id);
+        var pets = PetsOf(ask.KUid);
+        var given = ask.Cost.Distinct().ToList();
+        if (ask.Type != "兑换宠物" || row == null || !given.All(pets.ContainsKey) || given.Count != row.Cost.Values.Sum()
+            || row.Cost.Any(cost => given.Count(i => pets[i].Id == cost.Key) != cost.Value))
+            return null;
+        int id = Draw(row.PetWgt);
+        var template = Table("pet_tbcommenemybaseconfig", b => new cfg.Pet.TbCommEnemyBaseConfig(b)).GetOrDefault(id);
+        if (template == null || given.Count == 0)
+            return null;
+        var change = new Change { Uid = ask.KUid, Answer = new Proto_SC_PetExchangeOrMerge { Type = ask.Type } };
+        foreach (var index in given)
+        {
+            pets.Remove(index);
+            change.Slots[index] = new PROTO_PET_TYPE[0];
+        }
+        int slot = Enumerable.Range(0, 5).First(i => !pets.ContainsKey(i));
+        var pet = new Proto_PetInfo { Index = slot, Id = id, Name = template.ETNAME, Level = 1, Tribe = template.ETTRIBE, Rare = template.ETRARE, Slot = template.ETSLOT,
+            BondInfo = new Proto_PetInfo.Types.BondInfo { Level = 1 }, ResetInfo = new Proto_PetInfo.Types.ResetInfo() };
+        var grades = new[] { template.ETBASEVITAL, template.ETBASESTR, template.ETBASETGH, template.ETBASEQUICK, template.ETBASEMAGIC };
+        for (int i = 0; i < 5; i++)
+        {
+            Set(pet, "max" + s_Grades[i] + "base", grades[i]);
+            Set(pet, "now" + s_Grades[i] + "base", grades[i]);
+        }
+        for (int lost = Draw(row.GearWgt); lost > 0; lost--)
+        {
+            string field = "now" + s_Grades[s_Random.Next(5)] + "base";
+            Set(pet, field, Math.Max(0, Get(pet, field) - 1));
+        }
+        pets[slot] = pet;
+        change.Slots[slot] = new PROTO_PET_TYPE[0];
+        return change;
+    }
+
+    // A key drawn by the weights.
+    static int Draw(Dictionary<int, int> weights)
+    {
+        int roll = s_Random.Next(weights.Values.Sum());
+        foreach (var weight in weights)
+            if ((roll -= weight.Value) < 0)
+                return weight.Key;
+        return 0;
     }
 
     /// <summary>
@@ -160,6 +346,12 @@ public class PetStandIn
     Proto_SC_UpdatePet Update(string uid, int index, params PROTO_PET_TYPE[] types)
     {
         if (index < 0) return null;
+        // A whole pet carries its refinement price (the price row's GroomCost).
+        if (types.Length == 0 && Price(Pets[uid][index].Id) is { } price)
+        {
+            var reset = Pets[uid][index].ResetInfo ??= new Proto_PetInfo.Types.ResetInfo();
+            (reset.GroomCostType, reset.GroomCostId, reset.GroomCostCount) = (price.GroomCost.Type, price.GroomCost.Id, price.GroomCost.Count);
+        }
         var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = true };
         foreach (PROTO_PET_TYPE type in types.Length > 0 ? types : Enum.GetValues(typeof(PROTO_PET_TYPE)))
             msg.Pets.Add(new Proto_PetData { Type = type, Pet = Pets[uid][index] });

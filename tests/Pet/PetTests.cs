@@ -352,6 +352,76 @@ namespace Tests.Pet
         }
 
         [Fact]
+        public void AnExchangeTakesTheRowsPetsAndGivesItsPetInTheFirstFreeSlot()
+        {
+            SendPet(0, 1, "乌力");
+            SendPet(1, 2, "猛犸");
+            PlayerDataHolder.MainPlayerUid = uid;
+            Manager<TeamManager>.Instance.MultiInfo = null;
+            game.Push(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, new Proto_SC_PetExchangeOrMerge { Type = "兑换宠物" });
+            var exchange = UIManager.GetUIPanel<PetExchangePanel>();
+            Assert.True(RunUntil(() => exchange.eUIState == EUIState.IsReady));
+            exchange.m_Btn_AutoInput.onClick.Invoke();
+            exchange.m_Btn_Exchange.onClick.Invoke();
+            // The row gives 火龙 (24 strength), one or two grades short of full, for 乌力 and 猛犸.
+            Assert.True(RunUntil(() => Pet(0).data.Name == "火龙" && Pet(1).useFlag == 0));
+            Assert.Equal(24, Pet(0).data.Maxstrbase);
+            Assert.InRange(Manager<PetManager>.Instance.GetPetTotalBaseValue(Pet(0).data) - Manager<PetManager>.Instance.GetPetNowBaseValue(Pet(0).data), 1, 2);
+            exchange.Close();
+        }
+
+        // The pet screen's refinement tab on 乌力 (each grade 16 of 20, refinable), the role having coins (as the server
+        // keeps them and as the client was told).
+        PetSetChildPanel OpenRefinement(int coins)
+        {
+            lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = coins };
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = coins;
+            var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 16, Maxvitalbase = 20, Nowstrbase = 16, Maxstrbase = 20, Nowtghbase = 16, Maxtghbase = 20,
+                Nowquickbase = 16, Maxquickbase = 20, Nowmagicbase = 16, Maxmagicbase = 20, ResetInfo = new Proto_PetInfo.Types.ResetInfo { IsReset = true } });
+            main.m_Tog_Tab_4.isOn = true;
+            var set = UIManager.GetChildPanel<PetSetChildPanel>();
+            Assert.True(RunUntil(() => set.eUIState == EUIState.IsReady));
+            return set;
+        }
+
+        [Fact]
+        public void ARefinementRollsGradesForItsPriceAndTheReplaceMakesThemThePets()
+        {
+            var page = OpenRefinement(600).m_Com_PetRefinement;
+            page.m_Btn_Refinement.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<PetResetConfirmPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_Confirm.onClick.Invoke();
+            // The price row's 500 coins are taken; each grade is rolled within four of its maximum.
+            // (the result's animation ends on the Timer, which the frame's beat advances)
+            Assert.True(RunUntil(() => { Timer.Update(0.1f, 0.1f); return Pet(0).data.ResetInfo.UseFlag && page.m_Btn_Replace.interactable; }));
+            Assert.Equal(100, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+            var rolled = Pet(0).data.ResetInfo;
+            Assert.All(new[] { rolled.Vitalbase, rolled.Strbase, rolled.Tghbase, rolled.Quickbase, rolled.Magicbase }, grade => Assert.InRange(grade, 16, 20));
+            page.m_Btn_Replace.onClick.Invoke();
+            Assert.True(RunUntil(() => !Pet(0).data.ResetInfo.UseFlag));
+            Assert.Equal((rolled.Vitalbase, rolled.Magicbase), (Pet(0).data.Nowvitalbase, Pet(0).data.Nowmagicbase));
+        }
+
+        [Fact]
+        public void AReformRollsTenPointsForItsPriceAndTheReplaceMovesThePetsGrades()
+        {
+            var set = OpenRefinement(1000);
+            set.m_Tog_Class2.IsOn = true;
+            var page = set.m_Com_PetReform;
+            page.m_Btn_Reform.onClick.Invoke();
+            // The first reform cost, 1000 coins, is taken.
+            Assert.True(RunUntil(() => { Timer.Update(0.1f, 0.1f); return Pet(0).data.ReformBack > 0 && page.m_Btn_Replace.interactable; }));
+            Assert.Equal(0, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+            var back = new[] { Pet(0).ReformBackVit, Pet(0).ReformBackStr, Pet(0).ReformBackTou, Pet(0).ReformBackQui, Pet(0).ReformBackMag };
+            Assert.Equal(10, back.Sum());
+            page.m_Btn_Replace.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(0).data.ReformBack == 0));
+            Assert.Equal((16 + back[0], 20 + back[4]), (Pet(0).data.Nowvitalbase, Pet(0).data.Maxmagicbase));
+            Assert.Equal(back[1], Pet(0).ReformStr);
+        }
+
+        [Fact]
         public void TheBookListsARacesPetsUnderItsSubTypeAndCloses()
         {
             var book = UIManager.GetUIPanel<PetBookPanel>();
