@@ -346,10 +346,9 @@ public class PetStandIn
     Proto_SC_UpdatePet Update(string uid, int index, params PROTO_PET_TYPE[] types)
     {
         if (index < 0) return null;
-        // A whole pet carries its refinement price (the price row's GroomCost).
-        if (types.Length == 0 && Price(Pets[uid][index].Id) is { } price)
+        // A whole pet carries its refinement price (the price row's GroomCost), but for one topped up instead.
+        if (types.Length == 0 && Price(Pets[uid][index].Id) is { } price && (Pets[uid][index].ResetInfo ??= new Proto_PetInfo.Types.ResetInfo()) is { SupplementCost: <= 0 } reset)
         {
-            var reset = Pets[uid][index].ResetInfo ??= new Proto_PetInfo.Types.ResetInfo();
             (reset.GroomCostType, reset.GroomCostId, reset.GroomCostCount) = (price.GroomCost.Type, price.GroomCost.Id, price.GroomCost.Count);
         }
         var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = true };
