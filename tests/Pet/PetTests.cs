@@ -408,6 +408,8 @@ namespace Tests.Pet
         {
             var set = OpenRefinement(1000);
             set.m_Tog_Class2.IsOn = true;
+            // The page's tabs are a group: the refinement tab goes off.
+            Assert.False(set.m_Tog_Class1.isOn);
             var page = set.m_Com_PetReform;
             page.m_Btn_Reform.onClick.Invoke();
             // The first reform cost, 1000 coins, is taken.
