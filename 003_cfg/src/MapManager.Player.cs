@@ -36,8 +36,8 @@ public partial class MapManager
 
     /// <summary>
     /// A press on the map (InputManager leaves out those on the UI) sends the player to the tile
-    /// under it and marks it, unless he is just turning to an NPC he clicked; only the walk to an NPC
-    /// that stands on that tile goes on waiting for him.
+    /// under it and marks it, unless he is just turning to an NPC he clicked; a press on a clicked NPC's
+    /// figure is one on its tile. Only the walk to an NPC that stands on that tile goes on waiting for him.
     /// </summary>
     private void onClickMap(Vector2 screenPos)
     {
@@ -45,7 +45,12 @@ public partial class MapManager
         {
             return;
         }
-        var location = WorldPosToLocation(CameraManager.instance.MainCamera.ScreenToWorldPoint(screenPos), true);
+        Vector2 worldPos = CameraManager.instance.MainCamera.ScreenToWorldPoint(screenPos);
+        var location = WorldPosToLocation(worldPos, true);
+        foreach (var npc in EntityDataHolder.characterDownDatas.Values)
+        {
+            if (npc.trigger.OverlapPoint(worldPos)) location = new Vector2Int(npc.data.x, npc.data.y);
+        }
         NPCEntity.checkNpcDown(location);
         if (player.MoveTo(location) != 0)
         {

@@ -169,6 +169,18 @@ namespace Tests.Mapent
             Assert.True(frames(() => UIManager.IsPanleOpen<NPCStorePanel>()));
             frames(() => false, 20);
             Assert.Equal(beside, player.location);
+            // From afar again, pressed on its figure's top, over another tile: walked to, it opens.
+            UIManager.GetUIPanel<NPCStorePanel>().Close();
+            game.Push(LSSPROTO.LSSPROTO_FIX_POS_FUNC, new Proto_SC_PlayerFixPos { KUid = PlayerDataHolder.MainPlayerUid, X = 1, Y = 1 });
+            Assert.True(RunUntil(() => player.location == Vector2Int.one));
+            var bounds = EntityContainer.entities[77].trigger.bounds;
+            var top = new Vector2(bounds.center.x, bounds.max.y - 0.05f);
+            Assert.NotEqual(new Vector2Int(6, 1), MapManager.WorldPosToLocation(top, true));
+            Input.mousePosition = CameraManager.instance.MainCamera.WorldToScreenPoint(top);
+            Input.SetMouseButton(0, true);
+            frames(() => player.walkSys.IsMoving);
+            Input.SetMouseButton(0, false);
+            Assert.True(frames(() => UIManager.IsPanleOpen<NPCStorePanel>()));
             // It leaves the map.
             var clear = new Proto_SC_ClearObj();
             clear.Indexs.Add(new[] { 77, 78 });
