@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The common settings: page 0 the system settings, page 1 the auto-battle skill settings of the
-/// main character. Open(page) turns that page's tab on, which opens its screen; the tabs stay open beside the
-/// screens they open (it takes no repel from them). The tabs are a group (the view's ToggleGroup): one page is
-/// open at a time, the other closing as a tab turns on, and a press on the tab that is on opens its page again.
+/// selected character. Open(page) turns that page's tab on, which opens its screen; the tabs stay open beside the
+/// screens they open (it takes no repel from them) and close them as they close. The tabs are a group (the view's
+/// ToggleGroup): one page is open at a time, the other closing as a tab turns on, and a press on the tab that is on
+/// opens its page again.
 /// </summary>
 public class CommonlyPanel : UIPanel, IUIGeneral
 {
@@ -75,14 +76,15 @@ public class CommonlyPanel : UIPanel, IUIGeneral
         if (page == PAGE_AUTO_SKILL)
         {
             UIManager.GetUIPanel<SystemSettingPanel>().Close();
-            // The page's own rule (AutoSkillSettingPanel.OnChangeUid): without a month card, the prompt and no page.
-            if (!PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.MainPlayerUid).MonthCardOpen)
+            // The page's own rule (AutoSkillSettingPanel.OnChangeUid), on the role its switcher shows: without a
+            // month card, the prompt and no page.
+            if (!PlayerDataHolder.GetPlayerFromUid(PlayerDataHolder.SelectPlayerUid).MonthCardOpen)
             {
                 Manager<ActivityManager>.Instance.ShowActiveMonthCard(3, "该角色尚未开通月卡功能，无法使用高级自动战斗", Close);
                 return;
             }
             // The settings screen opens once the server has sent the character's auto skills.
-            Manager<BattleAutoSkillManager>.Instance.OpenAutoSkillSettingPanel(PlayerDataHolder.MainPlayerUid);
+            Manager<BattleAutoSkillManager>.Instance.OpenAutoSkillSettingPanel(PlayerDataHolder.SelectPlayerUid);
         }
         else
         {
@@ -93,5 +95,7 @@ public class CommonlyPanel : UIPanel, IUIGeneral
 
     protected override void OnDestroy()
     {
+        UIManager.GetUIPanel<SystemSettingPanel>().Close();
+        UIManager.GetUIPanel<AutoSkillSettingPanel>().Close();
     }
 }

@@ -23,7 +23,7 @@ namespace Tests.Battle
             UIManager.GetUIPanel<CommonlyPanel>().Close();
             UIManager.GetUIPanel<MessageBoxPanel>().Close();
             Manager<TeamManager>.Instance.MultiInfo = null;
-            // The role's month card (kept on the client's role) is the auto-skill test's alone.
+            // The role's month card (kept on the client's role) is its test's alone.
             PlayerDataHolder.GetPlayerFromUid(AccountServiceStandIn.RoleOf("13800000000")).MonthCardTime = 0;
             base.Dispose();
         }
@@ -69,6 +69,10 @@ namespace Tests.Battle
             Assert.False(UIManager.IsPanleOpen<AutoSkillSettingPanel>());
             Assert.True(RunUntil(() => Manager<BattleAutoSkillManager>.Instance.GetSortedSkillDataByUid(uid, uid).Count == 2));
             Assert.Equal(1, battle.AutoSkills[uid].PlayerAutoSkills[74].Priority);
+            // Closed, the settings take their open page with them.
+            Assert.True(UIManager.IsPanleOpen<SystemSettingPanel>());
+            UIManager.GetUIPanel<CommonlyPanel>().m_Btn_Close.onClick.Invoke();
+            Assert.True(RunUntil(() => !UIManager.IsPanleOpen<SystemSettingPanel>()));
             Assert.True(RunUntil(() => !BattleDataHolder.IsInBattle, battleSeconds));
         }
 
@@ -93,16 +97,20 @@ namespace Tests.Battle
         [Fact]
         public void RepairFromTheSettingsTakesThePlayerOutOfHisBattleButNotWhileWatchingNorTwiceInTwoSeconds()
         {
-            // A second online role of the client: the pages' role switchers follow each other's pick.
+            // A second online role of the client: the pages' role switchers follow each other's pick. The role has a
+            // month card, the other none, and another screen has picked the other.
+            string uid = AccountServiceStandIn.RoleOf("13800000000");
+            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 1, PrivilegeTime = int.MaxValue };
             game.Roles.Add("role_other");
             var panel = enterAndStartBattle();
+            PlayerDataHolder.SelectPlayerUid = "role_other";
             var record = Manager<BattleRelpayManager>.Instance;
             var mode = BattleDataHolder.battleModeFlag;
             BattleDataHolder.battleModeFlag = BATTLE_TYPE.WATCH;
             record.RepareBattle();
             BattleDataHolder.battleModeFlag = mode;
 
-            // Without a month card the auto-skill page is not opened: its prompt comes instead.
+            // Without a month card the picked role's auto-skill page is not opened: its prompt comes instead.
             panel.m_Com_BattleAutoFight.m_Btn_More.onClick.Invoke();
             var box = UIManager.GetUIPanel<MessageBoxPanel>();
             Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
