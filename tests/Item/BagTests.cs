@@ -44,13 +44,18 @@ namespace Tests.Item
         {
             var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28 },
                 new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Name = "回复药水", Pile = 5, UseFlag = true, TypeUseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL },
-                new Proto_ItemData { Index = 9, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Equip = new Proto_EquipData { AttackPower = 12 }, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL | Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 100, MaxDurable = 100 });
+                new Proto_ItemData { Index = 9, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Equip = new Proto_EquipData { AttackPower = 12 }, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL | Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 100, MaxDurable = 100 },
+                new Proto_ItemData { Index = 10, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 50, MaxDurable = 100 });
             var cells = bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items;
             var info = UIManager.GetUIPanel<ItemInfoPanel>();
             cells[0].m_Button.onClick.Invoke();
             Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
             Assert.Equal((true, false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_EquipUse.gameObject.activeInHierarchy, info.m_Btn_Putin.gameObject.activeInHierarchy));
 
+            // Unidentified, an equipment offers identifying; its drop-down (repair) stays closed.
+            cells[2].m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => info.m_Btn_Appraisal.gameObject.activeInHierarchy));
+            Assert.Equal((false, false), (info.m_Btn_Repair.gameObject.activeInHierarchy, info.m_Btn_EquipDiscard2.gameObject.activeInHierarchy));
             cells[1].m_Button.onClick.Invoke();
             Assert.True(RunUntil(() => info.m_Btn_EquipUse.gameObject.activeInHierarchy));
             Assert.Equal((false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_Split.gameObject.activeInHierarchy));
