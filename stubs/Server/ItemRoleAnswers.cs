@@ -138,7 +138,14 @@ public partial class GameServerStandIn
         // An item taken out of the bank goes to the bag's first empty slot, one stored leaves its bag slot for the bank's
         // first free one; the bag slot's update goes first, then the bank's list.
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankMove(Proto_CS_Bank.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        // Saving or taking money moves it between the role's coins and the bank (a save past the coins or a take past the
+        // bank's money moves nothing): the bank's money goes out, then the role's coins.
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body =>
+        {
+            var ask = Proto_CS_Bank.Parser.ParseFrom(body);
+            return ask.Type == "存魔币" || ask.Type == "取魔币" ? Coins(ask.KUid) : null;
+        }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
         Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
         {
@@ -195,11 +202,17 @@ public partial class GameServerStandIn
                 return SkinList(ask.KUid);
             }
         }, LSSPROTO.LSSPROTO_FRAME_FUNC);
-        // Making: a recipe asked for comes back as "发送制造数据"; one made (when it can be) puts its item, as many as asked,
-        // in the bag (its update first), and comes back with them; a gem inlaid in an equipment marks it inlaid with the
+        // Making: a recipe asked for comes back as "发送制造数据"; one made (when it can be and the role's coins pay its Gold
+        // for each) puts its item, as many as asked (equipment a piece a slot), in the bag (its update first, then the
+        // role's coins), and comes back with them; a gem inlaid in an equipment marks it inlaid with the
         // gem's name and uses the gem up. A gem upgrade and a jewelry merge take their pieces from the bag and give their
         // item (the bag's update first), then come back as done.
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body => MakeOrInlay(Proto_CS_Recipe.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
+        {
+            var ask = Proto_CS_Recipe.Parser.ParseFrom(body);
+            return ask.Type == "制造道具" && s_Before != null ? Coins(ask.KUid) : null;
+        }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
         {
             var ask = Proto_CS_Recipe.Parser.ParseFrom(body);
@@ -209,7 +222,7 @@ public partial class GameServerStandIn
                 switch (ask.Type)
                 {
                     case "获取数据": return recipe == null ? null : new Proto_SC_Recipe { Type = "发送制造数据", Data2 = new Proto_RecipeOne(recipe) { Id = ask.Id } };
-                    case "制造道具": return recipe == null || !recipe.Canmake ? null : new Proto_SC_Recipe { Type = ask.Type, Item = { Made(recipe, ask.Num) } };
+                    case "制造道具": return s_Before == null ? null : new Proto_SC_Recipe { Type = ask.Type, Item = { Made(recipe, ask.Num) } };
                     case "镶嵌宝石": return s_Before == null ? null : new Proto_SC_Recipe { Type = ask.Type };
                 }
                 return null;
@@ -242,7 +255,10 @@ public partial class GameServerStandIn
         });
     }
 
-    static Proto_ItemData Made(Proto_RecipeOne recipe, int num) => new Proto_ItemData(recipe.Item) { Pile = Math.Max(1, num), UseFlag = true };
+    // What making num of a recipe gives: equipment (a type with a worn slot) a piece each, anything else one pile.
+    static IEnumerable<Proto_ItemData> Made(Proto_RecipeOne recipe, int num) => WornSlot(recipe.Item.Type) < 0
+        ? new[] { new Proto_ItemData(recipe.Item) { Pile = Math.Max(1, num), UseFlag = true } }
+        : Enumerable.Range(0, Math.Max(1, num)).Select(_ => new Proto_ItemData(recipe.Item) { Pile = 1, UseFlag = true }).ToArray();
 
     // The bag slots that making or inlaying changed; null when nothing changed.
     Proto_SC_Item MakeOrInlay(Proto_CS_Recipe ask)
@@ -254,10 +270,15 @@ public partial class GameServerStandIn
             {
                 Proto_RecipeOne recipe;
                 lock (Recipes) if (!Recipes.TryGetValue(ask.Id, out recipe) || !recipe.Canmake) return null;
-                var made = Made(recipe, ask.Num);
-                made.Index = FreeSlot(bag);
-                bag.Add(made);
-                return new Proto_SC_Item { Items = { made }, KUid = ask.KUid };
+                if (!SpendCoins(ask.KUid, (long)recipe.Gold * Math.Max(1, ask.Num))) return null;
+                var reply = new Proto_SC_Item { KUid = ask.KUid };
+                foreach (var made in Made(recipe, ask.Num))
+                {
+                    made.Index = FreeSlot(bag);
+                    bag.Add(made);
+                    reply.Items.Add(made);
+                }
+                return reply;
             }
             var equip = bag.FirstOrDefault(i => i.Index == ask.Id);
             var gem = bag.FirstOrDefault(i => i.Index == ask.Haveitemindex);
@@ -281,7 +302,7 @@ public partial class GameServerStandIn
             var reply = new Proto_SC_Item { KUid = uid };
             foreach (var need in merge.Needitem)
                 TakePieces(bag, i => i.Id == need.Data.Id && i.UseFlag, need.Num, reply.Items);
-            var made = Made(merge, 1);
+            var made = Made(merge, 1).First();
             made.Index = FreeSlot(bag);
             bag.Add(made);
             reply.Items.Add(made);
@@ -478,8 +499,8 @@ public partial class GameServerStandIn
             BankGold.TryGetValue(ask.KUid, out var gold);
             switch (ask.Type)
             {
-                case "存魔币": gold += ask.Num; break;
-                case "取魔币": if (ask.Num <= gold) gold -= ask.Num; break;
+                case "存魔币": if (ask.Num > 0 && SpendCoins(ask.KUid, ask.Num)) gold += ask.Num; break;
+                case "取魔币": if (ask.Num > 0 && ask.Num <= gold && SpendCoins(ask.KUid, -ask.Num)) gold -= ask.Num; break;
             }
             BankGold[ask.KUid] = gold;
             bool money = ask.Type.Contains("魔币");
@@ -487,5 +508,24 @@ public partial class GameServerStandIn
             if (!money) reply.Items.AddRange(bank);
             return reply;
         }
+    }
+
+    /// <summary>Takes num from a role's coins (unbindMagicCoin, the client's COINS; a negative num gives them); false, taking
+    /// nothing, when the role has too few or is not kept.</summary>
+    bool SpendCoins(string uid, long num)
+    {
+        lock (Players)
+        {
+            if (!Players.TryGetValue(uid, out var player) || player.UnbindMagicCoin < num) return false;
+            player.UnbindMagicCoin -= (int)num;
+            return true;
+        }
+    }
+
+    // A role's coins as the player update that the HUD and the bag read.
+    Proto_SC_UpdatePlayer Coins(string uid)
+    {
+        lock (Players) return Players.TryGetValue(uid, out var player) ? new Proto_SC_UpdatePlayer { KUid = uid,
+            Players = { new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN, UnbindMagicCoin = player.UnbindMagicCoin } } } : null;
     }
 }

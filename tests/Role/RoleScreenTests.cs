@@ -49,15 +49,29 @@ namespace Tests.Role
         {
             enter();
             string uid = PlayerDataHolder.MainPlayerUid;
+            lock (game.Players) game.Players[uid].UnbindMagicCoin = 250;
             lock (game.Recipes) game.Recipes[1] = new Proto_RecipeOne { Id = 1, Maxnum = 5, Gold = 100, Level = 1, Canmake = true,
                 Item = new Proto_ItemData { Id = 2001, Type = 0, Name = "铁剑", Level = 1, MinDurable = 100, MaxDurable = 100 } };
             Manager<MakeManager>.Instance.Open(0);
             var make = UIManager.GetUIPanel<makePanel>();
             Assert.True(RunUntil(() => make.eUIState == EUIState.IsReady));
+            // The making tab shows its own controls only: no other tab's, no success window before anything is made.
+            Assert.Equal((true, false, false, false, false), (make.m_Btn_MakeSubmit.gameObject.activeInHierarchy, make.m_Btn_Upgrade.gameObject.activeInHierarchy,
+                make.m_Btn_Inset.gameObject.activeInHierarchy, make.m_Btn_Merge.gameObject.activeInHierarchy, make.m_Btn_SuccessSubmit.gameObject.activeInHierarchy));
 
+            // Two swords, 100 coins each: each its own bag slot, the coins paid.
+            make.m_Btn_AddButton.onClick.Invoke();
             make.m_Btn_MakeSubmit.onClick.Invoke();
-            Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf));
-            Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 2001) == 1));
+            Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf && PlayerDataHolder.GetItemCount(uid, 2001) == 2));
+            Assert.Equal(50, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+            Assert.Equal(2, PlayerDataHolder.GetItemDatasFromUid(uid).Count(s => s.useFlag != PlayerDataHolder.UseFlag.None && s.data.Id == 2001));
+            make.m_Btn_SuccessSubmit.onClick.Invoke();
+            Assert.False(make.m_Btn_SuccessSubmit.gameObject.activeInHierarchy);
+
+            // One more is past the 50 coins left: nothing is made or paid.
+            make.m_Btn_MakeSubmit.onClick.Invoke();
+            RunUntil(() => make.m_Obj_SuccessWin.activeSelf, 1);
+            Assert.Equal((false, 2, 50), (make.m_Obj_SuccessWin.activeSelf, PlayerDataHolder.GetItemCount(uid, 2001), PlayerDataHolder.GetPlayerFromUid(uid).unBindGold));
         }
 
         // The making screen, opened with a pile of the role's rubies in the bag and the stand-in's merge of three into made.
