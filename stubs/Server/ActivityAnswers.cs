@@ -7,8 +7,8 @@
 // role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
-// made and shown, last week's award claimed once); national day's card exchange (the cost taken from the bag, the
-// award given, the exchanges counted; too few cards refused).
+// made and shown, last week's award claimed once); national day's card exchange and New Year's (the cost taken from
+// the bag, the award given, each role's exchanges counted; too few pieces, or New Year's past its limit, refused).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,11 +56,21 @@ public partial class GameServerStandIn
     public readonly Dictionary<int, int> CollectCardCost = new Dictionary<int, int>();
     public readonly List<Proto_ItemData> CollectCardAwards = new List<Proto_ItemData>();
     public readonly Dictionary<string, int> CollectCardExchanges = new Dictionary<string, int>();
+    /// <summary>New Year's exchange (元旦快乐, GatherChildPanel) alike, with its day's limit of exchanges a role.</summary>
+    public readonly Dictionary<int, int> NewYearCost = new Dictionary<int, int>();
+    public readonly List<Proto_ItemData> NewYearAwards = new List<Proto_ItemData>();
+    public readonly Dictionary<string, int> NewYearExchanges = new Dictionary<string, int>();
+    public int NewYearLimit;
 
     void AnswerActivity()
     {
         // The exchange's bag slots go out before the page that is answered again.
-        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => CollectCardExchange(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body =>
+        {
+            var ask = Proto_CS_Activity.Parser.ParseFrom(body);
+            return ask.Type == "领取集字纳福奖励" ? Exchange(ask.KUid, CollectCardCost, CollectCardAwards, CollectCardExchanges, int.MaxValue)
+                : ask.Type == "兑换奖励" ? Exchange(ask.KUid, NewYearCost, NewYearAwards, NewYearExchanges, NewYearLimit) : null;
+        }, LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
         // The month card page comes with the card's state, which opens its child page.
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => MonthCardState(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC);
@@ -135,25 +145,27 @@ public partial class GameServerStandIn
         }
     }
 
-    /// <summary>"领取集字纳福奖励": takes the cost's cards from the role's bag and gives the awards; too few cards, nothing.</summary>
-    Proto_SC_Item CollectCardExchange(Proto_CS_Activity ask)
+    /// <summary>
+    /// An exchange: takes the cost's pieces from the role's bag, gives the awards and counts it in the role's exchanges;
+    /// too few pieces, or limit exchanges made, nothing.
+    /// </summary>
+    Proto_SC_Item Exchange(string uid, Dictionary<int, int> cost, List<Proto_ItemData> awards, Dictionary<string, int> counts, int limit)
     {
-        if (ask.Type != "领取集字纳福奖励") return null;
         lock (Bags)
         {
-            var bag = Bag(ask.KUid);
-            if (CollectCardCost.Count == 0 || CollectCardCost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value)) return null;
+            var bag = Bag(uid);
+            if (cost.Count == 0 || counts.GetValueOrDefault(uid) >= limit || cost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value)) return null;
             var slots = new List<Proto_ItemData>();
-            foreach (var c in CollectCardCost)
+            foreach (var c in cost)
                 TakePieces(bag, i => i.Id == c.Key, c.Value, slots);
-            foreach (var award in CollectCardAwards)
+            foreach (var award in awards)
             {
                 var given = new Proto_ItemData(award) { Index = FreeSlot(bag) };
                 bag.Add(given);
                 slots.Add(given);
             }
-            CollectCardExchanges[ask.KUid] = CollectCardExchanges.GetValueOrDefault(ask.KUid) + 1;
-            return new Proto_SC_Item { Items = { slots.Select(i => new Proto_ItemData(i) { UseFlag = i.Id != 0 }) }, KUid = ask.KUid };
+            counts[uid] = counts.GetValueOrDefault(uid) + 1;
+            return new Proto_SC_Item { Items = { slots.Select(i => new Proto_ItemData(i) { UseFlag = i.Id != 0 }) }, KUid = uid };
         }
     }
 
@@ -185,12 +197,9 @@ public partial class GameServerStandIn
                 page.WishStatus[ask.Index] = new Proto_ChristmasWish { Status = 1 };
                 return new Proto_SC_Activity(page) { KUid = ask.KUid };
             }
-            // New Year's exchange (元旦快乐, GatherChildPanel) counts the day's exchanges.
-            if (ask.Type == "兑换奖励" && page.Type == "元旦快乐")
-            {
-                page.TodayWishTimes++;
-                return new Proto_SC_Activity(page) { KUid = ask.KUid };
-            }
+            // New Year's page (元旦快乐, GatherChildPanel), asked for or after an exchange, tells the role's exchanges.
+            if ((ask.Type == "兑换奖励" || ask.Type == "活动信息") && page.Type == "元旦快乐")
+                lock (Bags) return new Proto_SC_Activity(page) { TodayWishTimes = NewYearExchanges.GetValueOrDefault(ask.KUid), KUid = ask.KUid };
             if (ask.Type == "领取每日奖励")
             {
                 // One claim a role a day: a second one that day is refused.
