@@ -59,19 +59,22 @@ namespace Tests.Role
             Assert.Equal((true, false, false, false, false), (make.m_Btn_MakeSubmit.gameObject.activeInHierarchy, make.m_Btn_Upgrade.gameObject.activeInHierarchy,
                 make.m_Btn_Inset.gameObject.activeInHierarchy, make.m_Btn_Merge.gameObject.activeInHierarchy, make.m_Btn_SuccessSubmit.gameObject.activeInHierarchy));
 
-            // Two swords, 100 coins each: each its own bag slot, the coins paid.
+            // Two swords, 100 coins each: each its own bag slot, the coins paid (an earlier test's bag may hold swords).
+            int swords = PlayerDataHolder.GetItemCount(uid, 2001);
+            int slots() => PlayerDataHolder.GetItemDatasFromUid(uid).Count(s => s.useFlag != PlayerDataHolder.UseFlag.None && s.data.Id == 2001);
+            int before = slots();
             make.m_Btn_AddButton.onClick.Invoke();
             make.m_Btn_MakeSubmit.onClick.Invoke();
-            Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf && PlayerDataHolder.GetItemCount(uid, 2001) == 2));
+            Assert.True(RunUntil(() => make.m_Obj_SuccessWin.activeSelf && PlayerDataHolder.GetItemCount(uid, 2001) == swords + 2));
             Assert.Equal(50, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
-            Assert.Equal(2, PlayerDataHolder.GetItemDatasFromUid(uid).Count(s => s.useFlag != PlayerDataHolder.UseFlag.None && s.data.Id == 2001));
+            Assert.Equal(before + 2, slots());
             make.m_Btn_SuccessSubmit.onClick.Invoke();
             Assert.False(make.m_Btn_SuccessSubmit.gameObject.activeInHierarchy);
 
             // One more is past the 50 coins left: nothing is made or paid.
             make.m_Btn_MakeSubmit.onClick.Invoke();
             RunUntil(() => make.m_Obj_SuccessWin.activeSelf, 1);
-            Assert.Equal((false, 2, 50), (make.m_Obj_SuccessWin.activeSelf, PlayerDataHolder.GetItemCount(uid, 2001), PlayerDataHolder.GetPlayerFromUid(uid).unBindGold));
+            Assert.Equal((false, swords + 2, 50), (make.m_Obj_SuccessWin.activeSelf, PlayerDataHolder.GetItemCount(uid, 2001), PlayerDataHolder.GetPlayerFromUid(uid).unBindGold));
         }
 
         // The making screen, opened with a pile of the role's rubies in the bag and the stand-in's merge of three into made.
