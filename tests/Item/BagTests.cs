@@ -44,13 +44,18 @@ namespace Tests.Item
         {
             var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28 },
                 new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Name = "回复药水", Pile = 5, UseFlag = true, TypeUseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL },
-                new Proto_ItemData { Index = 9, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Equip = new Proto_EquipData { AttackPower = 12 }, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL | Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 100, MaxDurable = 100 });
+                new Proto_ItemData { Index = 9, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Equip = new Proto_EquipData { AttackPower = 12 }, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL | Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 100, MaxDurable = 100 },
+                new Proto_ItemData { Index = 10, Id = 2001, Type = 0, Name = "铁剑", Pile = 1, UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_IS_EQUIP, MinDurable = 50, MaxDurable = 100 });
             var cells = bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items;
             var info = UIManager.GetUIPanel<ItemInfoPanel>();
             cells[0].m_Button.onClick.Invoke();
             Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
             Assert.Equal((true, false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_EquipUse.gameObject.activeInHierarchy, info.m_Btn_Putin.gameObject.activeInHierarchy));
 
+            // Unidentified, an equipment offers identifying; its drop-down (repair) stays closed.
+            cells[2].m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => info.m_Btn_Appraisal.gameObject.activeInHierarchy));
+            Assert.Equal((false, false), (info.m_Btn_Repair.gameObject.activeInHierarchy, info.m_Btn_EquipDiscard2.gameObject.activeInHierarchy));
             cells[1].m_Button.onClick.Invoke();
             Assert.True(RunUntil(() => info.m_Btn_EquipUse.gameObject.activeInHierarchy));
             Assert.Equal((false, false), (info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_Split.gameObject.activeInHierarchy));
@@ -76,9 +81,12 @@ namespace Tests.Item
         }
 
         [Fact]
-        public void GatheringOpensOnTheRolesDataAndTheNewYearExchangeIsCounted()
+        public void GatheringOpensOnTheRolesDataAndTheNewYearExchangeTakesItsPiecesUpToTheDaysLimit()
         {
             game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 40 };
+            game.Bags[uid] = new List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Pile = 15, UseFlag = true } };
+            (game.NewYearCost[1001], game.NewYearLimit) = (5, 2);
+            game.NewYearAwards.Add(new Proto_ItemData { Id = 1003, Type = 43, Pile = 1 });
             game.Activities.Add(new Proto_ActivityTitleData { Id = 30, Name = "元旦快乐" });
             game.ActivityPages[30] = new Proto_SC_Activity { Type = "元旦快乐", ActivityId = 30 };
             enter();
@@ -88,8 +96,14 @@ namespace Tests.Item
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
-            gather.m_Btn_Buy.onClick.Invoke();
-            Assert.True(RunUntil(() => gather.m_Txt_BuyDesc.text.StartsWith("今日限购:1/")));
+            // Each exchange takes five pieces and gives the award; the third, its pieces there, is past the day's limit of two.
+            foreach (var (made, left) in new[] { (1, 10), (2, 5), (2, 5) })
+            {
+                int asked = game.Received.Count;
+                gather.m_Btn_Buy.onClick.Invoke();
+                Assert.True(RunUntil(() => game.Received.Count > asked && gather.m_Txt_BuyDesc.text.StartsWith($"今日限购:{made}/")));
+                Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 1001) == left && PlayerDataHolder.GetItemCount(uid, 1003) == made));
+            }
         }
     }
 }
