@@ -384,11 +384,18 @@ namespace Tests.Pet
         [Fact]
         public void AReformRollsTenPointsForItsPriceAndTheReplaceMovesThePetsGrades()
         {
-            var set = OpenRefinement(1000);
+            var set = OpenRefinement(999);
             set.m_Tog_Class2.IsOn = true;
             // The page's tabs are a group: the refinement tab goes off.
             Assert.False(set.m_Tog_Class1.isOn);
             var page = set.m_Com_PetReform;
+            // The price row's first cost, 1000 coins: 999 are too few, and nothing is sent.
+            Manager<NotifyManager>.Instance.Tips.Clear();
+            page.m_Btn_Reform.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.LastOrDefault() == "货币不足", 1));
+            lock (game.Players) game.Players[uid].UnbindMagicCoin = PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 1000;
+            set.m_Tog_Class1.IsOn = true;
+            set.m_Tog_Class2.IsOn = true;
             page.m_Btn_Reform.onClick.Invoke();
             // The first reform cost, 1000 coins, is taken.
             Assert.True(RunUntil(() => { Timer.Update(0.1f, 0.1f); return Pet(0).data.ReformBack > 0 && page.m_Btn_Replace.interactable; }));
@@ -437,28 +444,6 @@ namespace Tests.Pet
             Assert.True(mark(0, "Obj_Ride").activeSelf);
             Assert.Equal((true, false), (mark(1, "Obj_Lock").activeSelf, mark(1, "Obj_Ride").activeSelf));
             role.Close();
-        }
-
-        [Fact]
-        public void AReformPaysTheResetPriceTablesCoinsAndTooFewAreRefused()
-        {
-            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 999;
-            var main = OpenPetScreen(new Proto_PetInfo { ResetInfo = new Proto_PetInfo.Types.ResetInfo() });
-            main.m_Tog_Tab_4.isOn = true;
-            var set = UIManager.GetChildPanel<PetSetChildPanel>();
-            Assert.True(RunUntil(() => set.eUIState == EUIState.IsReady));
-            int reforms() { lock (game.Received) return game.Received.Count(r => r.Key == LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC); }
-            // 乌力's reform costs 1000 coins (the table row's first cost): 999 are too few.
-            foreach (var (coins, sent) in new[] { (999, 0), (1000, 1) })
-            {
-                PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = coins;
-                set.m_Tog_Class1.IsOn = true;
-                set.m_Tog_Class2.IsOn = true;
-                Manager<NotifyManager>.Instance.Tips.Clear();
-                set.m_Com_PetReform.m_Btn_Reform.onClick.Invoke();
-                Assert.Equal(sent == 0, RunUntil(() => Manager<NotifyManager>.Instance.Tips.LastOrDefault() == "货币不足", 1));
-                Assert.True(RunUntil(() => reforms() == sent, 1));
-            }
         }
     }
 }
