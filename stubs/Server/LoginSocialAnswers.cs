@@ -6,7 +6,7 @@ using System.Linq;
 
 public partial class GameServerStandIn
 {
-    /// <summary>The roles let in so far, in order; the first leads a party it creates.</summary>
+    /// <summary>The roles let in so far, in order.</summary>
     public readonly List<string> Roles = new List<string>();
 
     /// <summary>The system settings' flags of each role, as it last sent them.</summary>
@@ -47,7 +47,8 @@ public partial class GameServerStandIn
             var ask = Proto_CS_Family.Parser.ParseFrom(body);
             return ask.Type == "家族信息" ? new Proto_SC_Family { Type = ask.Type } : null;
         });
-        // A party: the first role creates it and leads it alone; leaving empties every slot.
+        // A party: the role that asks (its connection's; the request names none) creates it and leads it alone; leaving
+        // empties every slot.
         Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
         // System settings: each role's flags are kept as last sent and answered back.
         Answer(LSSPROTO.LSSPROTO_CONFIG_FUNC, body =>
@@ -159,8 +160,7 @@ public partial class GameServerStandIn
     Proto_SC_Team Team(string type)
     {
         var team = new Proto_SC_Team { Type = "队伍全部信息" };
-        string leader;
-        lock (Roles) leader = Roles.Count > 0 ? Roles[0] : "";
+        string leader = s_Role ?? "";
         for (int i = 0; i < 5; i++)
         {
             var info = new Proto_TeamInfo { Index = i };

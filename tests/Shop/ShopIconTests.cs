@@ -38,6 +38,7 @@ namespace Tests.Shop
             Assert.Equal(0, Sent(LSSPROTO.LSSPROTO_WINDOWS_FUNC));
 
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 120;
+            Money(uid, crystal: 120);
             Select(panel.m_GRoll_itemList, 0);
             panel.m_Btn_Buy.onClick.Invoke();
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<BuyItemPanel>()));
@@ -48,6 +49,7 @@ namespace Tests.Shop
             var answer = Proto_CS_Windows.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_WINDOWS_FUNC).Value);
             Assert.Equal(("0|1", 7, uid), (answer.Data, answer.Objindex, answer.KUid));
             Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemNumByUid(uid, AnItem) == had + 1));
+            Assert.Equal(70, PlayerDataHolder.GetPlayerFromUid(uid).crystal);
         }
 
         [Fact]
@@ -67,11 +69,19 @@ namespace Tests.Shop
             var panel = UIManager.GetUIPanel<ScoreStorePanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_GRoll_itemList.Count == 1));
             Select(panel.m_GRoll_itemList, 0);
+            int had = Held;
+            // Too little money: the server gives nothing and takes nothing.
+            Money(uid, coins: 5);
             panel.m_Btn_Buy.onClick.Invoke();
-
             Assert.True(RunUntil(() => server.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC && Proto_CS_ScoreShop.Parser.ParseFrom(r.Value).Type == "购买商品")));
             var buy = Proto_CS_ScoreShop.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC).Value);
             Assert.Equal((11, 5, 1), (buy.TabId, buy.Id, buy.Num));
+            Assert.False(RunUntil(() => Held != had, 1));
+
+            Money(uid, coins: 25);
+            panel.m_Btn_Buy.onClick.Invoke();
+            Assert.True(RunUntil(() => Held == had + 1));
+            Assert.Equal(15, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
         }
 
         [Fact]
@@ -92,12 +102,16 @@ namespace Tests.Shop
             // One of the two bought (the lock given): the stall is shown again with one.
             server.Push(LSSPROTO.LSSPROTO_LOCK_FUNC, new Proto_SC_Lock { Type = "同步二级密码", Newflag = (int)SecurityCodeFlag.None });
             PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+            Money(uid, coins: 100);
+            var owner = Money("owner1");
+            int had = Held;
             var row = Select(check.m_GRoll_itemList, 0);
             check.m_Btn_Buy.onClick.Invoke();
             var confirm = UIManager.GetUIPanel<BuyItemPanel>();
             Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
             confirm.m_Btn_confirm.onClick.Invoke();
             Assert.True(RunUntil(() => row.m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+            Assert.Equal((had + 1, 70, 30), (Held, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold, owner.UnbindMagicCoin));
 
             var logs = server.StallLogs[uid] = new System.Collections.Generic.List<Proto_LogInfo>();
             for (int i = 1; i <= 7; i++)
@@ -144,8 +158,17 @@ namespace Tests.Shop
             panel.m_UITxt_totalPrice.text = "25";
             panel.m_Btn_submit.onClick.Invoke();
             panel.m_Btn_StartSell.onClick.Invoke();
-            Assert.True(RunUntil(() => mine.Info.List.Count == 2));
+            Assert.True(RunUntil(() => mine.Info.List.Count == 2 && PlayerDataHolder.GetItemDatasFromUid(uid)[8].useFlag == 0));
             Assert.Equal((3, 25), (mine.Info.List[1].Item.Pile, mine.Info.List[1].Pric));
+            // The potion left the bag for the stall: put up again (or a slot that holds nothing), nothing goes up.
+            Assert.Empty(server.Bags[uid]);
+            var again = new Proto_CS_Street { Type = "上架摊位", Id = "我的摊", KUid = uid, List = new Proto_commodityInfoArr() };
+            again.List.List.Add(new Proto_CommodityInfo { Type = 1, Id = "8", Pric = 25 });
+            again.List.List.Add(new Proto_CommodityInfo { Type = 1, Id = "9", Pric = 25 });
+            int asked = server.Received.Count;
+            net.SendMessage(LSSPROTO.LSSPROTO_STREET_FUNC, again);
+            Assert.True(server.WaitReceived(asked + 1));
+            Assert.False(RunUntil(() => mine.Info.List.Count != 2, 1));
 
             panel.m_Btn_Close.onClick.Invoke();
             panel.m_Tog_9.isOn = true;

@@ -11,7 +11,7 @@ namespace Tests.Shop
     /// <summary>
     /// The stores as the server stand-in keeps them: the NPC store, the store of the HUD's button,
     /// the score store and the stalls; buying is refused before anything is sent when the money is
-    /// short.
+    /// short; a buy puts the goods in the bag and takes the price from the role's money.
     /// </summary>
     [Collection("Engine")]
     public partial class ShopTests : IDisposable
@@ -70,6 +70,11 @@ namespace Tests.Shop
 
         int Sent(LSSPROTO id) => server.Received.Count(r => r.Key == id);
 
+        int Held => Manager<ItemManager>.Instance.GetItemNumByUid(uid, AnItem);
+
+        /// <summary>The role's money as the server keeps it (and the role shows it on entering).</summary>
+        Proto_PlayerInfo Money(string role, int crystal = 0, int coins = 0) => server.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = crystal, UnbindMagicCoin = coins };
+
         [Fact]
         public void AWindowThatClosesTakesTheNpcStoreDown()
         {
@@ -114,6 +119,8 @@ namespace Tests.Shop
             goods.Item.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 1, Type = 30 } });
             server.ShopGoods[2] = new System.Collections.Generic.List<Proto_ShopItemData> { goods };
             PlayerDataHolder.GetPlayerFromUid(uid).crystal = 100;
+            Money(uid, crystal: 100);
+            int had = Held;
 
             Manager<ShopManager>.Instance.Open(uid, 2);
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<StoreMainPanel>()));
@@ -129,6 +136,7 @@ namespace Tests.Shop
             confirm.m_Btn_confirm.onClick.Invoke();
             Assert.True(RunUntil(() => goods.LimitNum == 5));
             Assert.True(RunUntil(() => panel.m_Com_ItemInfoInStore.m_Txt_limitBuyText.text.Contains("5/5")));
+            Assert.Equal((had + 1, 80), (Held, PlayerDataHolder.GetPlayerFromUid(uid).crystal));
 
             // At its limit the server sells no more.
             int asked = server.Received.Count;
@@ -144,6 +152,9 @@ namespace Tests.Shop
         {
             server.TradeGoods.Add(new Proto_CommodityInfo { Type = 1, Id = "7", Pric = 80, Item = new Proto_ItemData { Id = AnItem, Pile = 2 } });
             PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+            Money(uid, coins: 100);
+            var seller = Money(server.TradeSellers["7"] = "seller1", coins: 5);
+            int had = Held;
 
             // An item's source 交易行 (item resource 7): the first page of goods opens the trade bank.
             Manager<ItemManager>.Instance.GoToSource(7, AnItem);
@@ -153,6 +164,7 @@ namespace Tests.Shop
             Select(panel.m_GRoll_itemList, 0);
             panel.m_Btn_Buy.onClick.Invoke();
             Assert.True(RunUntil(() => Select(panel.m_GRoll_itemList, 0).m_Com_PetAndItem.m_Com_Item.m_Txt_Num.text == "1"));
+            Assert.Equal((had + 1, 20, 85), (Held, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold, seller.UnbindMagicCoin));
 
             panel.m_Btn_Record.onClick.Invoke();
             var record = UIManager.GetUIPanel<ExchangeRecordPanel>();

@@ -5,32 +5,37 @@ namespace Tests.Social
 {
     /// <summary>
     /// A party: the task bar's create button (Com_CreateTeam) asks the server, TeamManager keeps the
-    /// slots it answers, and the button gives way to the party's page (Com_Team) while it stands.
+    /// slots it answers, and the button gives way to the party's page (Com_Team) while it stands. The role logs in
+    /// after another role was let in: it leads the party it asks for.
     /// </summary>
     [Collection("Engine")]
     public class TeamTests : IDisposable
     {
         readonly GameServerStandIn server = new GameServerStandIn();
-        readonly NetManager net = Manager<NetManager>.Instance;
-        readonly string main = PlayerDataHolder.MainPlayerUid, select = PlayerDataHolder.SelectPlayerUid;
+        readonly AccountServiceStandIn accounts;
+        readonly LoginPanel login;
+        readonly string role = AccountServiceStandIn.RoleOf("13800000000");
 
         public TeamTests()
         {
+            accounts = new AccountServiceStandIn(server.Port);
+            accounts.AddAccount("13800000000", "secret");
+            GameSetting.Instance.ServerUrl = accounts.Url;
             GameWorld.InitUI();
+            GameWorld.CloseHud();
             Manager<TeamManager>.Instance.ToString();
-            Assert.True(net.Connect("127.0.0.1", server.Port));
-            Assert.True(NoticeTests.RunUntil(() => server.ClientCount == 1));
-            PlayerDataHolder.MainPlayerUid = PlayerDataHolder.SelectPlayerUid = "r1";
-            server.Roles.Add("r1");
+            server.Roles.Add("role_other");
+            login = GameWorld.Enter("13800000000", "secret");
             Array.Clear(PlayerDataHolder.teamData);
         }
 
         public void Dispose()
         {
             Array.Clear(PlayerDataHolder.teamData);
-            UIManager.GetUIPanel<MissionSidebarPanel>().Close();
-            (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid) = (main, select);
-            net.Close();
+            login.Close();
+            GameWorld.CloseHud();
+            Manager<NetManager>.Instance.Close();
+            accounts.Dispose();
             server.Dispose();
         }
 
@@ -51,7 +56,7 @@ namespace Tests.Social
             var team = Manager<TeamManager>.Instance;
             bar.m_Com_CreateTeam.m_Btn_CreateTeam.onClick.Invoke();
             Assert.True(NoticeTests.RunUntil(() => team.GetTeamNum() == 1));
-            Assert.True(team.IsLeader("r1") && team.IsTeam("r1"));
+            Assert.True(team.IsLeader(role) && team.IsTeam(role));
             Assert.False(create.activeSelf);
             Assert.True(bar.m_Com_Team.collector.gameObject.activeSelf);
 
@@ -60,7 +65,7 @@ namespace Tests.Social
                 left.AllInfo.Add(new Proto_TeamInfo { Index = i });
             server.Push(LSSPROTO.LSSPROTO_TEAM_FUNC, left);
             Assert.True(NoticeTests.RunUntil(() => team.GetTeamNum() == 0));
-            Assert.False(team.IsTeam("r1"));
+            Assert.False(team.IsTeam(role));
             Assert.True(create.activeSelf);
             Assert.False(bar.m_Com_Team.collector.gameObject.activeSelf);
         }
