@@ -15,6 +15,7 @@ namespace Tests.Social
         readonly AccountServiceStandIn accounts;
         readonly LoginPanel login;
         readonly string role = AccountServiceStandIn.RoleOf("13800000000");
+        readonly string main = PlayerDataHolder.MainPlayerUid, select = PlayerDataHolder.SelectPlayerUid;
 
         public TeamTests()
         {
@@ -34,6 +35,8 @@ namespace Tests.Social
             Array.Clear(PlayerDataHolder.teamData);
             login.Close();
             GameWorld.CloseHud();
+            Manager<TeamManager>.Instance.MultiInfo = null;
+            (PlayerDataHolder.MainPlayerUid, PlayerDataHolder.SelectPlayerUid) = (main, select);
             Manager<NetManager>.Instance.Close();
             accounts.Dispose();
             server.Dispose();
