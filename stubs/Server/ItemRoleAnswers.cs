@@ -271,7 +271,7 @@ public partial class GameServerStandIn
             {
                 Proto_RecipeOne recipe;
                 lock (Recipes) if (!Recipes.TryGetValue(ask.Id, out recipe) || !recipe.Canmake) return null;
-                if (!SpendCoins(ask.KUid, (long)recipe.Gold * Math.Max(1, ask.Num))) return null;
+                if (Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, (long)recipe.Gold * Math.Max(1, ask.Num)) == null) return null;
                 var reply = new Proto_SC_Item { KUid = ask.KUid };
                 foreach (var made in Made(recipe, ask.Num))
                 {
@@ -500,26 +500,14 @@ public partial class GameServerStandIn
             BankGold.TryGetValue(ask.KUid, out var gold);
             switch (ask.Type)
             {
-                case "存魔币": if (ask.Num > 0 && SpendCoins(ask.KUid, ask.Num)) gold += ask.Num; break;
-                case "取魔币": if (ask.Num > 0 && ask.Num <= gold && SpendCoins(ask.KUid, -ask.Num)) gold -= ask.Num; break;
+                case "存魔币": if (ask.Num > 0 && Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, ask.Num) != null) gold += ask.Num; break;
+                case "取魔币": if (ask.Num > 0 && ask.Num <= gold && Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, -ask.Num) != null) gold -= ask.Num; break;
             }
             BankGold[ask.KUid] = gold;
             bool money = ask.Type.Contains("魔币");
             var reply = new Proto_SC_Bank { Type = money ? "更新魔币" : "更新道具", KUid = ask.KUid, Gold = gold };
             if (!money) reply.Items.AddRange(bank);
             return reply;
-        }
-    }
-
-    /// <summary>Takes num from a role's coins (unbindMagicCoin, the client's COINS; a negative num gives them); false, taking
-    /// nothing, when the role has too few or is not kept.</summary>
-    bool SpendCoins(string uid, long num)
-    {
-        lock (Players)
-        {
-            if (!Players.TryGetValue(uid, out var player) || player.UnbindMagicCoin < num) return false;
-            player.UnbindMagicCoin -= (int)num;
-            return true;
         }
     }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Proto;
 
 public partial class GameServerStandIn
 {
@@ -145,32 +144,6 @@ public partial class GameServerStandIn
             update.Players.Add(entry);
         }
         return update;
-    }
-
-    // The role's money fields by currency (RoleManager.GetCurrenyNum reads them so).
-    static readonly Dictionary<PROTO_CURRENCY, string> s_Money = new Dictionary<PROTO_CURRENCY, string>
-    {
-        [PROTO_CURRENCY.PROTO_CURRENCY_GOLD] = "gold", [PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL] = "crystal",
-        [PROTO_CURRENCY.PROTO_CURRENCY_BIND_CRYSTAL] = "lockCrystal", [PROTO_CURRENCY.PROTO_CURRENCY_COINS] = "unbindMagicCoin",
-    };
-
-    /// <summary>
-    /// Takes count of a currency from a role's money (its character info), as the player update of what is left; null,
-    /// taking nothing, when the role has less.
-    /// </summary>
-    internal Proto_SC_UpdatePlayer Pay(string uid, PROTO_CURRENCY currency, int count)
-    {
-        lock (Players)
-        {
-            if (!s_Money.TryGetValue(currency, out var name) || !Players.TryGetValue(uid, out var player)) return null;
-            var field = Proto_PlayerInfo.Descriptor.FindFieldByName(name);
-            int left = (int)field.Accessor.GetValue(player) - count;
-            if (left < 0) return null;
-            field.Accessor.SetValue(player, left);
-            var entry = new Proto_PlayerInfo { Type = s_PlayerTypes[name.ToUpperInvariant()] };
-            field.Accessor.SetValue(entry, left);
-            return new Proto_SC_UpdatePlayer { KUid = uid, Players = { entry } };
-        }
     }
 
     Proto_SC_OnLineInfo LineInfo(string uid)

@@ -189,7 +189,7 @@ public partial class GameServerStandIn
     /// Takes price from a role's money in the currency (a negative price gives it) and gives the money's player update;
     /// null, taking nothing, when the role has too little, or is not kept, or the currency is none of s_Purses.
     /// </summary>
-    Proto_SC_UpdatePlayer Pay(string uid, PROTO_CURRENCY curr, long price)
+    internal Proto_SC_UpdatePlayer Pay(string uid, PROTO_CURRENCY curr, long price)
     {
         if (!s_Purses.TryGetValue(curr, out var name)) return null;
         var field = Proto_PlayerInfo.Descriptor.FindFieldByName(name);
