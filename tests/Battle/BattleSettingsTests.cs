@@ -49,6 +49,9 @@ namespace Tests.Battle
             var settings = UIManager.GetUIPanel<AutoSkillSettingPanel>();
             Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
             Assert.Equal("攻击", settings.m_Com_PlayerAutoSkill1.m_Com_Skill.m_Txt_Name.text);
+            // Only the picked head is marked.
+            var heads = settings.m_Com_Mulit;
+            Assert.Equal((false, true), (heads.m_Com_PlayerMulit1.m_Com_PlayerHead.m_Obj_Select.activeSelf, heads.m_Com_PlayerMulit2.m_Com_PlayerHead.m_Obj_Select.activeSelf));
 
             // The other role's head (the first: it was let in first) is refused with the month card prompt, and the
             // pick goes back to the role; the switch sent the role's settings.
