@@ -22,6 +22,21 @@ namespace Tests
             return done();
         }
 
+        /// <summary>
+        /// Clicks the object as the event system does: in the next frame's Update, before that frame's coroutines go on.
+        /// </summary>
+        public static void ClickInFrame(UnityEngine.GameObject target) => new UnityEngine.GameObject("Click").AddComponent<FrameClick>().target = target;
+
+        class FrameClick : UnityEngine.MonoBehaviour
+        {
+            public UnityEngine.GameObject target;
+            void Update()
+            {
+                UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+                Destroy(gameObject);
+            }
+        }
+
         /// <summary>Logs in with the account and enters with its role on the first server; the login screen is handed back.</summary>
         public static LoginPanel Enter(string account, string password)
         {

@@ -113,7 +113,7 @@ namespace Tests.Battle
             var played = new List<string>();
             battle.Played += played.Add;
             Assert.True(RunUntil(() => panel.m_Btn_Auto.gameObject.activeSelf));
-            panel.m_Btn_Auto.onClick.Invoke();
+            ClickInFrame(panel.m_Btn_Auto.gameObject);
             Assert.True(RunUntil(() => Manager<BattleManager>.Instance.IsAutoBattle));
             assertTheBattleEndsAndTheMapComesBack(panel);
             Assert.Equal(new[] { "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|1|-F|A|C|0|0|1|2|1|-B|", "A|2|0|0|1|C|21|-A|", "END" }, played);
