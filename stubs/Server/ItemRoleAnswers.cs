@@ -271,15 +271,7 @@ public partial class GameServerStandIn
             {
                 Proto_RecipeOne recipe;
                 lock (Recipes) if (!Recipes.TryGetValue(ask.Id, out recipe) || !recipe.Canmake) return null;
-                if (Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, (long)recipe.Gold * Math.Max(1, ask.Num)) == null) return null;
-                var reply = new Proto_SC_Item { KUid = ask.KUid };
-                foreach (var made in Made(recipe, ask.Num))
-                {
-                    made.Index = FreeSlot(bag);
-                    bag.Add(made);
-                    reply.Items.Add(made);
-                }
-                return reply;
+                return Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, (long)recipe.Gold * Math.Max(1, ask.Num), Made(recipe, ask.Num));
             }
             var equip = bag.FirstOrDefault(i => i.Index == ask.Id);
             var gem = bag.FirstOrDefault(i => i.Index == ask.Haveitemindex);
