@@ -140,12 +140,12 @@ public partial class GameServerStandIn
         // first free one; the bag slot's update goes first, then the bank's list.
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankMove(Proto_CS_Bank.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         // Saving or taking money moves it between the role's coins and the bank (a save past the coins or a take past the
-        // bank's money moves nothing): the bank's money goes out, then the role's coins.
+        // bank's money moves nothing): the bank's money goes out, then the role's coins when they moved.
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_BANK_FUNC, body =>
         {
             var ask = Proto_CS_Bank.Parser.ParseFrom(body);
-            return ask.Type == "存魔币" || ask.Type == "取魔币" ? Coins(ask.KUid) : null;
+            return ask.Type == "存魔币" || ask.Type == "取魔币" ? s_Paid : null;
         }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
         Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
@@ -212,7 +212,7 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
         {
             var ask = Proto_CS_Recipe.Parser.ParseFrom(body);
-            return ask.Type == "制造道具" && s_Before != null ? Coins(ask.KUid) : null;
+            return ask.Type == "制造道具" && s_Before != null ? s_Paid : null;
         }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_RECIPE_FUNC, body =>
         {
@@ -492,8 +492,8 @@ public partial class GameServerStandIn
             BankGold.TryGetValue(ask.KUid, out var gold);
             switch (ask.Type)
             {
-                case "存魔币": if (ask.Num > 0 && Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, ask.Num) != null) gold += ask.Num; break;
-                case "取魔币": if (ask.Num > 0 && ask.Num <= gold && Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, -ask.Num) != null) gold -= ask.Num; break;
+                case "存魔币": if ((s_Paid = ask.Num > 0 ? Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, ask.Num) : null) != null) gold += ask.Num; break;
+                case "取魔币": if ((s_Paid = ask.Num > 0 && ask.Num <= gold ? Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, -ask.Num) : null) != null) gold -= ask.Num; break;
             }
             BankGold[ask.KUid] = gold;
             bool money = ask.Type.Contains("魔币");
@@ -501,12 +501,5 @@ public partial class GameServerStandIn
             if (!money) reply.Items.AddRange(bank);
             return reply;
         }
-    }
-
-    // A role's coins as the player update that the HUD and the bag read.
-    Proto_SC_UpdatePlayer Coins(string uid)
-    {
-        lock (Players) return Players.TryGetValue(uid, out var player) ? new Proto_SC_UpdatePlayer { KUid = uid,
-            Players = { new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_UNBIND_MAGIC_COIN, UnbindMagicCoin = player.UnbindMagicCoin } } } : null;
     }
 }

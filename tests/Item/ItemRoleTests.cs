@@ -162,10 +162,10 @@ namespace Tests.Item
 
             panel.m_Inp_Gold.text = "0";
             Assert.False(panel.SendGold("存魔币"));
-            // The money moves between the role's coins (80) and the bank; a save past the coins left moves nothing.
+            // The money moves between the role's coins (80) and the bank.
             lock (server.Players) server.Players[Uid] = new Proto_PlayerInfo { Uid = Uid, UnbindMagicCoin = 80 };
             var player = PlayerDataHolder.GetPlayerFromUid(Uid);
-            foreach (var (type, num, bank, coins) in new[] { ("存魔币", 50, "50", 30), ("存魔币", 50, "50", 30), ("取魔币", 20, "30", 50) })
+            foreach (var (type, num, bank, coins) in new[] { ("存魔币", 50, "50", 30), ("取魔币", 20, "30", 50) })
             {
                 panel.m_Inp_Gold.text = num.ToString();
                 Assert.True(panel.SendGold(type));

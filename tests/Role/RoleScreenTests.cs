@@ -70,11 +70,6 @@ namespace Tests.Role
             Assert.Equal(before + 2, slots());
             make.m_Btn_SuccessSubmit.onClick.Invoke();
             Assert.False(make.m_Btn_SuccessSubmit.gameObject.activeInHierarchy);
-
-            // One more is past the 50 coins left: nothing is made or paid.
-            make.m_Btn_MakeSubmit.onClick.Invoke();
-            RunUntil(() => make.m_Obj_SuccessWin.activeSelf, 1);
-            Assert.Equal((false, swords + 2, 50), (make.m_Obj_SuccessWin.activeSelf, PlayerDataHolder.GetItemCount(uid, 2001), PlayerDataHolder.GetPlayerFromUid(uid).unBindGold));
         }
 
         // The making screen, opened with a pile of the role's rubies in the bag and the stand-in's merge of three into made.

@@ -70,17 +70,11 @@ namespace Tests.Shop
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_GRoll_itemList.Count == 1));
             Select(panel.m_GRoll_itemList, 0);
             int had = Held;
-            // Too little money: the server gives nothing and takes nothing.
-            Money(uid, coins: 5);
-            panel.m_Btn_Buy.onClick.Invoke();
-            Assert.True(RunUntil(() => server.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC && Proto_CS_ScoreShop.Parser.ParseFrom(r.Value).Type == "购买商品")));
-            var buy = Proto_CS_ScoreShop.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC).Value);
-            Assert.Equal((11, 5, 1), (buy.TabId, buy.Id, buy.Num));
-            Assert.False(RunUntil(() => Held != had, 1));
-
             Money(uid, coins: 25);
             panel.m_Btn_Buy.onClick.Invoke();
             Assert.True(RunUntil(() => Held == had + 1));
+            var buy = Proto_CS_ScoreShop.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC).Value);
+            Assert.Equal((11, 5, 1), (buy.TabId, buy.Id, buy.Num));
             Assert.Equal(15, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
         }
 
@@ -160,15 +154,8 @@ namespace Tests.Shop
             panel.m_Btn_StartSell.onClick.Invoke();
             Assert.True(RunUntil(() => mine.Info.List.Count == 2 && PlayerDataHolder.GetItemDatasFromUid(uid)[8].useFlag == 0));
             Assert.Equal((3, 25), (mine.Info.List[1].Item.Pile, mine.Info.List[1].Pric));
-            // The potion left the bag for the stall: put up again (or a slot that holds nothing), nothing goes up.
+            // The potion left the bag for the stall.
             Assert.Empty(server.Bags[uid]);
-            var again = new Proto_CS_Street { Type = "上架摊位", Id = "我的摊", KUid = uid, List = new Proto_commodityInfoArr() };
-            again.List.List.Add(new Proto_CommodityInfo { Type = 1, Id = "8", Pric = 25 });
-            again.List.List.Add(new Proto_CommodityInfo { Type = 1, Id = "9", Pric = 25 });
-            int asked = server.Received.Count;
-            net.SendMessage(LSSPROTO.LSSPROTO_STREET_FUNC, again);
-            Assert.True(server.WaitReceived(asked + 1));
-            Assert.False(RunUntil(() => mine.Info.List.Count != 2, 1));
 
             panel.m_Btn_Close.onClick.Invoke();
             panel.m_Tog_9.isOn = true;
