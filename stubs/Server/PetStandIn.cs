@@ -19,6 +19,9 @@
 // ReformCost (ReformCostBackup when Backup); "替换改造" makes it the pet's Reform, its grades moving by the difference.
 // LSSPROTO_PET_EXCHANGE_OR_MERGE: "兑换宠物" takes the exchange row's pets (Cost: pet id and count) from the slots
 // given and gives a pet drawn by PetWgt into the first free slot, its grades less a number drawn by GearWgt.
+// "合并宠物" (pet_tbpetmergemabyconfig: the target's row) takes two other full-grade pets of the target's grade total
+// (less mutation) from a full-grade target below its List's count of merges, for the row's Cost; its maxima rise by the
+// List's entry of this merge (the stand-in's rule: each point to a grade drawn at random), and its CntMergeCrest by one.
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -206,6 +209,8 @@ public class PetStandIn
 
     Change Exchange(Proto_CS_PetExchangeOrMerge ask)
     {
+        if (ask.Type == "合并宠物")
+            return Merge(ask);
         var row = Table("pet_tbpetexchangeconfig", b => new cfg.Pet.TbPetExchangeConfig(b)).DataList.FirstOrDefault(r => r.Id == ask.Id);
         var pets = PetsOf(ask.KUid);
         var given = ask.Cost.Distinct().ToList();
@@ -238,6 +243,36 @@ public class PetStandIn
         }
         pets[slot] = pet;
         change.Slots[slot] = new PROTO_PET_TYPE[0];
+        return change;
+    }
+
+    // A pet's grade total as the client counts it (PetManager.GetPetNowBaseValue/GetPetTotalBaseValue, "now" or "max").
+    static int Total(Proto_PetInfo pet, string side) =>
+        s_Grades.Sum(g => Get(pet, side + g + "base") + Get(pet, "now" + char.ToUpper(g[0]) + g[1..] + "Star") - Get(pet, "init" + g + "star"));
+    static int Mutation(Proto_PetInfo pet) => Enumerable.Range(0, 5).Sum(i => Grade(pet.Mutation, i));
+
+    Change Merge(Proto_CS_PetExchangeOrMerge ask)
+    {
+        var pets = PetsOf(ask.KUid);
+        var given = ask.Cost.Distinct().Where(i => i != ask.Id && pets.ContainsKey(i)).ToList();
+        if (!pets.TryGetValue(ask.Id, out var pet) || Table("pet_tbpetmergemabyconfig", b => new cfg.Pet.TbPetMergeMabyConfig(b)).DataMap.GetValueOrDefault(pet.Id) is not { } row
+            || Total(pet, "now") < Total(pet, "max") || pet.CntMergeCrest >= row.List.Count || given.Count != 2
+            || given.Select(i => pets[i]).Any(p => s_Grades.Any(g => Get(p, "now" + g + "base") < Get(p, "max" + g + "base")) || Total(p, "now") - Mutation(p) != Total(pet, "now") - Mutation(pet)))
+            return null;
+        var change = new Change { Uid = ask.KUid, Answer = new Proto_SC_PetExchangeOrMerge { Type = ask.Type } };
+        if (!Pay(change, row.Cost))
+            return null;
+        foreach (var index in given)
+        {
+            pets.Remove(index);
+            change.Slots[index] = new PROTO_PET_TYPE[0];
+        }
+        for (int point = row.List[pet.CntMergeCrest++]; point > 0; point--)
+        {
+            string field = "max" + s_Grades[s_Random.Next(5)] + "base";
+            Set(pet, field, Get(pet, field) + 1);
+        }
+        change.Slots[ask.Id] = s_Grades.Select(g => Type("max" + g + "base")).Append(PROTO_PET_TYPE.PROTO_PET_TYPE_CNT_MERGE).ToArray();
         return change;
     }
 

@@ -350,12 +350,12 @@ namespace Tests.Pet
 
         // The pet screen's refinement tab on 乌力 (each grade 16 of 20, refinable), the role having coins (as the server
         // keeps them and as the client was told).
-        PetSetChildPanel OpenRefinement(int coins)
+        PetSetChildPanel OpenRefinement(int coins, int grade = 16)
         {
             lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = coins };
             PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = coins;
-            var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 16, Maxvitalbase = 20, Nowstrbase = 16, Maxstrbase = 20, Nowtghbase = 16, Maxtghbase = 20,
-                Nowquickbase = 16, Maxquickbase = 20, Nowmagicbase = 16, Maxmagicbase = 20, ResetInfo = new Proto_PetInfo.Types.ResetInfo { IsReset = true } });
+            var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = grade, Maxvitalbase = 20, Nowstrbase = grade, Maxstrbase = 20, Nowtghbase = grade, Maxtghbase = 20,
+                Nowquickbase = grade, Maxquickbase = 20, Nowmagicbase = grade, Maxmagicbase = 20, ResetInfo = new Proto_PetInfo.Types.ResetInfo { IsReset = true } });
             main.m_Tog_Tab_4.isOn = true;
             var set = UIManager.GetChildPanel<PetSetChildPanel>();
             Assert.True(RunUntil(() => set.eUIState == EUIState.IsReady));
@@ -406,6 +406,30 @@ namespace Tests.Pet
             Assert.True(RunUntil(() => Pet(0).data.ReformBack == 0));
             Assert.Equal((16 + back[0], 20 + back[4]), (Pet(0).data.Nowvitalbase, Pet(0).data.Maxmagicbase));
             Assert.Equal(back[1], Pet(0).ReformStr);
+        }
+
+        [Fact]
+        public void AMergeTakesTwoFullGradePetsForTheRowsCostAndRaisesTheTargetsMaxima()
+        {
+            // 乌力 and two copies at full grade (each grade 20); the merge row's cost is 1000 coins.
+            var page = OpenRefinement(999, 20).m_Com_PetRefinement;
+            foreach (var slot in new[] { 1, 2 })
+                game.Pets.SendPet(uid, new Proto_PetInfo(Pet(0).data) { Index = slot, DepartureBattleStatus = 0 });
+            Assert.True(RunUntil(() => Pet(2).useFlag == 1));
+            Assert.False(page.m_Btn_ConfirmTip.gameObject.activeInHierarchy);
+            page.m_Btn_ShowMrege.onClick.Invoke();
+            page.m_Btn_AddMrege1.onClick.Invoke();
+            page.m_Com_RefinementBeforeBg2.collector.GetComponent<CustomButton>().onClick.Invoke();
+            page.m_Btn_AddMrege2.onClick.Invoke();
+            page.m_Com_RefinementBeforeBg3.collector.GetComponent<CustomButton>().onClick.Invoke();
+            Action merge = () => { page.m_Btn_Mrege.onClick.Invoke(); page.m_Btn_ConfirmTip.onClick.Invoke(); };
+            merge();
+            Assert.False(RunUntil(() => Pet(1).useFlag == 0, 1));
+            lock (game.Players) game.Players[uid].UnbindMagicCoin = 1000;
+            merge();
+            // The first merge of the row's List raises the maxima by one.
+            Assert.True(RunUntil(() => Pet(1).useFlag == 0 && Pet(2).useFlag == 0 && Pet(0).data.CntMergeCrest == 1));
+            Assert.True(RunUntil(() => page.m_Com_RefinementBeforeBg.m_Txt_TotalGears.text == "100/101"));
         }
 
         [Fact]
