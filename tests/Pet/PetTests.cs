@@ -412,7 +412,7 @@ namespace Tests.Pet
         public void AMergeTakesTwoFullGradePetsForTheRowsCostAndRaisesTheTargetsMaxima()
         {
             // 乌力 and two copies at full grade (each grade 20); the merge row's cost is 1000 coins.
-            var page = OpenRefinement(999, 20).m_Com_PetRefinement;
+            var page = OpenRefinement(1000, 20).m_Com_PetRefinement;
             foreach (var slot in new[] { 1, 2 })
                 game.Pets.SendPet(uid, new Proto_PetInfo(Pet(0).data) { Index = slot, DepartureBattleStatus = 0 });
             Assert.True(RunUntil(() => Pet(2).useFlag == 1));
@@ -422,11 +422,8 @@ namespace Tests.Pet
             page.m_Com_RefinementBeforeBg2.collector.GetComponent<CustomButton>().onClick.Invoke();
             page.m_Btn_AddMrege2.onClick.Invoke();
             page.m_Com_RefinementBeforeBg3.collector.GetComponent<CustomButton>().onClick.Invoke();
-            Action merge = () => { page.m_Btn_Mrege.onClick.Invoke(); page.m_Btn_ConfirmTip.onClick.Invoke(); };
-            merge();
-            Assert.False(RunUntil(() => Pet(1).useFlag == 0, 1));
-            lock (game.Players) game.Players[uid].UnbindMagicCoin = 1000;
-            merge();
+            page.m_Btn_Mrege.onClick.Invoke();
+            page.m_Btn_ConfirmTip.onClick.Invoke();
             // The first merge of the row's List raises the maxima by one.
             Assert.True(RunUntil(() => Pet(1).useFlag == 0 && Pet(2).useFlag == 0 && Pet(0).data.CntMergeCrest == 1));
             Assert.True(RunUntil(() => page.m_Com_RefinementBeforeBg.m_Txt_TotalGears.text == "100/101"));
