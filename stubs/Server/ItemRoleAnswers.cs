@@ -256,10 +256,11 @@ public partial class GameServerStandIn
         });
     }
 
-    // What making num of a recipe gives: equipment (a type with a worn slot) a piece each, anything else one pile.
-    static IEnumerable<Proto_ItemData> Made(Proto_RecipeOne recipe, int num) => WornSlot(recipe.Item.Type) < 0
+    // What making num of a recipe gives: equipment (a type with a worn slot) a piece each, with its equip data (the row's,
+    // else the item's in ItemEquips, else an empty one), anything else one pile.
+    IEnumerable<Proto_ItemData> Made(Proto_RecipeOne recipe, int num) => WornSlot(recipe.Item.Type) < 0
         ? new[] { new Proto_ItemData(recipe.Item) { Pile = Math.Max(1, num), UseFlag = true } }
-        : Enumerable.Range(0, Math.Max(1, num)).Select(_ => new Proto_ItemData(recipe.Item) { Pile = 1, UseFlag = true }).ToArray();
+        : Enumerable.Range(0, Math.Max(1, num)).Select(_ => new Proto_ItemData(recipe.Item) { Pile = 1, UseFlag = true, Equip = recipe.Item.Equip?.Clone() ?? EquipOf(recipe.Item.Id) }).ToArray();
 
     // The bag slots that making or inlaying changed; null when nothing changed.
     Proto_SC_Item MakeOrInlay(Proto_CS_Recipe ask)

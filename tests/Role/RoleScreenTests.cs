@@ -113,7 +113,7 @@ namespace Tests.Role
             enter();
             string uid = PlayerDataHolder.MainPlayerUid;
             PlayerDataHolder.GetPlayerFromUid(uid).gold = 5000;
-            var make = openMakeWithRubies(uid, 6, 2101, new Proto_ItemData { Id = 2101, Type = 17, Name = "银项链" });
+            var make = openMakeWithRubies(uid, 6, 2101, new Proto_ItemData { Id = 2101, Type = 17, Name = "银项链", Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL });
 
             make.m_Tog_Tab_5.IsOn = true;
             var box = UIManager.GetUIPanel<MessageBoxPanel>();
@@ -125,6 +125,8 @@ namespace Tests.Role
                 Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 4001) == left));
             }
             Assert.Equal(2, PlayerDataHolder.GetItemCount(uid, 2101));
+            // Each comes with its equip data, which the bag scores (appraised equipment).
+            Assert.All(PlayerDataHolder.GetItemDatasFromUid(uid).Where(s => s.useFlag != PlayerDataHolder.UseFlag.None && s.data.Id == 2101), s => Assert.NotNull(s.data.Equip));
         }
 
         [Fact]
