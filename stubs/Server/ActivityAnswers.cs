@@ -8,9 +8,12 @@
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
 // made and shown, last week's award claimed once); national day's card exchange and New Year's (the cost taken from
-// the bag, the award given, each role's exchanges counted; too few pieces, or New Year's past its limit, refused).
+// the bag, the award given, each role's exchanges counted; too few pieces refused). New Year's is the shipped table's row
+// (active_tbnewyeardropexchangebaseconfig): a role's first FreeExchangeCnt exchanges cost CostExchangeFree's pieces, the
+// later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 public partial class GameServerStandIn
@@ -56,11 +59,8 @@ public partial class GameServerStandIn
     public readonly Dictionary<int, int> CollectCardCost = new Dictionary<int, int>();
     public readonly List<Proto_ItemData> CollectCardAwards = new List<Proto_ItemData>();
     public readonly Dictionary<string, int> CollectCardExchanges = new Dictionary<string, int>();
-    /// <summary>New Year's exchange (元旦快乐, GatherChildPanel) alike, with its day's limit of exchanges a role.</summary>
-    public readonly Dictionary<int, int> NewYearCost = new Dictionary<int, int>();
-    public readonly List<Proto_ItemData> NewYearAwards = new List<Proto_ItemData>();
+    /// <summary>Each role's New Year exchanges (元旦快乐, GatherChildPanel).</summary>
     public readonly Dictionary<string, int> NewYearExchanges = new Dictionary<string, int>();
-    public int NewYearLimit;
 
     void AnswerActivity()
     {
@@ -69,8 +69,10 @@ public partial class GameServerStandIn
         {
             var ask = Proto_CS_Activity.Parser.ParseFrom(body);
             return ask.Type == "领取集字纳福奖励" ? Exchange(ask.KUid, CollectCardCost, CollectCardAwards, CollectCardExchanges, int.MaxValue)
-                : ask.Type == "兑换奖励" ? Exchange(ask.KUid, NewYearCost, NewYearAwards, NewYearExchanges, NewYearLimit) : null;
+                : ask.Type == "兑换奖励" ? NewYearExchange(ask.KUid) : null;
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        // A paid New Year exchange's money follows.
+        Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => s_Before is Proto_SC_Item && Proto_CS_Activity.Parser.ParseFrom(body).Type == "兑换奖励" ? s_Paid : null, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => ActivityReply(Proto_CS_Activity.Parser.ParseFrom(body)));
         // The month card page comes with the card's state, which opens its child page.
         Answer(LSSPROTO.LSSPROTO_ACTIVITY_FUNC, body => MonthCardState(Proto_CS_Activity.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_MONTH_CARD_PRIVILEGE_FUNC);
@@ -146,15 +148,15 @@ public partial class GameServerStandIn
     }
 
     /// <summary>
-    /// An exchange: takes the cost's pieces from the role's bag, gives the awards and counts it in the role's exchanges;
-    /// too few pieces, or limit exchanges made, nothing.
+    /// An exchange: takes the cost's pieces from the role's bag (and its money: pay), gives the awards and counts it in the
+    /// role's exchanges; too few pieces, too little money, or limit exchanges made, nothing.
     /// </summary>
-    Proto_SC_Item Exchange(string uid, Dictionary<int, int> cost, List<Proto_ItemData> awards, Dictionary<string, int> counts, int limit)
+    Proto_SC_Item Exchange(string uid, Dictionary<int, int> cost, List<Proto_ItemData> awards, Dictionary<string, int> counts, int limit, Func<bool> pay = null)
     {
         lock (Bags)
         {
             var bag = Bag(uid);
-            if (cost.Count == 0 || counts.GetValueOrDefault(uid) >= limit || cost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value)) return null;
+            if (cost.Count == 0 && pay == null || counts.GetValueOrDefault(uid) >= limit || cost.Any(c => bag.Where(i => i.Id == c.Key).Sum(i => i.Pile) < c.Value) || pay?.Invoke() == false) return null;
             var slots = new List<Proto_ItemData>();
             foreach (var c in cost)
                 TakePieces(bag, i => i.Id == c.Key, c.Value, slots);
@@ -166,6 +168,20 @@ public partial class GameServerStandIn
             }
             counts[uid] = counts.GetValueOrDefault(uid) + 1;
             return new Proto_SC_Item { Items = { slots.Select(i => new Proto_ItemData(i) { UseFlag = i.Id != 0 }) }, KUid = uid };
+        }
+    }
+
+    /// <summary>New Year's exchange from the shipped table's row (see the head); s_Paid is the money it took, if any.</summary>
+    Proto_SC_Item NewYearExchange(string uid)
+    {
+        var row = new cfg.Active.TbNewYearDropExchangeBaseConfig(new Bright.Serialization.ByteBuf(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "assets/res/config/excelgeneral/active_tbnewyeardropexchangebaseconfig.bytes"))));
+        s_Paid = null;
+        lock (Bags)
+        {
+            var cost = NewYearExchanges.GetValueOrDefault(uid) < row.FreeExchangeCnt ? row.CostExchangeFree : row.CostExchangeMagic;
+            var money = cost.FirstOrDefault(c => c.Type == 3);
+            return Exchange(uid, cost.Where(c => c.Type == 1).ToDictionary(c => c.Id, c => c.Count), row.GetsExchange.Select(a => new Proto_ItemData { Id = a.Id, Pile = a.Count }).ToList(),
+                NewYearExchanges, row.DayExchangeLimit, () => money == null || (s_Paid = Pay(uid, (Proto.PROTO_CURRENCY)money.Id, money.Count)) != null);
         }
     }
 

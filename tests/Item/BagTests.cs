@@ -81,12 +81,10 @@ namespace Tests.Item
         }
 
         [Fact]
-        public void GatheringOpensOnTheRolesDataAndTheNewYearExchangeTakesItsPiecesUpToTheDaysLimit()
+        public void GatheringOpensOnTheRolesDataAndTheNewYearExchangeTakesTheTablesPiecesThenItsCrystal()
         {
-            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 40 };
+            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 40, Crystal = 10 };
             game.Bags[uid] = new List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Pile = 15, UseFlag = true } };
-            (game.NewYearCost[1001], game.NewYearLimit) = (5, 2);
-            game.NewYearAwards.Add(new Proto_ItemData { Id = 1003, Type = 43, Pile = 1 });
             game.Activities.Add(new Proto_ActivityTitleData { Id = 30, Name = "元旦快乐" });
             game.ActivityPages[30] = new Proto_SC_Activity { Type = "元旦快乐", ActivityId = 30 };
             enter();
@@ -96,14 +94,17 @@ namespace Tests.Item
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
-            // Each exchange takes five pieces and gives the award; the third, its pieces there, is past the day's limit of two.
-            foreach (var (made, left) in new[] { (1, 10), (2, 5), (2, 5) })
+            // The table's row: three free exchanges take five pieces each for its award, the fourth its ten crystal, the
+            // fifth (the crystal gone) is refused.
+            foreach (var (made, left) in new[] { (1, 10), (2, 5), (3, 0), (4, 0), (4, 0) })
             {
                 int asked = game.Received.Count;
                 gather.m_Btn_Buy.onClick.Invoke();
                 Assert.True(RunUntil(() => game.Received.Count > asked && gather.m_Txt_BuyDesc.text.StartsWith($"今日限购:{made}/")));
                 Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 1001) == left && PlayerDataHolder.GetItemCount(uid, 1003) == made));
             }
+            Assert.Equal("钻石兑换", gather.m_Txt_BuyHint.text);
+            Assert.Equal(0, PlayerDataHolder.GetPlayerFromUid(uid).crystal);
         }
     }
 }
