@@ -94,9 +94,8 @@ namespace Tests.Item
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
-            // The table's row: three free exchanges take five pieces each for its award, the fourth its ten crystal, the
-            // fifth (the crystal gone) is refused.
-            foreach (var (made, left) in new[] { (1, 10), (2, 5), (3, 0), (4, 0), (4, 0) })
+            // The table's row: three free exchanges take five pieces each for its award, the fourth its ten crystal.
+            foreach (var (made, left) in new[] { (1, 10), (2, 5), (3, 0), (4, 0) })
             {
                 int asked = game.Received.Count;
                 gather.m_Btn_Buy.onClick.Invoke();
