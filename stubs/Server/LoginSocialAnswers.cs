@@ -47,9 +47,9 @@ public partial class GameServerStandIn
             var ask = Proto_CS_Family.Parser.ParseFrom(body);
             return ask.Type == "家族信息" ? new Proto_SC_Family { Type = ask.Type } : null;
         });
-        // A party: the role that asks (its connection's; the request names none) creates it and leads it alone; leaving
-        // empties every slot.
-        Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body).Type));
+        // A party: the role that asks (its connection's; the request names none) creates it and leads it alone, or joins the
+        // inviter's (the id asked for leads, the asker is next); leaving empties every slot.
+        Answer(LSSPROTO.LSSPROTO_TEAM_FUNC, body => Team(Proto_CS_Team.Parser.ParseFrom(body)));
         // A trade: a role that accepts another's request ("开始交易" with the asker's id) is told that the trade starts with it.
         Answer(LSSPROTO.LSSPROTO_TRADE_FUNC, body =>
         {
@@ -163,18 +163,18 @@ public partial class GameServerStandIn
         return multi;
     }
 
-    Proto_SC_Team Team(string type)
+    Proto_SC_Team Team(Proto_CS_Team ask)
     {
         var team = new Proto_SC_Team { Type = "队伍全部信息" };
-        string leader = s_Role ?? "";
+        var seated = ask.Type == "创建队伍" ? new[] { s_Role ?? "" } : ask.Type == "加入队伍" ? new[] { ask.Id, s_Role ?? "" } : new string[0];
         for (int i = 0; i < 5; i++)
         {
             var info = new Proto_TeamInfo { Index = i };
-            if (i == 0 && type == "创建队伍")
+            if (i < seated.Length)
             {
                 info.UseFlag = 1;
-                info.ObjIndex = ObjIndexOf(leader);
-                lock (Players) info.Player = Players.TryGetValue(leader, out var known) ? known.Clone() : new Proto_PlayerInfo { Uid = leader };
+                info.ObjIndex = ObjIndexOf(seated[i]);
+                lock (Players) info.Player = Players.TryGetValue(seated[i], out var known) ? known.Clone() : new Proto_PlayerInfo { Uid = seated[i] };
             }
             team.AllInfo.Add(info);
         }

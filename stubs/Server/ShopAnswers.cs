@@ -1,7 +1,7 @@
 // Stand-in for the game server (not the game server): its stores. It keeps the goods that the host
 // or a test puts in and answers the store requests from them: the store's tabs and goods, buying
 // (the goods' bought count grows, up to their limit), the score store, an NPC's store window (its goods carry their
-// equip data) or, from a teacher, the skills for sale, the stalls (goods put up on one's own), and the trade bank (its pages of goods, buying and each role's record).
+// equip data) or, from a teacher, the skills for sale, the stalls (goods put up on one's own, and taken off), and the trade bank (its pages of goods, buying and each role's record).
 // Each buy takes the price from the buyer's money (Players) and puts the goods in its bag; a stall's or trade's seller is paid.
 using System.Collections.Generic;
 using System.Linq;
@@ -82,6 +82,7 @@ public partial class GameServerStandIn
             return Sell(ask.KUid, ask.Curr, (long)goods.Price * num, new[] { new Proto_ItemData { Id = goods.Itemid, Name = goods.Name, Pile = num, Equip = EquipOf(goods.Itemid) } });
         });
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => PutUp(Proto_CS_Street.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => TakeOff(Proto_CS_Street.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         AnswerBuy(LSSPROTO.LSSPROTO_STREET_FUNC, body => StallBuy(Proto_CS_Street.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_STREET_FUNC, body => StreetReply(Proto_CS_Street.Parser.ParseFrom(body)));
         AnswerBuy(LSSPROTO.LSSPROTO_TRADE_BANK, body => TradeBuy(Proto_CS_TradeBank.Parser.ParseFrom(body)));
@@ -245,7 +246,7 @@ public partial class GameServerStandIn
     /// <summary>
     /// "摊位状态" and "摊位管理" answer with the asker's own stall, "查看摊位" with the stall of the id
     /// asked for, a search with the stalls selling goods of that name, the logs with a page of six entries;
-    /// "上架摊位" (goods put up) with the own stall's goods, "购买商品" with the stall bought at.
+    /// "上架摊位" (goods put up) with the own stall's goods, "购买商品" with the stall bought at, "下架商品" with the goods' Id.
     /// </summary>
     Proto_SC_Street StreetReply(Proto_CS_Street ask)
     {
@@ -280,6 +281,8 @@ public partial class GameServerStandIn
                     return StreetReply(new Proto_CS_Street { Type = "摊位管理", KUid = ask.KUid });
                 case "购买商品":
                     return StreetReply(new Proto_CS_Street { Type = "查看摊位", Id = ask.Buylist.Id, KUid = ask.KUid });
+                case "下架商品":
+                    return new Proto_SC_Street { Type = ask.Type, Id = ask.List?.List.FirstOrDefault()?.Id ?? "", KUid = ask.KUid };
                 default:
                     return new Proto_SC_Street { Type = ask.Type, KUid = ask.KUid };
             }
@@ -307,6 +310,23 @@ public partial class GameServerStandIn
                 own.Info.List.Add(new Proto_CommodityInfo(c) { Status = 1, Item = item, Pet = pet });
             }
             return emptied.Items.Count > 0 ? emptied : null;
+        }
+    }
+
+    // Goods taken off the asker's stall: an item goes back to the bag (its own slot, or the first free one if that is
+    // taken; the filled slot is the answer), a pet (never out of its slot) only leaves the stall.
+    Proto_SC_Item TakeOff(Proto_CS_Street ask)
+    {
+        if (ask.Type != "下架商品") return null;
+        lock (Stalls) lock (Bags)
+        {
+            var list = Stalls.GetValueOrDefault(ask.KUid)?.Info.List;
+            var goods = list?.FirstOrDefault(g => g.Id == ask.List?.List.FirstOrDefault()?.Id);
+            if (goods == null || !list.Remove(goods) || goods.Item == null) return null;
+            var bag = Bag(ask.KUid);
+            var slot = new Proto_ItemData(goods.Item) { Index = bag.Exists(i => i.Index == goods.Item.Index) ? FreeSlot(bag) : goods.Item.Index, UseFlag = true };
+            bag.Add(slot);
+            return new Proto_SC_Item { Items = { slot }, KUid = ask.KUid };
         }
     }
 

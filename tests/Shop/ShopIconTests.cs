@@ -169,6 +169,13 @@ namespace Tests.Shop
             net.SendMessage(LSSPROTO.LSSPROTO_STREET_FUNC, again);
             Assert.True(server.WaitReceived(asked + 1));
             Assert.False(RunUntil(() => mine.Info.List.Count != 2, 1));
+            // Taken off (its listed slot pressed, then cancel), the potion leaves the stall's list for its bag slot.
+            var listed = panel.m_URollv_scrollview_ShelfItem.content.GetChild(1).GetComponent<CustomButton>();
+            listed.onClick.Invoke();
+            panel.m_Btn_cancel.onClick.Invoke();
+            Assert.True(RunUntil(() => mine.Info.List.Count == 1 && PlayerDataHolder.GetItemDatasFromUid(uid)[8].useFlag == 1));
+            listed.onClick.Invoke();
+            Assert.False(panel.m_Obj_shelfTip.activeSelf);
 
             panel.m_Btn_Close.onClick.Invoke();
             panel.m_Tog_9.isOn = true;

@@ -21,7 +21,9 @@ namespace Tests.Social
             game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
             Assert.True(RunUntil(() => EntityDataHolder.characterDatas.ContainsKey(9)));
 
-            // Refused, the invitation closes and nothing is sent; accepted, the join goes to the server.
+            // Refused, the invitation closes and nothing is sent; accepted, the join goes to the server and the role is in
+            // the inviter's party, next to him.
+            game.Players["role_other"] = new Proto_PlayerInfo { Uid = "role_other", Name = "阿强", Level = 9 };
             var panel = UIManager.GetUIPanel<ApplyConfirmPanel>();
             var invite = new Proto_SC_Team { Type = "邀请组队", Role = 9, Id = "role_other", KUid = me };
             game.Push(LSSPROTO.LSSPROTO_TEAM_FUNC, invite);
@@ -36,6 +38,9 @@ namespace Tests.Social
             Assert.True(RunUntil(() => game.Received.Skip(asked).Any(r => r.Key == LSSPROTO.LSSPROTO_TEAM_FUNC)));
             var join = Proto_CS_Team.Parser.ParseFrom(game.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_TEAM_FUNC).Value);
             Assert.Equal(("加入队伍", "role_other"), (join.Type, join.Id));
+            Assert.True(RunUntil(() => Manager<TeamManager>.Instance.GetTeamNum() == 2));
+            Assert.Equal(("阿强", me), (PlayerDataHolder.teamData[0].Player.Name, PlayerDataHolder.teamData[1].Player.Uid));
+            System.Array.Clear(PlayerDataHolder.teamData);
 
             // A request to another role is not shown; one to this role, accepted, starts the trade.
             game.Push(LSSPROTO.LSSPROTO_TRADE_FUNC, new Proto_SC_Trade { Type = "请求交易", Role = 9, Cdkey = "role_other", KUid = "role_third" });
