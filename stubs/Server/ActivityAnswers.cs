@@ -13,7 +13,6 @@
 // later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 
 public partial class GameServerStandIn
@@ -174,7 +173,7 @@ public partial class GameServerStandIn
     /// <summary>New Year's exchange from the shipped table's row (see the head); s_Paid is the money it took, if any.</summary>
     Proto_SC_Item NewYearExchange(string uid)
     {
-        var row = new cfg.Active.TbNewYearDropExchangeBaseConfig(new Bright.Serialization.ByteBuf(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "assets/res/config/excelgeneral/active_tbnewyeardropexchangebaseconfig.bytes"))));
+        var row = PetStandIn.Table("active_tbnewyeardropexchangebaseconfig", b => new cfg.Active.TbNewYearDropExchangeBaseConfig(b));
         s_Paid = null;
         lock (Bags)
         {

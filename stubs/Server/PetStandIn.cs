@@ -122,7 +122,7 @@ public class PetStandIn
     static int Get(IMessage message, string field) => (int)Value(message, field);
     static void Set(IMessage message, string field, object value) => message.Descriptor.FindFieldByName(field).Accessor.SetValue(message, value);
     static PROTO_PET_TYPE Type(string field) => Enum.Parse<PROTO_PET_TYPE>("PROTO_PET_TYPE_" + field.ToUpperInvariant());
-    static T Table<T>(string name, Func<Bright.Serialization.ByteBuf, T> read) =>
+    internal static T Table<T>(string name, Func<Bright.Serialization.ByteBuf, T> read) =>
         read(new Bright.Serialization.ByteBuf(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "assets/res/config/excelgeneral", name + ".bytes"))));
     static cfg.Pet.PetResetPriceConfig Price(int petId) => Table("pet_tbpetresetpriceconfig", b => new cfg.Pet.TbPetResetPriceConfig(b)).GetOrDefault(petId);
 
