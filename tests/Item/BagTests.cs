@@ -94,6 +94,8 @@ namespace Tests.Item
             Manager<ActivityManager>.Instance.OpenActivity();
             var gather = UIManager.GetChildPanel<GatherChildPanel>();
             Assert.True(RunUntil(() => gather.eUIState == EUIState.IsReady));
+            // The paid cost, ten crystal (a currency award), shows green while the role holds its ten.
+            Assert.Equal("<color=#5BA028>10</color>", gather.m_Com_ExpendItem.m_Txt_Count.text);
             // The table's row: three free exchanges take five pieces each for its award, the fourth its ten crystal.
             foreach (var (made, left) in new[] { (1, 10), (2, 5), (3, 0), (4, 0) })
             {

@@ -426,6 +426,8 @@ namespace Tests.Pet
             page.m_Btn_ConfirmTip.onClick.Invoke();
             // The first merge of the row's List raises the maxima by one.
             Assert.True(RunUntil(() => Pet(1).useFlag == 0 && Pet(2).useFlag == 0 && Pet(0).data.CntMergeCrest == 1));
+            // The row's 1000 coins are taken.
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid(uid).unBindGold == 0));
             Assert.True(RunUntil(() => page.m_Com_RefinementBeforeBg.m_Txt_TotalGears.text == "100/101"));
         }
 
