@@ -37,17 +37,16 @@ public class Com_Money1 : IUIGeneral
     }
 
     /// <summary>
-    /// Shows num of the currency, red when the role owns less; isEnough is cleared then (and never
-    /// set back, so it stays false once any cost falls short).
+    /// Shows num of the currency, red when the role owns less; isEnough is set to whether it owns
+    /// enough.
     /// </summary>
     public void SetCompareData(PROTO_CURRENCY type, int num, string uid, ref bool isEnough)
     {
         SetData(type, num);
-        bool enough = Manager<RoleManager>.Instance.GetCurrenyNum(uid, type) >= num;
-        if (!enough)
+        isEnough = Manager<RoleManager>.Instance.GetCurrenyNum(uid, type) >= num;
+        if (!isEnough)
         {
             m_Txt_Money.text = "<color=#FF7E56>" + num.ToString("N0") + "</color>";
-            isEnough = false;
         }
     }
 

@@ -4,7 +4,7 @@
 // claim (once a day), the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
 // for, then opened once each for their award), the daily expansion's list, the peak duel's page and
 // ranking, the diglett lottery (its state, winners and buy log; a ticket bought is logged under the
-// role's name) and each role's hundred dojo (a star award reached is marked claimed); the boss challenges'
+// role's name) and each role's hundred dojo (a star award reached is marked claimed, a sweep paid); the boss challenges'
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
 // made and shown, last week's award claimed once); national day's card exchange and New Year's (the cost taken from
@@ -84,6 +84,7 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "ListInfo" ? new Proto_SC_FlurryPkRank() : null, LSSPROTO.LSSPROTO_FLURRYPK_RANK);
         Answer(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, body => DiglettReply(Proto_CS_EarthMouseLottery.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(body)));
+        Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => s_Before != null && Proto_CS_HundredLayerBattle.Parser.ParseFrom(body).Type == "百人扫荡" ? s_Paid : null, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_BOSS_SUPPRESS_TOKEN_FUNC, body => BossTokenReply(Proto_CS_BossSuppressToken.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
@@ -296,7 +297,8 @@ public partial class GameServerStandIn
 
     /// <summary>
     /// "百人道场" answers with the asker's dojo; a day's or week's star award (its id the stars it needs) that the
-    /// stars reach is marked claimed, and the dojo is answered again.
+    /// stars reach is marked claimed, and the dojo is answered again; "百人扫荡" of a layer pays its FastCleanCost (Pay, its
+    /// player update following) and moves the role's layer there.
     /// </summary>
     Proto_SC_HundredLayerBattle DojoReply(Proto_CS_HundredLayerBattle ask)
     {
@@ -305,10 +307,13 @@ public partial class GameServerStandIn
             if (!Dojo.TryGetValue(ask.KUid, out var dojo)) Dojo[ask.KUid] = dojo = new Proto_SC_HundredLayerBattle();
             if (ask.Type == "本日星数奖励领取" && dojo.DayStar >= ask.Star) dojo.DayGets[ask.Star] = true;
             else if (ask.Type == "本周星数奖励领取" && dojo.WeekStar >= ask.Star) dojo.WekGets[ask.Star] = true;
+            else if (ask.Type == "百人扫荡" && SweepCost(ask.Raid) is { } cost && (s_Paid = Pay(ask.KUid, (Proto.PROTO_CURRENCY)cost.Id, cost.Count)) != null) dojo.Layer = ask.Raid;
             else if (ask.Type != "百人道场") return null;
             return new Proto_SC_HundredLayerBattle(dojo) { Type = "百人道场", KUid = ask.KUid };
         }
     }
+
+    static cfg.Award_s SweepCost(int layer) => PetStandIn.Table("active_tbhundredlayerbattlelayerconfig", b => new cfg.Active.TbHundredLayerBattleLayerConfig(b)).GetOrDefault(layer)?.FastCleanCost.FirstOrDefault(c => c.Type == 3);
 
     Proto_SC_MonthCard MonthCardState(Proto_CS_Activity ask)
     {
