@@ -103,5 +103,36 @@ namespace Tests.Activity
             Assert.False(panel.m_Com_StarProgress2.m_Obj_Open.activeSelf);
             panel.Close();
         }
+
+        [Fact]
+        public void ADojoSweepWithEnoughCrystalIsPaidAndPassesItsGradeAndOneWithTooLittleIsNotSent()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Crystal = 3 };
+                game.Dojo[role] = new Proto_SC_HundredLayerBattle { Layer = 5, Mayer = 15 };
+            });
+            var panel = UIManager.GetUIPanel<HunderdDoJoPanel>();
+            var box = UIManager.GetUIPanel<MessageClientBoxPanel>();
+            hud.m_Btn_DoJo.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+
+            void sweep(Com_DoJoItem item)
+            {
+                item.m_Btn_FastClean.onClick.Invoke();
+                Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+                box.m_Btn_Confirm.onClick.Invoke();
+            }
+
+            // Layers 6-10 cost 2 crystal of the 3: the sweep passes them. Layers 11-15 then find 1: refused, nothing sent.
+            sweep(panel.m_Com_DoJoItem1);
+            Assert.True(RunUntil(() => panel.m_Com_DoJoItem1.m_Obj_Passed.activeSelf && Manager<RoleManager>.Instance.GetCurrenyNum(role, Proto.PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL) == 1));
+            sweep(panel.m_Com_DoJoItem2);
+            Assert.Equal("您身上的水晶不足2", Manager<NotifyManager>.Instance.Tips.LastOrDefault());
+            RunUntil(() => false, 1);
+            Assert.False(panel.m_Com_DoJoItem2.m_Obj_Passed.activeSelf);
+            Assert.Single(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE && Proto_CS_HundredLayerBattle.Parser.ParseFrom(r.Value).Type == "百人扫荡");
+            panel.Close();
+        }
     }
 }
