@@ -81,7 +81,7 @@ public class BlindboxAllAwardPanel : UIPanel, IUIGeneral
     public void Open(int activityType = 1)
     {
         m_Type = activityType;
-        Open();
+        base.Open();
     }
     protected override void OnShow()
     { 

@@ -11,6 +11,7 @@
 // the bag, the award given, each role's exchanges counted; too few pieces refused). New Year's is the shipped table's row
 // (active_tbnewyeardropexchangebaseconfig): a role's first FreeExchangeCnt exchanges cost CostExchangeFree's pieces, the
 // later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
+// Each role's daily tasks go to it on entering; a daily task award claimed gives its row's award (active_tbdailyactivityawardconfig).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,6 +61,9 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, int> CollectCardExchanges = new Dictionary<string, int>();
     /// <summary>Each role's New Year exchanges (元旦快乐, GatherChildPanel).</summary>
     public readonly Dictionary<string, int> NewYearExchanges = new Dictionary<string, int>();
+    /// <summary>Each role's daily tasks, points and award flags (LSSPROTO_DAILY_ACTIVITY_EX_FUNC's type 0), and a claim's flags answer.</summary>
+    public readonly Dictionary<string, Proto_SC_DailyActivityEx> DailyTasks = new Dictionary<string, Proto_SC_DailyActivityEx>();
+    [ThreadStatic] static Proto_SC_DailyActivityEx s_DailyFlags;
 
     void AnswerActivity()
     {
@@ -88,6 +92,42 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_LOOPY_TRIAL_FUNC, body => RubyReply(Proto_CS_LoopyTrial.Parser.ParseFrom(body)));
+        // Daily tasks: the role's on entering (type 0); a claim's award (items, else money), then the role's award flags (type 2).
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
+        {
+            var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
+            lock (DailyTasks) return DailyTasks.TryGetValue(uid, out var tasks) ? new Proto_SC_DailyActivityEx(tasks) { Type = 0, KUid = uid } : null;
+        }, LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC);
+        Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, body => DailyAward(Proto_CS_DailyActivityEx.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_DailyFlags);
+    }
+
+    /// <summary>
+    /// A daily task award (its row's Id; the table's last row is the week's) that the role's day's (week's) points reach
+    /// and that it has not claimed: its bit is set in the role's AwardFlag, an item award goes to the bag (answered here),
+    /// a money award through Pay (s_Paid); s_DailyFlags is the type 2 answer. Otherwise all three are null.
+    /// </summary>
+    Proto_SC_Item DailyAward(Proto_CS_DailyActivityEx ask)
+    {
+        var rows = PetStandIn.Table("active_tbdailyactivityawardconfig", b => new cfg.Active.TbDailyActivityAwardConfig(b)).DataList;
+        (s_Paid, s_DailyFlags) = (null, null);
+        lock (DailyTasks)
+        {
+            if (!DailyTasks.TryGetValue(ask.KUid, out var tasks) || rows.FirstOrDefault(r => r.Id == ask.AwardId) is not { } row || (tasks.AwardFlag >> (row.Id - 1) & 1) != 0
+                || (row == rows[^1] ? tasks.WeekActivePoint : tasks.DayActivePoint) < row.ActivePointNeed) return null;
+            var award = row.ActivePointAward;
+            if (award.Type == 3 && (s_Paid = Pay(ask.KUid, (Proto.PROTO_CURRENCY)award.Id, -award.Count)) == null) return null;
+            tasks.AwardFlag |= 1 << (row.Id - 1);
+            s_DailyFlags = new Proto_SC_DailyActivityEx { Type = 2, AwardFlag = tasks.AwardFlag, KUid = ask.KUid };
+            if (award.Type != 1) return null;
+            lock (Bags)
+            {
+                var given = new Proto_ItemData { Id = award.Id, Pile = award.Count, Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
+                Bag(ask.KUid).Add(given);
+                return new Proto_SC_Item { Items = { given }, KUid = ask.KUid };
+            }
+        }
     }
 
     /// <summary>"购买次数" gives the role one boss challenge, "挑战BOSS" spends one (the fight is not played here).</summary>
