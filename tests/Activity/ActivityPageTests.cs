@@ -93,6 +93,20 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void TheBlindBoxsAllAwardsButtonOpensItsTiers()
+        {
+            var panel = UIManager.GetUIPanel<BlindboxDrawPanel>();
+            Manager<ActivityManager>.Instance.SendBlindboxDraw("获取数据", Uid, null, null);
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Btn_AllAward.onClick.Invoke();
+            var awards = UIManager.GetUIPanel<BlindboxAllAwardPanel>();
+            Assert.True(RunUntil(() => awards.eUIState == EUIState.IsReady));
+            Assert.Contains(awards.m_Rollv_AwardScrollView.content.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "2档奖励");
+            awards.Close();
+            panel.Close();
+        }
+
+        [Fact]
         public void BlindBoxDrawWaitsForTheConfirmUnlessTheReminderIsOff()
         {
             PlayerDataHolder.BlindboxTipFlag = false;

@@ -103,5 +103,39 @@ namespace Tests.Activity
             Assert.False(panel.m_Com_StarProgress2.m_Obj_Open.activeSelf);
             panel.Close();
         }
+
+        // The role's daily tasks (sent on entering, 25 of the day's points) and the HUD's daily task screen on them.
+        DailyActivityTaskPanel openDailyTasks()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, UnbindMagicCoin = 3000 };
+                game.DailyTasks[role] = new Proto_SC_DailyActivityEx { DayActivePoint = 25, TaskInfo = { [0] = new Proto_DailyTaskInfo { Id = 101, FinishTimes = 2 } } };
+            });
+            hud.m_Btn_DailyTask.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<DailyActivityTaskPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_Txt_DailyTotal.text == "25"));
+            return panel;
+        }
+
+        [Fact]
+        public void DailyTasksShowTheRolesPointsAndAChestTheyReachIsClaimedForItsAward()
+        {
+            var panel = openDailyTasks();
+            panel.m_Com_DailyTaskProgress1.m_Btn_Award.onClick.Invoke();   // 20 points: 200 coins
+            Assert.True(RunUntil(() => panel.m_Com_DailyTaskProgress1.m_Obj_Open.activeSelf && panel.m_Currency.m_Txt_Coins.text == "3,200"));
+            panel.Close();
+        }
+
+        [Fact]
+        public void ADailyChestThePointsDoNotReachShowsItsAwardAndIsNotAskedFor()
+        {
+            var panel = openDailyTasks();
+            panel.m_Com_DailyTaskProgress2.m_Btn_Award.onClick.Invoke();   // 40 points
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<ItemInfoPanel>().eUIState == EUIState.IsReady));
+            Assert.DoesNotContain(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC);
+            UIManager.GetUIPanel<ItemInfoPanel>().Close();
+            panel.Close();
+        }
     }
 }
