@@ -60,6 +60,8 @@ public class BattleStandIn
             return change.Auto == null ? null : AutoSettings(PROTO_MESSAGE_TYPE.PROTO_MESSAGE_TYPE_ADD, change.KUid, change.Auto);
         });
         server.Answer(LSSPROTO.LSSPROTO_JOBSWITCH_FUNC, body => AutoSkill(Proto_CS_JobSwitch.Parser.ParseFrom(body)));
+        // The client's word that it left the battle, once the battle is over for the player: the walk it cut off goes on.
+        server.Answer(LSSPROTO.LSSPROTO_ENVIR_ONMENT_FUNC, _ => Uid == null || !Ended && PlayerIndex >= 0 ? null : new Proto_SC_EnvirOnment { KUid = Uid });
         server.Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => Repair(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, false), LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC);
         server.Answer(LSSPROTO.LSSPROTO_REPAIRBATTLE_FUNC, body => Repair(Proto_CS_RepairBattle.Parser.ParseFrom(body).KUid, true));
         // The techs of each of the role's skill slots (the client has fifteen).

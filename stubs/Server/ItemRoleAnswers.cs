@@ -249,6 +249,24 @@ public partial class GameServerStandIn
         // change goes out as the player update, then the answer. Points it does not have change nothing and get no answer.
         Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => AddPoints(Proto_CS_PlayerPoint.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_PLAYER_POING_FUNC, body => s_Before == null ? null : new Proto_SC_PlayerPoint());
+        // The role screen's row: the row asked for comes back as the role's.
+        Answer(LSSPROTO.LSSPROTO_POS_FUNC, body =>
+        {
+            var ask = Proto_CS_Pos.Parser.ParseFrom(body);
+            return new Proto_SC_Pos { Pos = ask.Pos, KUid = ask.KUid };
+        });
+        // Month-card healing of a role whose card is on sets its injury to 0; cancelling an item transformation ends it
+        // (its expiry 0): each goes out as the role's player update.
+        Answer(LSSPROTO.LSSPROTO_SELECTOBJ_FUNC, body =>
+        {
+            var ask = Proto_CS_SelectObj.Parser.ParseFrom(body);
+            return Change(ask.KUid, p => ask.Type == "月卡治疗" && p.PrivilegeTime > DateTimeOffset.UtcNow.ToUnixTimeSeconds(), PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_INJURY, p => p.Injury = 0);
+        }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_FRAME_FUNC, body =>
+        {
+            var ask = Proto_CS_Frame.Parser.ParseFrom(body);
+            return Change(ask.KUid, _ => ask.Type == "取消道具变身", PROTO_PLAYER_TYPE.PROTO_PLAYER_ITEM_CHANGE_IMAGE_EXPIRE_TIME, p => p.ItemChangeImageExpireTime = 0);
+        }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_DUR_REPAIRE_FUNC, body =>
         {
             var ask = Proto_CS_DurRepaire.Parser.ParseFrom(body);
@@ -346,6 +364,19 @@ public partial class GameServerStandIn
             player.SkinId = id;
         }
         return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_SKINID, SkinId = id } } };
+    }
+
+    // The role's player update of one field after a change to its kept info, when the request asks for it; null otherwise.
+    Proto_SC_UpdatePlayer Change(string uid, Func<Proto_PlayerInfo, bool> asked, PROTO_PLAYER_TYPE type, Action<Proto_PlayerInfo> change)
+    {
+        var entry = new Proto_PlayerInfo { Type = type };
+        lock (Players)
+        {
+            if (!Players.TryGetValue(uid, out var p) || !asked(p)) return null;
+            change(p);
+        }
+        change(entry);
+        return new Proto_SC_UpdatePlayer { KUid = uid, Players = { entry } };
     }
 
     Proto_SC_Frame SkinOrHaloReply(Proto_CS_Frame ask)
