@@ -104,6 +104,28 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void AWalkCutOffByABattleGoesOnAfterIt()
+        {
+            enter();
+            // The HUD's minimap draws in the Launcher's coroutines, and no Launcher runs here.
+            Assert.True(RunUntil(() => UIManager.GetUIPanel<MapSidebarPanel>().eUIState == EUIState.IsReady));
+            CloseHud();
+            // Round the wall onto the warp (13,9), which leads to floor 1100; the battle comes after his first step.
+            var player = Manager<PlayerManager>.Instance.playerEntity;
+            Assert.NotEqual(0, player.MoveTo(new Vector2Int(13, 9)));
+            Assert.True(Mapent.NavigationTests.walkUntil(() => player.location != new Vector2Int(2, 2)));
+            var panel = startBattle(playerAndEnemy());
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(RunUntil(() => panel.m_Btn_Escape.gameObject.activeSelf));
+                panel.m_Btn_Escape.onClick.Invoke();
+            }
+            assertTheBattleEndsAndTheMapComesBack(panel);
+            CloseHud();
+            Assert.True(Mapent.NavigationTests.walkUntil(() => MapManager.instance.currentFloor == 1100));
+        }
+
+        [Fact]
         public void AutoFightActsForThePlayerAndHisPetUntilTheBattleEnds()
         {
             var panel = enterAndStartBattle(withPet: true);

@@ -16,7 +16,66 @@ namespace Tests.Role
             UIManager.GetUIPanel<RoleInfoPanel>().Close();
             UIManager.GetUIPanel<makePanel>().Close();
             UIManager.GetUIPanel<EffectCultivatePanel>().Close();
+            // The role's month card (kept on the client's role) is the healing test's alone.
+            var role = PlayerDataHolder.GetPlayerFromUid(AccountServiceStandIn.RoleOf("13800000000"));
+            if (role != null) role.MonthCardTime = 0;
             base.Dispose();
+        }
+
+        // Enters with the role's info as given and opens its role screen from the HUD's head.
+        RoleChildPanel openRoleScreen(Proto_PlayerInfo player)
+        {
+            player.Uid = AccountServiceStandIn.RoleOf("13800000000");
+            lock (game.Players) game.Players[player.Uid] = player;
+            enter();
+            UIManager.GetUIPanel<PlayerSidebarPanel>().OnPlayerClick();
+            var role = UIManager.GetChildPanel<RoleChildPanel>();
+            Assert.True(RunUntil(() => role.eUIState == EUIState.IsReady));
+            return role;
+        }
+
+        [Fact]
+        public void TheRowButtonsMoveTheRoleToTheOtherRowAndBack()
+        {
+            var role = openRoleScreen(new Proto_PlayerInfo { Level = 5 });
+            Assert.True(role.m_Btn_SetPosBack.gameObject.activeSelf);
+            role.m_Btn_SetPosBack.onClick.Invoke();
+            Assert.True(RunUntil(() => role.m_Btn_SetPosBefore.gameObject.activeSelf && !role.m_Btn_SetPosBack.gameObject.activeSelf));
+            role.m_Btn_SetPosBefore.onClick.Invoke();
+            Assert.True(RunUntil(() => role.m_Btn_SetPosBack.gameObject.activeSelf && !role.m_Btn_SetPosBefore.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void MonthCardHealingTakesTheInjuryAway()
+        {
+            var role = openRoleScreen(new Proto_PlayerInfo { Level = 5, Injury = 30, PrivilegeTime = int.MaxValue });
+            Assert.Equal("大伤", role.m_Txt_HealthyState.text);
+            role.m_Btn_HealthyState.onClick.Invoke();
+            Assert.True(RunUntil(() => role.m_Txt_HealthyState.text == "健康"));
+        }
+
+        [Fact]
+        public void WithoutAMonthCardHealingIsRefusedWithItsTip()
+        {
+            var role = openRoleScreen(new Proto_PlayerInfo { Level = 5, Injury = 30 });
+            role.m_Btn_HealthyState.onClick.Invoke();
+            Assert.Equal("需要先开通月卡才能治疗哦！", Manager<NotifyManager>.Instance.Tips.LastOrDefault());
+            lock (game.Received) Assert.DoesNotContain(game.Received, r => r.Key == LSSPROTO.LSSPROTO_SELECTOBJ_FUNC);
+        }
+
+        [Fact]
+        public void CancellingTheItemTransformationHidesItsButton()
+        {
+            string uid = AccountServiceStandIn.RoleOf("13800000000");
+            lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Level = 5, ItemChangeImageExpireTime = int.MaxValue };
+            enter();
+            var bar = UIManager.GetUIPanel<PlayerSidebarPanel>();
+            Assert.True(RunUntil(() => bar.eUIState == EUIState.IsReady && bar.m_Btn_ChangeSkin.gameObject.activeSelf));
+            bar.m_Btn_ChangeSkin.onClick.Invoke();
+            var box = UIManager.GetUIPanel<ItemChangeSkinMsgPanel>();
+            Assert.True(RunUntil(() => box.eUIState == EUIState.IsReady));
+            box.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => !bar.m_Btn_ChangeSkin.gameObject.activeSelf));
         }
 
         [Fact]
