@@ -16,6 +16,13 @@ public partial class GameServerStandIn
     /// <summary>Each character's bank: its items ("更新道具") and money ("更新魔币").</summary>
     public readonly Dictionary<string, List<Proto_ItemData>> BankItems = new Dictionary<string, List<Proto_ItemData>>();
     public readonly Dictionary<string, long> BankGold = new Dictionary<string, long>();
+    /// <summary>Each account's bank (by the account's name, its role being role_&lt;name&gt;), kept as a role's own.</summary>
+    public readonly Dictionary<string, List<Proto_ItemData>> AccountBankItems = new Dictionary<string, List<Proto_ItemData>>();
+    public readonly Dictionary<string, long> AccountBankGold = new Dictionary<string, long>();
+    /// <summary>The server's currency exchange rate: the gold one crystal is worth (0: no exchange).</summary>
+    public int CrystalRate;
+    /// <summary>Each role's fight on hook: its rewards and start time ("奖励查看"); stopping it ends it.</summary>
+    public readonly Dictionary<string, Proto_SC_AutoBattle> OnHooks = new Dictionary<string, Proto_SC_AutoBattle>();
     /// <summary>The skills a teacher offers; a learnt one leaves the list.</summary>
     public readonly List<Proto_SkillItem> SkillsForSale = new List<Proto_SkillItem>();
     /// <summary>Each character's skills by slot (a learnt skill's id is its offer's Icon).</summary>
@@ -147,6 +154,26 @@ public partial class GameServerStandIn
             var ask = Proto_CS_Bank.Parser.ParseFrom(body);
             return ask.Type == "存魔币" || ask.Type == "取魔币" ? s_Paid : null;
         }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        // The account's bank is answered as the role's own, from its account's store.
+        Answer(LSSPROTO.LSSPROTO_ACCOUNT_BANK_FUNC, body => BankMove(Proto_CS_Bank.Parser.ParseFrom(body), true), LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_ACCOUNT_BANK_FUNC, body => BankReply(Proto_CS_Bank.Parser.ParseFrom(body), true));
+        Answer(LSSPROTO.LSSPROTO_ACCOUNT_BANK_FUNC, body => Proto_CS_Bank.Parser.ParseFrom(body).Type is "存魔币" or "取魔币" ? s_Paid : null, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        // Currency exchange: gold buys whole crystals at CrystalRate a crystal, crystal buys CrystalRate gold a piece;
+        // both balances go out as the player update, then the answer. Too little to give or no rate: no answer.
+        Answer(LSSPROTO.LSSPROTO_CURRENCY_EXCHANGE_FUNC, body => Exchange(Proto_CS_CurrencyExchange.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_CURRENCY_EXCHANGE_FUNC, body => s_Before == null ? null : new Proto_SC_CurrencyExchange { KUid = Proto_CS_CurrencyExchange.Parser.ParseFrom(body).KUid });
+        // On hook: "奖励查看" gives the role's rewards and start time, "停止挂机" ends it (the window closes).
+        Answer(LSSPROTO.LSSPROTO_AUTOBATTLE_FUNC, body =>
+        {
+            var ask = Proto_CS_AutoBattle.Parser.ParseFrom(body);
+            if (ask.Type != "奖励查看" && ask.Type != "停止挂机") return null;
+            lock (OnHooks)
+            {
+                var kept = OnHooks.GetValueOrDefault(ask.KUid) ?? new Proto_SC_AutoBattle();
+                if (ask.Type == "停止挂机") OnHooks.Remove(ask.KUid);
+                return new Proto_SC_AutoBattle(kept) { Type = ask.Type, KUid = ask.KUid };
+            }
+        });
         // The backpack's extra slot (the pet exp potion): the stand-in keeps none, so it is asked for and stays empty.
         Answer(LSSPROTO.LSSPROTO_OTHER_EQUIP_FUNC, body =>
         {
@@ -458,11 +485,15 @@ public partial class GameServerStandIn
         }
     }
 
-    Proto_SC_Item BankMove(Proto_CS_Bank ask)
+    // A role's account (the name of AccountServiceStandIn.RoleOf), whose bank the account bank's requests are on.
+    static string AccountOf(string uid) => uid.StartsWith("role_") ? uid.Substring(5) : uid;
+
+    Proto_SC_Item BankMove(Proto_CS_Bank ask, bool account = false)
     {
         lock (Bags)
         {
-            if (!BankItems.TryGetValue(ask.KUid, out var bank)) BankItems[ask.KUid] = bank = new List<Proto_ItemData>();
+            var (banks, key) = account ? (AccountBankItems, AccountOf(ask.KUid)) : (BankItems, ask.KUid);
+            if (!banks.TryGetValue(key, out var bank)) banks[key] = bank = new List<Proto_ItemData>();
             var bag = Bag(ask.KUid);
             if (ask.Type == "取道具")
             {
@@ -485,18 +516,29 @@ public partial class GameServerStandIn
         }
     }
 
-    Proto_SC_Bank BankReply(Proto_CS_Bank ask)
+    Proto_SC_UpdatePlayer Exchange(Proto_CS_CurrencyExchange ask)
+    {
+        bool gold = ask.CurrencyType == PROTO_CURRENCY.PROTO_CURRENCY_GOLD;
+        long got = CrystalRate <= 0 ? 0 : gold ? ask.ExchangeAmount / CrystalRate : (long)ask.ExchangeAmount * CrystalRate;
+        if (ask.Type != "货币兑换" || got <= 0 || !gold && ask.CurrencyType != PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL) return null;
+        var paid = Pay(ask.KUid, ask.CurrencyType, gold ? got * CrystalRate : ask.ExchangeAmount);
+        paid?.Players.AddRange(Pay(ask.KUid, gold ? PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL : PROTO_CURRENCY.PROTO_CURRENCY_GOLD, -got).Players);
+        return paid;
+    }
+
+    Proto_SC_Bank BankReply(Proto_CS_Bank ask, bool account = false)
     {
         lock (Bags)
         {
-            if (!BankItems.TryGetValue(ask.KUid, out var bank)) BankItems[ask.KUid] = bank = new List<Proto_ItemData>();
-            BankGold.TryGetValue(ask.KUid, out var gold);
+            var (banks, golds, key) = account ? (AccountBankItems, AccountBankGold, AccountOf(ask.KUid)) : (BankItems, BankGold, ask.KUid);
+            if (!banks.TryGetValue(key, out var bank)) banks[key] = bank = new List<Proto_ItemData>();
+            golds.TryGetValue(key, out var gold);
             switch (ask.Type)
             {
                 case "存魔币": if ((s_Paid = ask.Num > 0 ? Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, ask.Num) : null) != null) gold += ask.Num; break;
                 case "取魔币": if ((s_Paid = ask.Num > 0 && ask.Num <= gold ? Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, -ask.Num) : null) != null) gold -= ask.Num; break;
             }
-            BankGold[ask.KUid] = gold;
+            golds[key] = gold;
             bool money = ask.Type.Contains("魔币");
             var reply = new Proto_SC_Bank { Type = money ? "更新魔币" : "更新道具", KUid = ask.KUid, Gold = gold };
             if (!money) reply.Items.AddRange(bank);

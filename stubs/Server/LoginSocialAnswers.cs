@@ -19,6 +19,9 @@ public partial class GameServerStandIn
     public readonly List<LineInfo> Lines = new List<LineInfo> { new LineInfo { LineId = 1 } };
     public readonly Dictionary<string, int> RoleLines = new Dictionary<string, int>();
 
+    /// <summary>Each zone's family battle, with the families signed up for it.</summary>
+    public readonly Dictionary<int, Proto_SC_FamilyBattle> FamilyBattles = new Dictionary<int, Proto_SC_FamilyBattle>();
+
     void AnswerLoginSocial()
     {
         // Entering with a role: it gets its map object index and the server time.
@@ -46,6 +49,21 @@ public partial class GameServerStandIn
         {
             var ask = Proto_CS_Family.Parser.ParseFrom(body);
             return ask.Type == "家族信息" ? new Proto_SC_Family { Type = ask.Type } : null;
+        });
+        // A family battle sign-up ("比赛报名") puts the asking role's family (its Players entry's) on the zone's list, once,
+        // and the zone's battle comes back; a role without a family gets no answer.
+        Answer(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, body =>
+        {
+            var ask = Proto_CS_FamilyBattle.Parser.ParseFrom(body);
+            string family;
+            lock (Players) family = Players.GetValueOrDefault(s_Role ?? "")?.FamilyName;
+            if (ask.Type != "比赛报名" || string.IsNullOrEmpty(family)) return null;
+            lock (FamilyBattles)
+            {
+                if (!FamilyBattles.TryGetValue(ask.Zone, out var battle)) FamilyBattles[ask.Zone] = battle = new Proto_SC_FamilyBattle { Zone = ask.Zone };
+                if (!battle.SignedFamilyList.Any(f => f.FamilyName == family)) battle.SignedFamilyList.Add(new Proto_FamilyBattleFamily { FamilyName = family });
+                return battle;
+            }
         });
         // A party: the role that asks (its connection's; the request names none) creates it and leads it alone, or joins the
         // inviter's (the id asked for leads, the asker is next); leaving empties every slot.

@@ -17,6 +17,9 @@ namespace Tests.Item
             UIManager.GetUIPanel<ItemInfoPanel>().Close();
             UIManager.GetUIPanel<BackPackPanel>().Close();
             UIManager.GetUIPanel<BankPanel>().Close();
+            UIManager.GetUIPanel<CurrencyExchangePanel>().Close();
+            UIManager.GetUIPanel<OnHookAwardPanel>().Close();
+            UIManager.GetUIPanel<OnHookWindowPanel>().Close();
             UIManager.GetUIPanel<CollectionPanel>().Close();
             UIManager.GetUIPanel<ActivityPanel>().Close();
             // The role's month card (kept on the client's role) is the warehouse test's alone.
@@ -78,6 +81,57 @@ namespace Tests.Item
             bag.Close();
             game.Push(LSSPROTO.LSSPROTO_BANK_FUNC, new Proto_SC_Bank { Type = "更新魔币", OpenWindow = "Bank", Gold = 900, KUid = uid });
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<BankPanel>()));
+        }
+
+        [Fact]
+        public void TheAccountBankOnTheServersWordKeepsCoinsAndAnItemForTheAccount()
+        {
+            openBag(new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = 80, ItemGridNum = 28 },
+                new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Name = "回复药水", Pile = 5, UseFlag = true }).Close();
+            game.Push(LSSPROTO.LSSPROTO_ACCOUNT_BANK_FUNC, new Proto_SC_Bank { Type = "更新魔币", OpenWindow = "Bank", KUid = uid });
+            var panel = UIManager.GetUIPanel<BankPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("账户仓库", panel.m_Txt_Title.text);
+            panel.m_Inp_Gold.text = "50";
+            Assert.True(panel.SendGold("存魔币"));
+            Assert.True(RunUntil(() => panel.m_Txt_Gold.text == "50" && PlayerDataHolder.GetPlayerFromUid(uid).unBindGold == 30));
+            // The potion clicked in the bag's list goes to the account's bank.
+            var cell = new Com_Item();
+            cell.InitGeneralObjects(panel.m_Obj_BagItems.transform.GetChild(0).gameObject);
+            cell.m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, 1001) == 0 && panel.m_Obj_BankItems.transform.GetChild(0).gameObject.activeSelf));
+            Assert.Equal((50L, 1001), (game.AccountBankGold["13800000000"], game.AccountBankItems["13800000000"][0].Id));
+        }
+
+        [Fact]
+        public void AnExchangeAtTheServersRateMovesBothBalances()
+        {
+            game.CrystalRate = 10;
+            game.Players[uid] = new Proto_PlayerInfo { Uid = uid, Gold = 100, Crystal = 5 };
+            enter();
+            game.Push(LSSPROTO.LSSPROTO_CURRENCY_EXCHANGE_FUNC, new Proto_SC_CurrencyExchange { KUid = uid });
+            var panel = UIManager.GetUIPanel<CurrencyExchangePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Inp_Num.text = "25";
+            panel.m_Btn_Gold.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Txt_Have.text == "80 / 7"));
+        }
+
+        [Fact]
+        public void TheOnHookWindowShowsItsRewardsAndStops()
+        {
+            enter();
+            int start = (int)TimeManager.GetServerTime() - 60;
+            game.OnHooks[uid] = new Proto_SC_AutoBattle { StartTime = start, RewardList = { new Proto_AutoBattle_Reward(), new Proto_AutoBattle_Reward() } };
+            game.Push(LSSPROTO.LSSPROTO_AUTOBATTLE_FUNC, new Proto_SC_AutoBattle { Type = "开始挂机", KUid = uid });
+            var window = UIManager.GetUIPanel<OnHookWindowPanel>();
+            Assert.True(RunUntil(() => window.eUIState == EUIState.IsReady));
+            window.m_Btn_Award.onClick.Invoke();
+            var awards = UIManager.GetUIPanel<OnHookAwardPanel>();
+            Assert.True(RunUntil(() => awards.eUIState == EUIState.IsReady && awards.m_Txt_Count.text == "2"));
+            Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(start).ToLocalTime().ToString("HH:mm:ss"), awards.m_Txt_Time.text);
+            window.m_Btn_Stop.onClick.Invoke();
+            Assert.True(RunUntil(() => !UIManager.IsPanleOpen<OnHookWindowPanel>()));
         }
 
         [Fact]

@@ -174,6 +174,20 @@ namespace Tests.Item
         }
 
         [Fact]
+        public void AnExchangeOfMoreThanIsHeldIsRefusedAndNotSent()
+        {
+            Manager<RoleManager>.Instance.ToString();
+            PlayerDataHolder.GetPlayerFromUid(Uid).gold = 10;
+            server.Push(LSSPROTO.LSSPROTO_CURRENCY_EXCHANGE_FUNC, new Proto_SC_CurrencyExchange { KUid = Uid });
+            var panel = UIManager.GetUIPanel<CurrencyExchangePanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Inp_Num.text = "11";
+            Assert.False(panel.Exchange(Proto.PROTO_CURRENCY.PROTO_CURRENCY_GOLD));
+            Assert.False(RunUntil(() => Requests(LSSPROTO.LSSPROTO_CURRENCY_EXCHANGE_FUNC, Proto_CS_CurrencyExchange.Parser).Count > 0, 1));
+            panel.Close();
+        }
+
+        [Fact]
         public void RepairPriceIsAskedOnceAndTheNoticeCanBeSkippedAfterwards()
         {
             var make = Manager<MakeManager>.Instance;

@@ -55,5 +55,21 @@ namespace Tests.Social
             trade.m_Btn_Close.onClick.Invoke();
             EntityContainer.Remove(9);
         }
+
+        [Fact]
+        public void TheFamilyBattleSignUpListsTheRolesFamilyAndClosesTheApplyWindow()
+        {
+            enter();
+            lock (game.Players) game.Players[PlayerDataHolder.MainPlayerUid].FamilyName = "勇者之家";
+            Manager<FamilyManager>.Instance.ToString();
+            game.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, new Proto_SC_FamilyBattle { Zone = 1 });
+            var pvp = UIManager.GetUIPanel<FamilyPVPPanel>();
+            Assert.True(RunUntil(() => pvp.eUIState == EUIState.IsReady));
+            pvp.m_Btn_Start.onClick.Invoke();
+            pvp.m_Btn_ApplyConfirm.onClick.Invoke();
+            Assert.True(RunUntil(() => !pvp.m_Obj_ApplyWindow.activeSelf && pvp.m_GRoll_RankList.gameObject.activeSelf));
+            Assert.Contains(pvp.m_GRoll_RankList.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "勇者之家");
+            pvp.Close();
+        }
     }
 }
