@@ -1,7 +1,8 @@
 // Stand-in for the game server (not the game server): the items and role side. It keeps, per
 // character, the bag, the bank and the titles and cosmetics owned that the host or a test puts in, the skills a
-// teacher offers, each character's skills, skins and halos, the recipes, and the repair price, and answers the requests of the
-// backpack, bank, skill learning, title/cosmetics, skins, halos, BP, making and repair screens from them (making and the
+// teacher offers, each character's skills, skins and halos, the recipes, and the repair price (and each account's bank, the
+// exchange rate and each character's on-hook rewards), and answers the requests of the backpack, bank, skill learning,
+// title/cosmetics, skins, halos, BP, making, repair, exchange and on-hook screens from them (making and the
 // bank's money spend or give the character's coins, kept in its Players entry).
 using System;
 using System.Collections.Generic;
