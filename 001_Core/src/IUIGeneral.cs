@@ -22,7 +22,7 @@ public enum EUILayer
     MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
     U2 = Normal, U2CLayer4 = Normal, Layer2 = Normal, Lv2 = Normal, Lv3 = Normal,
     Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
-    Tips = Popup,
+    Tips = Top, // the pet screens' tips (the grade tip, BP, confirmations) open above the pet screen (Overlay)
     // makePanel's layer: below the message box (Top), which closes its own layer's panels, so that the screen's
     // confirmations (inlay, merge) answer to a screen still open.
     top = Popup,

@@ -4,7 +4,7 @@
 public enum EItemType
 {
     /// <summary>
-    /// No caller or table here gives the item type number, so the value is implicit from 0.
+    /// The item table's type of the pet exp fruit (1003), 宠物道具 in the item type table (0 is a sword's).
     /// </summary>
-    petexp,     // 宠物经验道具
+    petexp = 44,     // 宠物经验道具
 }

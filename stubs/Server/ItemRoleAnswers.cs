@@ -433,7 +433,7 @@ public partial class GameServerStandIn
     /// Takes num (all when 0 or less) of the item in a slot out of a list; gives the slot as it is
     /// left: the rest of the pile, or an empty slot (UseFlag false).
     /// </summary>
-    static Proto_ItemData Take(List<Proto_ItemData> items, int index, int num)
+    internal static Proto_ItemData Take(List<Proto_ItemData> items, int index, int num)
     {
         var item = items.FirstOrDefault(i => i.Index == index);
         if (item == null) return new Proto_ItemData { Index = index };

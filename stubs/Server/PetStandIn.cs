@@ -22,6 +22,14 @@
 // "合并宠物" (pet_tbpetmergemabyconfig: the target's row) takes two other full-grade pets of the target's grade total
 // (less mutation) from a full-grade target below its List's count of merges, for the row's Cost; its maxima rise by the
 // List's entry of this merge (the stand-in's rule: each point to a grade drawn at random), and its CntMergeCrest by one.
+// Base re-roll (LSSPROTO_PET_RESETBASE_FUNC, into the pet's ResetBaseInfo): "宠物洗档" rolls the five grades' temp for the
+// reset-base table's ResetBasePointCost coins (pet_tbpetresetbaseconfig), counting it (Count, RefRandomCount) (the stand-in's
+// rule: ten points spread over the five grades, the total the screen's targets share); "替换洗档" makes a roll its base;
+// "设置连续" keeps the targets (its Auto). Exp pills (LSSPROTO_PET_RECYCLE_EXCHANGE "使用经验丹"): UseCount pills taken from
+// the bag slot, each its item effect row's exp to the pet, whose level and MaxExp are the exp table's (player_tbexpconfig,
+// which the pet screen's bar reads) at its exp: the pet update, then the bag's. Loyalty (LSSPROTO_ITEM_LIST_FUNC): the
+// items in LoyaltyItems (put in; no table says) raise it; "筛选道具" lists the bag's, "使用道具" takes one and raises the
+// pet's Ai by its amount: the pet update, the bag's, then the list again. Pray (LSSPROTO_PRAY_FUNC) "获取数据" is answered.
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -83,6 +91,10 @@ public class PetStandIn
         AnswerChange(LSSPROTO.LSSPROTO_PET_RESET_FUNC, body => Reset(Proto_CS_PetReset.Parser.ParseFrom(body)));
         AnswerChange(LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC, body => Reform(Proto_CS_ReformMutation.Parser.ParseFrom(body)));
         AnswerChange(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, body => Exchange(Proto_CS_PetExchangeOrMerge.Parser.ParseFrom(body)));
+        AnswerEach(LSSPROTO.LSSPROTO_PET_RESETBASE_FUNC, body => ResetBase(Proto_CS_PetResetBase.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        AnswerEach(LSSPROTO.LSSPROTO_PET_RECYCLE_EXCHANGE, body => UsePills(Proto_CS_PetRecycleExchange.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        AnswerEach(LSSPROTO.LSSPROTO_ITEM_LIST_FUNC, body => Loyalty(Proto_CS_ItemList.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, LSSPROTO.LSSPROTO_ITEM_FUNC, LSSPROTO.LSSPROTO_ITEM_LIST_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_PRAY_FUNC, body => Proto_CS_Pray.Parser.ParseFrom(body).Type == "获取数据" ? new Proto_SC_Pray() : null);
     }
 
     // What the request being answered changed (each connection is read on its own thread): the role, the player update
@@ -286,6 +298,87 @@ public class PetStandIn
         return 0;
     }
 
+    /// <summary>The items that raise a pet's loyalty (its Ai), by item id: by how much.</summary>
+    public readonly Dictionary<int, int> LoyaltyItems = new Dictionary<int, int>();
+
+    // A request answered at once with a message for each of ids (null: that one not sent; none: refused).
+    [ThreadStatic] static IMessage[] s_Replies;
+    void AnswerEach(LSSPROTO id, Func<byte[], IMessage[]> answer, params LSSPROTO[] ids)
+    {
+        for (int i = 0; i < ids.Length; i++)
+        {
+            int n = i;
+            m_Server.Answer(id, body => { lock (m_Server.Bags) lock (Pets) return (n == 0 ? s_Replies = answer(body) : s_Replies)?[n]; }, ids[n]);
+        }
+    }
+
+    IMessage[] ResetBase(Proto_CS_PetResetBase ask)
+    {
+        if (!PetsOf(ask.KUid).TryGetValue(ask.Index, out var pet))
+            return null;
+        var info = pet.ResetBaseInfo ??= new Proto_PetResetBaseInfo();
+        IMessage money = null;
+        var types = new List<PROTO_PET_TYPE> { PROTO_PET_TYPE.PROTO_PET_TYPE_RESETBASE_INFO };
+        if (ask.Type == "宠物洗档" && (money = m_Server.Pay(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, Table("pet_tbpetresetbaseconfig", b => new cfg.Pet.TbPetResetBaseConfig(b)).ResetBasePointCost)) != null)
+        {
+            var points = new int[5];
+            for (int i = 0; i < 10; i++)
+                points[s_Random.Next(5)]++;
+            for (int i = 0; i < 5; i++)
+                Set(info, s_Grades[i] + "temp", points[i]);
+            info.Count++;
+            pet.RefRandomCount++;
+            types.Add(PROTO_PET_TYPE.PROTO_PET_TYPE_CNT_RAND);
+        }
+        else if (ask.Type == "替换洗档" && s_Grades.Any(g => Get(info, g + "temp") > 0))
+            foreach (var grade in s_Grades)
+            {
+                Set(info, grade + "base", Get(info, grade + "temp"));
+                Set(info, grade + "temp", 0);
+            }
+        else if (ask.Type == "设置连续")
+            foreach (var grade in s_Grades)
+                Set(info, grade + "Auto", Value(ask, grade + "Auto"));
+        else
+            return null;
+        return new[] { money, Update(ask.KUid, ask.Index, types.ToArray()) };
+    }
+
+    IMessage[] UsePills(Proto_CS_PetRecycleExchange ask)
+    {
+        var bag = m_Server.Bags.GetValueOrDefault(ask.KUid);
+        var pills = bag?.FirstOrDefault(i => i.Index == ask.ItemGrid);
+        double exp = 0;
+        if (ask.Type != "使用经验丹" || pills == null || ask.UseCount < 1 || ask.UseCount > pills.Pile || !PetsOf(ask.KUid).TryGetValue(ask.PetIndex, out var pet)
+            || Table("item_tbitemeffectconfig", b => new cfg.Item.TbItemEffectConfig(b)).GetOrDefault(pills.Id)?.MapNum.TryGetValue("exp", out exp) != true)
+            return null;
+        pet.Exp += (long)exp * ask.UseCount;
+        var levels = Table("player_tbexpconfig", b => new cfg.Player.TbExpConfig(b)).DataList;
+        pet.Level = levels.Last(l => l.Exp <= pet.Exp).Level;
+        pet.MaxExp = (int)(levels.FirstOrDefault(l => l.Level == pet.Level + 1)?.Exp ?? -1);
+        return new IMessage[] { Update(ask.KUid, ask.PetIndex, PROTO_PET_TYPE.PROTO_PET_TYPE_EXP, PROTO_PET_TYPE.PROTO_PET_TYPE_MAXEXP, PROTO_PET_TYPE.PROTO_PET_TYPE_LEVEL),
+            new Proto_SC_Item { Items = { GameServerStandIn.Take(bag, pills.Index, ask.UseCount) }, KUid = ask.KUid } };
+    }
+
+    IMessage[] Loyalty(Proto_CS_ItemList ask)
+    {
+        var bag = m_Server.Bags.GetValueOrDefault(ask.KUid) ?? new List<Proto_ItemData>();
+        var replies = new IMessage[3];
+        if (!PetsOf(ask.KUid).TryGetValue(ask.PetIndex, out var pet) || ask.Type != "筛选道具" && ask.Type != "使用道具")
+            return null;
+        if (ask.Type == "使用道具")
+        {
+            var item = bag.FirstOrDefault(i => i.Index == ask.BagIndex);
+            if (item == null || !LoyaltyItems.TryGetValue(item.Id, out var raise))
+                return null;
+            pet.Ai += raise;
+            replies[0] = Update(ask.KUid, ask.PetIndex, PROTO_PET_TYPE.PROTO_PET_TYPE_AI);
+            replies[1] = new Proto_SC_Item { Items = { GameServerStandIn.Take(bag, item.Index, 1) }, KUid = ask.KUid };
+        }
+        replies[2] = new Proto_SC_ItemList { ListType = ask.ListType, PetIndex = ask.PetIndex, KUid = ask.KUid, List = { bag.Where(i => LoyaltyItems.ContainsKey(i.Id)).Select(i => i.Clone()) } };
+        return replies;
+    }
+
     /// <summary>
     /// Entering with a role: each of its five pet slots follows the enter reply, the empty ones as empty (so a role
     /// without pets has none fighting).
@@ -386,6 +479,8 @@ public class PetStandIn
         {
             (reset.GroomCostType, reset.GroomCostId, reset.GroomCostCount) = (price.GroomCost.Type, price.GroomCost.Id, price.GroomCost.Count);
         }
+        // and its random grades (the re-roll tab's), none rolled yet.
+        if (types.Length == 0) Pets[uid][index].ResetBaseInfo ??= new Proto_PetResetBaseInfo();
         var msg = new Proto_SC_UpdatePet { KUid = uid, Index = index, Useflg = true };
         foreach (PROTO_PET_TYPE type in types.Length > 0 ? types : Enum.GetValues(typeof(PROTO_PET_TYPE)))
             msg.Pets.Add(new Proto_PetData { Type = type, Pet = Pets[uid][index] });
