@@ -364,6 +364,7 @@ public class PetStandIn
     {
         var bag = m_Server.Bags.GetValueOrDefault(ask.KUid) ?? new List<Proto_ItemData>();
         var replies = new IMessage[3];
+        var list = new Proto_SC_ItemList { ListType = ask.ListType, PetIndex = ask.PetIndex, KUid = ask.KUid };
         if (!PetsOf(ask.KUid).TryGetValue(ask.PetIndex, out var pet) || ask.Type != "筛选道具" && ask.Type != "使用道具")
             return null;
         if (ask.Type == "使用道具")
@@ -374,8 +375,11 @@ public class PetStandIn
             pet.Ai += raise;
             replies[0] = Update(ask.KUid, ask.PetIndex, PROTO_PET_TYPE.PROTO_PET_TYPE_AI);
             replies[1] = new Proto_SC_Item { Items = { GameServerStandIn.Take(bag, item.Index, 1) }, KUid = ask.KUid };
+            // one used up stays in the list at none (the chooser lets its choice go then)
+            if (!bag.Contains(item)) list.List.Add(new Proto_ItemData(item) { Pile = 0 });
         }
-        replies[2] = new Proto_SC_ItemList { ListType = ask.ListType, PetIndex = ask.PetIndex, KUid = ask.KUid, List = { bag.Where(i => LoyaltyItems.ContainsKey(i.Id)).Select(i => i.Clone()) } };
+        list.List.Add(bag.Where(i => LoyaltyItems.ContainsKey(i.Id)).Select(i => i.Clone()));
+        replies[2] = list;
         return replies;
     }
 

@@ -161,13 +161,19 @@ namespace Tests.Pet
         }
 
         [Fact]
-        public void ThePrayAnswerOpensThePrayScreen()
+        public void TheRoleScreensPrayButtonOpensThePrayScreenOnTheServersAnswer()
         {
-            game.Push(LSSPROTO.LSSPROTO_PRAY_FUNC, new Proto_SC_Pray());
+            // The role screen opens on the role's tab, which reads the exp row of the role's level.
+            PlayerDataHolder.GetPlayerFromUid(uid).level = 1;
+            UIManager.GetUIPanel<RoleInfoPanel>().Open(false);
+            var role = UIManager.GetChildPanel<RoleChildPanel>();
+            Assert.True(RunUntil(() => role.eUIState == EUIState.IsReady));
+            role.m_Btn_QiYuan.onClick.Invoke();
             var pray = UIManager.GetUIPanel<PrayPanel>();
             Assert.True(RunUntil(() => pray.eUIState == EUIState.IsReady));
             pray.m_Btn_Close.onClick.Invoke();
             Assert.False(UIManager.IsPanleOpen<PrayPanel>());
+            UIManager.GetUIPanel<RoleInfoPanel>().Close();
         }
 
         [Fact]
@@ -429,6 +435,101 @@ namespace Tests.Pet
             // The row's 1000 coins are taken.
             Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid(uid).unBindGold == 0));
             Assert.True(RunUntil(() => page.m_Com_RefinementBeforeBg.m_Txt_TotalGears.text == "100/101"));
+        }
+
+        [Fact]
+        public void TabFivesReRollShowsARollForTheTablesCostAndTheReplaceMakesItThePets()
+        {
+            lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = 999 };
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 999;
+            var main = OpenPetScreen();
+            main.m_Tog_Tab_5.isOn = true;
+            var page = main.m_Com_PetRefRandom;
+            var confirm = UIManager.GetUIPanel<PetResetConfirmPanel>();
+            void reRoll()
+            {
+                page.m_Btn_Refinement.onClick.Invoke();
+                Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+                confirm.m_Btn_Confirm.onClick.Invoke();
+            }
+            // The table's ResetBasePointCost, 1000 coins: 999 are too few, and nothing is sent.
+            Manager<NotifyManager>.Instance.Tips.Clear();
+            reRoll();
+            Assert.True(RunUntil(() => Manager<NotifyManager>.Instance.Tips.LastOrDefault()?.EndsWith("不足1000") == true, 1));
+            Assert.DoesNotContain(game.Received, r => r.Key == LSSPROTO.LSSPROTO_PET_RESETBASE_FUNC);
+            lock (game.Players) game.Players[uid].UnbindMagicCoin = PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 1000;
+            main.m_Tog_Tab_1.isOn = true;
+            main.m_Tog_Tab_5.isOn = true;
+            reRoll();
+            Assert.True(RunUntil(() => page.m_Com_RefRandomNew.m_Obj_Show.activeSelf && page.m_Btn_Refinement.interactable));
+            Assert.Equal(0, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+            var roll = Pet(0).data.ResetBaseInfo;
+            // The stand-in's roll: ten points over the five grades.
+            Assert.Equal(10, roll.Vitaltemp + roll.Strtemp + roll.Tghtemp + roll.Quicktemp + roll.Magictemp);
+            page.m_Btn_Replace.onClick.Invoke();
+            Assert.True(RunUntil(() => !page.m_Com_RefRandomNew.m_Obj_Show.activeSelf));
+            Assert.Equal((roll.Strtemp, 1), (Pet(0).data.ResetBaseInfo.Strbase, Pet(0).data.RefRandomCount));
+            Assert.Equal(roll.Strtemp == 10 ? "" : roll.Strtemp.ToString(), page.m_Com_RefRandomSelf.m_Txt_StrengthValue.text);
+        }
+
+        // The first item of a chooser's list, picked and used.
+        static void UseFirst(ChoseItemPanel chose)
+        {
+            Assert.True(RunUntil(() => chose.eUIState == EUIState.IsReady && chose.m_URollv_ItemScroll.content.childCount > 0));
+            chose.m_URollv_ItemScroll.content.GetChild(0).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            chose.m_Btn_Sure.onClick.Invoke();
+        }
+
+        void PutInBag(int index, int id, int type, int pile)
+        {
+            var item = new Proto_ItemData { Index = index, Id = id, Type = type, Pile = pile, UseFlag = true };
+            lock (game.Bags) game.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { item };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { item } });
+            Assert.True(RunUntil(() => PlayerDataHolder.GetItemCount(uid, id) == pile));
+        }
+
+        [Fact]
+        public void TwoExpPillsChosenOnThePetScreenLeaveTheBagAndRaiseThePetsExpAndLevel()
+        {
+            PutInBag(14, 1003, 44, 5);
+            PlayerDataHolder.GetPlayerFromUid(uid).level = 5;
+            var main = OpenPetScreen(new Proto_PetInfo { Level = 3, Exp = 300 });
+            main.m_Com_PetAttribute.m_Btn_UseExpItem.onClick.Invoke();
+            UseFirst(UIManager.GetUIPanel<ChoseItemPanel>());
+            var count = UIManager.GetUIPanel<ItemOperatePanel>();
+            Assert.True(RunUntil(() => count.eUIState == EUIState.IsReady));
+            count.m_Inp_Num.onEndEdit.Invoke("2");
+            count.m_Btn_Confirm.onClick.Invoke();
+            // 1000 exp a pill (the effect row); 2300 is level 7 in the exp table (2100-2800).
+            Assert.True(RunUntil(() => Pet(0).data.Exp == 2300 && PlayerDataHolder.GetItemCount(uid, 1003) == 3));
+            Assert.Equal("LV.7", main.m_Com_PetAttribute.m_Txt_Level.text);
+        }
+
+        [Fact]
+        public void ALoyaltyItemTheServerNamesIsOfferedAndUsedOnThePetRaisingItsLoyalty()
+        {
+            lock (game.Pets.Pets) game.Pets.LoyaltyItems[1002] = 5;
+            PutInBag(15, 1002, 43, 2);
+            var main = OpenPetScreen();
+            main.m_Btn_Add.onClick.Invoke();
+            var chose = UIManager.GetUIPanel<ChoseItemPanel>();
+            UseFirst(chose);
+            Assert.Equal("提升忠诚", chose.m_Txt_Title.text);
+            Assert.True(RunUntil(() => main.m_Txt_Loyalty.text == "5" && PlayerDataHolder.GetItemCount(uid, 1002) == 1));
+            chose.Close();
+        }
+
+        [Fact]
+        public void TheGradeTipShowsAboveThePetScreen()
+        {
+            var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 20, Maxvitalbase = 22 });
+            main.m_Com_PetAttribute.m_Com_PetAttrStatus.collector.GetComponent<CustomButton>().onClick.Invoke();
+            var tip = UIManager.GetUIPanel<PetRarePanel>();
+            Assert.True(RunUntil(() => tip.eUIState == EUIState.IsReady));
+            // Drawn later on the pet screen's layer canvas.
+            Assert.Equal(main.transform.parent, tip.transform.parent);
+            Assert.True(tip.transform.GetSiblingIndex() > main.transform.GetSiblingIndex());
+            tip.Close();
         }
 
         [Fact]
