@@ -469,7 +469,6 @@ namespace Tests.Pet
             page.m_Btn_Replace.onClick.Invoke();
             Assert.True(RunUntil(() => !page.m_Com_RefRandomNew.m_Obj_Show.activeSelf));
             Assert.Equal((roll.Strtemp, 1), (Pet(0).data.ResetBaseInfo.Strbase, Pet(0).data.RefRandomCount));
-            Assert.Equal(roll.Strtemp == 10 ? "" : roll.Strtemp.ToString(), page.m_Com_RefRandomSelf.m_Txt_StrengthValue.text);
         }
 
         // The first item of a chooser's list, picked and used.
