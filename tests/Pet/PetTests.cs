@@ -469,6 +469,14 @@ namespace Tests.Pet
             page.m_Btn_Replace.onClick.Invoke();
             Assert.True(RunUntil(() => !page.m_Com_RefRandomNew.m_Obj_Show.activeSelf));
             Assert.Equal((roll.Strtemp, 1), (Pet(0).data.ResetBaseInfo.Strbase, Pet(0).data.RefRandomCount));
+            // The continuous setting's targets, sent by a click outside its box, are kept.
+            page.m_Btn_Setting.onClick.Invoke();
+            page.m_Com_PetReRandomTips.m_Com_SettingPetBar_Vital.m_USld_SettingBar.value = 1;
+            Input.mousePosition = new Vector3(-5000, -5000);
+            Input.SetMouseButton(0, true);
+            // (the panel's Update, on the UI's frame beat)
+            Assert.True(RunUntil(() => { UIBaseConfiger.UpdateBeat.Dispatch(0.1f); return Pet(0).data.ResetBaseInfo.VitalAuto == 1; }));
+            Input.SetMouseButton(0, false);
         }
 
         // The first item of a chooser's list, picked and used.
