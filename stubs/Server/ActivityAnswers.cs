@@ -11,9 +11,11 @@
 // the bag, the award given, each role's exchanges counted; too few pieces refused). New Year's is the shipped table's row
 // (active_tbnewyeardropexchangebaseconfig): a role's first FreeExchangeCnt exchanges cost CostExchangeFree's pieces, the
 // later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
+// The brave trial's times (bought for the trials table's BuyPrice, spent by a challenge) and each role's bounty (see BountyReply).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Google.Protobuf;
 
 public partial class GameServerStandIn
 {
@@ -50,6 +52,9 @@ public partial class GameServerStandIn
     /// <summary>Each role's monster tower (times and layer reached, as "界面信息" tells them) and ruby trial (as "同步数据" tells it).</summary>
     public readonly Dictionary<string, Proto_SC_MonsterTower> Towers = new Dictionary<string, Proto_SC_MonsterTower>();
     public readonly Dictionary<string, Proto_SC_LoopyTrial> RubyTrials = new Dictionary<string, Proto_SC_LoopyTrial>();
+    /// <summary>Each role's bounty (悬赏: its tasks, stars and reward tiers), and the tiers a role's bounty is made with.</summary>
+    public readonly Dictionary<string, Proto_SC_Trust> Bounties = new Dictionary<string, Proto_SC_Trust>();
+    public readonly List<Proto_TrustReward> BountyRewards = new List<Proto_TrustReward>();
 
     /// <summary>
     /// National day's exchange (集字纳福), as the collect-card table's row: the cards it costs (item id, count), the items
@@ -85,6 +90,14 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, body => DiglettReply(Proto_CS_EarthMouseLottery.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_BOSS_SUPPRESS_TOKEN_FUNC, body => BossTokenReply(Proto_CS_BossSuppressToken.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        Answer(LSSPROTO.LSSPROTO_HERO_TRIALS_FUNC, body => TrialReply(Proto_CS_HeroTrials.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        // A bounty request's replies, made by the first: the bag's slots, the pet's, the money, then the info.
+        var bounty = new[] { LSSPROTO.LSSPROTO_ITEM_FUNC, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, LSSPROTO.LSSPROTO_TRUST_FUNC };
+        for (int i = 0; i < bounty.Length; i++)
+        {
+            int n = i;
+            Answer(LSSPROTO.LSSPROTO_TRUST_FUNC, body => (n == 0 ? s_Bounty = BountyReply(Proto_CS_Trust.Parser.ParseFrom(body)) : s_Bounty)?[n], bounty[n]);
+        }
         Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_LOOPY_TRIAL_FUNC, body => RubyReply(Proto_CS_LoopyTrial.Parser.ParseFrom(body)));
@@ -98,6 +111,104 @@ public partial class GameServerStandIn
             if (!Players.TryGetValue(ask.KUid, out var p) || ask.Type == "挑战BOSS" && p.BossSuppressTokenExpireTime <= 0) return null;
             p.BossSuppressTokenExpireTime += ask.Type == "购买次数" ? 1 : ask.Type == "挑战BOSS" ? -1 : 0;
             return new Proto_SC_UpdatePlayer { KUid = ask.KUid, Players = { new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_BOSS_SUPPRESS_TOKEN_EXPIRE_TIME, BossSuppressTokenExpireTime = p.BossSuppressTokenExpireTime } } };
+        }
+    }
+
+    /// <summary>"购买次数" takes the trials table's BuyPrice (Pay) for one brave trial more, "挑战BOSS" spends one (the fight is not played here).</summary>
+    Proto_SC_UpdatePlayer TrialReply(Proto_CS_HeroTrials ask)
+    {
+        var price = PetStandIn.Table("activity_tbherotrialsbaseconfig", b => new cfg.Activity.TbHeroTrialsBaseConfig(b)).BuyPrice;
+        lock (Players)
+        {
+            Proto_SC_UpdatePlayer paid = null;
+            if (!Players.TryGetValue(ask.KUid, out var p) || (ask.Type == "挑战BOSS" ? p.HeroTrials <= 0 : ask.Type != "购买次数" || (paid = Pay(ask.KUid, (Proto.PROTO_CURRENCY)price.Id, price.Count)) == null)) return null;
+            p.HeroTrials += paid != null ? 1 : -1;
+            (paid ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid }).Players.Add(new Proto_PlayerInfo { Type = Bian.PROTO_PLAYER_TYPE.PROTO_PLAYER_TYPE_HERO_TRIALS_TIMES, HeroTrials = p.HeroTrials });
+            return paid;
+        }
+    }
+
+    [ThreadStatic] static IMessage[] s_Bounty;
+
+    /// <summary>
+    /// The role's bounty, made at its first ask from the trust tables' rows (a task a row, at its InitStart stars with that star's
+    /// awards) and BountyRewards' tiers; each request is answered "显示信息" with it. "任务刷星" raises an open task's stars by one
+    /// (to five) for the base row's ResetMJ; "提交任务" finishes an item task on a bag slot holding its CommitItem's count (taken)
+    /// or a pet task on a pet of its CommitPet's id and levels (given up), "任务扫荡" one for FastCost, each giving the task's awards
+    /// and stars; "领取奖励" gives a tier its stars reach, once. Refused (too little money, another item or pet): nothing.
+    /// </summary>
+    IMessage[] BountyReply(Proto_CS_Trust ask)
+    {
+        var rows = new System.Collections.IDictionary[] { PetStandIn.Table("trust_tbtrustranditemconfig", b => new cfg.Trust.TbTrustRandItemConfig(b)).DataMap,
+            PetStandIn.Table("trust_tbtrustrandpetconfig", b => new cfg.Trust.TbTrustRandPetConfig(b)).DataMap, PetStandIn.Table("trust_tbtrusttasknpcconfig", b => new cfg.Trust.TbTrustTaskNpcConfig(b)).DataMap };
+        var table = PetStandIn.Table("trust_tbtrustbaseconfig", b => new cfg.Trust.TbTrustBaseConfig(b));
+        object Row(Proto_TrustTask t) => rows[t.Type][new[] { t.Itemidx, t.Petidx, t.Npcidx }[t.Type]];
+        object Field(object row, string name) => row.GetType().GetProperty(name).GetValue(row);
+        IEnumerable<Proto_AwardData> Awards(Proto_TrustTask t) => ((List<cfg.Award_s>)Field(Row(t), "Award" + t.Star)).Select(a => new Proto_AwardData { Tp = a.Type, Id = a.Id, Count = a.Count });
+        var replies = new IMessage[4];
+        bool Paid(List<cfg.Award_s> cost) => (replies[2] = Pay(ask.KUid, (Proto.PROTO_CURRENCY)cost[0].Id, cost[0].Count)) != null;
+        lock (Bounties)
+        {
+            if (!Bounties.TryGetValue(ask.KUid, out var info))
+            {
+                Bounties[ask.KUid] = info = new Proto_SC_Trust { Type = "显示信息", Rewards = { BountyRewards.Select(r => r.Clone()) } };
+                for (int type = 0; type < rows.Length; type++)
+                    foreach (var row in rows[type].Values)
+                    {
+                        int id = (int)Field(row, "Id");
+                        var task = new Proto_TrustTask { Type = type, Itemidx = type == 0 ? id : 0, Petidx = type == 1 ? id : 0, Npcidx = type == 2 ? id : 0, Star = (int)Field(row, "InitStart") };
+                        task.Awards.Add(Awards(task));
+                        info.Tasks.Add(task);
+                    }
+            }
+            var open = info.Tasks.ElementAtOrDefault(ask.RefreshTaskIdx - 1) is { Finished: 0 } found ? found : null;
+            var tier = ask.Type == "领取奖励" ? info.Rewards.ElementAtOrDefault(ask.RewardIdx - 1) : null;
+            var finished = ask.Type == "任务扫荡" && open != null && Paid(table.FastCost) || ask.Type == "提交任务" && open != null && Submit(ask, Row(open), replies);
+            if (finished)
+            {
+                open.Finished = 1;
+                info.Maxcnt += open.Star;
+            }
+            else if (ask.Type == "任务刷星" && open?.Star < 5 && Paid(table.ResetMJ))
+            {
+                open.Star++;
+                open.Awards.Clear();
+                open.Awards.Add(Awards(open));
+            }
+            else if (tier != null && !tier.Got && info.Maxcnt >= tier.Starneed) tier.Got = true;
+            else if (ask.Type != "获取信息" && ask.Type != "任务奖励") return null;
+            foreach (var a in finished ? open.Awards : tier?.Items ?? Enumerable.Empty<Proto_AwardData>())
+                if (a.Tp == 3 && Pay(ask.KUid, (Proto.PROTO_CURRENCY)a.Id, -a.Count) is { } paid) ((Proto_SC_UpdatePlayer)(replies[2] ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid })).Players.Add(paid.Players);
+                else if (a.Tp == 1) lock (Bags)
+                {
+                    var given = new Proto_ItemData(a.Item) { Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
+                    Bag(ask.KUid).Add(given);
+                    ((Proto_SC_Item)(replies[0] ??= new Proto_SC_Item { KUid = ask.KUid })).Items.Add(given);
+                }
+            replies[3] = info.Clone();
+            return replies;
+        }
+    }
+
+    /// <summary>A bounty task's submission: the item row's CommitItem taken from the bag slot named, or the pet row's CommitPet given up.</summary>
+    bool Submit(Proto_CS_Trust ask, object row, IMessage[] replies)
+    {
+        if (row is cfg.Trust.TrustRandItemConfig items)
+            lock (Bags)
+            {
+                var need = items.CommitItem[0];
+                if (!(Bag(ask.KUid).FirstOrDefault(i => i.Index == ask.BagIndexs.FirstOrDefault(-1)) is { } slot && slot.Id == need.Id && slot.Pile >= need.Count)) return false;
+                var left = Take(Bag(ask.KUid), slot.Index, need.Count);
+                replies[0] = new Proto_SC_Item { KUid = ask.KUid, Items = { new Proto_ItemData(left) { UseFlag = left.Id != 0 } } };
+                return true;
+            }
+        var pet = (row as cfg.Trust.TrustRandPetConfig)?.CommitPet;
+        lock (Pets.Pets)
+        {
+            if (pet == null || !(Pets.Pets.GetValueOrDefault(ask.KUid)?.GetValueOrDefault(ask.PetIdx) is { } given && given.Id == pet.Id && given.Level >= pet.Minlv && given.Level <= pet.Maxlv)) return false;
+            Pets.Pets[ask.KUid].Remove(ask.PetIdx);
+            replies[1] = new Proto_SC_UpdatePet { KUid = ask.KUid, Index = ask.PetIdx, Useflg = false };
+            return true;
         }
     }
 

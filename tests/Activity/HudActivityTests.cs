@@ -5,8 +5,8 @@ using static Tests.GameWorld;
 namespace Tests.Activity
 {
     /// <summary>
-    /// The activities that the HUD's own buttons ask the server for, once the account's role is in: the diglett lottery
-    /// and the hundred dojo, on the game server stand-in's data for that role.
+    /// The activities that the HUD's own buttons ask the server for, once the account's role is in: the diglett lottery,
+    /// the brave trial, the bounty and the hundred dojo, on the game server stand-in's data for that role.
     /// </summary>
     [Collection("Engine")]
     public class HudActivityTests : Tests.Battle.BattleWorld
@@ -85,6 +85,55 @@ namespace Tests.Activity
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
             Assert.Equal("勇者", panel.m_Txt_OnerTwoText.text);
             panel.Close();
+        }
+
+        [Fact]
+        public void BraveTrialIsBoughtForItsPriceAndSpentByAChallenge()
+        {
+            var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 35, Crystal = 500 });
+            var panel = UIManager.GetUIPanel<BraveTrialPanel>();
+            hud.m_Btn_Trial.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_Txt_LeftNum.text == "0次"));
+
+            panel.m_Btn_Buy.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<SuppressBossHintPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Txt_LeftNum.text == "1次"));
+            Assert.Equal(490, PlayerDataHolder.GetPlayerFromUid(role).crystal);
+            panel.m_Btn_Enter.onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid(role).HeroTrials == 0));
+        }
+
+        [Fact]
+        public void BountyShowsTheRolesTasksAndTakesASubmittedItem()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 35 };
+                game.Bags[role] = new System.Collections.Generic.List<Proto_ItemData> { new Proto_ItemData { Index = 8, Id = 1001, Type = 43, Pile = 5, UseFlag = true } };
+            });
+            var panel = UIManager.GetUIPanel<BountyOfferedPanel>();
+            hud.m_Btn_BountyOffered.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady && panel.m_Txt_Progress.text == "<color=#FF7E56>0</color>/3"));
+
+            panel.m_URollv_LeftScrollView.content.GetComponentsInChildren<CustomButton>().First(b => b.name == "Btn_Submit").onClick.Invoke();
+            var picker = UIManager.GetUIPanel<ItemSelectPanel>();
+            Assert.True(RunUntil(() => picker.eUIState == EUIState.IsReady));
+            picker.Choose(8);
+            picker.m_Btn_Submit.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Txt_Progress.text == "<color=#FF7E56>1</color>/3"));
+            Assert.Equal(0, PlayerDataHolder.GetItemDatasFromUid(role)[8].useFlag);
+            panel.Close();
+        }
+
+        [Fact]
+        public void BountyBelowItsLevelTellsTheLevelAndAsksNothing()
+        {
+            var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Name = "勇者", Level = 5 });
+            hud.m_Btn_BountyOffered.onClick.Invoke();
+            Assert.Equal("10级开放悬赏任务", Manager<NotifyManager>.Instance.Tips.Last());
+            lock (game.Received) Assert.DoesNotContain(game.Received, r => r.Key == LSSPROTO.LSSPROTO_TRUST_FUNC);
         }
 
         [Fact]
