@@ -22,6 +22,11 @@
 // "合并宠物" (pet_tbpetmergemabyconfig: the target's row) takes two other full-grade pets of the target's grade total
 // (less mutation) from a full-grade target below its List's count of merges, for the row's Cost; its maxima rise by the
 // List's entry of this merge (the stand-in's rule: each point to a grade drawn at random), and its CntMergeCrest by one.
+// LSSPROTO_PET_EQUIP_FUNC (item_tbpetequip*: a piece's level rows are its quality's; a pet's Equips are keyed by the
+// piece's item type less 67): "穿戴装备" puts the bag's piece (EquipPos) on the pet (Havepetindex), the piece worn there
+// going back to its bag slot; "升级装备" raises the pet's piece in slot EquipPos a level for its level row's Cost, not
+// past the last row; "分解装备" takes the bag's piece for its row's DecomposeAwards and the item costs of its levels.
+// The money's player update, the pet's equipment update, then the bag's item update; what cannot be done gets none.
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -83,6 +88,9 @@ public class PetStandIn
         AnswerChange(LSSPROTO.LSSPROTO_PET_RESET_FUNC, body => Reset(Proto_CS_PetReset.Parser.ParseFrom(body)));
         AnswerChange(LSSPROTO.LSSPROTO_PET_REFORM_MUTATION_FUNC, body => Reform(Proto_CS_ReformMutation.Parser.ParseFrom(body)));
         AnswerChange(LSSPROTO.LSSPROTO_PET_EXCHANGE_OR_MERGE, body => Exchange(Proto_CS_PetExchangeOrMerge.Parser.ParseFrom(body)));
+        server.Answer(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC, body => { lock (server.Bags) lock (Pets) return (s_Change = Equip(Proto_CS_PetEquip.Parser.ParseFrom(body)))?.Money; }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC, _ => { lock (Pets) return s_Change?.Slots.Keys.Select(i => Update(s_Change.Uid, i, PROTO_PET_TYPE.PROTO_PET_TYPE_EQUIPMENT)).FirstOrDefault(); }, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC);
+        server.Answer(LSSPROTO.LSSPROTO_PET_EQUIP_FUNC, _ => s_Change?.Answer, LSSPROTO.LSSPROTO_ITEM_FUNC);
     }
 
     // What the request being answered changed (each connection is read on its own thread): the role, the player update
@@ -273,6 +281,51 @@ public class PetStandIn
             Set(pet, field, Get(pet, field) + 1);
         }
         change.Slots[ask.Id] = s_Grades.Select(g => Type("max" + g + "base")).Append(PROTO_PET_TYPE.PROTO_PET_TYPE_CNT_MERGE).ToArray();
+        return change;
+    }
+
+    // A piece's level rows (its quality's).
+    static List<cfg.Item.PetEquipLevelUpConfig> Levels(int id) => Table("item_tbpetequiplevelupconfig", b => new cfg.Item.TbPetEquipLevelUpConfig(b)).DataList
+        .Where(r => r.Quality == Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(id)?.Quality).ToList();
+
+    Change Equip(Proto_CS_PetEquip ask)
+    {
+        var bag = m_Server.Bags.GetValueOrDefault(ask.KUid) ?? new List<Proto_ItemData>();
+        var piece = bag.FirstOrDefault(i => i.Index == ask.EquipPos && i.Type >= 67 && i.Type <= 70 && i.PetEquipAttr != null);
+        var items = new Proto_SC_Item { KUid = ask.KUid };
+        var change = new Change { Uid = ask.KUid, Answer = items };
+        PetsOf(ask.KUid).TryGetValue(ask.Havepetindex, out var pet);
+        if (ask.Type == "穿戴装备" && piece != null && pet != null)
+        {
+            bag.Remove(piece);
+            var back = pet.Equips.TryGetValue(piece.Type - 67, out var worn)
+                ? new Proto_ItemData { Index = piece.Index, Id = worn.Id, Type = piece.Type, Pile = 1, UseFlag = true, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL, PetEquipAttr = worn.Attr } : null;
+            if (back != null) bag.Add(back);
+            items.Items.Add(back ?? new Proto_ItemData { Index = piece.Index });
+            pet.Equips[piece.Type - 67] = new Proto_PetEquipInfo { Id = piece.Id, Attr = piece.PetEquipAttr };
+        }
+        else if (ask.Type == "升级装备" && pet != null && pet.Equips.TryGetValue(ask.EquipPos, out var equip) && Levels(equip.Id) is var levels
+            && levels.FirstOrDefault(r => r.Level == equip.Attr.Level) is { } row && row.Level < levels.Count && Pay(change, row.Cost.FirstOrDefault()))
+        {
+            equip.Attr.Level++;
+            change.Answer = null;
+        }
+        else if (ask.Type == "分解装备" && piece != null && Table("item_tbpetequipbaseconfig", b => new cfg.Item.TbPetEquipBaseConfig(b)).GetOrDefault(piece.Id) is { } baseRow)
+        {
+            var awards = baseRow.DecomposeAwards.Concat(Levels(piece.Id).Where(r => r.Level < piece.PetEquipAttr.Level).SelectMany(r => r.Cost).Where(c => c.Type == 1)).ToList();
+            var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1).Select(a => new Proto_ItemData { Id = a.Id, Pile = a.Count }));
+            if (given == null)
+                return null;
+            foreach (var money in awards.Where(a => a.Type == 3))
+                change.Money = m_Server.Pay(ask.KUid, (PROTO_CURRENCY)money.Id, -money.Count);
+            bag.Remove(piece);
+            items.Items.Insert(0, new Proto_ItemData { Index = piece.Index });
+            items.Items.Add(given.Items);
+            return change;
+        }
+        else
+            return null;
+        change.Slots[pet.Index] = new PROTO_PET_TYPE[0];
         return change;
     }
 

@@ -208,7 +208,7 @@ public partial class GameServerStandIn
     /// Sells goods to a role (the shared "take money / give items"): takes the price (Pay; refused: null) and puts each
     /// in the bag's first free slot; gives those slots as the item update.
     /// </summary>
-    Proto_SC_Item Sell(string uid, PROTO_CURRENCY curr, long price, IEnumerable<Proto_ItemData> goods)
+    internal Proto_SC_Item Sell(string uid, PROTO_CURRENCY curr, long price, IEnumerable<Proto_ItemData> goods)
     {
         if ((s_Paid = Pay(uid, curr, price)) == null) return null;
         lock (Bags)
