@@ -218,6 +218,56 @@ namespace Tests.Pet
         }
 
         [Fact]
+        public void APetEquipmentPieceIsWornAndUpgradedForItsRowsCostAndAnotherIsDecomposedIntoItsAward()
+        {
+            lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = 1000 };
+            // An identified 兽铃 with 攻击 (type 3) as its base.
+            Proto_ItemData Piece(int index) => new Proto_ItemData { Index = index, UseFlag = true, Id = 3001, Type = 67, Pile = 1, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL,
+                PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1, BaseAttrType = 3, BaseAttrValue = 10 } };
+            lock (game.Bags) game.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { Piece(10) };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { Piece(10) } });
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
+            var main = OpenPetScreen();
+            main.m_PetEquipChildPanel.m_EquipItems[0].m_Btn_Equip.onClick.Invoke();
+            var list = UIManager.GetChildPanel<PetEquipSelectPanel>();
+            Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+            list.m_GRoll_ItemList.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).Find("Btn_Bg").GetComponent<CustomButton>().onClick.Invoke();
+            var compare = UIManager.GetUIPanel<PetEquipComparePanel>();
+            Assert.True(RunUntil(() => compare.eUIState == EUIState.IsReady));
+            compare.m_Btn_Equip.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(0).PetEquipDic.Count == 1 && Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 0));
+
+            main.m_PetEquipChildPanel.m_Btn_Upgrade.onClick.Invoke();
+            var level = UIManager.GetUIPanel<PetEquipLevelChildPanel>();
+            Assert.True(RunUntil(() => level.eUIState == EUIState.IsReady));
+            // 攻击: 10 and level 1's 2, 2 more at level 2.
+            Assert.Contains(level.m_Rollv_Attr.content.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "12");
+            level.m_Btn_Upgrade.onClick.Invoke();
+            Assert.True(RunUntil(() => level.m_PetEquipSelectItem1.m_Txt_Lv.text == "2级"));
+            Assert.Equal(800, game.Players[uid].UnbindMagicCoin);
+            level.Close();
+
+            // Another, decomposed from the bag's item info: its row's 100 coins and 洗练石 (1006).
+            lock (game.Bags) game.Bags[uid].Add(Piece(12));
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { Piece(12) } });
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
+            PlayerDataHolder.GetPlayerFromUid(uid).itemGridNum = 28;
+            var bag = UIManager.GetUIPanel<BackPackPanel>();
+            bag.Open();
+            Assert.True(RunUntil(() => bag.eUIState == EUIState.IsReady));
+            bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items[4].m_Button.onClick.Invoke();
+            var info = UIManager.GetUIPanel<ItemInfoPanel>();
+            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
+            info.m_Btn_PetEquipResolve.onClick.Invoke();
+            var resolve = UIManager.GetUIPanel<PetEquipResolvePanel>();
+            Assert.True(RunUntil(() => resolve.eUIState == EUIState.IsReady));
+            resolve.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 0 && Manager<ItemManager>.Instance.GetItemNumByUid(uid, 1006) == 1));
+            Assert.Equal(900, game.Players[uid].UnbindMagicCoin);
+            bag.Close();
+        }
+
+        [Fact]
         public void ThePetScreensGradeAndSkillTabsShowThePetsBaseValuesAndSkills()
         {
             var main = OpenPetScreen(new Proto_PetInfo { Nowvitalbase = 20, Maxvitalbase = 22, Slot = 4, PetSkills = { new Proto_TechData { SkillId = 101, TechId = 101, Name = "撕咬", Use = true } } });
