@@ -314,8 +314,8 @@ public class PetStandIn
         {
             var awards = baseRow.DecomposeAwards.Concat(Levels(piece.Id).Where(r => r.Level < piece.PetEquipAttr.Level).SelectMany(r => r.Cost).Where(c => c.Type == 1)).ToList();
             var itemTable = Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b));
-            var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1)
-                .Select(a => new Proto_ItemData { Id = a.Id, Type = itemTable.GetOrDefault(a.Id)?.Type ?? 0, Pile = a.Count, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
+            var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1 && itemTable.GetOrDefault(a.Id) != null)
+                .Select(a => new Proto_ItemData { Id = a.Id, Type = itemTable.Get(a.Id).Type, Name = itemTable.Get(a.Id).Name, Pile = a.Count, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
             if (given == null)
                 return null;
             foreach (var money in awards.Where(a => a.Type == 3))
