@@ -284,9 +284,10 @@ public class PetStandIn
         return change;
     }
 
-    // A piece's level rows (its quality's).
-    static List<cfg.Item.PetEquipLevelUpConfig> Levels(int id) => Table("item_tbpetequiplevelupconfig", b => new cfg.Item.TbPetEquipLevelUpConfig(b)).DataList
-        .Where(r => r.Quality == Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(id)?.Quality).ToList();
+    // An item's row, and a piece's level rows (its quality's).
+    static cfg.Item.ItemConfig Item(int id) => Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(id);
+    static List<cfg.Item.PetEquipLevelUpConfig> Levels(int id) => Item(id) is { } item
+        ? Table("item_tbpetequiplevelupconfig", b => new cfg.Item.TbPetEquipLevelUpConfig(b)).DataList.Where(r => r.Quality == item.Quality).ToList() : new List<cfg.Item.PetEquipLevelUpConfig>();
 
     Change Equip(Proto_CS_PetEquip ask)
     {
@@ -299,7 +300,7 @@ public class PetStandIn
         {
             bag.Remove(piece);
             var back = pet.Equips.TryGetValue(piece.Type - 67, out var worn)
-                ? new Proto_ItemData { Index = piece.Index, Id = worn.Id, Type = piece.Type, Pile = 1, UseFlag = true, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL, PetEquipAttr = worn.Attr } : null;
+                ? new Proto_ItemData { Index = piece.Index, Id = worn.Id, Type = piece.Type, Name = Item(worn.Id)?.Name ?? "", Pile = 1, UseFlag = true, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL, PetEquipAttr = worn.Attr } : null;
             if (back != null) bag.Add(back);
             items.Items.Add(back ?? new Proto_ItemData { Index = piece.Index });
             pet.Equips[piece.Type - 67] = new Proto_PetEquipInfo { Id = piece.Id, Attr = piece.PetEquipAttr };
@@ -313,9 +314,8 @@ public class PetStandIn
         else if (ask.Type == "分解装备" && piece != null && Table("item_tbpetequipbaseconfig", b => new cfg.Item.TbPetEquipBaseConfig(b)).GetOrDefault(piece.Id) is { } baseRow)
         {
             var awards = baseRow.DecomposeAwards.Concat(Levels(piece.Id).Where(r => r.Level < piece.PetEquipAttr.Level).SelectMany(r => r.Cost).Where(c => c.Type == 1)).ToList();
-            var itemTable = Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b));
-            var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1 && itemTable.GetOrDefault(a.Id) != null)
-                .Select(a => new Proto_ItemData { Id = a.Id, Type = itemTable.Get(a.Id).Type, Name = itemTable.Get(a.Id).Name, Pile = a.Count, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
+            var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1 && Item(a.Id) != null)
+                .Select(a => new Proto_ItemData { Id = a.Id, Type = Item(a.Id).Type, Name = Item(a.Id).Name, Pile = a.Count, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
             if (given == null)
                 return null;
             foreach (var money in awards.Where(a => a.Type == 3))
