@@ -97,12 +97,8 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_BOSS_SUPPRESS_TOKEN_FUNC, body => BossTokenReply(Proto_CS_BossSuppressToken.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_HERO_TRIALS_FUNC, body => TrialReply(Proto_CS_HeroTrials.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         // A bounty request's replies, made by the first: the bag's slots, the pet's, the money, then the info.
-        var bounty = new[] { LSSPROTO.LSSPROTO_ITEM_FUNC, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, LSSPROTO.LSSPROTO_TRUST_FUNC };
-        for (int i = 0; i < bounty.Length; i++)
-        {
-            int n = i;
-            Answer(LSSPROTO.LSSPROTO_TRUST_FUNC, body => (n == 0 ? s_Bounty = BountyReply(Proto_CS_Trust.Parser.ParseFrom(body)) : s_Bounty)?[n], bounty[n]);
-        }
+        AnswerEach(LSSPROTO.LSSPROTO_TRUST_FUNC, body => BountyReply(Proto_CS_Trust.Parser.ParseFrom(body)),
+            LSSPROTO.LSSPROTO_ITEM_FUNC, LSSPROTO.LSSPROTO_UPDATE_PET_FUNC, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC, LSSPROTO.LSSPROTO_TRUST_FUNC);
         Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_LOOPY_TRIAL_FUNC, body => RubyReply(Proto_CS_LoopyTrial.Parser.ParseFrom(body)));
@@ -168,8 +164,6 @@ public partial class GameServerStandIn
             return paid;
         }
     }
-
-    [ThreadStatic] static IMessage[] s_Bounty;
 
     /// <summary>
     /// The role's bounty, made at its first ask from the trust tables' rows (a task a row, at its InitStart stars with that star's

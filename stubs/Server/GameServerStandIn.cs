@@ -95,6 +95,17 @@ public partial class GameServerStandIn : IDisposable
         }
     }
 
+    // A request answered at once with a message for each of ids, made by the first (null: that one not sent; none: refused).
+    [ThreadStatic] static IMessage[] s_Replies;
+    public void AnswerEach(LSSPROTO id, Func<byte[], IMessage[]> answer, params LSSPROTO[] ids)
+    {
+        for (int i = 0; i < ids.Length; i++)
+        {
+            int n = i;
+            Answer(id, body => (n == 0 ? s_Replies = answer(body) : s_Replies)?[n], ids[n]);
+        }
+    }
+
     public void Push(LSSPROTO id, IMessage msg) => PushRaw(Frame(id, msg.ToByteArray()));
 
     /// <summary>Sends bytes as they are to every client, frames or not.</summary>

@@ -356,16 +356,9 @@ public class PetStandIn
     /// <summary>The items that raise a pet's loyalty (its Ai), by item id: by how much.</summary>
     public readonly Dictionary<int, int> LoyaltyItems = new Dictionary<int, int>();
 
-    // A request answered at once with a message for each of ids (null: that one not sent; none: refused).
-    [ThreadStatic] static IMessage[] s_Replies;
-    void AnswerEach(LSSPROTO id, Func<byte[], IMessage[]> answer, params LSSPROTO[] ids)
-    {
-        for (int i = 0; i < ids.Length; i++)
-        {
-            int n = i;
-            m_Server.Answer(id, body => { lock (m_Server.Bags) lock (Pets) return (n == 0 ? s_Replies = answer(body) : s_Replies)?[n]; }, ids[n]);
-        }
-    }
+    // A request answered at once with a message for each of ids, the bags and pets held meanwhile.
+    void AnswerEach(LSSPROTO id, Func<byte[], IMessage[]> answer, params LSSPROTO[] ids) =>
+        m_Server.AnswerEach(id, body => { lock (m_Server.Bags) lock (Pets) return answer(body); }, ids);
 
     IMessage[] ResetBase(Proto_CS_PetResetBase ask)
     {
