@@ -447,9 +447,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
             // Pooled slots keep old listeners, so they are cleared before a slot is bound to a new
             // item.
             elem.m_Button.onClick.RemoveAllListeners();
-            // The data index is offset by one from the slot, so slot 0 of page 0 shows
-            // m_ItemDatas[1], and m_ItemDatas[0] is never shown.
-            int index = startIndex + i + 1;
+            int index = startIndex + i;
             // Selection marks are restored only in multi-select mode; in normal mode an old mark
             // stays as it was.
             if (multiChose)

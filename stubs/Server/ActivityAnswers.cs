@@ -11,9 +11,12 @@
 // the bag, the award given, each role's exchanges counted; too few pieces refused). New Year's is the shipped table's row
 // (active_tbnewyeardropexchangebaseconfig): a role's first FreeExchangeCnt exchanges cost CostExchangeFree's pieces, the
 // later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
+// Each role's lucky crystal warehouse and adventurer pass answer from the shipped tables (see CrystalHouseReply, PassReply).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Google.Protobuf;
+using Proto;
 
 public partial class GameServerStandIn
 {
@@ -60,6 +63,12 @@ public partial class GameServerStandIn
     public readonly Dictionary<string, int> CollectCardExchanges = new Dictionary<string, int>();
     /// <summary>Each role's New Year exchanges (元旦快乐, GatherChildPanel).</summary>
     public readonly Dictionary<string, int> NewYearExchanges = new Dictionary<string, int>();
+    /// <summary>Each role's lucky crystal warehouse (its draws by store index) and adventurer pass (as "战令冒险" tells it).</summary>
+    public readonly Dictionary<string, List<Proto_CrystalHouseItem>> CrystalHouses = new Dictionary<string, List<Proto_CrystalHouseItem>>();
+    public readonly Dictionary<string, Proto_SC_BattlePassAdventure> BattlePasses = new Dictionary<string, Proto_SC_BattlePassAdventure>();
+    // The answer to the lucky crystal or pass request being answered, and the bag slots it gave (they and its money, s_Paid, go first).
+    [ThreadStatic] static IMessage s_Answer;
+    [ThreadStatic] static Proto_SC_Item s_Given;
 
     void AnswerActivity()
     {
@@ -88,6 +97,98 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_SOLDIER_OF_HONOR_FUNC, body => HonourReply(Proto_CS_SoldierOfHonor.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_MONSTERTOWER_FUNC, body => TowerReply(Proto_CS_MonsterTower.Parser.ParseFrom(body)));
         Answer(LSSPROTO.LSSPROTO_LOOPY_TRIAL_FUNC, body => RubyReply(Proto_CS_LoopyTrial.Parser.ParseFrom(body)));
+        foreach (var (id, reply) in new (LSSPROTO, Func<byte[], IMessage>)[] { (LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, b => CrystalHouseReply(Proto_CS_CrystalHouse.Parser.ParseFrom(b))),
+            (LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, b => PassReply(Proto_CS_BattlePassAdventure.Parser.ParseFrom(b))) })
+        {
+            Answer(id, body => { (s_Paid, s_Given) = (null, null); s_Answer = reply(body); return s_Given; }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+            Answer(id, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+            Answer(id, _ => s_Answer);
+        }
+        // An entering role gets its pass, which shows the HUD's pass button (the panel opens only when asked for).
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => PassReply(new Proto_CS_BattlePassAdventure { Type = "战令冒险", KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey }, false), LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE);
+    }
+
+    /// <summary>
+    /// "抽奖" draws Times rows of the pool table by Weight into the role's warehouse, for the base row's Cost (a currency) a
+    /// draw through Pay, and answers the drawn; "仓库取出" moves the store indexes asked for (none: all) into the bag (Sell at
+    /// no price), "仓库删除" drops them; they and "仓库信息" answer the whole warehouse as "仓库信息".
+    /// </summary>
+    Proto_SC_CrystalHouse CrystalHouseReply(Proto_CS_CrystalHouse ask)
+    {
+        lock (CrystalHouses)
+        {
+            if (!CrystalHouses.TryGetValue(ask.KUid, out var store)) CrystalHouses[ask.KUid] = store = new List<Proto_CrystalHouseItem>();
+            if (ask.Type == "抽奖")
+            {
+                var cost = PetStandIn.Table("active_tbcrystalhousebaseconfig", b => new cfg.Active.TbCrystalHouseBaseConfig(b)).Cost;
+                var pool = PetStandIn.Table("active_tbcrystalhousepoolconfig", b => new cfg.Active.TbCrystalHousePoolConfig(b)).DataList;
+                if (ask.Times < 1 || pool.Count == 0 || cost.Type != 3 || (s_Paid = Pay(ask.KUid, (PROTO_CURRENCY)cost.Id, (long)cost.Count * ask.Times)) == null) return null;
+                var drawn = new Proto_SC_CrystalHouse { Type = ask.Type, KUid = ask.KUid };
+                for (int i = 0; i < ask.Times; i++)
+                {
+                    int roll = Random.Shared.Next(pool.Sum(r => r.Weight));
+                    var row = pool.First(r => (roll -= r.Weight) < 0);
+                    drawn.Items.Add(new Proto_CrystalHouseItem { Item = new Proto_ItemData { Id = row.Reward.Id, Pile = row.Reward.Count }, Index = store.Count == 0 ? 1 : store.Max(s => s.Index) + 1 });
+                    store.Add(drawn.Items[i]);
+                }
+                return drawn;
+            }
+            if (ask.Type == "仓库取出" || ask.Type == "仓库删除")
+            {
+                var picked = store.Where(s => ask.StoreIndexs.Contains(s.Index) || ask.StoreIndexs.Count == 0 && ask.Type == "仓库取出").ToList();
+                if (picked.Count == 0 || ask.Type == "仓库取出" && (s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, picked.Select(s => s.Item))) == null) return null;
+                s_Paid = null;
+                store.RemoveAll(picked.Contains);
+            }
+            else if (ask.Type != "仓库信息") return null;
+            return new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, Items = { store }, KUid = ask.KUid };
+        }
+    }
+
+    /// <summary>
+    /// The role's pass: "战令冒险" answers it (opening the panel, but on entering); "领取奖励" of a level reached gives its free
+    /// prizes and, the explorer bought, its bought ones not yet claimed (items into the bag, currencies through Pay) and marks
+    /// them claimed; "领取经验" of a task done and "全部经验" of the page's tasks done add their Exp (the level following the
+    /// level table), answered as "领取经验"; "购买等级" of a higher level of the table pays the base row's BuyExpCost a level.
+    /// </summary>
+    Proto_SC_BattlePassAdventure PassReply(Proto_CS_BattlePassAdventure ask, bool top = true)
+    {
+        lock (BattlePasses)
+        {
+            if (!BattlePasses.TryGetValue(ask.KUid, out var pass)) return null;
+            var levels = PetStandIn.Table("active_tbzladventruelevelconfig", b => new cfg.Active.TbZLAdventrueLevelConfig(b)).DataList;
+            bool free = !pass.GetsFree.GetValueOrDefault(ask.Id), bought = pass.AdvBuy && !pass.GetsBuys.GetValueOrDefault(ask.Id);
+            switch (ask.Type)
+            {
+                case "战令冒险":
+                    return new Proto_SC_BattlePassAdventure(pass) { Type = ask.Type, TopPanel = top, KUid = ask.KUid };
+                case "领取奖励" when ask.Id >= 1 && ask.Id <= pass.Level && (free || bought):
+                    var prize = PetStandIn.Table("active_tbzladventrueprizeconfig", b => new cfg.Active.TbZLAdventruePrizeConfig(b)).Get(pass.GodId, ask.Id);
+                    var awards = (free ? prize.PrizeFree : new List<cfg.Award_s>()).Concat(bought ? prize.PrizeBuy : new List<cfg.Award_s>()).ToList();
+                    if (awards.Any(a => a.Type == 1)) s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(a => new Proto_ItemData { Id = a.Id, Pile = a.Count }));
+                    s_Paid = null;
+                    foreach (var a in awards.Where(a => a.Type == 3))
+                        if (Pay(ask.KUid, (PROTO_CURRENCY)a.Id, -a.Count) is { } paid) (s_Paid ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid }).Players.Add(paid.Players);
+                    pass.GetsFree[ask.Id] = true;
+                    if (pass.AdvBuy) pass.GetsBuys[ask.Id] = true;
+                    return new Proto_SC_BattlePassAdventure { Type = ask.Type, GetsFree = { pass.GetsFree }, GetsBuys = { pass.GetsBuys }, KUid = ask.KUid };
+                case "领取经验":
+                case "全部经验":
+                    var done = PetStandIn.Table("active_tbzladventruetaskconfig", b => new cfg.Active.TbZLAdventrueTaskConfig(b)).DataList.Where(t => (ask.Type == "领取经验" ? t.Id == ask.Id : t.Cls == ask.PageType)
+                        && !pass.Tgstatus.ContainsKey(t.Id) && pass.Tprogres.GetValueOrDefault(t.Id) >= t.NeedNum).ToList();
+                    if (done.Count == 0) return null;
+                    foreach (var t in done) (pass.Tgstatus[t.Id], pass.Exp) = (1, pass.Exp + t.Exp);
+                    pass.Level = Math.Max(pass.Level, levels.Where(l => l.Exp <= pass.Exp).Select(l => l.Id).DefaultIfEmpty().Max());
+                    return new Proto_SC_BattlePassAdventure { Type = "领取经验", Level = pass.Level, Exp = pass.Exp, Tgstatus = { pass.Tgstatus }, KUid = ask.KUid };
+                case "购买等级" when ask.Id > pass.Level && levels.Any(l => l.Id == ask.Id):
+                    var cost = PetStandIn.Table("active_tbzladventruebaseconfig", b => new cfg.Active.TbZLAdventrueBaseConfig(b)).BuyExpCost[0];
+                    if ((s_Paid = Pay(ask.KUid, (PROTO_CURRENCY)cost.Id, (long)cost.Count * (ask.Id - pass.Level))) == null) return null;
+                    (pass.Level, pass.Exp) = (ask.Id, Math.Max(pass.Exp, levels.First(l => l.Id == ask.Id).Exp));
+                    return new Proto_SC_BattlePassAdventure { Type = ask.Type, Level = pass.Level, Exp = pass.Exp, KUid = ask.KUid };
+                default:
+                    return null;
+            }
+        }
     }
 
     /// <summary>"购买次数" gives the role one boss challenge, "挑战BOSS" spends one (the fight is not played here).</summary>

@@ -103,5 +103,70 @@ namespace Tests.Activity
             Assert.False(panel.m_Com_StarProgress2.m_Obj_Open.activeSelf);
             panel.Close();
         }
+
+        [Fact]
+        public void ALuckyCrystalDrawLandsInTheWarehouseAndComesOutIntoTheBag()
+        {
+            var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = 15, ItemGridNum = 28 });
+            hud.m_Btn_LuckCrystal.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<LuckCrystalPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Btn_OpenOne.onClick.Invoke();
+            Assert.True(RunUntil(() => UIManager.GetChildPanel<LuckCrystalChildPanel>().eUIState == EUIState.IsReady && PlayerDataHolder.GetPlayerFromUid(role).crystal == 5));
+            int drawn = game.CrystalHouses[role][0].Item.Id;
+
+            // The warehouse's first slot holds the draw; taken out through its item info, it is in the bag.
+            panel.m_Btn_WareHouse.onClick.Invoke();
+            var warehouse = UIManager.GetUIPanel<LuckCrystalWarehousePanel>();
+            Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady));
+            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item0").onClick.Invoke();
+            var info = UIManager.GetUIPanel<ItemInfoPanel>();
+            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
+            info.m_Btn_TakeOut.onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetItemDatasFromUid(role)[8]?.data?.Id == drawn));
+            Assert.Empty(game.CrystalHouses[role]);
+            warehouse.Close();
+            panel.Close();
+        }
+
+        [Fact]
+        public void ADrawTheRoleCannotPayIsNotAsked()
+        {
+            var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = 5 });
+            hud.m_Btn_LuckCrystal.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<LuckCrystalPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Btn_OpenOne.onClick.Invoke();
+            RunUntil(() => false, 1);
+            Assert.DoesNotContain(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC);
+            panel.Close();
+        }
+
+        [Fact]
+        public void TheAdventurerPassShownOnEnteringOpensClaimsALevelsRewardAndBuysALevel()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, Level = 35, Crystal = 15 };
+                game.BattlePasses[role] = new Proto_SC_BattlePassAdventure { Enable = true, Needlv = 10, Endtime = 2000000000, GodId = 1, Level = 1, Exp = 100 };
+            });
+            Assert.True(RunUntil(() => hud.m_Btn_Token.gameObject.activeSelf));
+            hud.m_Btn_Token.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<AdventurerPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+
+            // Level 1's claim (the one level reached) gives its free prize, 500 coins.
+            panel.m_GRoll_ItemList.GetComponent<UnityEngine.UI.ScrollRect>().content.GetComponentsInChildren<CustomButton>().First(b => b.name == "Btn_GetAwards").onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid(role).unBindGold == 500 && Manager<ActivityManager>.Instance.AdventurerData.GetsFree[1]));
+
+            // A level bought for 10 crystal.
+            panel.m_Btn_BuyLevel.onClick.Invoke();
+            var buy = UIManager.GetUIPanel<AdventurerBuyLevelPanel>();
+            Assert.True(RunUntil(() => buy.eUIState == EUIState.IsReady));
+            buy.m_Btn_Confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => panel.m_Txt_Level.text == "2" && PlayerDataHolder.GetPlayerFromUid(role).crystal == 5));
+            for (int i = 0; i < 4; i++) Timer.Update(0.5f, 0.5f);   // the list's scroll, frames after it shows
+            panel.Close();
+        }
     }
 }
