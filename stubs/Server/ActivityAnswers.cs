@@ -128,7 +128,7 @@ public partial class GameServerStandIn
                 {
                     int roll = Random.Shared.Next(pool.Sum(r => r.Weight));
                     var row = pool.First(r => (roll -= r.Weight) < 0);
-                    drawn.Items.Add(new Proto_CrystalHouseItem { Item = new Proto_ItemData { Id = row.Reward.Id, Pile = row.Reward.Count }, Index = store.Count == 0 ? 1 : store.Max(s => s.Index) + 1 });
+                    drawn.Items.Add(new Proto_CrystalHouseItem { Item = AwardItem(row.Reward), Index = store.Count == 0 ? 1 : store.Max(s => s.Index) + 1 });
                     store.Add(drawn.Items[i]);
                 }
                 return drawn;
@@ -143,6 +143,13 @@ public partial class GameServerStandIn
             else if (ask.Type != "仓库信息") return null;
             return new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, Items = { store }, KUid = ask.KUid };
         }
+    }
+
+    // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type.
+    static Proto_ItemData AwardItem(cfg.Award_s award)
+    {
+        var row = PetStandIn.Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(award.Id);
+        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0 };
     }
 
     /// <summary>
@@ -165,7 +172,7 @@ public partial class GameServerStandIn
                 case "领取奖励" when ask.Id >= 1 && ask.Id <= pass.Level && (free || bought):
                     var prize = PetStandIn.Table("active_tbzladventrueprizeconfig", b => new cfg.Active.TbZLAdventruePrizeConfig(b)).Get(pass.GodId, ask.Id);
                     var awards = (free ? prize.PrizeFree : new List<cfg.Award_s>()).Concat(bought ? prize.PrizeBuy : new List<cfg.Award_s>()).ToList();
-                    if (awards.Any(a => a.Type == 1)) s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(a => new Proto_ItemData { Id = a.Id, Pile = a.Count }));
+                    if (awards.Any(a => a.Type == 1)) s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(AwardItem));
                     s_Paid = null;
                     foreach (var a in awards.Where(a => a.Type == 3))
                         if (Pay(ask.KUid, (PROTO_CURRENCY)a.Id, -a.Count) is { } paid) (s_Paid ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid }).Players.Add(paid.Players);
