@@ -23,8 +23,8 @@ public partial class GameManagerHotfix
         ExternalAbManager.Init();
         createEntityPool();
         // The map's objects, the role, its items, pets, skills, making and cosmetics, the party, the family, the
-        // stores (the score store that the server opens) and the trade (another player's request) hear the server from
-        // its first message on; resources still missing download in the game.
+        // stores (the score store that the server opens), the trade (another player's request) and the activities (the
+        // adventurer pass sent on entering) hear the server from its first message on; resources still missing download in the game.
         _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;
@@ -37,6 +37,7 @@ public partial class GameManagerHotfix
         _ = Manager<SkinManager>.Instance;
         _ = Manager<ShopManager>.Instance;
         _ = Manager<TradeManager>.Instance;
+        _ = Manager<ActivityManager>.Instance;
         screenEffectHandle = SingletonExt<EventCenter>.Instance.ScreenEffect.Add(followScreenEffect);
     }
 
