@@ -24,7 +24,7 @@ public partial class GameManagerHotfix
         createEntityPool();
         // The map's objects, the role, its items, pets, skills, making and cosmetics, the party, the family, the
         // stores (the score store that the server opens), the trade (another player's request) and the activities (the
-        // daily tasks sent on entering) hear the server from its first message on; resources still missing download in the game.
+        // daily tasks and the adventurer pass sent on entering) hear the server from its first message on; resources still missing download in the game.
         _ = Manager<EntityManager>.Instance;
         _ = Manager<RoleManager>.Instance;
         _ = Manager<ItemManager>.Instance;

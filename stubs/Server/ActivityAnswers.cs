@@ -13,10 +13,12 @@
 // later ones CostExchangeMagic (its currency, type 3, through Pay; too little refused), up to DayExchangeLimit.
 // Each role's daily tasks go to it on entering; a daily task award claimed gives its row's award (active_tbdailyactivityawardconfig).
 // The brave trial's times (bought for the trials table's BuyPrice, spent by a challenge) and each role's bounty (see BountyReply).
+// Each role's lucky crystal warehouse and adventurer pass answer from the shipped tables (see CrystalHouseReply, PassReply).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
+using Proto;
 
 public partial class GameServerStandIn
 {
@@ -69,6 +71,12 @@ public partial class GameServerStandIn
     /// <summary>Each role's daily tasks, points and award flags (LSSPROTO_DAILY_ACTIVITY_EX_FUNC's type 0), and a claim's flags answer.</summary>
     public readonly Dictionary<string, Proto_SC_DailyActivityEx> DailyTasks = new Dictionary<string, Proto_SC_DailyActivityEx>();
     [ThreadStatic] static Proto_SC_DailyActivityEx s_DailyFlags;
+    /// <summary>Each role's lucky crystal warehouse (its draws by store index) and adventurer pass (as "战令冒险" tells it).</summary>
+    public readonly Dictionary<string, List<Proto_CrystalHouseItem>> CrystalHouses = new Dictionary<string, List<Proto_CrystalHouseItem>>();
+    public readonly Dictionary<string, Proto_SC_BattlePassAdventure> BattlePasses = new Dictionary<string, Proto_SC_BattlePassAdventure>();
+    // The answer to the lucky crystal or pass request being answered, and the bag slots it gave (they and its money, s_Paid, go first).
+    [ThreadStatic] static IMessage s_Answer;
+    [ThreadStatic] static Proto_SC_Item s_Given;
 
     void AnswerActivity()
     {
@@ -111,6 +119,105 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, body => DailyAward(Proto_CS_DailyActivityEx.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_ITEM_FUNC);
         Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_DailyFlags);
+        foreach (var (id, reply) in new (LSSPROTO, Func<byte[], IMessage>)[] { (LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, b => CrystalHouseReply(Proto_CS_CrystalHouse.Parser.ParseFrom(b))),
+            (LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, b => PassReply(Proto_CS_BattlePassAdventure.Parser.ParseFrom(b))) })
+        {
+            Answer(id, body => { (s_Paid, s_Given) = (null, null); s_Answer = reply(body); return s_Given; }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+            Answer(id, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
+            Answer(id, _ => s_Answer);
+        }
+        // An entering role gets its pass, which shows the HUD's pass button (the panel opens only when asked for).
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => PassReply(new Proto_CS_BattlePassAdventure { Type = "战令冒险", KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey }, false), LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE);
+    }
+
+    /// <summary>
+    /// "抽奖" draws Times rows of the pool table by Weight into the role's warehouse, for the base row's Cost (a currency) a
+    /// draw through Pay, and answers the drawn; "仓库取出" moves the store indexes asked for (none: all) into the bag (Sell at
+    /// no price), "仓库删除" drops them; they and "仓库信息" answer the whole warehouse as "仓库信息".
+    /// </summary>
+    Proto_SC_CrystalHouse CrystalHouseReply(Proto_CS_CrystalHouse ask)
+    {
+        lock (CrystalHouses)
+        {
+            if (!CrystalHouses.TryGetValue(ask.KUid, out var store)) CrystalHouses[ask.KUid] = store = new List<Proto_CrystalHouseItem>();
+            if (ask.Type == "抽奖")
+            {
+                var cost = PetStandIn.Table("active_tbcrystalhousebaseconfig", b => new cfg.Active.TbCrystalHouseBaseConfig(b)).Cost;
+                var pool = PetStandIn.Table("active_tbcrystalhousepoolconfig", b => new cfg.Active.TbCrystalHousePoolConfig(b)).DataList;
+                if (ask.Times < 1 || pool.Count == 0 || cost.Type != 3 || (s_Paid = Pay(ask.KUid, (PROTO_CURRENCY)cost.Id, (long)cost.Count * ask.Times)) == null) return null;
+                var drawn = new Proto_SC_CrystalHouse { Type = ask.Type, KUid = ask.KUid };
+                for (int i = 0; i < ask.Times; i++)
+                {
+                    int roll = Random.Shared.Next(pool.Sum(r => r.Weight));
+                    var row = pool.First(r => (roll -= r.Weight) < 0);
+                    drawn.Items.Add(new Proto_CrystalHouseItem { Item = AwardItem(row.Reward), Index = store.Count == 0 ? 1 : store.Max(s => s.Index) + 1 });
+                    store.Add(drawn.Items[i]);
+                }
+                return drawn;
+            }
+            if (ask.Type == "仓库取出" || ask.Type == "仓库删除")
+            {
+                var picked = store.Where(s => ask.StoreIndexs.Contains(s.Index) || ask.StoreIndexs.Count == 0 && ask.Type == "仓库取出").ToList();
+                if (picked.Count == 0 || ask.Type == "仓库取出" && (s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, picked.Select(s => s.Item))) == null) return null;
+                s_Paid = null;
+                store.RemoveAll(picked.Contains);
+            }
+            else if (ask.Type != "仓库信息") return null;
+            return new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, Items = { store }, KUid = ask.KUid };
+        }
+    }
+
+    // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type.
+    static Proto_ItemData AwardItem(cfg.Award_s award)
+    {
+        var row = PetStandIn.Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(award.Id);
+        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0 };
+    }
+
+    /// <summary>
+    /// The role's pass: "战令冒险" answers it (opening the panel, but on entering); "领取奖励" of a level reached gives its free
+    /// prizes and, the explorer bought, its bought ones not yet claimed (items into the bag, currencies through Pay) and marks
+    /// them claimed; "领取经验" of a task done and "全部经验" of the page's tasks done add their Exp (the level following the
+    /// level table), answered as "领取经验"; "购买等级" of a higher level of the table pays the base row's BuyExpCost a level.
+    /// </summary>
+    Proto_SC_BattlePassAdventure PassReply(Proto_CS_BattlePassAdventure ask, bool top = true)
+    {
+        lock (BattlePasses)
+        {
+            if (!BattlePasses.TryGetValue(ask.KUid, out var pass)) return null;
+            var levels = PetStandIn.Table("active_tbzladventruelevelconfig", b => new cfg.Active.TbZLAdventrueLevelConfig(b)).DataList;
+            bool free = !pass.GetsFree.GetValueOrDefault(ask.Id), bought = pass.AdvBuy && !pass.GetsBuys.GetValueOrDefault(ask.Id);
+            switch (ask.Type)
+            {
+                case "战令冒险":
+                    return new Proto_SC_BattlePassAdventure(pass) { Type = ask.Type, TopPanel = top, KUid = ask.KUid };
+                case "领取奖励" when ask.Id >= 1 && ask.Id <= pass.Level && (free || bought):
+                    var prize = PetStandIn.Table("active_tbzladventrueprizeconfig", b => new cfg.Active.TbZLAdventruePrizeConfig(b)).Get(pass.GodId, ask.Id);
+                    var awards = (free ? prize.PrizeFree : new List<cfg.Award_s>()).Concat(bought ? prize.PrizeBuy : new List<cfg.Award_s>()).ToList();
+                    if (awards.Any(a => a.Type == 1)) s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(AwardItem));
+                    s_Paid = null;
+                    foreach (var a in awards.Where(a => a.Type == 3))
+                        if (Pay(ask.KUid, (PROTO_CURRENCY)a.Id, -a.Count) is { } paid) (s_Paid ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid }).Players.Add(paid.Players);
+                    pass.GetsFree[ask.Id] = true;
+                    if (pass.AdvBuy) pass.GetsBuys[ask.Id] = true;
+                    return new Proto_SC_BattlePassAdventure { Type = ask.Type, GetsFree = { pass.GetsFree }, GetsBuys = { pass.GetsBuys }, KUid = ask.KUid };
+                case "领取经验":
+                case "全部经验":
+                    var done = PetStandIn.Table("active_tbzladventruetaskconfig", b => new cfg.Active.TbZLAdventrueTaskConfig(b)).DataList.Where(t => (ask.Type == "领取经验" ? t.Id == ask.Id : t.Cls == ask.PageType)
+                        && !pass.Tgstatus.ContainsKey(t.Id) && pass.Tprogres.GetValueOrDefault(t.Id) >= t.NeedNum).ToList();
+                    if (done.Count == 0) return null;
+                    foreach (var t in done) (pass.Tgstatus[t.Id], pass.Exp) = (1, pass.Exp + t.Exp);
+                    pass.Level = Math.Max(pass.Level, levels.Where(l => l.Exp <= pass.Exp).Select(l => l.Id).DefaultIfEmpty().Max());
+                    return new Proto_SC_BattlePassAdventure { Type = "领取经验", Level = pass.Level, Exp = pass.Exp, Tgstatus = { pass.Tgstatus }, KUid = ask.KUid };
+                case "购买等级" when ask.Id > pass.Level && levels.Any(l => l.Id == ask.Id):
+                    var cost = PetStandIn.Table("active_tbzladventruebaseconfig", b => new cfg.Active.TbZLAdventrueBaseConfig(b)).BuyExpCost[0];
+                    if ((s_Paid = Pay(ask.KUid, (PROTO_CURRENCY)cost.Id, (long)cost.Count * (ask.Id - pass.Level))) == null) return null;
+                    (pass.Level, pass.Exp) = (ask.Id, Math.Max(pass.Exp, levels.First(l => l.Id == ask.Id).Exp));
+                    return new Proto_SC_BattlePassAdventure { Type = ask.Type, Level = pass.Level, Exp = pass.Exp, KUid = ask.KUid };
+                default:
+                    return null;
+            }
+        }
     }
 
     /// <summary>
@@ -133,7 +240,7 @@ public partial class GameServerStandIn
             if (award.Type != 1) return null;
             lock (Bags)
             {
-                var given = new Proto_ItemData { Id = award.Id, Pile = award.Count, Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
+                var given = new Proto_ItemData(AwardItem(award)) { Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
                 Bag(ask.KUid).Add(given);
                 return new Proto_SC_Item { Items = { given }, KUid = ask.KUid };
             }
