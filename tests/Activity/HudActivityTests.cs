@@ -221,7 +221,11 @@ namespace Tests.Activity
         [Fact]
         public void ALuckyCrystalDrawLandsInTheWarehouseAndComesOutIntoTheBag()
         {
-            var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = 15, ItemGridNum = 28 });
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = 15, ItemGridNum = 28 };
+                game.Bags[role] = new System.Collections.Generic.List<Proto_ItemData>();
+            });
             hud.m_Btn_LuckCrystal.onClick.Invoke();
             var panel = UIManager.GetUIPanel<LuckCrystalPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
@@ -237,8 +241,7 @@ namespace Tests.Activity
             var info = UIManager.GetUIPanel<ItemInfoPanel>();
             Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
             info.m_Btn_TakeOut.onClick.Invoke();
-            Assert.True(RunUntil(() => PlayerDataHolder.GetItemDatasFromUid(role)[8]?.data?.Id == drawn));
-            Assert.Empty(game.CrystalHouses[role]);
+            Assert.True(RunUntil(() => PlayerDataHolder.GetItemDatasFromUid(role)[8]?.data?.Id == drawn && game.CrystalHouses[role].Count == 0));
             warehouse.Close();
             panel.Close();
         }
