@@ -168,9 +168,9 @@ public partial class GameServerStandIn
     }
 
     // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type.
-    static Proto_ItemData AwardItem(cfg.Award_s award)
+    internal static Proto_ItemData AwardItem(cfg.Award_s award)
     {
-        var row = PetStandIn.Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(award.Id);
+        var row = PetStandIn.Item(award.Id);
         return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0 };
     }
 

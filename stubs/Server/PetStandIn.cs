@@ -297,7 +297,7 @@ public class PetStandIn
     }
 
     // An item's row, and a piece's level rows (its quality's).
-    static cfg.Item.ItemConfig Item(int id) => Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(id);
+    internal static cfg.Item.ItemConfig Item(int id) => Table("item_tbitemconfig", b => new cfg.Item.TbItemConfig(b)).GetOrDefault(id);
     static List<cfg.Item.PetEquipLevelUpConfig> Levels(int id) => Item(id) is { } item
         ? Table("item_tbpetequiplevelupconfig", b => new cfg.Item.TbPetEquipLevelUpConfig(b)).DataList.Where(r => r.Quality == item.Quality).ToList() : new List<cfg.Item.PetEquipLevelUpConfig>();
 
@@ -327,7 +327,7 @@ public class PetStandIn
         {
             var awards = baseRow.DecomposeAwards.Concat(Levels(piece.Id).Where(r => r.Level < piece.PetEquipAttr.Level).SelectMany(r => r.Cost).Where(c => c.Type == 1)).ToList();
             var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1 && Item(a.Id) != null)
-                .Select(a => new Proto_ItemData { Id = a.Id, Type = Item(a.Id).Type, Name = Item(a.Id).Name, Pile = a.Count, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
+                .Select(a => new Proto_ItemData(GameServerStandIn.AwardItem(a)) { Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
             if (given == null)
                 return null;
             foreach (var money in awards.Where(a => a.Type == 3))
