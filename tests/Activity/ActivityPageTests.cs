@@ -21,6 +21,8 @@ namespace Tests.Activity
             GameWorld.InitUI();
             PlayerDataHolder.SelectPlayerUid = Uid;
             Assert.True(net.Connect("127.0.0.1", game.Port));
+            // A push reaches only the clients the stand-in has taken in.
+            Assert.True(RunUntil(() => game.ClientCount == 1));
         }
 
         public void Dispose()
