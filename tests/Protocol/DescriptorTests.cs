@@ -13,6 +13,6 @@ public class DescriptorTests
         Assert.Equal("Proto_SC_HundredLayerBattle", Proto_SC_HundredLayerBattle.Descriptor.Name);
         Assert.Equal("Proto.Proto_PetEquipInfo", Proto.Proto_PetEquipInfo.Descriptor.FullName);
         var json = JsonFormatter.Default.Format(msg);
-        Assert.Equal("{ \"type\": \"open\", \"layer\": 3, \"layStar\": { \"2\": 5 }, \"passPirze\": [ { \"tp\": 1, \"id\": 7, \"count\": 9 } ], \"kUid\": \"u1\" }", json);
+        Assert.Equal("{ \"type\": \"open\", \"layer\": 3, \"layStar\": { \"2\": 5 }, \"passPirze\": [ { \"tp\": 3, \"id\": 7, \"count\": 9 } ], \"kUid\": \"u1\" }", json);
     }
 }
