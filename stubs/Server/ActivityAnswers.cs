@@ -238,12 +238,9 @@ public partial class GameServerStandIn
             tasks.AwardFlag |= 1 << (row.Id - 1);
             s_DailyFlags = new Proto_SC_DailyActivityEx { Type = 2, AwardFlag = tasks.AwardFlag, KUid = ask.KUid };
             if (award.Type != 1) return null;
-            lock (Bags)
-            {
-                var given = new Proto_ItemData(AwardItem(award)) { Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
-                Bag(ask.KUid).Add(given);
-                return new Proto_SC_Item { Items = { given }, KUid = ask.KUid };
-            }
+            var given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, new[] { AwardItem(award) });
+            s_Paid = null;
+            return given;
         }
     }
 
@@ -319,14 +316,11 @@ public partial class GameServerStandIn
             }
             else if (tier != null && !tier.Got && info.Maxcnt >= tier.Starneed) tier.Got = true;
             else if (ask.Type != "获取信息" && ask.Type != "任务奖励") return null;
-            foreach (var a in finished ? open.Awards : tier?.Items ?? Enumerable.Empty<Proto_AwardData>())
-                if (a.Tp == 3 && Pay(ask.KUid, (Proto.PROTO_CURRENCY)a.Id, -a.Count) is { } paid) ((Proto_SC_UpdatePlayer)(replies[2] ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid })).Players.Add(paid.Players);
-                else if (a.Tp == 1) lock (Bags)
-                {
-                    var given = new Proto_ItemData(a.Item) { Index = FreeSlot(Bag(ask.KUid)), UseFlag = true };
-                    Bag(ask.KUid).Add(given);
-                    ((Proto_SC_Item)(replies[0] ??= new Proto_SC_Item { KUid = ask.KUid })).Items.Add(given);
-                }
+            var awards = (finished ? open.Awards : tier?.Items ?? Enumerable.Empty<Proto_AwardData>()).ToList();
+            foreach (var a in awards.Where(a => a.Tp == 3))
+                if (Pay(ask.KUid, (Proto.PROTO_CURRENCY)a.Id, -a.Count) is { } paid) ((Proto_SC_UpdatePlayer)(replies[2] ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid })).Players.Add(paid.Players);
+            if (awards.Any(a => a.Tp == 1))
+                ((Proto_SC_Item)(replies[0] ??= new Proto_SC_Item { KUid = ask.KUid })).Items.Add(Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Tp == 1).Select(a => a.Item)).Items);
             replies[3] = info.Clone();
             return replies;
         }
