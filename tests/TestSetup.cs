@@ -69,6 +69,13 @@ namespace Tests
             HotfixEntry.InitUI();
         }
 
+        /// <summary>Whether a is drawn above b: on a later layer's canvas, or after b on the same one.</summary>
+        public static bool DrawnAbove(UIPanel a, UIPanel b)
+        {
+            (int, int) order(UIPanel p) => (p.transform.parent.GetComponent<UnityEngine.Canvas>().sortingOrder, p.transform.GetSiblingIndex());
+            return order(a).CompareTo(order(b)) > 0;
+        }
+
         public static void CloseHud()
         {
             // Its delayed work (the line label, 0.2 s after it shows; the slide back, frames after a screen closes) runs

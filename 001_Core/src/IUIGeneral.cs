@@ -16,17 +16,20 @@ public enum EUILayer
     // Names that panels from other versions use, each standing for the layer it is set to.
     Null = Invalid,
     Bot = Bottom, Floor = Bottom, UnderBottom = Bottom, VeryBottom = Bottom, Scene = Bottom, Game = Bottom,
-    Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, HUD = Bottom, Component = Bottom,
+    Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, Component = Bottom,
     Middle = Normal, Mid = Normal, Medium = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
     UIPanel = Normal, Window = Normal, WindowLayer = Normal, NormalElement = Normal, SecondaryUI = Normal,
     MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
     U2 = Normal, U2CLayer4 = Normal, Layer2 = Normal, Lv2 = Normal, Lv3 = Normal,
     Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
+    // The pet screen (Overlay), under the pick list (Tip) and count box opened on it; the pet equipment's panels (HUD),
+    // above the pet screen and the bag's item info that open them.
+    Overlay = Popup, HUD = Popup,
     Tips = Top, // the pet screens' tips (the grade tip, BP, confirmations) open above the pet screen (Overlay)
     // makePanel's layer: below the message box (Top), which closes its own layer's panels, so that the screen's
     // confirmations (inlay, merge) answer to a screen still open.
     top = Popup,
-    High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
+    High = Top, HighLayer = Top, System = Top, Front = Top, Strong = Top, Block = Top,
     BeyondTouchLayer = Top, PanelTips = Top, Top1 = Top, Top2 = Top,
 }
 /// <summary>

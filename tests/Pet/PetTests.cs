@@ -563,6 +563,23 @@ namespace Tests.Pet
         }
 
         [Fact]
+        public void TheExpPillsListAndItsCountBoxShowAboveThePetScreen()
+        {
+            PutInBag(14, 1003, 44, 5);
+            PlayerDataHolder.GetPlayerFromUid(uid).level = 5;
+            var main = OpenPetScreen();
+            main.m_Com_PetAttribute.m_Btn_UseExpItem.onClick.Invoke();
+            var chose = UIManager.GetUIPanel<ChoseItemPanel>();
+            Assert.True(RunUntil(() => chose.eUIState == EUIState.IsReady));
+            Assert.True(DrawnAbove(chose, main));
+            UseFirst(chose);
+            var count = UIManager.GetUIPanel<ItemOperatePanel>();
+            Assert.True(RunUntil(() => count.eUIState == EUIState.IsReady));
+            Assert.True(DrawnAbove(count, main));
+            count.Close();
+        }
+
+        [Fact]
         public void ALoyaltyItemTheServerNamesIsOfferedAndUsedOnThePetRaisingItsLoyalty()
         {
             lock (game.Pets.Pets) game.Pets.LoyaltyItems[1002] = 5;
@@ -583,9 +600,7 @@ namespace Tests.Pet
             main.m_Com_PetAttribute.m_Com_PetAttrStatus.collector.GetComponent<CustomButton>().onClick.Invoke();
             var tip = UIManager.GetUIPanel<PetRarePanel>();
             Assert.True(RunUntil(() => tip.eUIState == EUIState.IsReady));
-            // Drawn later on the pet screen's layer canvas.
-            Assert.Equal(main.transform.parent, tip.transform.parent);
-            Assert.True(tip.transform.GetSiblingIndex() > main.transform.GetSiblingIndex());
+            Assert.True(DrawnAbove(tip, main));
             tip.Close();
         }
 
