@@ -67,12 +67,13 @@ public enum EUIRepelType
     All = CloseAll | HideAll | CustomAll, ALL = All, SameLayerAll = CloseLayer | HideLayer | CustomLayer,
     Close = CloseLayer, CloseOthers = CloseLayer, RepelOther = CloseLayer,
     RepelWhenClose = CloseLayer, TipsPop = CloseLayer, PopUIRepel = CloseLayer,
-    BottomPop = CloseLayer, Dialog = CloseLayer,
+    BottomPop = CloseLayer,
     Hide = HideLayer, HideOther = HideLayer, HideBackgroundPanel = HideLayer, HidePreVisitPanel = HideLayer,
     HideOwnerGroup = HideLayer, HideIfNeed = HideLayer, ByLayer = HideLayer, MainPanel = HideLayer, MainRepel = HideLayer, Common = HideLayer,
     SystemSetting = HideLayer, PanelCorm = HideLayer,
-    // The screens opened over the HUD (RedPacketPanel, ScoreStorePanel) hide the side bars while open, as the store does.
-    Full = HideAll, FULL = HideAll, FullScreen = HideAll, Standard = HideAll, RepelWhenOpen = HideAll,
+    // The screens opened over the HUD (RedPacketPanel, ScoreStorePanel, the family battle and info screens) hide the side
+    // bars while open, as the store does.
+    Full = HideAll, FULL = HideAll, FullScreen = HideAll, Standard = HideAll, RepelWhenOpen = HideAll, Dialog = HideAll,
     Group = CustomGroup,
 }
 /// <summary>

@@ -185,5 +185,21 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => !player.isHided));
             Assert.Equal(EUIState.IsReady, player.eUIState);
         }
+
+        [Fact]
+        public void TheFamilyBattleScreenHidesTheHudsPlayerBarWhileOpenAndGivesItBackOnClosing()
+        {
+            _ = Manager<FamilyManager>.Instance;
+            UIGroupLoader.ShowGroup("Main");
+            var player = UIManager.GetUIPanel<PlayerSidebarPanel>();
+            Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady));
+            server.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, new Proto_SC_FamilyBattle { Zone = 1 });
+            var pvp = UIManager.GetUIPanel<FamilyPVPPanel>();
+            Assert.True(RunUntil(() => pvp.eUIState == EUIState.IsReady));
+            Assert.True(player.isHided);
+            pvp.m_Btn_Close.onClick.Invoke();
+            Assert.True(RunUntil(() => !player.isHided));
+            Assert.Equal(EUIState.IsReady, player.eUIState);
+        }
     }
 }
