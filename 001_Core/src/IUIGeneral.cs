@@ -16,17 +16,20 @@ public enum EUILayer
     // Names that panels from other versions use, each standing for the layer it is set to.
     Null = Invalid,
     Bot = Bottom, Floor = Bottom, UnderBottom = Bottom, VeryBottom = Bottom, Scene = Bottom, Game = Bottom,
-    Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, HUD = Bottom, Component = Bottom,
+    Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, Component = Bottom,
     Middle = Normal, Mid = Normal, Medium = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
     UIPanel = Normal, Window = Normal, WindowLayer = Normal, NormalElement = Normal, SecondaryUI = Normal,
     MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
     U2 = Normal, U2CLayer4 = Normal, Layer2 = Normal, Lv2 = Normal, Lv3 = Normal,
     Pop = Popup, POP = Popup, PopUp = Popup, PopupUI = Popup, Dialog = Popup, MSG = Popup, Tip = Popup, TIP = Popup,
+    // The pet screen (Overlay), under the pick list (Tip) and count box opened on it; the pet equipment's panels (HUD),
+    // above the pet screen and the bag's item info that open them.
+    Overlay = Popup, HUD = Popup,
     Tips = Top, // the pet screens' tips (the grade tip, BP, confirmations) open above the pet screen (Overlay)
     // makePanel's layer: below the message box (Top), which closes its own layer's panels, so that the screen's
     // confirmations (inlay, merge) answer to a screen still open.
     top = Popup,
-    High = Top, HighLayer = Top, System = Top, Overlay = Top, Front = Top, Strong = Top, Block = Top,
+    High = Top, HighLayer = Top, System = Top, Front = Top, Strong = Top, Block = Top,
     BeyondTouchLayer = Top, PanelTips = Top, Top1 = Top, Top2 = Top,
 }
 /// <summary>
@@ -64,12 +67,13 @@ public enum EUIRepelType
     All = CloseAll | HideAll | CustomAll, ALL = All, SameLayerAll = CloseLayer | HideLayer | CustomLayer,
     Close = CloseLayer, CloseOthers = CloseLayer, RepelOther = CloseLayer,
     RepelWhenClose = CloseLayer, TipsPop = CloseLayer, PopUIRepel = CloseLayer,
-    BottomPop = CloseLayer, Dialog = CloseLayer,
+    BottomPop = CloseLayer,
     Hide = HideLayer, HideOther = HideLayer, HideBackgroundPanel = HideLayer, HidePreVisitPanel = HideLayer,
     HideOwnerGroup = HideLayer, HideIfNeed = HideLayer, ByLayer = HideLayer, MainPanel = HideLayer, MainRepel = HideLayer, Common = HideLayer,
     SystemSetting = HideLayer, PanelCorm = HideLayer,
-    // The screens opened over the HUD (RedPacketPanel, ScoreStorePanel) hide the side bars while open, as the store does.
-    Full = HideAll, FULL = HideAll, FullScreen = HideAll, Standard = HideAll, RepelWhenOpen = HideAll,
+    // The screens opened over the HUD (RedPacketPanel, ScoreStorePanel, the family battle and info screens) hide the side
+    // bars while open, as the store does.
+    Full = HideAll, FULL = HideAll, FullScreen = HideAll, Standard = HideAll, RepelWhenOpen = HideAll, Dialog = HideAll,
     Group = CustomGroup,
 }
 /// <summary>
