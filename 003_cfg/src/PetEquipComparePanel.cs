@@ -102,6 +102,7 @@ public class PetEquipComparePanel : UIPanel, IUIGeneral
     void OnClickEquip()
     {
         Manager<PetManager>.Instance.SendPetEquip("穿戴装备", m_Equip.ItemData.data.Index, m_PetData.data.Index, PlayerDataHolder.SelectPlayerUid);
+        UIManager.GetChildPanel<PetEquipSelectPanel>().Close();
         Close();
     }
 

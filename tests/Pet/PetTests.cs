@@ -227,9 +227,6 @@ namespace Tests.Pet
         public void APetEquipmentPieceIsWornAndUpgradedForItsRowsCostAndAnotherIsDecomposedIntoItsAward()
         {
             lock (game.Players) game.Players[uid] = new Proto_PlayerInfo { Uid = uid, UnbindMagicCoin = 1000 };
-            // An identified 兽铃 with 攻击 (type 3) as its base.
-            Proto_ItemData Piece(int index) => new Proto_ItemData { Index = index, UseFlag = true, Id = 3001, Type = 67, Pile = 1, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL,
-                PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1, BaseAttrType = 3, BaseAttrValue = 10 } };
             lock (game.Bags) game.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { Piece(10) };
             game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { Piece(10) } });
             Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
@@ -271,6 +268,34 @@ namespace Tests.Pet
             Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 0 && Manager<ItemManager>.Instance.GetItemNumByUid(uid, 1006) == 1));
             Assert.Equal(900, game.Players[uid].UnbindMagicCoin);
             bag.Close();
+        }
+
+        // An identified 兽铃 with 攻击 (type 3) as its base.
+        static Proto_ItemData Piece(int index) => new Proto_ItemData { Index = index, UseFlag = true, Id = 3001, Type = 67, Pile = 1, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL,
+            PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1, BaseAttrType = 3, BaseAttrValue = 10 } };
+
+        [Fact]
+        public void AfterAWearTheSlotsButtonOpensItsListAgainOnTheOtherPiece()
+        {
+            lock (game.Bags) game.Bags[uid] = new System.Collections.Generic.List<Proto_ItemData> { Piece(10), Piece(12) };
+            game.Push(LSSPROTO.LSSPROTO_ITEM_FUNC, new Proto_SC_Item { KUid = uid, Items = { Piece(10), Piece(12) } });
+            Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 2));
+            var main = OpenPetScreen();
+            var list = UIManager.GetChildPanel<PetEquipSelectPanel>();
+            var compare = UIManager.GetUIPanel<PetEquipComparePanel>();
+            void PickFirst()
+            {
+                main.m_PetEquipChildPanel.m_EquipItems[0].m_Btn_Equip.onClick.Invoke();
+                Assert.True(RunUntil(() => list.eUIState == EUIState.IsReady));
+                list.m_GRoll_ItemList.transform.Cast<Transform>().First(t => t.gameObject.activeSelf).Find("Btn_Bg").GetComponent<CustomButton>().onClick.Invoke();
+                Assert.True(RunUntil(() => compare.eUIState == EUIState.IsReady));
+            }
+            PickFirst();
+            compare.m_Btn_Equip.onClick.Invoke();
+            Assert.True(RunUntil(() => Pet(0).PetEquipDic.Count == 1 && Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 1));
+            // The list went with the wear: the slot opens it anew on the piece left.
+            PickFirst();
+            compare.Close();
         }
 
         [Fact]
@@ -521,11 +546,11 @@ namespace Tests.Pet
             Assert.Equal((roll.Strtemp, 1), (Pet(0).data.ResetBaseInfo.Strbase, Pet(0).data.RefRandomCount));
             // The continuous setting's targets, sent by a click outside its box, are kept.
             page.m_Btn_Setting.onClick.Invoke();
-            page.m_Com_PetReRandomTips.m_Com_SettingPetBar_Vital.m_USld_SettingBar.value = 1;
+            page.m_Com_PetReRandomTips.m_Com_SettingPetBar_Vital.m_USld_SettingBar.value = 3;
             Input.mousePosition = new Vector3(-5000, -5000);
             Input.SetMouseButton(0, true);
             // (the panel's Update, on the UI's frame beat)
-            Assert.True(RunUntil(() => { UIBaseConfiger.UpdateBeat.Dispatch(0.1f); return Pet(0).data.ResetBaseInfo.VitalAuto == 1; }));
+            Assert.True(RunUntil(() => { UIBaseConfiger.UpdateBeat.Dispatch(0.1f); return Pet(0).data.ResetBaseInfo.VitalAuto == 3; }));
             Input.SetMouseButton(0, false);
         }
 
