@@ -1,5 +1,5 @@
 // Stand-in for the game server (continued): what the login and social jobs ask of it, and what a role gets on
-// entering: its map index and the server time, its character info, its bag, the lines and the online roles.
+// entering: its map index and the server time, its character info, its bag, its party's slots, the lines and the online roles.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,13 +26,15 @@ public partial class GameServerStandIn
     {
         // Entering with a role: it gets its map object index and the server time.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => new Proto_SC_ServerInfo { KUid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey, Objindex = ObjIndexOf(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), Servertime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }, LSSPROTO.LSSPROTO_SERVER_INFO_FUNC);
-        // Then its character info, its bag, the lines (it is on the first) and the online roles.
+        // Then its character info, its bag, its party's five slots (no party is kept: all empty), the lines (it is on the first)
+        // and the online roles.
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => { lock (Players) return PlayerUpdate(Players[Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey]); }, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body =>
         {
             var uid = Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey;
             lock (Bags) return new Proto_SC_Item { Items = { Bag(uid).Select(i => new Proto_ItemData(i) { UseFlag = true }) }, KUid = uid };
         }, LSSPROTO.LSSPROTO_ITEM_FUNC);
+        Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, _ => Team(new Proto_CS_Team()), LSSPROTO.LSSPROTO_TEAM_FUNC);
         Answer(LSSPROTO.LSSPROTO_SELECTPLAYERNO_FUNC, body => LineInfo(Proto_CS_SelectPlayerNo.Parser.ParseFrom(body).Cdkey), LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC);
         // A role switching lines is moved to the line asked for, if there is one, and told the line it is on.
         Answer(LSSPROTO.LSSPROTO_ONLINE_INFO_FUNC, body =>

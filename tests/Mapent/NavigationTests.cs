@@ -30,6 +30,8 @@ namespace Tests.Mapent
 
         public void Dispose()
         {
+            // The role's month card (kept on the client's role) is the transmit test's alone.
+            PlayerDataHolder.GetPlayerFromUid(AccountServiceStandIn.RoleOf("13800000000")).MonthCardTime = 0;
             restoreTables();
             GameWorld.CloseHud();
             Manager<NetManager>.Instance.Close();
@@ -113,6 +115,29 @@ namespace Tests.Mapent
             Assert.Equal(12, Manager<TaskManager>.Instance.WayId);
             Assert.False(UIManager.IsPanleOpen<AutoBattleNavigationPanel>());
             // The HUD slides back a few frames after the screen that pushed it aside closes.
+            for (int i = 0; i < 5; i++)
+                Timer.Update(0.1f, 0.1f);
+        }
+
+        [Fact]
+        public void ASoloRolesTransmitSendsTheSpot()
+        {
+            // A role in no party, with a month card: its party slots are the five empty ones the server sends on entering.
+            var role = AccountServiceStandIn.RoleOf("13800000000");
+            game.Players[role] = new Proto_PlayerInfo { Uid = role, PrivilegeTime = 2000000000 };
+            Array.Clear(PlayerDataHolder.teamData);
+            var login = GameWorld.Enter("13800000000", "secret");
+            var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
+            Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
+            login.Close();
+
+            sidebar.m_Btn_BattleNavigation.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<AutoBattleNavigationPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Timer.Update(0.1f, 0.1f);
+            panel.m_Btn_Transmit.onClick.Invoke();
+            Assert.True(RunUntil(() => game.Received.ToList().Any(r => r.Key == LSSPROTO.LSSPROTO_MENU_FUNC)));
+            Assert.False(UIManager.IsPanleOpen<AutoBattleNavigationPanel>());
             for (int i = 0; i < 5; i++)
                 Timer.Update(0.1f, 0.1f);
         }
