@@ -167,11 +167,12 @@ public partial class GameServerStandIn
         }
     }
 
-    // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type.
+    // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type,
+    // in use (UseFlag) as the bag's items are.
     internal static Proto_ItemData AwardItem(cfg.Award_s award)
     {
         var row = PetStandIn.Item(award.Id);
-        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0 };
+        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true };
     }
 
     /// <summary>
