@@ -4,7 +4,7 @@
 // claim (once a day), the blind box's data and draws (each box the next goods in turn), the sky red packs (asked
 // for, then opened once each for their award), the daily expansion's list, the peak duel's page and
 // ranking, the diglett lottery (its state, winners and buy log; a ticket bought is logged under the
-// role's name) and each role's hundred dojo (a star award reached is marked claimed, a sweep paid); the boss challenges'
+// role's name) and each role's hundred dojo (a star award reached is marked claimed, a sweep paid for its grade's awards); the boss challenges'
 // count (bought, spent by a challenge), the honour rank's stars (raised one a request), each role's monster
 // tower (its times bought and spent, a challenge answered with the layer entered) and ruby trial (the team
 // made and shown, last week's award claimed once); national day's card exchange and New Year's (the cost taken from
@@ -100,8 +100,6 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "FlurryInfo" ? new Proto_SC_Flurry() : null);
         Answer(LSSPROTO.LSSPROTO_FLURRYPK_BATTLE_FUNC, body => Proto_CS_Flurry.Parser.ParseFrom(body).Type == "ListInfo" ? new Proto_SC_FlurryPkRank() : null, LSSPROTO.LSSPROTO_FLURRYPK_RANK);
         Answer(LSSPROTO.LSSPROTO_EARCH_MOUSE_LOTTERY_FUNC, body => DiglettReply(Proto_CS_EarthMouseLottery.Parser.ParseFrom(body)));
-        Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(body)));
-        Answer(LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, body => s_Before != null && Proto_CS_HundredLayerBattle.Parser.ParseFrom(body).Type == "百人扫荡" ? s_Paid : null, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_BOSS_SUPPRESS_TOKEN_FUNC, body => BossTokenReply(Proto_CS_BossSuppressToken.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_HERO_TRIALS_FUNC, body => TrialReply(Proto_CS_HeroTrials.Parser.ParseFrom(body)), LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         // A bounty request's replies, made by the first: the bag's slots, the pet's, the money, then the info.
@@ -120,7 +118,8 @@ public partial class GameServerStandIn
         Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
         Answer(LSSPROTO.LSSPROTO_DAILY_ACTIVITY_EX_FUNC, _ => s_DailyFlags);
         foreach (var (id, reply) in new (LSSPROTO, Func<byte[], IMessage>)[] { (LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, b => CrystalHouseReply(Proto_CS_CrystalHouse.Parser.ParseFrom(b))),
-            (LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, b => PassReply(Proto_CS_BattlePassAdventure.Parser.ParseFrom(b))) })
+            (LSSPROTO.LSSPROTO_BATTLE_PASS_ADVENTURE, b => PassReply(Proto_CS_BattlePassAdventure.Parser.ParseFrom(b))),
+            (LSSPROTO.LSSPROTO_HUNDRED_LAYER_BATTLE, b => DojoReply(Proto_CS_HundredLayerBattle.Parser.ParseFrom(b))) })
         {
             Answer(id, body => { (s_Paid, s_Given) = (null, null); s_Answer = reply(body); return s_Given; }, LSSPROTO.LSSPROTO_ITEM_FUNC);
             Answer(id, _ => s_Paid, LSSPROTO.LSSPROTO_UPDATE_PLAYER_FUNC);
@@ -175,6 +174,16 @@ public partial class GameServerStandIn
         return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true };
     }
 
+    // A table's awards given to a role: the items into the bag (Sell at no price, s_Given), the currencies through Pay, their
+    // player update added to paid's (s_Paid).
+    void Give(string uid, List<cfg.Award_s> awards, Proto_SC_UpdatePlayer paid = null)
+    {
+        if (awards.Any(a => a.Type == 1)) s_Given = Sell(uid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(AwardItem));
+        s_Paid = paid;
+        foreach (var a in awards.Where(a => a.Type == 3))
+            if (Pay(uid, (PROTO_CURRENCY)a.Id, -a.Count) is { } got) (s_Paid ??= new Proto_SC_UpdatePlayer { KUid = uid }).Players.Add(got.Players);
+    }
+
     /// <summary>
     /// The role's pass: "战令冒险" answers it (opening the panel, but on entering); "领取奖励" of a level reached gives its free
     /// prizes and, the explorer bought, its bought ones not yet claimed (items into the bag, currencies through Pay) and marks
@@ -195,10 +204,7 @@ public partial class GameServerStandIn
                 case "领取奖励" when ask.Id >= 1 && ask.Id <= pass.Level && (free || bought):
                     var prize = PetStandIn.Table("active_tbzladventrueprizeconfig", b => new cfg.Active.TbZLAdventruePrizeConfig(b)).Get(pass.GodId, ask.Id);
                     var awards = (free ? prize.PrizeFree : new List<cfg.Award_s>()).Concat(bought ? prize.PrizeBuy : new List<cfg.Award_s>()).ToList();
-                    if (awards.Any(a => a.Type == 1)) s_Given = Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_GOLD, 0, awards.Where(a => a.Type == 1).Select(AwardItem));
-                    s_Paid = null;
-                    foreach (var a in awards.Where(a => a.Type == 3))
-                        if (Pay(ask.KUid, (PROTO_CURRENCY)a.Id, -a.Count) is { } paid) (s_Paid ??= new Proto_SC_UpdatePlayer { KUid = ask.KUid }).Players.Add(paid.Players);
+                    Give(ask.KUid, awards);
                     pass.GetsFree[ask.Id] = true;
                     if (pass.AdvBuy) pass.GetsBuys[ask.Id] = true;
                     return new Proto_SC_BattlePassAdventure { Type = ask.Type, GetsFree = { pass.GetsFree }, GetsBuys = { pass.GetsBuys }, KUid = ask.KUid };
@@ -544,8 +550,8 @@ public partial class GameServerStandIn
 
     /// <summary>
     /// "百人道场" answers with the asker's dojo; a day's or week's star award (its id the stars it needs) that the
-    /// stars reach is marked claimed, and the dojo is answered again; "百人扫荡" of a layer pays its FastCleanCost (Pay, its
-    /// player update following) and moves the role's layer there.
+    /// stars reach is marked claimed, and the dojo is answered again; "百人扫荡" of a grade (its last layer's row) pays the row's
+    /// FastCleanCost (Pay), gives its StarPrize and PassPrize (Give) and moves the role's layer there.
     /// </summary>
     Proto_SC_HundredLayerBattle DojoReply(Proto_CS_HundredLayerBattle ask)
     {
@@ -554,13 +560,18 @@ public partial class GameServerStandIn
             if (!Dojo.TryGetValue(ask.KUid, out var dojo)) Dojo[ask.KUid] = dojo = new Proto_SC_HundredLayerBattle();
             if (ask.Type == "本日星数奖励领取" && dojo.DayStar >= ask.Star) dojo.DayGets[ask.Star] = true;
             else if (ask.Type == "本周星数奖励领取" && dojo.WeekStar >= ask.Star) dojo.WekGets[ask.Star] = true;
-            else if (ask.Type == "百人扫荡" && SweepCost(ask.Raid) is { } cost && (s_Paid = Pay(ask.KUid, (Proto.PROTO_CURRENCY)cost.Id, cost.Count)) != null) dojo.Layer = ask.Raid;
+            else if (ask.Type == "百人扫荡" && DojoLayer(ask.Raid) is { } row && row.FastCleanCost.FirstOrDefault(c => c.Type == 3) is { } cost
+                && Pay(ask.KUid, (PROTO_CURRENCY)cost.Id, cost.Count) is { } paid)
+            {
+                dojo.Layer = ask.Raid;
+                Give(ask.KUid, row.StarPrize.Concat(row.PassPrize).ToList(), paid);
+            }
             else if (ask.Type != "百人道场") return null;
             return new Proto_SC_HundredLayerBattle(dojo) { Type = "百人道场", KUid = ask.KUid };
         }
     }
 
-    static cfg.Award_s SweepCost(int layer) => PetStandIn.Table("active_tbhundredlayerbattlelayerconfig", b => new cfg.Active.TbHundredLayerBattleLayerConfig(b)).GetOrDefault(layer)?.FastCleanCost.FirstOrDefault(c => c.Type == 3);
+    static cfg.Active.HundredLayerBattleLayerConfig DojoLayer(int layer) => PetStandIn.Table("active_tbhundredlayerbattlelayerconfig", b => new cfg.Active.TbHundredLayerBattleLayerConfig(b)).GetOrDefault(layer);
 
     Proto_SC_MonthCard MonthCardState(Proto_CS_Activity ask)
     {

@@ -154,7 +154,7 @@ namespace Tests.Activity
         }
 
         [Fact]
-        public void ADojoSweepWithEnoughCrystalIsPaidAndPassesItsGradeAndOneWithTooLittleIsNotSent()
+        public void ADojoSweepWithEnoughCrystalIsPaidPassesItsGradeAndGivesItsAwardsAndOneWithTooLittleIsNotSent()
         {
             var hud = enterWith(() =>
             {
@@ -173,9 +173,11 @@ namespace Tests.Activity
                 box.m_Btn_Confirm.onClick.Invoke();
             }
 
-            // Layers 6-10 cost 2 crystal of the 3: the sweep passes them. Layers 11-15 then find 1: refused, nothing sent.
+            // Layers 6-10 cost 2 crystal of the 3: the sweep passes them and gives their row's awards (500 coins, a 回复药水).
+            // Layers 11-15 then find 1: refused, nothing sent.
             sweep(panel.m_Com_DoJoItem1);
             Assert.True(RunUntil(() => panel.m_Com_DoJoItem1.m_Obj_Passed.activeSelf && Manager<RoleManager>.Instance.GetCurrenyNum(role, Proto.PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL) == 1));
+            Assert.True(RunUntil(() => PlayerDataHolder.GetPlayerFromUid(role).unBindGold == 500 && PlayerDataHolder.GetItemDatasFromUid(role)[8]?.data?.Id == 1001));
             sweep(panel.m_Com_DoJoItem2);
             Assert.Equal("您身上的水晶不足2", Manager<NotifyManager>.Instance.Tips.LastOrDefault());
             RunUntil(() => false, 1);
