@@ -167,11 +167,12 @@ public partial class GameServerStandIn
     }
 
     // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type,
-    // in use (UseFlag) as the bag's items are.
+    // in use (UseFlag) and appraised as the bag's items are.
     internal static Proto_ItemData AwardItem(cfg.Award_s award)
     {
         var row = PetStandIn.Item(award.Id);
-        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true };
+        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true,
+            Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL };
     }
 
     // A table's awards given to a role: the items into the bag (Sell at no price, s_Given), the currencies through Pay, their

@@ -327,7 +327,7 @@ public class PetStandIn
         {
             var awards = baseRow.DecomposeAwards.Concat(Levels(piece.Id).Where(r => r.Level < piece.PetEquipAttr.Level).SelectMany(r => r.Cost).Where(c => c.Type == 1)).ToList();
             var given = m_Server.Sell(ask.KUid, PROTO_CURRENCY.PROTO_CURRENCY_COINS, 0, awards.Where(a => a.Type == 1 && Item(a.Id) != null)
-                .Select(a => new Proto_ItemData(GameServerStandIn.AwardItem(a)) { Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL }));
+                .Select(GameServerStandIn.AwardItem));
             if (given == null)
                 return null;
             foreach (var money in awards.Where(a => a.Type == 3))
