@@ -92,14 +92,7 @@ namespace Tests.Mapent
                 new object[] { 7, "雪原", 2, 1, 10, 1, 99, 0, -1, 1, 1, 1, 1f, 5f, 11 },
                 new object[] { 8, "山洞", 2, 1, 10, 1, 0, 1, "fire", 3, -1, 1, 1, 1, 1f, 5f, 12 });
             Manager<TaskManager>.Instance.DestroySingleton(); // it groups the spots once
-            var login = GameWorld.Enter("13800000000", "secret");
-            var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
-            Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
-            login.Close();
-
-            sidebar.m_Btn_BattleNavigation.onClick.Invoke();
-            var panel = UIManager.GetUIPanel<AutoBattleNavigationPanel>();
-            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            var panel = openNavigation();
             // Without a month card its transmit button offers to activate one.
             Assert.Equal("传送激活", panel.m_Btn_Transmit.Title.text);
             Timer.Update(0.1f, 0.1f);
@@ -119,13 +112,9 @@ namespace Tests.Mapent
                 Timer.Update(0.1f, 0.1f);
         }
 
-        [Fact]
-        public void ASoloRolesTransmitSendsTheSpot()
+        // Enters the world and opens the battle navigation screen from the side bar.
+        static AutoBattleNavigationPanel openNavigation()
         {
-            // A role in no party, with a month card: its party slots are the five empty ones the server sends on entering.
-            var role = AccountServiceStandIn.RoleOf("13800000000");
-            game.Players[role] = new Proto_PlayerInfo { Uid = role, PrivilegeTime = 2000000000 };
-            Array.Clear(PlayerDataHolder.teamData);
             var login = GameWorld.Enter("13800000000", "secret");
             var sidebar = UIManager.GetUIPanel<MapSidebarPanel>();
             Assert.True(RunUntil(() => sidebar.eUIState == EUIState.IsReady));
@@ -134,6 +123,17 @@ namespace Tests.Mapent
             sidebar.m_Btn_BattleNavigation.onClick.Invoke();
             var panel = UIManager.GetUIPanel<AutoBattleNavigationPanel>();
             Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            return panel;
+        }
+
+        [Fact]
+        public void ASoloRolesTransmitSendsTheSpot()
+        {
+            // A role in no party, with a month card: its party slots are the five empty ones the server sends on entering.
+            var role = AccountServiceStandIn.RoleOf("13800000000");
+            game.Players[role] = new Proto_PlayerInfo { Uid = role, PrivilegeTime = 2000000000 };
+            Array.Clear(PlayerDataHolder.teamData);
+            var panel = openNavigation();
             Timer.Update(0.1f, 0.1f);
             panel.m_Btn_Transmit.onClick.Invoke();
             Assert.True(RunUntil(() => game.Received.ToList().Any(r => r.Key == LSSPROTO.LSSPROTO_MENU_FUNC)));
