@@ -143,6 +143,15 @@ namespace Tests.Hud
             list.Close();
         }
 
+        // A screen opened over the HUD: once ready, it hides the player bar, and its close button gives the bar back.
+        static void hidesThePlayerBarWhileOpen<T>(PlayerSidebarPanel player, T screen, Func<T, UnityEngine.UI.Button> close) where T : UIPanel
+        {
+            Assert.True(RunUntil(() => screen.eUIState == EUIState.IsReady));
+            Assert.True(player.isHided);
+            close(screen).onClick.Invoke();
+            Assert.True(RunUntil(() => !player.isHided));
+        }
+
         [Fact]
         public void TheDailyTasksHideTheHudsPlayerBarWhileOpenAndGiveItBackOnClosing()
         {
@@ -152,10 +161,7 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady && map.eUIState == EUIState.IsReady));
             map.m_Btn_DailyTask.onClick.Invoke();
             var daily = UIManager.GetUIPanel<DailyActivityTaskPanel>();
-            Assert.True(RunUntil(() => daily.eUIState == EUIState.IsReady));
-            Assert.True(player.isHided);
-            daily.m_Btn_Close.onClick.Invoke();
-            Assert.True(RunUntil(() => !player.isHided));
+            hidesThePlayerBarWhileOpen(player, daily, p => p.m_Btn_Close);
             Assert.Equal(EUIState.IsReady, player.eUIState);
         }
 
@@ -172,17 +178,11 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => middle.m_Btn_RedPacket.gameObject.activeSelf));
             middle.m_Btn_RedPacket.onClick.Invoke();
             var packet = UIManager.GetUIPanel<RedPacketPanel>();
-            Assert.True(RunUntil(() => packet.eUIState == EUIState.IsReady));
-            Assert.True(player.isHided);
-            packet.m_Btn_Bg.onClick.Invoke();
-            Assert.True(RunUntil(() => !player.isHided));
+            hidesThePlayerBarWhileOpen(player, packet, p => p.m_Btn_Bg);
 
             server.Push(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC, new Proto_SC_ScoreShop { KUid = Uid, Tabs = { new Proto_ShopTabScore { Id = 1, Name = "积分" } } });
             var store = UIManager.GetUIPanel<ScoreStorePanel>();
-            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady));
-            Assert.True(player.isHided);
-            store.m_Btn_Close.onClick.Invoke();
-            Assert.True(RunUntil(() => !player.isHided));
+            hidesThePlayerBarWhileOpen(player, store, p => p.m_Btn_Close);
             Assert.Equal(EUIState.IsReady, player.eUIState);
         }
 
@@ -195,10 +195,7 @@ namespace Tests.Hud
             Assert.True(RunUntil(() => player.eUIState == EUIState.IsReady));
             server.Push(LSSPROTO.LSSPROTO_FAMILY_BATTLE_FUNC, new Proto_SC_FamilyBattle { Zone = 1 });
             var pvp = UIManager.GetUIPanel<FamilyPVPPanel>();
-            Assert.True(RunUntil(() => pvp.eUIState == EUIState.IsReady));
-            Assert.True(player.isHided);
-            pvp.m_Btn_Close.onClick.Invoke();
-            Assert.True(RunUntil(() => !player.isHided));
+            hidesThePlayerBarWhileOpen(player, pvp, p => p.m_Btn_Close);
             Assert.Equal(EUIState.IsReady, player.eUIState);
         }
     }
