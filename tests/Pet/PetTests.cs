@@ -554,6 +554,21 @@ namespace Tests.Pet
             Input.SetMouseButton(0, false);
         }
 
+        [Fact]
+        public void APressOnThePetScreenBeforeTheReRollTargetsOpenThrowsNothingAndTheirButtonOpensThem()
+        {
+            var main = OpenPetScreen();
+            var tips = main.m_Com_PetRefRandom.m_Com_PetReRandomTips.collector.gameObject;
+            // A press away from the screen's centre, on the panel's Update (the UI's frame beat).
+            Input.mousePosition = new Vector3(200, 600);
+            Input.SetMouseButton(0, true);
+            UIBaseConfiger.UpdateBeat.Dispatch(0.1f);
+            Input.SetMouseButton(0, false);
+            main.m_Tog_Tab_5.isOn = true;
+            main.m_Com_PetRefRandom.m_Btn_Setting.onClick.Invoke();
+            Assert.True(tips.activeSelf);
+        }
+
         // The first item of a chooser's list, picked and used.
         static void UseFirst(ChoseItemPanel chose)
         {
