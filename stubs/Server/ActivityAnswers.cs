@@ -168,10 +168,11 @@ public partial class GameServerStandIn
 
     // The item of a table's award as the server gives it: the award's count of the item, with the item table's name and type,
     // in use (UseFlag) and appraised as the bag's items are.
-    internal static Proto_ItemData AwardItem(cfg.Award_s award)
+    internal static Proto_ItemData AwardItem(cfg.Award_s award) => AwardItem(award.Id, award.Count);
+    internal static Proto_ItemData AwardItem(int id, int count)
     {
-        var row = PetStandIn.Item(award.Id);
-        return new Proto_ItemData { Id = award.Id, Pile = award.Count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true,
+        var row = PetStandIn.Item(id);
+        return new Proto_ItemData { Id = id, Pile = count, Name = row?.Name ?? "", Type = row?.Type ?? 0, UseFlag = true,
             Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL };
     }
 

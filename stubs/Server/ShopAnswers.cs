@@ -160,10 +160,10 @@ public partial class GameServerStandIn
         return Sell(ask.KUid, (PROTO_CURRENCY)tab.Tcost, (long)goods.Price * ask.Num, goods.Shop.Where(a => a.Tp == 1).Select(a => Goods(a, ask.Num)));
     }
 
-    // The items an item award gives, num times over: its item data, else its item id and count.
+    // The items an item award gives, num times over: its item data, else its item id and count as a table's award's item.
     static Proto_ItemData Goods(Proto_AwardData award, int num)
     {
-        var item = award.Item?.Clone() ?? new Proto_ItemData { Id = award.Id, Pile = award.Count };
+        var item = award.Item?.Clone() ?? AwardItem(award.Id, award.Count);
         item.Pile = System.Math.Max(item.Pile, 1) * num;
         return item;
     }

@@ -76,6 +76,10 @@ namespace Tests.Shop
             var buy = Proto_CS_ScoreShop.Parser.ParseFrom(server.Received.Last(r => r.Key == LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC).Value);
             Assert.Equal((11, 5, 1), (buy.TabId, buy.Id, buy.Num));
             Assert.Equal(15, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+            // Goods given by item id come as the item table's item, appraised.
+            var bought = PlayerDataHolder.GetItemDatasFromUid(uid).First(s => s.useFlag != PlayerDataHolder.UseFlag.None && s.data.Id == AnItem).data;
+            var row = Manager<ItemManager>.Instance.ItemDic[AnItem];
+            Assert.Equal((row.Name, row.Type, PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL), (bought.Name, bought.Type, bought.Flg));
         }
 
         [Fact]
