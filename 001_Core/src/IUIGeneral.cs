@@ -17,7 +17,7 @@ public enum EUILayer
     Null = Invalid,
     Bot = Bottom, Floor = Bottom, UnderBottom = Bottom, VeryBottom = Bottom, Scene = Bottom, Game = Bottom,
     Main = Bottom, MainLayer = Bottom, MainUI = Bottom, MainUILayer = Bottom, Component = Bottom,
-    Middle = Normal, Mid = Normal, Medium = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
+    Middle = Normal, Mid = Normal, Center = Normal, Standard = Normal, Page = Normal, Panel = Normal,
     UIPanel = Normal, Window = Normal, WindowLayer = Normal, NormalElement = Normal, SecondaryUI = Normal,
     MajorUI = Normal, FullScreen = Normal, ExclusivePanel = Normal, ThreeFuncLayer = Normal, Hotfix = Normal,
     U2 = Normal, U2CLayer4 = Normal, Layer2 = Normal, Lv2 = Normal, Lv3 = Normal,
@@ -26,6 +26,7 @@ public enum EUILayer
     // above the pet screen and the bag's item info that open them.
     Overlay = Popup, HUD = Popup,
     Tips = Top, // the pet screens' tips (the grade tip, BP, confirmations) open above the pet screen (Overlay)
+    Medium = Top, // the security lock opens above the screen that asks for it: the pet screen, the item info, the settings
     // makePanel's layer: below the message box (Top), which closes its own layer's panels, so that the screen's
     // confirmations (inlay, merge) answer to a screen still open.
     top = Popup,

@@ -388,6 +388,19 @@ namespace Tests.Pet
             Assert.Equal("乌力", main.m_Txt_PetName.text);
         }
 
+        [Fact]
+        public void TheSecurityLockADropAsksForShowsAboveThePetScreen()
+        {
+            Manager<RoleManager>.Instance.CurrSecurityCodeFlag = SecurityCodeFlag.Submit;
+            var main = OpenPetScreen();
+            main.m_Btn_Discard.onClick.Invoke();
+            var lockScreen = UIManager.GetUIPanel<SecurityCodePanel>();
+            Assert.True(RunUntil(() => lockScreen.eUIState == EUIState.IsReady));
+            Assert.True(DrawnAbove(lockScreen, main));
+            lockScreen.Close();
+            Manager<RoleManager>.Instance.CurrSecurityCodeFlag = SecurityCodeFlag.No;
+        }
+
         static int Cells(LoopGridScroll grid) => grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
 
         [Fact]
