@@ -70,21 +70,6 @@ namespace Tests.Item
         }
 
         [Fact]
-        public void APetEquipmentPiecesDecomposePreviewShowsAboveTheBagAndItsItemInfo()
-        {
-            var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28 },
-                new Proto_ItemData { Index = 8, Id = 3001, Type = 67, Name = "兽铃", Pile = 1, UseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL, PetEquipAttr = new Proto.Proto_PetEquipAttr { Level = 1, BaseAttrType = 3, BaseAttrValue = 10 } });
-            bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
-            var info = UIManager.GetUIPanel<ItemInfoPanel>();
-            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
-            info.m_Btn_PetEquipResolve.onClick.Invoke();
-            var resolve = UIManager.GetUIPanel<PetEquipResolvePanel>();
-            Assert.True(RunUntil(() => resolve.eUIState == EUIState.IsReady));
-            Assert.True(DrawnAbove(resolve, info) && DrawnAbove(resolve, bag));
-            resolve.Close();
-        }
-
-        [Fact]
         public void TheWarehouseTabShowsTheBanksMoneyAndOnceTheBagClosesTheServersBankWindowOpens()
         {
             game.BankGold[uid] = 900;

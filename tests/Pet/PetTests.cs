@@ -264,6 +264,8 @@ namespace Tests.Pet
             info.m_Btn_PetEquipResolve.onClick.Invoke();
             var resolve = UIManager.GetUIPanel<PetEquipResolvePanel>();
             Assert.True(RunUntil(() => resolve.eUIState == EUIState.IsReady));
+            // The preview shows above the bag and its item info.
+            Assert.True(DrawnAbove(resolve, info) && DrawnAbove(resolve, bag));
             resolve.m_Btn_Confirm.onClick.Invoke();
             Assert.True(RunUntil(() => Manager<ItemManager>.Instance.GetItemByType(uid, 67).Count == 0 && Manager<ItemManager>.Instance.GetItemNumByUid(uid, 1006) == 1));
             Assert.Equal(900, game.Players[uid].UnbindMagicCoin);
