@@ -23,6 +23,22 @@ namespace Tests.Core
         }
 
         [Fact]
+        public void AHandleRemovedAfterCleanLeavesLaterHandlersInPlace()
+        {
+            MEvent beat = MEvent.Create();
+            List<string> calls = new List<string>();
+            MEventHandle old = beat.Add(() => calls.Add("old"));
+            beat.Clean();
+            beat.Add(() => calls.Add("new"));
+
+            beat.Remove(old);
+            beat.Dispatch();
+
+            Assert.Equal(new[] { "new" }, calls);
+            Assert.Equal(1, beat.Count);
+        }
+
+        [Fact]
         public void ChangesMadeDuringDispatchApplyAfterThePass()
         {
             MEvent<int> ev = MEvent<int>.Create();

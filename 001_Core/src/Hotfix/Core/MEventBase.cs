@@ -142,6 +142,7 @@ namespace Hotfix.Core
                 // 切断指针
                 handle.prev = null;
                 handle.next = null;
+                handle.identyId = 0;
                 handle.isValid = false;
                 handle.callBack = null;
                 handle.eventBase = null;
@@ -150,6 +151,10 @@ namespace Hotfix.Core
             first = null;
             last = null;
             Count = 0;
+            for (int i = 0; i < waitAdd.Count; i++)
+            {
+                waitAdd[i].handle.identyId = 0;
+            }
             waitAdd.Clear();
             waitRemove.Clear();
         }
