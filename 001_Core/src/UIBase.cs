@@ -277,6 +277,11 @@ public abstract class UIBase
         _repelHideCount = 0;
         updateStepTime = 1;
         Sign = null;
+        if (updateHandle != null)
+        {
+            UIBaseConfiger.UpdateBeat.Remove(updateHandle);
+            updateHandle = null;
+        }
         if(listMEventHandles!=null)
         {
             int i = 0, len = listMEventHandles.Count;
@@ -382,9 +387,7 @@ public abstract class UIBase
         }
         SetScale(_scale);
         SetRotation(_rotation);
-        // The prefab reference is released after one instance, so destroyPrefab only unloads a
-        // prefab that was never instantiated.
-        _orginalGameObject = null;
+        // The prefab reference is kept after the instance is made, so destroyPrefab unloads it.
         return true;
     }
     /// <summary>
