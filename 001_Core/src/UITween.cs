@@ -51,6 +51,7 @@ internal class UITween
         // start a new tween.
         if (animData.durationTime <= 0)
         {//持续时间最低值;
+            transform.localScale = animData.endValue;
             var oCpl = onComplete;
             Kill();
             oCpl?.Invoke();
