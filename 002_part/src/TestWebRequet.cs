@@ -33,7 +33,20 @@ public class TestWebRequet : MonoBehaviour
             // Deleted first because FileMode.CreateNew throws when the file already exists.
             File.Delete(savePath);
         }
-        var stream = new FileStream(savePath, FileMode.CreateNew);
+        FileStream stream = null;
+        try
+        {
+            stream = new FileStream(savePath, FileMode.CreateNew);
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
+        if (stream == null)
+        {
+            request.Dispose();
+            yield break;
+        }
         var writer = new BinaryWriter(stream);
 
 
