@@ -427,7 +427,9 @@ public class ActivityPanel : UIPanel, IUIGeneral {
         // once.
         var openId = Manager<ActivityManager>.Instance.OpenActivityId;
         if (openId == -1) {
-            m_leftPage[_firstIndex].Toggle.IsOn = true;
+            if (_firstIndex != -1) {
+                m_leftPage[_firstIndex].Toggle.IsOn = true;
+            }
         } else {
             foreach (var item in m_leftPage.Values) {
                 if (item.ItemIndex == openId) {

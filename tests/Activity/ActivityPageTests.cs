@@ -74,6 +74,20 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void AListWithOnlyHiddenActivitiesStillOpensThePanel()
+        {
+            // Id 28 gets no tab, so no first tab is there to select.
+            game.Activities.Add(new Proto_ActivityTitleData { Id = 28, Name = "隐藏" });
+            game.ActivityPages[28] = new Proto_SC_Activity { Type = "累计在线奖励", ActivityId = 28, Status = 1, Showtime = 60 };
+            var panel = UIManager.GetUIPanel<ActivityPanel>();
+
+            Manager<ActivityManager>.Instance.OpenActivity();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            Assert.Equal("今日累计在线：1分钟", panel.m_Com_OnlineRewards.m_Txt_Time.text);
+            panel.Close();
+        }
+
+        [Fact]
         public void BlindBoxOpensOnTheServersDataAndShowsEachDraw()
         {
             var item = Manager<cfg.ConfigManager>.Instance.GetTbItemConfig().DataList[0];
