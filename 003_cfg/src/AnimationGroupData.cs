@@ -43,6 +43,8 @@ public class AnimationGroupData
         animGroup.isDestoryed = false;
         animGroup.atlasIsReady = false;
         animGroup.IsValid = false;
+        animGroup.StartRun = false;
+        animGroup.EndRun = false;
         animGroup.OnAtlasLoadedEvent.Clean();
         return animGroup;
     }
