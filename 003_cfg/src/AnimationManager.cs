@@ -112,6 +112,7 @@ public class AnimationManager : Manager<AnimationManager>
                     }
                 }
 
+                AnimaInfoNew[frameIndex] = value;
                 animCoordInfo[animaInfoId] = AnimaInfoNew;
                 Debug.LogError("coord帧数错误，已添加");
             }
