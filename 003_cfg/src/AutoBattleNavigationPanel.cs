@@ -322,8 +322,7 @@ public class AutoBattleNavigationPanel : UIPanel, IUIGeneral
         // tab expands or collapses.
         m_LoopListView.InitListView(m_TreeView.GetTotalItemAndChildCount(), OnPageListChange);
 
-        // The first tab is selected one frame later. OnClickTree expands only the buttons already
-        // in m_BtnDict, and that dictionary is filled as the list view builds its items.
+        // The first tab is selected one frame later, after the list view has built its items.
         Timer.AddFrameInvoke(1, TimeFrameCallback);
 
         // 刷新月卡按钮
@@ -493,10 +492,10 @@ public class AutoBattleNavigationPanel : UIPanel, IUIGeneral
         {
             return;
         }
-        foreach (var item in m_BtnDict)
+        for (int i = 0; i < m_TreeView.TreeViewItemCount; i++)
         {
-            // Only the selected tab stays expanded, and all other built tabs are collapsed.
-            m_TreeView.SetItemExpand(item.Value.m_TreeIndex, item.Value.m_TreeIndex == treeIndex);
+            // Only the selected tab stays expanded, and all other tabs are collapsed.
+            m_TreeView.SetItemExpand(i, i == treeIndex);
         }
         // Choosing a tab always resets the selection to its first spot.
         OnClickChildCallback(0);
