@@ -167,6 +167,7 @@ public class BattleRelpayManager : Manager<BattleRelpayManager>
             // ignored.
             if (nowActionRound != replayRound)
             {
+                nowActionRound = replayRound;
                 if(isPlaying)
                 {
                     // With playback running, waits 3 seconds with a one-second tick (3, 2, 1, 0)
