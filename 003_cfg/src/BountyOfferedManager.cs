@@ -26,7 +26,7 @@ public class BountyOfferedManager : Manager<BountyOfferedManager>
         {
             if (m_dungronInfo == null)
             {
-                m_dungronInfo = Manager<ConfigManager>.Instance.GetTbDungeonEnterConfig().DataList;
+                m_dungronInfo = new List<DungeonEnterConfig>(Manager<ConfigManager>.Instance.GetTbDungeonEnterConfig().DataList);
             }
 
             return m_dungronInfo;
