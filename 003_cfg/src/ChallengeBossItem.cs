@@ -121,13 +121,14 @@ public class ChallengeBossItem : IUIGeneral
     }
 
     /// <summary>
-    /// Calling this again replaces mPetDisplay without destroying the earlier one; only the last
+    /// Calling this again destroys the earlier mPetDisplay before creating a new one; the last
     /// display is released by OnClear.
     /// </summary>
     public void SetData(BossSuppressTokenMonsterConfig bossConfig)
     {
         m_BossConfig = bossConfig;
         m_Txt_Name.text = bossConfig.NpcName;
+        mPetDisplay?.Destroy();
         mPetDisplay = UICharacterDisplay.Create(m_Com_PetModel, true);
         // The NPC image is shown first and is replaced by the enemy model in SetMonsterData when
         // the enemy config is found.
