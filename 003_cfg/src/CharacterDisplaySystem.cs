@@ -352,7 +352,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
         base.onUpdate(deltaTime, displayChange);
         if (bShowRide)
         {
-            displayChange = displayChange || rideAnimItemSys.Update(deltaTime);
+            displayChange = rideAnimItemSys.Update(deltaTime) || displayChange;
             if (displayChange)
             {
                 // The character sits on the ride's current frame, so its offset and the halo
@@ -363,7 +363,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
         }
         if (bShowAccessory)
         {
-            displayChange = displayChange || accessoryAnimItemSys.Update(deltaTime);
+            displayChange = accessoryAnimItemSys.Update(deltaTime) || displayChange;
             if (displayChange)
             {
                 updateAccesstoryOffset();
@@ -674,6 +674,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
             clearRide();
             return;
         }
+        rideWaitLoader?.Dispose();
 
         if (HotfixDef.CheckIsAnimator(animId) && Manager<AnimationManager>.Instance.CanWaitAnimDownLoad(animId))
         {
@@ -1503,6 +1504,7 @@ public class CharacterDisplaySystem : AnimatorBaseSystem
         OnAccessoryChange = null;
         renderModel = ERenderMode.None;
 
+        KillDoColorTween();
         _doColorTarget = null;
 
         parentTransform = null;
