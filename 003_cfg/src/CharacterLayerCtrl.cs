@@ -93,7 +93,7 @@ internal class CharacterLayerCtrl
                     // handler while other layers let them pass.
                     result.AddComponent<ImagePopulateModify>().raycastTarget = layer == ECharacterLayer.Ride;
                 }
-                result.transform.SetParent(this.parentTransform);
+                result.transform.SetParent(this.parentTransform, false);
             }
             this.dicAllDisplayers.Add(layer, result);
         }
