@@ -32,7 +32,7 @@ public class CharacterUI : EntityUIBase
     {
         if (level > 0)
         {
-            LevelBg.SetActive(false);
+            LevelBg.SetActive(true);
             RoleLevel.text = $"LV.{level}";
         }
         else
@@ -246,7 +246,7 @@ public class CharacterUI : EntityUIBase
 
         if (positionChangeHandle == null)
         {
-            owner.AddPositionListener(onPositionChange);
+            positionChangeHandle = owner.AddPositionListener(onPositionChange);
         }
     }
 
