@@ -161,6 +161,7 @@ public class ChildBackPackPanel : IUIGeneral
         m_Btn_OneKeyRepare.onClick.AddListener(OnOneKeyRepareBtnClick);
         m_Btn_OnKeyAraisal.onClick.AddListener(OnOneKeyAraisalBtnClick);
         m_Btn_SellStone.onClick.AddListener(OnClickSellStoneCallback);
+        m_Btn_PresonBank.onClick.AddListener(OnClickPresonBackCallback);
         m_Btn_MoreBg.onClick.AddListener(OnClickBtnMore);
         m_Btn_Healthy.onClick.AddListener(OnClickHealthy);
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using static Tests.GameWorld;
 
@@ -81,6 +82,16 @@ namespace Tests.Item
             bag.Close();
             game.Push(LSSPROTO.LSSPROTO_BANK_FUNC, new Proto_SC_Bank { Type = "更新魔币", OpenWindow = "Bank", Gold = 900, KUid = uid });
             Assert.True(RunUntil(() => UIManager.IsPanleOpen<BankPanel>()));
+        }
+
+        [Fact]
+        public void WithAMonthCardTheBagsMoreAreaAsksTheServerForTheRemoteWarehouse()
+        {
+            var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28, PrivilegeTime = int.MaxValue });
+            var child = bag.m_ChildBackPackPanel;
+            child.m_Btn_More.onClick.Invoke();
+            child.m_Btn_PresonBank.onClick.Invoke();
+            Assert.True(RunUntil(() => { lock (game.Received) return game.Received.Any(r => r.Key == LSSPROTO.LSSPROTO_ACTIVITY_FUNC && Proto_CS_Activity.Parser.ParseFrom(r.Value).Type == "远程个人仓库"); }));
         }
 
         [Fact]
