@@ -318,8 +318,11 @@ public class ChildPetEquipPanel:UIChild,IUIGeneral
     {
         cleanBagSelectCallback?.Invoke();
         
-        // Assumes a pet is selected; selectPet is -1 when the uid has no usable pet, and the slot
-        // buttons are still live then.
+        // selectPet is -1 when the uid has no usable pet, and the slot buttons are still live then.
+        if (selectPet == -1)
+        {
+            return;
+        }
         var itemData = m_PetDatas[selectPet].petEquips[equipIndex];
 
         if (itemData != null)
@@ -354,7 +357,7 @@ public class ChildPetEquipPanel:UIChild,IUIGeneral
     /// </summary>
     private void OnPetDataChange(string uid)
     {
-        if (uid == m_Uid)
+        if (uid == m_Uid && selectPet != -1)
         {
             OnClickPetHead(selectPet);
         }
