@@ -273,7 +273,7 @@ public class ChoseItemPanel : UIPanel, IUIGeneral
         }
 
         //如果选择的道具的数量变成0e 默认为没有选择道具
-        if (nowSelectIndex != -1 && m_ItemList[nowSelectIndex].Pile < 1)
+        if (nowSelectIndex != -1 && (nowSelectIndex >= m_ItemList.Count || m_ItemList[nowSelectIndex].Pile < 1))
         {
             nowSelectCom.m_Img_Selected.gameObject.SetActive(false);
             nowSelectIndex = -1;
