@@ -128,8 +128,9 @@ public class Com_AccumulatedRechargeList :IUIGeneral
 			if (award.Type == 1)
 			{
 				item.SetDataById(award.Id, award.Count, false);
-				// AddListener runs on every Show for a reused cell, so listeners pile up and one
-				// click opens the item template once per Show.
+				// A reused cell drops its earlier click handlers first, so one click opens the item
+				// template once.
+				item.m_Button.onClick.RemoveAllListeners();
 				item.m_Button.onClick.AddListener(() =>
 				{
 					Manager<ItemManager>.Instance.ShowItemTemplate(award.Id, Vector2.zero, new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f));
