@@ -42,11 +42,11 @@ public class Com_Cdkey: UIChild,IUIGeneral
 		Open(ui, trans);
 	}
 	/// <summary>
-	/// Each OnShow adds another listener; only OnDestroy removes them, so a reshown box may send a
-	/// request once per earlier show.
+	/// Each OnShow replaces the submit listener; OnDestroy removes it.
 	/// </summary>
 	protected override void OnShow()
 	{
+		m_Btn_Submit.onClick.RemoveAllListeners();
 		m_Btn_Submit.onClick.AddListener(() =>
 		{
 			if (!string.IsNullOrEmpty(m_ITxt_Input.text))
