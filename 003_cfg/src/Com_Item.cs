@@ -343,6 +343,7 @@ public class Com_Item : IUIGeneral {
             SetPrayItemData((int) info.avatarID);
         }
         else {
+            m_Img_Icon.enabled = true;
             m_Obj_PrayIcon.SetActive(false);
             Manager<ItemManager>.Instance.LoadSprite(m_Img_Icon, info.avatarID);
         }
@@ -702,6 +703,10 @@ public class Com_Item : IUIGeneral {
         // references are cleared.
         m_Tw?.Kill(false);
         m_Tw = null;
+
+        if (m_Button != null) {
+            m_Button.onClick.RemoveListener(onClickCallback);
+        }
 
         Button = null;
         collector = null;
