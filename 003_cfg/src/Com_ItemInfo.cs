@@ -226,6 +226,11 @@ public class Com_ItemInfo : IUIGeneral
 
     private void OnTimeCountDown()
     {
+        // Only an item with ExpireSec drives the countdown text.
+        if (m_Info == null || m_Info.ExpireSec <= 0)
+        {
+            return;
+        }
         int serverTime = TimeManager.GetServerTime();
         // ExpireSec is an absolute server timestamp in seconds, so the remaining time is its
         // difference from the current server time. For example, 90061 seconds left becomes 01
@@ -479,7 +484,7 @@ public class Com_ItemInfo : IUIGeneral
             {
                 m_Txt_Name.text = info.Name;
             }
-            var path = Manager<ItemManager>.Instance.GetQualityPath(itemCfg.Quality);
+            var path = itemCfg != null ? Manager<ItemManager>.Instance.GetQualityPath(itemCfg.Quality) : null;
             if (string.IsNullOrEmpty(path))
             {
                 m_Img_Quality.gameObject.SetActive(false);
