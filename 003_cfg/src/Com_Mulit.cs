@@ -118,12 +118,12 @@ public class Com_Mulit : IUIGeneral
 
         // The add-icon tween is built with auto-kill off so it can be replayed, which means it
         // must be killed by hand before it is replaced.
-        if (m_TweenAdd != null)
+        if (m_TweenAdd != null && isNeedSetPos)
         {
             this.m_TweenAdd.Kill();
         }
 
-        if (isNeedSetPos)
+        if (isNeedSetPos || m_TweenAdd == null)
         {
             this.InitHeadMove();
             // -540 degrees is one and a half turns in 0.292 s; playing it backwards from the

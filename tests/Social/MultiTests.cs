@@ -74,6 +74,17 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void TheBattlesSwitcherKeptInPlaceStillTurnsItsAddIconOnTheSwitch()
+        {
+            AskRoles("r1", "r2");
+            var mulit = Switcher();
+            // as the battle's switcher (Com_BattleMulit) inits it: positions kept
+            mulit.Init(uid => { }, "", false);
+            mulit.m_Btn_Switch.onClick.Invoke();
+            Assert.True(NoticeTests.RunUntil(() => Mathf.Abs(mulit.m_Img_Add.rectTransform.localEulerAngles.z - 180f) < 1f));
+        }
+
+        [Fact]
         public void WithOneRoleTheSwitcherHidesAndAnAskStillPendingIsRefused()
         {
             var team = AskRoles("r1");
