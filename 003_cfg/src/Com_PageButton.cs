@@ -67,6 +67,10 @@ public class Com_PageButton : IUIGeneral
 
     private void OnClear()
     {
+        if (button != null)
+        {
+            button.onClick.RemoveListener(OnButtonClicked);
+        }
         button = null;
         m_ClickHandler = null;
         m_Index = -1;
