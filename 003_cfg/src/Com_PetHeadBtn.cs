@@ -153,6 +153,7 @@ public class Com_PetHeadBtn : IUIGeneral
     private void OnClear()
     {
         m_FirstFlag = false;
+        this.m_Btn_Mutation.onClick.RemoveListener(OnClickMutationCallback);
         Toggle = null;
         this.m_Info = null;
     }
