@@ -162,6 +162,8 @@ public class Com_PetListTog : IUIGeneral
         // Turning the toggle off runs onValueChanged before m_Callback is cleared. The owner is
         // therefore told the entry deselected, and this throws if the prefab had no CustomToggle.
         this.Toggle.IsOn = false;
+        this.Toggle.onValueChanged.RemoveListener(this.OnChangeTog);
+        this.Toggle.OnDoubleClick -= OnDoubleClick;
         this.m_Callback = null;
         this.Info = null;
         this.Toggle = null;
