@@ -151,7 +151,7 @@ public class Com_PetReRandomTips : IUIGeneral
         if (nowValue > MaxValue)
         {
             // Example: total 13 gives an excess of 3. A bar at 2 drops to 0, and the next bar with
-            // a value is not reduced by the 1 point still left.
+            // a value is reduced by the 1 point still left.
             int num = nowValue - MaxValue;//超出的点数
 
             for (int i = 0; i < m_Bar.Length; i++)
@@ -161,7 +161,7 @@ public class Com_PetReRandomTips : IUIGeneral
                     if (m_Bar[i].nowValue > 0)
                     {
                         // Only a bar that covers the whole excess is reduced by it and ends the
-                        // loop; smaller bars are zeroed, but the excess is not lowered by what
+                        // loop; smaller bars are zeroed, and the excess is lowered by what
                         // they gave up.
                         if (m_Bar[i].nowValue >= num)//能减
                         {
@@ -171,6 +171,7 @@ public class Com_PetReRandomTips : IUIGeneral
                         }
                         else
                         {
+                            num -= m_Bar[i].nowValue;
                             m_Bar[i].SetData(0, false);//不能减时
                         }
                     }
