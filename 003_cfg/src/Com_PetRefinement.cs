@@ -716,11 +716,11 @@ public class Com_PetRefinement : IUIGeneral
     // 刷新洗练，补档信息
     private void RefreshPage()
     {
-        // A null ResetInfo passes the first check, but it is then dereferenced further down.
+        // A null ResetInfo is treated as a pet that cannot be rerolled.
         var resetInfo = m_PetData.data.ResetInfo;
 
         // 检查是否为可洗练宠物
-        if (resetInfo != null && !resetInfo.IsReset)
+        if (resetInfo == null || !resetInfo.IsReset)
         {
             m_Obj_Show.SetActive(false);
             m_Com_Empty.collector.gameObject.SetActive(true);
