@@ -160,6 +160,7 @@ public class Com_PetReformTips : IUIGeneral
         if(remain < m_Bar[index].nowValue)
         {
             m_Bar[index].SetData(remain, false);
+            m_Values[index] = m_Bar[index].nowValue;
         }
         m_Txt_Point.text = string.Format("可分配点数：{0}", remain - m_Bar[index].nowValue);
     }
