@@ -62,6 +62,7 @@ public class Com_PetSelect : IUIGeneral
     private void OnClear()
     {
         m_PetTogs = null;
+        m_FirstFlag = false;
         OnChangeSelect = null;
         OnDoubleClickCallback = null;
         
