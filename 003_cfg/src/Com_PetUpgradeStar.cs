@@ -50,6 +50,9 @@ public class Com_PetUpgradeStar : IUIGeneral
     {
         m_Uid = "";
         PlayerDataHolder.OnItemDataChanged -= OnItemDataChange;
+
+        m_Btn_UpStar.onClick.RemoveListener(OnClickUpStar);
+        m_Btn_ResetStar.onClick.RemoveListener(OnClickResetStar);
     }
 
     public string GetResPath()
