@@ -165,7 +165,7 @@ public class Com_RefinementAfterBg : IUIGeneral
     private void OnClickAttrBute2Callback1(int index)
     {
         // Lock click toggle. The selected marker is the shown lock state. The count uses
-        // m_LockInfos as RefreshLock last filled it, not the markers.
+        // m_LockInfos as RefreshLock or SetLock last filled it, not the markers.
         if (!m_attrBute2[index].m_Obj_Select.activeSelf) // 没有锁 判断锁档
         {
             int count = 0;
@@ -206,7 +206,6 @@ public class Com_RefinementAfterBg : IUIGeneral
     private void OnClickAttrBute2Callback2(int index)
     {
         // m_selectAttr is 1-based (1 to 5). RefreshLock sets it to -1 for "none".
-        m_selectAttr = index + 1;
         if (!m_attrBute2[index].m_Obj_PolishingImg.activeSelf)
         {
             // Clicking the attribute that is already ticked clears the tick and restores the
@@ -219,9 +218,11 @@ public class Com_RefinementAfterBg : IUIGeneral
                     m_attrBute2[i].m_Obj_PolishingImg.SetActive(m_LockInfos2[i]);
                     m_attrBute2[i].m_Obj_PolishingGou.SetActive(false);
                 }
+                m_selectAttr = -1;
             }
             else
             {
+                m_selectAttr = index + 1;
                 for (int i = 0; i < m_attrBute2.Length; i++)
                 {
                     if (i == index)
@@ -262,6 +263,7 @@ public class Com_RefinementAfterBg : IUIGeneral
                 m_Info.ResetInfo.MagicLock = flg;
                 break;
         }
+        m_LockInfos[index] = flg;
         // The -2 arguments are passed through unchanged. What they mean depends on SendResetFile.
         Manager<PetManager>.Instance.SendResetFile(m_Uid, "宠物锁档",
                    m_Info.Index, m_Info.ResetInfo.VitalLock, m_Info.ResetInfo.StrLock,
@@ -305,8 +307,7 @@ public class Com_RefinementAfterBg : IUIGeneral
         }
         else
         {
-            // m_LockInfos is copied from the server flags here, and this is the only place it is
-            // refreshed.
+            // m_LockInfos is copied from the server flags here, and SetLock updates it per click.
             m_LockInfos[0] = m_Info.ResetInfo.VitalLock;
             m_LockInfos[1] = m_Info.ResetInfo.StrLock;
             m_LockInfos[2] = m_Info.ResetInfo.TghLock;
