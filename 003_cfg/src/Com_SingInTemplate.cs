@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Events;
 using TMPro;
 using Proto;
 using cfg;
@@ -31,6 +32,7 @@ public class Com_SingInTemplate : IUIGeneral
     string m_Uid;
     int m_Index;
     int m_ActivityId;
+    UnityAction m_ItemClickAction;
     void OnInit()
     {
         m_Btn_Get.onClick.AddListener(OnClikcGetCallback);
@@ -107,15 +109,19 @@ public class Com_SingInTemplate : IUIGeneral
             m_Com_Item.SetCurrencyData((PROTO_CURRENCY)item.Id, item.Count, true);
         }
         m_Com_Item.m_Obj_GouXuan.SetActive(isGet);
-        // Adds a listener on every SetData without removing old ones, so repeated calls stack
-        // click handlers; only item rewards open a detail view.
-        m_Com_Item.m_Button.onClick.AddListener(() =>
+        // Replaces the listener added by the previous SetData; only item rewards open a detail view.
+        if (m_ItemClickAction != null)
+        {
+            m_Com_Item.m_Button.onClick.RemoveListener(m_ItemClickAction);
+        }
+        m_ItemClickAction = () =>
         {
             if (item.Tp == 1)
             {
                 Manager<ItemManager>.Instance.ShowItemTemplate(item.Item.Id, new Vector2(-180, 0));
             }
-        });
+        };
+        m_Com_Item.m_Button.onClick.AddListener(m_ItemClickAction);
         m_Img_State.gameObject.SetActive(m_Index+1== state&&!isGet);
         m_Btn_Get.gameObject.SetActive(m_Index + 1 == state && !isGet);
     }
