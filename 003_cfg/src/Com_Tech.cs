@@ -40,6 +40,7 @@ public class Com_Tech : IUIGeneral
     {
         m_Magic = null;
         m_TechInfo = null;
+        m_Button?.onClick.RemoveListener(OnClickBtn);
         m_Button = null;
         m_Callback = null;
     }
