@@ -120,6 +120,7 @@ public class DepthRenderProxy
 
         var request = this.request as MeshDrawRequest;
 
+        request.mesh.Clear();
         request.mesh.vertices = meshVertices;
         request.mesh.uv = meshUVs;
         request.mesh.colors32 = meshColors;
