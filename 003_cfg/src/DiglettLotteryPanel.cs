@@ -265,6 +265,15 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 			//重新拿一下日志
 			Manager<ActivityManager>.Instance.SendDiglettLotteryMsg("请求数据", m_Uid);
 			mBuyLog.Clear();
+			if (mIsBuyTime)
+			{
+				mLoopCount = 0;
+				if (listViewInited)
+				{
+					mLoopListView.SetListItemCount(0);
+					mLoopListView.RefreshAllShownItem();
+				}
+			}
 		}
 		else
 		{
@@ -425,6 +434,12 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 						// mBuyLog and would otherwise duplicate entries.
 						if (mBuyLog.Count == 0)
 						{
+							mLoopCount = 0;
+							if (listViewInited)
+							{
+								mLoopListView.SetListItemCount(0);
+								mLoopListView.RefreshAllShownItem();
+							}
 							Manager<ActivityManager>.Instance.SendDiglettLotteryMsg("请求日志", m_Uid);
 						}
 					}
