@@ -35,7 +35,7 @@ public class EffectDepthSetting : MonoBehaviour
 
     private void updateRenderDepth(EffectDepthElement element, ERenderMode renderMode)
     {
-        if (element == null)
+        if (element == null || element.render == null)
         {
             return;
         }
