@@ -11,9 +11,11 @@ public class EntityFactory
         {
             if (m_EntityPool == null)
             {
-                PoolManager.Pools.TryGetValue("Entity", out m_EntityPool);
-                s_GamePool = m_EntityPool.transform.Find("Game");
-                s_BattlePool = m_EntityPool.transform.Find("Battle");
+                if (PoolManager.Pools.TryGetValue("Entity", out m_EntityPool) && m_EntityPool != null)
+                {
+                    s_GamePool = m_EntityPool.transform.Find("Game");
+                    s_BattlePool = m_EntityPool.transform.Find("Battle");
+                }
             }
             return m_EntityPool;
         }
