@@ -117,11 +117,11 @@ public class EntityManager : Manager<EntityManager>
             }
             if (character != null)
             {
-                // An order id that is stale or repeated ends the whole message, not just this
-                // object, so later objects in the batch are not applied.
+                // An order id that is stale or repeated skips only this object; later objects in
+                // the batch are still applied.
                 if (obj.Orderid <= character.curOrderid)
                 {
-                    return;
+                    continue;
                 }
                 character.curOrderid = obj.Orderid;
                 

@@ -100,6 +100,32 @@ namespace Tests.Mapent
         }
 
         [Fact]
+        public void AStaleMoveForOneFigureLeavesTheNextFiguresInTheSameMessageToMove()
+        {
+            var login = GameWorld.Enter("13800000000", "secret");
+            Assert.True(RunUntil(() => Manager<PlayerManager>.Instance.playerEntity != null));
+            var update = new Proto_SC_UpdateObj();
+            foreach (var index in new[] { 5001, 5002 })
+                update.Objs.Add(new Proto_ObjData { Type = (int)CHAROBJ_TYPE.OBJTYPE_CHARA, Char = new Proto_Obj_Char
+                    { Index = index, Type = (int)CharacterEntityType.Player, Grano = 100001, X = 3, Y = 3, Name = "路人" } });
+            game.Push(LSSPROTO.LSSPROTO_UPDATE_OBJ_FUNC, update);
+            Assert.True(RunUntil(() => EntityContainer.entities.ContainsKey(5001) && EntityContainer.entities.ContainsKey(5002)));
+
+            // The first figure's order id is not newer than his last; the second one's is.
+            var moves = new Proto_SC_ObjAdditional();
+            moves.Objs.Add(new Proto_ObjEx { Index = 5001, Orderid = 0, X = 4, Y = 4, Act = (int)CharacterEntityAction.CharacterEntityAction_StandBy });
+            moves.Objs.Add(new Proto_ObjEx { Index = 5002, Orderid = 1, X = 6, Y = 5, Act = (int)CharacterEntityAction.CharacterEntityAction_StandBy });
+            game.Push(LSSPROTO.LSSPROTO_OBJ_ADDITIONAL_FUNC, moves);
+
+            var second = (CharacterEntity)EntityContainer.entities[5002];
+            Assert.True(RunUntil(() => second.location == new Vector2Int(6, 5)));
+            Assert.Equal(new Vector2Int(3, 3), ((CharacterEntity)EntityContainer.entities[5001]).location);
+            EntityContainer.Remove(5001);
+            EntityContainer.Remove(5002);
+            login.Close();
+        }
+
+        [Fact]
         public void TheServerWarpsThePlayerByChangingHisFloorAndTheMapLoadsIt()
         {
             var login = GameWorld.Enter("13800000000", "secret");
