@@ -10,15 +10,16 @@ public class EntityProcesser : ProcesserBase
         
     }
     MEventHandle m_Mevent = null;
+    CompositeDisposable m_Subscriptions = new CompositeDisposable();
 
     public override void OnInit()
     {
         base.OnInit();
         // 全局角色被点击时响应
-        MessageBroker.Default.Receive<EntityClickMessage>().Subscribe(OnReceivedEntityClickMessage);
+        m_Subscriptions.Add(MessageBroker.Default.Receive<EntityClickMessage>().Subscribe(OnReceivedEntityClickMessage));
 
 
-        MessageBroker.Default.Receive<SettingChangeMessage>().Subscribe(OnReceivedSettingChangedMessage);
+        m_Subscriptions.Add(MessageBroker.Default.Receive<SettingChangeMessage>().Subscribe(OnReceivedSettingChangedMessage));
 
         m_Mevent = Manager<ChatManager>.Instance.OnEvent.Add(OnEvent);
     }
@@ -117,5 +118,6 @@ public class EntityProcesser : ProcesserBase
         EntityContainer.Clear();
         Manager<ChatManager>.Instance.OnEvent.Remove(m_Mevent);
         m_Mevent = null;
+        m_Subscriptions.Clear();
     }
 }
