@@ -154,11 +154,10 @@ public class GatherChildPanel : UIChild, IUIGeneral
 				m_PetAndItemLst.Add(item);
 			}
 			item.collector.gameObject.SetActive(true);
-			// Only rewards of Type 1 get data and an owned/required count. Others are shown with
-			// whatever data the reused view last had.
+			// Every reward gets data. Only rewards of Type 1 also get an owned/required count.
+			item.SetData(reward, default(Vector2), false);
 			if(reward.Type == 1)
 			{
-				item.SetData(reward, default(Vector2), false);
 				var itemCount = Manager<ItemManager>.Instance.GetItemNumByUid(m_Uid, reward.Id);
 				item.m_Com_Item.SetDataWithColor(reward.Id, itemCount, reward.Count, "#f7534b", "#03A924", false);
 			}
