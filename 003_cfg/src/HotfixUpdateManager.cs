@@ -423,11 +423,20 @@ public class HotfixUpdateManager : Manager<HotfixUpdateManager>
     }
 
     /// <summary>
-    /// Cancelling sets WaitDownLoad, so a later ResumeLoad calls beginLoadAssets again.
+    /// Cancelling pauses a started download; otherwise it sets WaitDownLoad, so a later ResumeLoad
+    /// calls beginLoadAssets again.
     /// </summary>
     private void onBoxCancel()
     {
-        this.curState.State = EInnerUpdateState.WaitDownLoad;
+        if (curState.State == EInnerUpdateState.DownLoading)
+        {
+            this.PauseLoad();
+            return;
+        }
+        if (curState.State != EInnerUpdateState.PauseDownLoading)
+        {
+            this.curState.State = EInnerUpdateState.WaitDownLoad;
+        }
         curState.CurMsg = PauseDownLoadTip;
         this.StateChangeEvent.Dispatch(curState);
     }
