@@ -88,11 +88,12 @@ public class InputManager : Manager<InputManager>
             // OnClickUp fires even for presses that started over UI, because the release is not
             // filtered.
             OnClickUp?.Invoke(Input.mousePosition);
+            bool clickDown = m_ClickDown;
             m_ClickDown = false;
             m_Draging = false;
             // A press held under 0.2 seconds counts as a click, even if it moved far enough to
             // drag.
-            if (m_DownTime < 0.2f)
+            if (clickDown && m_DownTime < 0.2f)
             {
                 OnClick?.Invoke();
             }
