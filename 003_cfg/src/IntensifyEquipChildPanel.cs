@@ -187,6 +187,7 @@ public class IntensifyEquipChildPanel : UIChild, IUIGeneral
 		// Every show starts in normal mode. RefreshLeft then selects the first item of the first
 		// type.
 		m_IsAdvanced = false;
+		m_Tog_HighOrder.SetIsOnWithoutNotify(false);
 		RefreshLeft();
 	}
 
@@ -224,6 +225,7 @@ public class IntensifyEquipChildPanel : UIChild, IUIGeneral
 	{
 		// Options appear in dictionary enumeration order, and OnDropdownValueChanged maps option n
 		// to key n+1.
+		m_Drd_ItemType.ClearOptions();
 		foreach (var item in m_TypeNameDic)
 		{
 			m_Drd_ItemType.options.Add(new TMP_Dropdown.OptionData(item.Value.Type));

@@ -53,6 +53,7 @@ namespace TMPro
             if (m_CaptionImage != null) { m_CaptionImage.sprite = data.image; m_CaptionImage.enabled = data.image != null; }
         }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
+        public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
         protected override void Start() { base.Start(); RefreshShownValue(); }
 
         public void Show() { if (IsActive() && IsInteractable()) shown = true; }
