@@ -642,9 +642,8 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
         var isJian = ((PROTO_ITEM_FLAG)info.Flg).HasFlag(PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL);
         var isEquip = Manager<ItemManager>.Instance.IsEquip(info);
         var isPetEquip = Manager<ItemManager>.Instance.IsPetEquip(info);
-        // config can be null for an unknown id. The name and resource block below guard against
-        // that, but the quality lookup and the BatchUse check further down read config without a
-        // guard.
+        // config can be null for an unknown id. The name, resource, quality and BatchUse logic
+        // below guard against that.
         var config = Manager<ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(info.Id);
         // Action buttons and all display below are set only for items whose UseFlag is true.
         // Otherwise the panel keeps whatever the previous item left on screen.
@@ -726,7 +725,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                             m_Btn_ItemDiscard.gameObject.SetActive(!isCanMore);
                             m_Btn_ItemMore.gameObject.SetActive(isCanMore);
                             m_Btn_ItemCompound.gameObject.SetActive(info.Id == 661378 || info.Id == 661377);
-                            m_Btn_BatchUse.gameObject.SetActive(config.BatchUse == 1);
+                            m_Btn_BatchUse.gameObject.SetActive(config != null && config.BatchUse == 1);
                         }
                         else if (info.Type == 38)   //合成
                         {
@@ -831,7 +830,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
             else
                 m_Txt_Name.text = info.Name;
 
-            var imgPath = Manager<ItemManager>.Instance.GetQualityPath(config.Quality);
+            var imgPath = config != null ? Manager<ItemManager>.Instance.GetQualityPath(config.Quality) : null;
             if (string.IsNullOrEmpty(imgPath))
             {
                 m_Img_Quality.gameObject.SetActive(false);

@@ -71,6 +71,17 @@ namespace Tests.Item
         }
 
         [Fact]
+        public void ItemInfoOfAnItemTheTablesDoNotKnowStillOffersItsButtons()
+        {
+            var bag = openBag(new Proto_PlayerInfo { Uid = uid, Level = 5, ItemGridNum = 28 },
+                new Proto_ItemData { Index = 8, Id = 987654, Type = 43, Name = "新药水", Pile = 1, UseFlag = true, TypeUseFlag = true, Flg = Proto.PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL });
+            var info = UIManager.GetUIPanel<ItemInfoPanel>();
+            bag.m_ChildBackPackPanel.m_Com_Back.m_Com_Items[0].m_Button.onClick.Invoke();
+            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
+            Assert.Equal(("新药水", true, false), (info.m_Txt_Name.text, info.m_Btn_Use.gameObject.activeInHierarchy, info.m_Btn_BatchUse.gameObject.activeInHierarchy));
+        }
+
+        [Fact]
         public void TheWarehouseTabShowsTheBanksMoneyAndOnceTheBagClosesTheServersBankWindowOpens()
         {
             game.BankGold[uid] = 900;
