@@ -66,7 +66,8 @@ public class MaterialManager : Singleton<MaterialManager>
         if (!m_MaterialDic.TryGetValue(name, out var mat))
         {
             mat = ResourceManager.Instance.LoadAsset(string.Format(matPathF, name), typeof(Material)) as Material;
-            mat.hideFlags = HideFlags.DontSaveInEditor; // 不需要保存
+            if (mat != null)
+                mat.hideFlags = HideFlags.DontSaveInEditor; // 不需要保存
             m_MaterialDic.Add(name, mat);
             return mat;
         }
