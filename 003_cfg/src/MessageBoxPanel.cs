@@ -174,6 +174,7 @@ public class MessageBoxPanel : UIPanel, IUIGeneral
             }
             m_type = m_SeverInfo.Type;
             m_selectType = m_SeverInfo.SelectType;
+            m_fromStr = m_SeverInfo.FromStr;
             RefershUI();
         }
     }
@@ -332,8 +333,7 @@ public class MessageBoxPanel : UIPanel, IUIGeneral
     }
 
     /// <summary>
-    /// In client mode the last two assignments always win, so an empty name gives an empty label
-    /// and the defaults set above are overwritten.
+    /// In client mode an empty name keeps the default label, and a non-empty name replaces it.
     /// </summary>
     void SetButtonText()
     {
@@ -367,8 +367,14 @@ public class MessageBoxPanel : UIPanel, IUIGeneral
             {
                 cancelLabel.text = "取 消";
             }
-            confirmLabel.text = m_ClientInfo.submitname;
-            cancelLabel.text = m_ClientInfo.cancelname;
+            if (!string.IsNullOrEmpty(m_ClientInfo.submitname))
+            {
+                confirmLabel.text = m_ClientInfo.submitname;
+            }
+            if (!string.IsNullOrEmpty(m_ClientInfo.cancelname))
+            {
+                cancelLabel.text = m_ClientInfo.cancelname;
+            }
         }
     }
 
@@ -430,7 +436,7 @@ public class MessageBoxPanel : UIPanel, IUIGeneral
             {
                 // The last single choice is remembered per FromStr, for example reopening with
                 // FromStr "A" after picking option 2 preselects index 2; a saved index beyond the
-                // current list throws.
+                // current list falls back to index 0.
                 if (m_fromStr != string.Empty)
                 {
                     if (!PlayerPrefs.HasKey(m_fromStr))
@@ -438,12 +444,22 @@ public class MessageBoxPanel : UIPanel, IUIGeneral
                         PlayerPrefs.SetInt(m_fromStr, 0);
                     }
                     int index = PlayerPrefs.GetInt(m_fromStr);
-                    SelectOne(m_SeverInfo.Info[index], index);
+                    if (index >= m_SeverInfo.Info.Count)
+                    {
+                        index = 0;
+                    }
+                    if (m_SeverInfo.Info.Count > 0)
+                    {
+                        SelectOne(m_SeverInfo.Info[index], index);
+                    }
                 }
                 else
                 {
-                    // Also indexes Info[0] when the list is empty, which throws.
-                    SelectOne(m_SeverInfo.Info[0], 0);
+                    // Skipped when the list is empty.
+                    if (m_SeverInfo.Info.Count > 0)
+                    {
+                        SelectOne(m_SeverInfo.Info[0], 0);
+                    }
                 }
             }
         }
