@@ -128,6 +128,7 @@ public class MessageClientBoxPanel : UIPanel, IUIGeneral
         m_ItemDict.Clear();
         m_ItemDict = null;
         selectObj = null;
+        selectIndex = -1;
         m_Info = null;
         isEnough = true;
     }
