@@ -55,20 +55,24 @@ public class MultiClientManager : Manager<MultiClientManager>
         m_LoginTime = TimeManager.GetServerTime();
 
         OpenDB();
-
-        if (CheckSelfExist())
+        try
         {
-            if (!CheckSelfExist())
+            if (CheckSelfExist())
             {
-                InsertData();
-            }
-            else
-            {
-                UpdateData();
+                if (!CheckSelfExist())
+                {
+                    InsertData();
+                }
+                else
+                {
+                    UpdateData();
+                }
             }
         }
-
-        CloseDB();
+        finally
+        {
+            CloseDB();
+        }
     }
 
     protected override void OnDisConnect()
@@ -100,21 +104,26 @@ public class MultiClientManager : Manager<MultiClientManager>
         if (m_TimeUpdateData >= 30)
         {
             OpenDB();
-
-            if (!CheckSelfExist())
+            try
             {
-                InsertData();
-            }
-            else
-            {
-                UpdateData();
-            }
+                if (!CheckSelfExist())
+                {
+                    InsertData();
+                }
+                else
+                {
+                    UpdateData();
+                }
 
-            // Rows not refreshed in the last 60 seconds are deleted. This is two missed 30-second
-            // refreshes, covering any client that quit or froze.
-            CleanDeadData();
-            m_TimeUpdateData = 0;
-            CloseDB();
+                // Rows not refreshed in the last 60 seconds are deleted. This is two missed 30-second
+                // refreshes, covering any client that quit or froze.
+                CleanDeadData();
+            }
+            finally
+            {
+                m_TimeUpdateData = 0;
+                CloseDB();
+            }
         }
 
         // The 180-second send timer runs independently of the 30-second refresh timer.
@@ -122,8 +131,14 @@ public class MultiClientManager : Manager<MultiClientManager>
         {
             m_SendTime = 0;
             OpenDB();
-            SendToServer();
-            CloseDB();
+            try
+            {
+                SendToServer();
+            }
+            finally
+            {
+                CloseDB();
+            }
         }
     }
 
