@@ -418,9 +418,9 @@ public class NPCStorePanel : UIPanel, IUIGeneral
                         m_Info.Currency == (int)PROTO_CURRENCY.PROTO_CURRENCY_BIND_COIN)
                     {
                         // For a gold or bind-coin shop, the toggle picks the currency. BindCoin on
-                        // maps to GOLD, and off maps to BIND_COIN. Any other shop currency is
+                        // maps to GOLD, and off maps to COINS. Any other shop currency is
                         // shown as CRYSTAL.
-                        priceType = m_UTog_BindCoin.isOn ? PROTO_CURRENCY.PROTO_CURRENCY_GOLD : PROTO_CURRENCY.PROTO_CURRENCY_BIND_COIN;
+                        priceType = m_UTog_BindCoin.isOn ? PROTO_CURRENCY.PROTO_CURRENCY_GOLD : PROTO_CURRENCY.PROTO_CURRENCY_COINS;
                     }
                     else
                     {
@@ -620,6 +620,7 @@ public class NPCStorePanel : UIPanel, IUIGeneral
 
             if (showIndex != -1)
             {
+                selectedIndex = showIndex;
                 ShowRight(showIndex);
             }
             int totleMoney = GetSellTotalMoney();
@@ -725,7 +726,7 @@ public class NPCStorePanel : UIPanel, IUIGeneral
                 else if (m_Info.Currency == (int)PROTO_CURRENCY.PROTO_CURRENCY_GOLD ||
                          m_Info.Currency == (int)PROTO_CURRENCY.PROTO_CURRENCY_BIND_COIN)
                 {
-                    priceType = m_UTog_BindCoin.isOn ? PROTO_CURRENCY.PROTO_CURRENCY_GOLD : PROTO_CURRENCY.PROTO_CURRENCY_BIND_COIN;
+                    priceType = m_UTog_BindCoin.isOn ? PROTO_CURRENCY.PROTO_CURRENCY_GOLD : PROTO_CURRENCY.PROTO_CURRENCY_COINS;
                     isShowChoseCoin = true;
                 }
                 else

@@ -112,6 +112,25 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void AGoldNpcStoreWithTheBindCoinToggleOffSellsForCoins()
+        {
+            server.NpcStores[8] = new Proto_Shop { Buys = { new Proto_Shop.Types.Buys { Itemid = AnItem, Name = "药水", Price = 30, Pile = 1, Durable = "1/1" } } };
+            PlayerDataHolder.GetPlayerFromUid(uid).unBindGold = 100;
+            Money(uid, coins: 100);
+            int had = Held;
+            Manager<NpcManager>.Instance.SendLookNpc(0, 8);
+            var store = UIManager.GetUIPanel<NPCStorePanel>();
+            Assert.True(RunUntil(() => store.eUIState == EUIState.IsReady));
+            Select(store.m_GRoll_itemList, 0);
+            store.m_Btn_Buy.onClick.Invoke();
+            var confirm = UIManager.GetUIPanel<BuyItemPanel>();
+            Assert.True(RunUntil(() => confirm.eUIState == EUIState.IsReady));
+            confirm.m_Btn_confirm.onClick.Invoke();
+            Assert.True(RunUntil(() => Held == had + 1));
+            Assert.Equal(70, PlayerDataHolder.GetPlayerFromUid(uid).unBindGold);
+        }
+
+        [Fact]
         public void TheStoreOpensOnItsTabAndABuyComesBackAsTheGoodsNewCount()
         {
             server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
