@@ -297,6 +297,7 @@ public class NationalDayChildPanel : UIChild, IUIGeneral
                     false);
                 // The lambda reads data[index] rather than data[i], so each button keeps its own
                 // slot's item id.
+                m_Items[i].m_Button.onClick.RemoveAllListeners();
                 m_Items[i].m_Button.onClick.AddListener(() =>
                 {
                     Manager<ItemManager>.Instance.ShowItemTemplate(
@@ -398,6 +399,7 @@ public class NationalDayChildPanel : UIChild, IUIGeneral
             // 进行百分比计算
             obj.m_Txt_Name.text = $"{((float)weightData[i] / (float)total) * 100f:0.00}%";
             
+            m_Awards[i].m_Button.onClick.RemoveAllListeners();
             m_Awards[i].m_Button.onClick.AddListener(() =>
             {
                 Manager<ItemManager>.Instance.ShowItemTemplate(
