@@ -21,6 +21,7 @@ public class PathFinder
     private Graph<MapPoint, int> m_Graph;
     
     private IDisposable m_LastGenerateAction;
+    private readonly object m_GenerateLock = new object();
     
     
     public string graphDataPath {
@@ -74,6 +75,10 @@ public class PathFinder
     /// </summary>
     private bool LoadGraph() {
         m_Graph = null;
+        m_NodeIndexDic.Clear();
+        m_SingleEdges.Clear();
+        m_DoubleEdges.Clear();
+        m_RecordPointIndexs.Clear();
         if (!File.Exists(graphDataPath)) //图数据不存在
         {
             return false;
@@ -366,7 +371,10 @@ public class PathFinder
             .Start(() => {
                 // Runs on a background thread while RestoreGraph replaces the shared graph, so two
                 // searches must not overlap.
-                return GeneratePath(x, y);
+                lock (m_GenerateLock)
+                {
+                    return GeneratePath(x, y);
+                }
             })
             .ObserveOnMainThread()
             .Subscribe((List<MapPoint> path) =>
