@@ -1132,6 +1132,8 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
             {
                 if (temp.Tp == 1)
                 {
+                    ItemNum = temp.Count;
+                    ItemId = temp.Item.Id;
                     if (data.PetSpecial != null && data.PetSpecial.Count > 0)
                     {
                         foreach (var pet in data.PetSpecial)

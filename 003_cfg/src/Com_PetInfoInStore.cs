@@ -199,10 +199,12 @@ public class Com_PetInfoInStore : IUIGeneral {
         int priceCount = 0;
         int priceId = 0;
         // Only price entries with Tp 1 count. When PetSpecial has entries, the last special with
-        // Tp 1 wins and its Count falls back to the base price's Count when zero or below; the
-        // base price id is then never used.
+        // Tp 1 wins and its Count falls back to the base price's Count when zero or below; without
+        // such a special the base price stays.
         foreach(var priceInfo in item.PetPrice) {
             if(priceInfo.Tp == 1) {
+                priceCount = priceInfo.Count;
+                priceId = priceInfo.Item.Id;
                 if(item.PetSpecial != null && item.PetSpecial.Count > 0) {
                     foreach(var specialInfo in item.PetSpecial) {
                         if(specialInfo.Tp == 1) {

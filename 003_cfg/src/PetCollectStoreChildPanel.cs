@@ -302,6 +302,8 @@ public class PetCollectStoreChildPanel : UIChild,IUIGeneral
         {
             if (p.Tp == 3)
             {
+                num = p.Count;
+                id = p.Id;
                 if (info.PetSpecial != null && info.PetSpecial.Count > 0)
                 {
                     foreach (var s in info.PetSpecial)
