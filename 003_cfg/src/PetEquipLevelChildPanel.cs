@@ -347,7 +347,7 @@ public class PetEquipLevelChildPanel : UIPanel, IUIGeneral
         }
 
         int idxCost = 0;
-        List<cfg.Award_s> lst0 = info.GetUpgradeCost();
+        List<cfg.Award_s> lst0 = info?.GetUpgradeCost();
         // A null cost list leaves all cost items hidden.
         if (lst0 == null)
         {           
