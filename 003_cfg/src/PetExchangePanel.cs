@@ -218,6 +218,10 @@ public class PetExchangePanel : UIPanel, IUIGeneral
 	/// </summary>
 	private void OnClickLeftItemCallback(int rIndex)
 	{
+		if (m_LeftSelectIndex != rIndex)
+		{
+			m_PetIndexDic.Clear();
+		}
 		m_LeftSelectIndex = rIndex;
 		foreach (var item in m_LeftDic.Values)
 		{
