@@ -365,6 +365,8 @@ public class PetInfoPanel : UIPanel, IUIGeneral
         m_Btn_Deposit.onClick.AddListener(OnClickDeposit);
         m_Btn_Withdraw.onClick.AddListener(OnClickWithdraw);
         m_Btn_PetBook.onClick.AddListener(OnClickPetBook);
+        m_Btn_Presonality.onClick.AddListener(OnClickPresonalityCallback);
+        m_Btn_PresonalityClose.onClick.AddListener(OnClickPresonalityCloseCallback);
         m_Btn_Bg.onClick.AddListener(Close);
         // The race component is given Close as its callback, so acting on it dismisses this panel.
         m_Com_Race.SetCallback(Close);
