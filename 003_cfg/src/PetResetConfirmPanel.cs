@@ -140,6 +140,8 @@ public class PetResetConfirmPanel : UIPanel, IUIGeneral
         else if(m_Type == 3)
         {
             m_Txt_Title.text = "确认洗随机档";
+            m_Obj_Reset.gameObject.SetActive(true);
+            m_Obj_Polishing.gameObject.SetActive(false);
             m_Img_Icon.LoadSpriteFromProject(@"assets/res/art/ui/atlastex/commoniconresource/coin.png");
             m_Txt_Name.text = "是否确定对【<color=#3AE84A>" + m_PetInfo.Name + "</color>】洗随机档位";
         }
