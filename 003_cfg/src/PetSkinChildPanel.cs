@@ -127,6 +127,7 @@ public class PetSkinChildPanel : UIChild, IUIGeneral
     {
         this.m_Info = info;
         this.m_Uid = info.KUid;
+        m_ItemDatas = new List<Proto_ShopItemData>(m_Info.Items);
         m_GRoll_LeftView.Refresh();
         RefreshSkinShow();
     }
