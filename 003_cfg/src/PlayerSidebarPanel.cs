@@ -315,9 +315,9 @@ public class PlayerSidebarPanel : UIPanel, IUIGeneral
     {
         if(m_CardFlag)
         {
-            // m_TimeCount falls by one each tick and is subtracted, so the remaining time grows by
+            // m_TimeCount rises by one each tick and is subtracted, so the remaining time falls by
             // one second per tick; RefreshBuff resets it to 0 from a fresh cardTime.
-            m_TimeCount--; int cardtime = PlayerDataHolder.playerData.cardTime - m_TimeCount;
+            m_TimeCount++; int cardtime = PlayerDataHolder.playerData.cardTime - m_TimeCount;
             if (cardtime > 0)
             {
                  var timespan = new TimeSpan(0, 0, cardtime);
