@@ -691,7 +691,11 @@ public partial class ProductionPanel : UIPanel
             }
             m_Drd_LeftGemStone.options = options;
             m_Drd_LeftGemStone.onValueChanged.RemoveAllListeners();
-            m_Drd_LeftGemStone.onValueChanged.AddListener(RefreshLeftGemStoneList);
+            m_Drd_LeftGemStone.onValueChanged.AddListener((i) =>
+            {
+                selectGemIndex = -1;
+                RefreshLeftGemStoneList(i);
+            });
             m_Drd_LeftGemStone.value = value;
             // As with the recipe dropdown, a value of 0 may not change the dropdown and fire its
             // listener, so the list is loaded by hand; other values load through the listener.
