@@ -158,6 +158,7 @@ public class RechargeTipPanel : UIPanel,IUIGeneral
         {
             Manager<NotifyManager>.Instance.Tip("数据错误");
             this.Close();
+            return;
         }
         base.Open();
     }
