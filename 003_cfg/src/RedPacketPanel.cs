@@ -138,7 +138,7 @@ public class RedPacketPanel : UIPanel, IUIGeneral
             var data = obj as Proto_RedPacket_Info;
             // Events for other packets are ignored, so only this packet's result updates the
             // panel.
-            if (data == null || data.Id != m_RedPacketInfo.Id) return;
+            if (data == null || m_RedPacketInfo == null || data.Id != m_RedPacketInfo.Id) return;
             m_RedPacketInfo = data;
             ShowResult();
             m_Obj_NotOpen.SetActive(false);
@@ -149,9 +149,9 @@ public class RedPacketPanel : UIPanel, IUIGeneral
         else if (type == FamilyEventType.RedPacket_Over)
         {
             var id = (int)obj;
-            if (id != m_RedPacketInfo.Id) return;
-            // The info is cleared once the packet is over, so any later event handling that reads
-            // its Id would throw.
+            if (m_RedPacketInfo == null || id != m_RedPacketInfo.Id) return;
+            // The info is cleared once the packet is over, so later events are ignored by the
+            // checks above.
             m_RedPacketInfo = null;
             m_Obj_NotOpen.SetActive(false);
             m_Obj_Open.SetActive(true);
