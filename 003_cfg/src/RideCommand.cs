@@ -199,8 +199,8 @@ public class RideCommand : BattleCommandBase
         }
         else
         {
-            // A failed dismount also takes this branch, and PetReturn then needs PetRoleData,
-            // which is set only on success.
+            // A failed dismount also takes this branch; PetRoleData is set only on success, so
+            // PetReturn then ends at once without restoring a pet.
             attacker.Entity.DisplaySys.SetRide(0);
 
             var _observable = Observable.FromCoroutine(() => PetReturn());
@@ -244,6 +244,10 @@ public class RideCommand : BattleCommandBase
 
     private IEnumerator PetReturn()
     {
+        if (PetRoleData == null)
+        {
+            yield break;
+        }
         // The pet's index is the defender index assigned during parsing.
         var id = PetRoleData.Char.Index;//这个角色的唯一 编号
         if (BattleRoleContainer.BattleRoleDic.TryGetValue(id, out BattleRole targetRole))

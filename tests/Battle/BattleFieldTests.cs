@@ -104,6 +104,22 @@ namespace Tests.Battle
         }
 
         [Fact]
+        public void AFailedDismountPlaysToItsEnd()
+        {
+            enter();
+            startBattle(playerAndEnemy());
+            // The player (slot 2) gets off his ride and fails (flag 0): no pet comes back, and the command ends.
+            var runner = new BattleCommandRunner();
+            bool completed = false;
+            runner.OnCompleted += () => completed = true;
+            runner.Init();
+            runner.ParseCommand("R|0|2|C|0|", BattleRoleContainer.BattleRoleDic);
+            runner.Run();
+            MonoSingleton<CountDownManager>.instance.StartCoroutine(runner.RunProcess());
+            Assert.True(RunUntil(() => completed));
+        }
+
+        [Fact]
         public void AWalkCutOffByABattleGoesOnAfterIt()
         {
             enter();
