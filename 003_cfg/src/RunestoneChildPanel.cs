@@ -297,6 +297,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
                 switch (type)
                 {
                     case MAKE_RUNESTONE_TYPE_EVENT.BTN_LOCK:
+                        m_SelectIndex = 0;
                         for (int i = 0; i < m_Temp.Length; i++)
                         {
                             // Slot 0 is the main attribute and is never offered for selection, so
@@ -350,6 +351,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
                         }
                         break;
                     case MAKE_RUNESTONE_TYPE_EVENT.BTN_UNREFRESH:
+                        m_SelectIndex = 0;
                         for (int i = 0; i < m_Temp.Length; i++)
                         {
                             if (i > 0)
@@ -774,6 +776,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
     /// </summary>
     private void RefreshRuneEntry()
     {
+        m_SelectIndex = 0;
         // Without a usable rune there is nothing to show, and the templates keep whatever state
         // they had.
         if (m_RuneData == null
