@@ -243,10 +243,10 @@ public class ScreenTransitionPanel : UIPanel, IUIGeneral
 
     static void GenerateCaptureTexture(Camera renderCamera)
     {
-        // Both capture textures share s_LastCameraSize, so a resize seen by one resets the stored
-        // size that the other compares against.
+        // Each capture texture is compared against its own size, so a resize seen by one does
+        // not hide it from the other.
         Vector2Int cameraSize = new Vector2Int(renderCamera.pixelWidth, renderCamera.pixelHeight);
-        if (s_LastCameraSize != Vector2Int.zero && s_LastCameraSize != cameraSize && captureTexture != null)
+        if (s_LastCameraSize != Vector2Int.zero && captureTexture != null && (captureTexture.width != cameraSize.x || captureTexture.height != cameraSize.y))
         {//截图大小发生变化
             GameObject.Destroy(captureTexture);
             captureTexture = null;
@@ -267,7 +267,7 @@ public class ScreenTransitionPanel : UIPanel, IUIGeneral
     static void GenerateCaptureTextureWhite(Camera renderCamera)
     {
         Vector2Int cameraSize = new Vector2Int(renderCamera.pixelWidth, renderCamera.pixelHeight);
-        if (s_LastCameraSize != Vector2Int.zero && s_LastCameraSize != cameraSize && captureTextureWhite != null)
+        if (s_LastCameraSize != Vector2Int.zero && captureTextureWhite != null && (captureTextureWhite.width != cameraSize.x || captureTextureWhite.height != cameraSize.y))
         {//截图大小发生变化
             GameObject.Destroy(captureTextureWhite);
             captureTextureWhite = null;
