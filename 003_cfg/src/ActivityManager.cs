@@ -253,9 +253,7 @@ public class ActivityManager : Manager<ActivityManager>
         m_pageBlindboxInfo.Clear();
         m_pageBlindboxInfo = null;
         
-        m_CollectCardAward.Clear();
         m_CollectCardAward = null;
-        m_CollectCardOtherAward.Clear();
         m_CollectCardOtherAward = null;
         if (m_BlindBoxPool != null)
         {

@@ -80,7 +80,6 @@ public class ItemManager : Manager<ItemManager>
         OnEvent.Destroy();
         OnEvent = null;
 
-        ItemDic.Clear();
         ItemDic = null;
 
         // Each inner dictionary is cleared before the outer one.

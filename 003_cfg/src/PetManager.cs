@@ -151,7 +151,6 @@ public class PetManager : Manager<PetManager>
         }
         m_PetBookList.Clear();
         m_PetBookList = null;
-        BondConfig.Clear();
         BondConfig = null;
         AllBondDic.Clear();
         AllBondDic = null;

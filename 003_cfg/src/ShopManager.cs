@@ -86,12 +86,10 @@ public class ShopManager : Manager<ShopManager>
         NetManager.Instance.Unregister(LSSPROTO.LSSPROTO_SCORE_SHOP_FUNC);
         if (m_eggShopConfig != null)
         {
-            m_eggShopConfig.Clear();
             m_eggShopConfig = null;
         }
         if (m_fruityBoxShopConfig != null)
         {
-            m_fruityBoxShopConfig.Clear();
             m_fruityBoxShopConfig = null;
         }
         //限时特卖
