@@ -394,6 +394,7 @@ public class StallCheckPanel : UIPanel, IUIGeneral
         if (type == STALLTYPE.CKeck)
         {
             var info = obj as Proto_SC_Street;
+            m_Info = info;
             RefreshUI(info);
         }
     }
