@@ -352,10 +352,11 @@ public class StallManager : Manager<StallManager>
     {
         if (string.IsNullOrEmpty(uid)) return 0;
 
-        // This throws KeyNotFoundException if no log response has yet stored a page count for this
-        // uid; only a null or empty uid returns 0.
-        if (!all) return stallLogPageData[uid];
-        else return stallLogAllPageData[uid];
+        // A uid for which no log response has yet stored a page count returns 0, as does a null
+        // or empty uid.
+        int pages;
+        if (!all) return stallLogPageData.TryGetValue(uid, out pages) ? pages : 0;
+        else return stallLogAllPageData.TryGetValue(uid, out pages) ? pages : 0;
     }
 
     /// <summary>

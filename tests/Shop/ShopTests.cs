@@ -186,6 +186,16 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void AStallLogWithoutAPageCountOpensTheRecordOnNoPages()
+        {
+            _ = Manager<StallManager>.Instance;
+            server.Push(LSSPROTO.LSSPROTO_STREET_FUNC, new Proto_SC_Street { Type = "摊位日志", KUid = uid, Page = 1, Pages = -1 });
+            var record = UIManager.GetUIPanel<TradeRecordPanel>();
+            Assert.True(RunUntil(() => record.eUIState == EUIState.IsReady));
+            Assert.Equal("1/0", record.m_Txt_ViewNum.text);
+        }
+
+        [Fact]
         public void AStoreRowShowsItsPriceAndSkipsAPetPriceOfAnotherKind()
         {
             var view = (GameObject)EngineHost.LoadAsset(Com_StoreItem.RESPATH, typeof(GameObject));
