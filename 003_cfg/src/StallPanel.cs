@@ -490,8 +490,8 @@ public class StallPanel : UIPanel, IUIGeneral
             Manager<NotifyManager>.Instance.Tip("该道具不能上架");
             return;
         }
-        // Entries with Status 4 do not count toward the limit. For example, 22 entries with 3 of
-        // them at Status 4 count as 19, so one more may be added.
+        // Entries with Status 4 do not count toward the limit. The list itself still cannot grow
+        // past the shelfCount slots, whatever the status of its entries.
         int num = 0;
         for (int i = 0; i < checkInfo.List.Count; i++)
         {
@@ -502,7 +502,7 @@ public class StallPanel : UIPanel, IUIGeneral
             num++;
         }
 
-        if (num >= 20)
+        if (num >= 20 || checkInfo.List.Count >= shelfCount)
         {
             Manager<NotifyManager>.Instance.Tip("商品数量不能超过20");
             return;
@@ -554,7 +554,7 @@ public class StallPanel : UIPanel, IUIGeneral
             }
             num++;
         }
-        if (num >= 20)
+        if (num >= 20 || checkInfo.List.Count >= shelfCount)
         {
             Manager<NotifyManager>.Instance.Tip("商品数量不能超过20");
             return;
