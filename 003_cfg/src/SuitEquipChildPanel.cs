@@ -102,6 +102,7 @@ public class SuitEquipChildPanel : UIChild, IUIGeneral
         // handlers.
         m_Com_SelectItem.m_Button.onClick.RemoveAllListeners();
         m_Com_SelectItem.m_Button.onClick.AddListener(OnClickSelectItemCallback);
+        m_Btn_Inlay.onClick.RemoveAllListeners();
         m_Btn_Inlay.onClick.AddListener(OnClickInlayCallback);
         RefreshLetfUI();
     }
