@@ -785,13 +785,13 @@ public class SystemSettingPanel : UIPanel, IUIGeneral
     }
 
     /// <summary>
-    /// While a hotkey field is selected (m_SelectHotkey &gt;= 0), each non-mouse key press is
-    /// checked. Left and right clicks are ignored so that clicking the field does not count as a
+    /// While a hotkey field is selected (m_SelectHotkey &gt;= 0) and in edit, each non-mouse key
+    /// press is checked. Left and right clicks are ignored so that clicking the field does not count as a
     /// key.
     /// </summary>
     protected override void Update()
     {
-        if (m_SelectHotkey >= 0 && Input.anyKeyDown)
+        if (m_SelectHotkey >= 0 && m_HotKeys[m_SelectHotkey].isFocused && Input.anyKeyDown)
         {
             if (!Input.GetMouseButtonDown(0) && !Input.GetMouseButtonDown(1))
             {
@@ -975,6 +975,8 @@ public class SystemSettingPanel : UIPanel, IUIGeneral
     {
         if(uid != m_Uid)
             return;
+
+        playerfs = PlayerDataHolder.GetPlayerFromUid(uid).etcFlag;
 
         for (int i = 0; i < switchBtns.Length; i++)
         {

@@ -59,6 +59,17 @@ namespace Tests.Social
         }
 
         [Fact]
+        public void ASwitchFollowsTheFlagsTheServerSendsWhileTheScreenIsOpen()
+        {
+            var settings = UIManager.GetUIPanel<SystemSettingPanel>();
+            settings.Open("r1");
+            Assert.True(RunUntil(() => settings.eUIState == EUIState.IsReady));
+
+            server.Push(LSSPROTO.LSSPROTO_CONFIG_FUNC, new Proto_SC_Config { KUid = "r1", Flg = (int)PROTO_CHAR_FS.PROTO_CHAR_FS_DUEL });
+            Assert.True(RunUntil(() => settings.m_Com_Duel.Value == 1));
+        }
+
+        [Fact]
         public void TheScreenLockStaysOnAShortDragOfItsHandleAndGoesOnADragAcrossItsTrack()
         {
             var settings = UIManager.GetUIPanel<SystemSettingPanel>();
