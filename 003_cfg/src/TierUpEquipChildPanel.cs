@@ -403,8 +403,9 @@ public class TierUpEquipChildPanel : UIChild, IUIGeneral
         var tierData = GetTierItemData(m_SelectItemID);
         //处理右边
         m_Com_TierUpItem.SetAdd(true);
-        // The submit slot is reset to its add state whenever the target changes. m_SelectData
-        // itself is not cleared here, so an earlier choice can still be submitted.
+        m_SelectData = null;
+        // The submit slot is reset to its add state whenever the target changes, and m_SelectData
+        // is cleared with it, so an earlier choice cannot be submitted.
         m_Com_TierUpItem.m_Txt_Name.text = string.Empty;
         cfg.Item.ItemConfig preItemtemConfig;
         if (Manager<ItemManager>.Instance.ItemDic.TryGetValue(tierData.NeedEquipId, out preItemtemConfig))
