@@ -37,11 +37,11 @@ public static class TimeFormat
 
     public static DateTime GetDateTime(string timeStamp)
     {
-        System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         // Adding seven zeros turns seconds into 100-nanosecond ticks, for example "1" becomes
         // 10000000 ticks, one second.
         long lTime = long.Parse(timeStamp + "0000000");
         TimeSpan toNow = new TimeSpan(lTime); //让时间戳加上转化后的长整形,返回一个加上时间戳的新时间
-        return startTime.Add(toNow);
+        return startTime.Add(toNow).ToLocalTime();
     }
 }
