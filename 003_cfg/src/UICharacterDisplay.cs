@@ -90,7 +90,7 @@ public class UICharacterDisplay : CharacterDisplaySystem
     {
         if (this.rideGameObject != null)
         {
-            if (this.rideEventTrigger == null)
+            if (this.rideEventTrigger == null || this.rideEventTrigger.gameObject != this.rideGameObject)
             {
                 this.rideEventTrigger = UIEventTrigger.Get(this.rideGameObject);
             }
@@ -129,5 +129,7 @@ public class UICharacterDisplay : CharacterDisplaySystem
         {
             this.rideEventTrigger.RemoveClickListener(this.onAnimatorClick);
         }
+        this.characterEventTrigger = null;
+        this.rideEventTrigger = null;
     }
 }
