@@ -61,8 +61,10 @@ public abstract class WordFilter
 							// "bxa" matches "ba".
 							if (j > 0 && num3 - num2 > filter_deep + 1)
 							{
-								flag2 = false;
-								break;
+								num2 = num;
+								num = -1;
+								j = -1;
+								continue;
 							}
 							num2 = num3;
 							if (num == -1)
