@@ -483,7 +483,11 @@ public class makePanel : UIPanel, IUIGeneral
         m_GemStoneHaveNum = new Dictionary<int, int>();
         m_GemStoneList = new Dictionary<int, Com_ChoseItem>();
         m_ShowGemIdList = new List<int>();
-        m_Drd_LeftGemStone.onValueChanged.AddListener(RefreshLeftGemStoneList);
+        m_Drd_LeftGemStone.onValueChanged.AddListener((value) =>
+        {
+            selectGemIndex = -1;
+            RefreshLeftGemStoneList(value);
+        });
         m_Btn_Upgrade.onClick.AddListener(OnClickUpgradeGemStone);
         m_GRoll_LeftGemStone.OnCellValid = OnGemStoneValid;
         m_UTog_OnlyBackpack.onValueChanged.AddListener((ison) =>
@@ -506,7 +510,11 @@ public class makePanel : UIPanel, IUIGeneral
         m_GRoll_LeftMerge.OnCellValid = OnMergeValid;
         m_Btn_Merge.onClick.AddListener(OnClickMerge);
 
-        m_Drd_LeftMerge.onValueChanged.AddListener(RefreshLeftMergeList);
+        m_Drd_LeftMerge.onValueChanged.AddListener((value) =>
+        {
+            selectMergeIndex = -1;
+            RefreshLeftMergeList(value);
+        });
     }
 
     private int m_JumpPage;
