@@ -62,13 +62,13 @@ public class AntMesh
             {
                 returnAryData();
                 vertexs = vec3AryPool.Rent(vertexCount);
-                tangents = vec4AryPool.Rent(vertexCount);
-                colors = colorAryPool.Rent(vertexCount);
-                uvs1 = vec2AryPool.Rent(vertexCount);
-                uvs2 = vec2AryPool.Rent(vertexCount);
-                uvs3 = vec2AryPool.Rent(vertexCount);
-                uvs4 = vec2AryPool.Rent(vertexCount);
-                uvs5 = vec2AryPool.Rent(vertexCount);
+                tangents = rentExact(vec4AryPool, vertexs.Length);
+                colors = rentExact(colorAryPool, vertexs.Length);
+                uvs1 = rentExact(vec2AryPool, vertexs.Length);
+                uvs2 = rentExact(vec2AryPool, vertexs.Length);
+                uvs3 = rentExact(vec2AryPool, vertexs.Length);
+                uvs4 = rentExact(vec2AryPool, vertexs.Length);
+                uvs5 = rentExact(vec2AryPool, vertexs.Length);
             }
             // vertexCount may be less than the array length, and the unused tail is still sent to
             // the mesh.
@@ -84,6 +84,11 @@ public class AntMesh
             triangles = triangleAryPool.Rent(triangleCount * 3);
             this.triangleCount = triangleCount;
         }
+    }
+    private static T[] rentExact<T>(AntRenderArrayPool<T> pool, int length)
+    {
+        T[] ary = pool.Rent(length);
+        return ary.Length == length ? ary : new T[length];
     }
     private void returnAryData()
     {
@@ -173,6 +178,17 @@ public class AntMesh
     {
         returnAryData();
         vertexIsDirty = uv5IsDirty = tangentIsDirty = colorIsDirty = triangleIsDirty = uv1IsDirty = uv2IsDirty = uv3IsDirty = uv4IsDirty = false;
+        if (mesh != null)
+        {
+            if (Application.isPlaying)
+            {
+                Object.Destroy(mesh);
+            }
+            else
+            {
+                Object.DestroyImmediate(mesh);
+            }
+        }
         mesh = null;
         colors = null;
         triangles = null;
