@@ -14,7 +14,7 @@ public class AutoRotation : MonoBehaviour
     void Start()
     {
         transformSelf = transform;
-        curEuler = transformSelf.eulerAngles;
+        curEuler = transformSelf.localEulerAngles;
         // Component-wise product. For example, axis (0,1,0) with rotateSpeed (0,90,0) turns 90
         // degrees per second about y.
         speed = new Vector3(axis.x * rotateSpeed.x, axis.y * rotateSpeed.y, axis.z * rotateSpeed.z);
