@@ -38,6 +38,17 @@ public class BuildingRenderSetting : MonoBehaviour
         OnlyCullingBuilding(onlyCullingBuildingLayer);
     }
 
+    private void OnDestroy()
+    {
+        if (targetRT != null)
+        {
+            if (camera != null && camera.targetTexture == targetRT)
+                camera.targetTexture = null;
+            RenderTexture.ReleaseTemporary(targetRT);
+            targetRT = null;
+        }
+    }
+
     public void OnlyCullingBuilding(bool bl)
     {
         onlyCullingBuildingLayer = bl;
