@@ -148,9 +148,9 @@ public static class CommonExtensions
     public static bool ContainsWorldPosition(this Camera camera, Vector3 position)
     {
         Vector3 cameraPosition = camera.WorldToViewportPoint(position);
-        Rect renderArea = camera.rect;
+        Rect renderArea = new Rect(0f, 0f, 1f, 1f);
 
-        return renderArea.Contains(cameraPosition);
+        return cameraPosition.z > 0f && renderArea.Contains(cameraPosition);
     }
 
     [Conditional("DEVELOP")]
