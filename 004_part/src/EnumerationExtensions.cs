@@ -232,7 +232,7 @@ public static class EnumerationExtensions
         rectTransform.position = originalPosition;
 
         // 保持原来的尺寸
-        rectTransform.sizeDelta = originalSize;
+        rectTransform.sizeDelta = originalSize - Vector2.Scale(newAnchorMax - newAnchorMin, parentSize);
     }
     #endregion
 }
