@@ -20,7 +20,7 @@ public class MeshDrawRequest : CameraDrawRequestBase
             int instanceId = spawnid;
             request = new MeshDrawRequest(instanceId);
         }
-
+        request.isDestroy = false;
         return request;
     }
 
