@@ -172,10 +172,10 @@ public class PetManager : Manager<PetManager>
             spd.IsSelected = true;
             showPets.Add(spd);
         }
-        PetSelectStruct aaaa = new PetSelectStruct();
-        aaaa.uid = msg.KUid;
+        PetSelectStruct selectStruct = new PetSelectStruct();
+        selectStruct.uid = msg.KUid;
         // The reply echoes the server's type and uid with the slot the player picks.
-        aaaa.callback = (index) =>
+        selectStruct.callback = (index) =>
         {
             Proto_CS_PetSelectWindows rep = new Proto_CS_PetSelectWindows();
             rep.Type = msg.Type;
@@ -183,9 +183,9 @@ public class PetManager : Manager<PetManager>
             rep.KUid = msg.KUid;
             Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_SELECT_PET_WINDOWS_FUNC, rep);
         };
-        aaaa.type = EPetSelectType.INDEX;
-        aaaa.showPetTogs = showPets;
-        UIManager.GetUIPanel<PetSelectPanel>().Open(aaaa);
+        selectStruct.type = EPetSelectType.INDEX;
+        selectStruct.showPetTogs = showPets;
+        UIManager.GetUIPanel<PetSelectPanel>().Open(selectStruct);
     }
     public MagicData GetSolderMagicData(string kuid,int index)
     {
@@ -248,9 +248,9 @@ public class PetManager : Manager<PetManager>
             spd.IsSelected = true;
             showPets.Add(spd);
         }
-        PetSelectStruct aaaa = new PetSelectStruct();
-        aaaa.uid = msg.KUid;
-        aaaa.callback = (index) =>
+        PetSelectStruct selectStruct = new PetSelectStruct();
+        selectStruct.uid = msg.KUid;
+        selectStruct.callback = (index) =>
         {
             Proto_CS_PetUpStar rep = new Proto_CS_PetUpStar();
             rep.Type = "宠物升星";
@@ -258,9 +258,9 @@ public class PetManager : Manager<PetManager>
             rep.KUid = msg.KUid;
             Manager<NetManager>.Instance.SendMessage(LSSPROTO.LSSPROTO_PET_UPSTAR_FUNC, rep);
         };
-        aaaa.type = EPetSelectType.INDEX;
-        aaaa.showPetTogs = showPets;
-        panel.Open(aaaa);
+        selectStruct.type = EPetSelectType.INDEX;
+        selectStruct.showPetTogs = showPets;
+        panel.Open(selectStruct);
     }
 
     private void OnPetMutationCallback(byte[] data)
@@ -277,18 +277,18 @@ public class PetManager : Manager<PetManager>
                 spd.IsSelected = true;
                 showPets.Add(spd);
             }
-            PetSelectStruct aaaa = new PetSelectStruct();
-            aaaa.uid = msg.KUid;
-            aaaa.callback = (index) =>
+            PetSelectStruct selectStruct = new PetSelectStruct();
+            selectStruct.uid = msg.KUid;
+            selectStruct.callback = (index) =>
             {
                 Proto_CS_PetMutation rep = new Proto_CS_PetMutation();
                 rep.Type = "宠物变异";
                 rep.Index = index;
                 rep.KUid = msg.KUid;
             };
-            aaaa.type = EPetSelectType.INDEX;
-            aaaa.showPetTogs = showPets;
-            panel.Open(aaaa);
+            selectStruct.type = EPetSelectType.INDEX;
+            selectStruct.showPetTogs = showPets;
+            panel.Open(selectStruct);
         }
         else if (msg.Type == "面板宠物变异")
         {
