@@ -86,8 +86,8 @@ public class CharacterEntity : EntityBase
     private int currCount = 0;
     private List<GeneralPointPathConfig> currConfig = null;
     private GeneralPointPathConfig m_pointPathConfig = null;
-    private int currCountT = 0;
-    private List<GeneralPointPathConfig> currConfigT = null;
+    private int currFloorCount = 0;
+    private List<GeneralPointPathConfig> currFloorConfig = null;
     public Direction direction
     {
         get { return DisplaySys != null ? DisplaySys.curAnimDirection : Direction.LeftUp; }
@@ -248,10 +248,10 @@ public class CharacterEntity : EntityBase
             currConfig = null;
         }
         m_pointPathConfig = null;
-        if (currConfigT != null)
+        if (currFloorConfig != null)
         {
-            currConfigT.Clear();
-            currConfigT = null;
+            currFloorConfig.Clear();
+            currFloorConfig = null;
         }
         base.OnDestroy();
     }
@@ -314,13 +314,13 @@ public class CharacterEntity : EntityBase
                     x = (ushort)currConfig[currCount].GeneralPoint.X,
                     y = (ushort)currConfig[currCount].GeneralPoint.Y
                 };
-                // The waypoint config is passed as the state object so CanReachCallbackT gets back
+                // The waypoint config is passed as the state object so CanReachTargetCallback gets back
                 // the entry that succeeded.
-                MapManager.singleton.CanReachTo(nextPoint, m_targetMapPoint, currConfig[currCount],CanReachCallbackT);
+                MapManager.singleton.CanReachTo(nextPoint, m_targetMapPoint, currConfig[currCount],CanReachTargetCallback);
             }
         }
     }
-    private void CanReachCallbackT(bool succ, object obj)
+    private void CanReachTargetCallback(bool succ, object obj)
     {
         if (succ)
         {
@@ -330,17 +330,17 @@ public class CharacterEntity : EntityBase
             // otherwise the first waypoint that can reach the target picks the path.
             if (m_targetMapPoint.mapIndex == MapManager.singleton.currentFloor && generalPointData.TryGetValue(MapManager.singleton.currentFloor,out var value))
             {
-                this.currConfigT = value;
-                currCountT = 0;
+                this.currFloorConfig = value;
+                currFloorCount = 0;
                 var nextPoint = new MapManager.MapPoint
                 {
-                    mapIndex = (ushort)currConfigT[currCountT].GeneralPoint.Id,
-                    x = (ushort)currConfigT[currCountT].GeneralPoint.X,
-                    y = (ushort)currConfigT[currCountT].GeneralPoint.Y
+                    mapIndex = (ushort)currFloorConfig[currFloorCount].GeneralPoint.Id,
+                    x = (ushort)currFloorConfig[currFloorCount].GeneralPoint.X,
+                    y = (ushort)currFloorConfig[currFloorCount].GeneralPoint.Y
                 };
                 // This search runs from each current-floor waypoint back to the character's
                 // starting position.
-                MapManager.singleton.CanReachTo(nextPoint, m_currPos, currConfigT[currCountT], CanReachCallbackTT);
+                MapManager.singleton.CanReachTo(nextPoint, m_currPos, currFloorConfig[currFloorCount], CanReachStartCallback);
             }
             else
             {
@@ -360,11 +360,11 @@ public class CharacterEntity : EntityBase
                     x = (ushort)currConfig[currCount].GeneralPoint.X,
                     y = (ushort)currConfig[currCount].GeneralPoint.Y
                 };
-                MapManager.singleton.CanReachTo(nextPoint, m_targetMapPoint, currConfig[currCount],CanReachCallbackT);
+                MapManager.singleton.CanReachTo(nextPoint, m_targetMapPoint, currConfig[currCount],CanReachTargetCallback);
             }
         }
     }
-    private void CanReachCallbackTT(bool succ, object obj)
+    private void CanReachStartCallback(bool succ, object obj)
     {
         if (succ)
         {
@@ -383,16 +383,16 @@ public class CharacterEntity : EntityBase
         }
         else
         {
-            currCountT++;
-            if (currConfigT.Count > currCountT)
+            currFloorCount++;
+            if (currFloorConfig.Count > currFloorCount)
             {
                 var nextPoint = new MapManager.MapPoint
                 {
-                    mapIndex = (ushort)currConfigT[currCountT].GeneralPoint.Id,
-                    x = (ushort)currConfigT[currCountT].GeneralPoint.X,
-                    y = (ushort)currConfigT[currCountT].GeneralPoint.Y
+                    mapIndex = (ushort)currFloorConfig[currFloorCount].GeneralPoint.Id,
+                    x = (ushort)currFloorConfig[currFloorCount].GeneralPoint.X,
+                    y = (ushort)currFloorConfig[currFloorCount].GeneralPoint.Y
                 };
-                MapManager.singleton.CanReachTo(nextPoint, m_currPos, currConfigT[currCountT],CanReachCallbackTT);
+                MapManager.singleton.CanReachTo(nextPoint, m_currPos, currFloorConfig[currFloorCount],CanReachStartCallback);
             }
             else
             {
