@@ -205,14 +205,14 @@ public class Com_Item : IUIGeneral {
         m_Obj_LockStatus.gameObject.SetActive(false);
     }
 
-    public void SetData(ItemData info, bool isNum = true, bool isName = false, bool isisAppaisal = true) {
-        SetData(info.data, isNum, isName, isisAppaisal);
+    public void SetData(ItemData info, bool isNum = true, bool isName = false, bool showAppaisal = true) {
+        SetData(info.data, isNum, isName, showAppaisal);
     }
 
-    public void SetData(Proto_ItemData info, int num, bool isName = false, bool isisAppaisal = true) {
+    public void SetData(Proto_ItemData info, int num, bool isName = false, bool showAppaisal = true) {
         // The requested num is written over any pile text set by the inner call, and it is shown
         // even when it is 1 or 0.
-        SetData(info, true, isName, isisAppaisal);
+        SetData(info, true, isName, showAppaisal);
         m_Obj_Num.SetActive(true);
         m_Txt_Num.text = num.ToString();
     }
@@ -221,7 +221,7 @@ public class Com_Item : IUIGeneral {
         collector.gameObject.SetActive(flg);
     }
 
-    public void SetData(Proto_ItemData info, bool isNum = true, bool isName = false, bool isisAppaisal = true) {
+    public void SetData(Proto_ItemData info, bool isNum = true, bool isName = false, bool showAppaisal = true) {
         if (info != null) {
             m_Info = info;
             m_Img_Durability.gameObject.SetActive(false);
@@ -237,7 +237,7 @@ public class Com_Item : IUIGeneral {
             }
 
             bool isAppaisal = ((PROTO_ITEM_FLAG) info.Flg).HasFlag(PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL);
-            m_Obj_Appraisal.SetActive(!isAppaisal && isisAppaisal);
+            m_Obj_Appraisal.SetActive(!isAppaisal && showAppaisal);
 
             SetAdd(false);
 
