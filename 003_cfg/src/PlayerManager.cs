@@ -428,8 +428,7 @@ public class PlayerManager : Manager<PlayerManager>
     /// </summary>
     public int GetAllAddBpPoint()
     {
-        int clickBtn = HPNmu + ATKNum + DEFNum + DEXNum + MAGICNum;
-        return clickBtn;
+        return HPNmu + ATKNum + DEFNum + DEXNum + MAGICNum;
     }
 
     /// <summary>
