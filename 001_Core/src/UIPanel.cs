@@ -224,7 +224,7 @@ public abstract class UIPanel : UIBase
         }
         isRepeling = false;
         // Only hide, custom layer and custom group repels are undone through the configer here.
-        if ((this.eUIRepelType & (EUIRepelType.CustomLayer | EUIRepelType.CustomGroup | EUIRepelType.HideLayer)) > (EUIRepelType)0)
+        if ((this.eUIRepelType & (EUIRepelType.CustomLayer | EUIRepelType.CustomGroup | EUIRepelType.HideLayer)) > EUIRepelType.None)
         {
             UIBaseConfiger.CancelRepelOtherUI(this);
         }

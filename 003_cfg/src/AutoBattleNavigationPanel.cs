@@ -292,7 +292,7 @@ public class AutoBattleNavigationPanel : UIPanel, IUIGeneral
     /// The layer and repel settings are passed to UIPanel as raw enum values, and the repel group
     /// mask is set right after.
     /// </summary>
-    public AutoBattleNavigationPanel() : base((EUILayer)2, (EUIRepelType)60, (EUIRepelType)62, 0)
+    public AutoBattleNavigationPanel() : base(EUILayer.Normal, (EUIRepelType)60, (EUIRepelType)62, 0)
     {
         customRepelGroupId = 0x1FF;
     }

@@ -88,7 +88,7 @@ public class BackPackPanel : UIPanel, IUIGeneral
     /// The repel types and group id are cast from raw numbers whose meaning is defined by the UI
     /// manager.
     /// </summary>
-    public BackPackPanel() : base(EUILayer.Center, (EUIRepelType)60, (EUIRepelType)12)
+    public BackPackPanel() : base(EUILayer.Center, (EUIRepelType)60, EUIRepelType.HideAll)
     {
         customRepelGroupId = 511;
     }

@@ -78,7 +78,7 @@ public class MiddleBtnsPanel : UIPanel, IUIGeneral
 	/// The second repel argument ORs bits 4 and 5 into one EUIRepelType value, and the custom group
 	/// is bit 8, checked by the base panel.
 	/// </summary>
-	public MiddleBtnsPanel():base(EUILayer.UnderBottom,EUIRepelType.ByLayer,(EUIRepelType)((1 << 4) | (1 << 5)))
+	public MiddleBtnsPanel():base(EUILayer.UnderBottom,EUIRepelType.ByLayer,EUIRepelType.CustomAll)
 	{
 		customRepelGroupId = 1 << 8;
 	}

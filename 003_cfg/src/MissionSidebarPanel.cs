@@ -137,7 +137,7 @@ public class MissionSidebarPanel : UIPanel, IUIGeneral
     /// slides back when the repel is cancelled.
     /// </summary>
     public MissionSidebarPanel()
-		: base((EUILayer)1, (EUIRepelType)0, (EUIRepelType)(16 | 32), 0)
+		: base(EUILayer.Bottom, EUIRepelType.None, EUIRepelType.CustomAll, 0)
 	{
 		base.customRepelGroupId = 32;
 	}

@@ -87,7 +87,7 @@ public class GameTimeTipsPanel : UIPanel, IUIGeneral
     /// <summary>
     /// Fixed layer and repel settings passed to the base panel.
     /// </summary>
-    public GameTimeTipsPanel() : base((EUILayer)3, EUIRepelType.PopUIRepel, (EUIRepelType)62)
+    public GameTimeTipsPanel() : base(EUILayer.Popup, EUIRepelType.PopUIRepel, (EUIRepelType)62)
     {
     }
 
