@@ -19,13 +19,13 @@ public class GameInnerTime
     /// <summary>
     /// The _S values are seconds within a 24-hour game day. Example: 7 * 3600 = 25200 for hour 7.
     /// </summary>
-    private const int MORNING_START_S = 4 * REAL_HOUR_SECONDS;
+    private const int MORNING_START_S = MORNING_START_H * REAL_HOUR_SECONDS;
     private const int NOON_START_H = 7;
-    private const int NOON_START_S = 7 * REAL_HOUR_SECONDS;
+    private const int NOON_START_S = NOON_START_H * REAL_HOUR_SECONDS;
     private const int EVENING_START_H = 16;
-    private const int EVENING_START_S = 16 * REAL_HOUR_SECONDS;
+    private const int EVENING_START_S = EVENING_START_H * REAL_HOUR_SECONDS;
     private const int NIGHT_START_H = 19;
-    private const int NIGHT_START_S = 19 * REAL_HOUR_SECONDS;
+    private const int NIGHT_START_S = NIGHT_START_H * REAL_HOUR_SECONDS;
 
     //固定作为起始点的时间戳
     private const long era = 988284391;
@@ -39,10 +39,10 @@ public class GameInnerTime
     private const float RealTime_To_GameTime_Rate = (float)REAL_HOUR_SECONDS / HOUR_SECONDS;
     private const float GameTime_To_RealTime_Rate = (float)HOUR_SECONDS / REAL_HOUR_SECONDS;
 
-    private const int MORNING_DELAY_SECONDS = (7 - 4) * REAL_HOUR_SECONDS;
-    private const int NOON_DELAY_SECONDS = (16 - 7) * REAL_HOUR_SECONDS;
-    private const int EVENING_DELAY_SECONDS = (19 - 16) * REAL_HOUR_SECONDS;
-    private const int NIGHT_DELAY_SECONDS = (24 - 19 + 4) * REAL_HOUR_SECONDS;
+    private const int MORNING_DELAY_SECONDS = (NOON_START_H - MORNING_START_H) * REAL_HOUR_SECONDS;
+    private const int NOON_DELAY_SECONDS = (EVENING_START_H - NOON_START_H) * REAL_HOUR_SECONDS;
+    private const int EVENING_DELAY_SECONDS = (NIGHT_START_H - EVENING_START_H) * REAL_HOUR_SECONDS;
+    private const int NIGHT_DELAY_SECONDS = (24 - NIGHT_START_H + MORNING_START_H) * REAL_HOUR_SECONDS;
 
     private static int ntTimeUpdateFC;
 
