@@ -61,7 +61,7 @@ public class AnimationGroupData
 
         var tmpDataInfoReader = new BinaryReader(File.Open(animDataInfoPath, FileMode.Open, FileAccess.Read, FileShare.Read));
         int animCount = tmpDataInfoReader.ReadInt32();
-        dicAllAnimFilePosInfo = new Dictionary<uint, uint>((int)animCount);
+        dicAllAnimFilePosInfo = new Dictionary<uint, uint>(animCount);
         for (int i = 0; i < animCount; i++)
         {
             // A repeated id overwrites the earlier position instead of throwing.

@@ -33,7 +33,7 @@ public class Com_LuckCrystalItem : IUIGeneral
         var objs = collector.ReferenceMap;
 
         this.m_Com_Item = new Com_Item();
-        m_Com_Item.InitGeneralObjects((ReferenceCollector)(objs[0] as ExportUI));
+        m_Com_Item.InitGeneralObjects(objs[0] as ExportUI);
 
         this.m_Txt_Name = (objs[1] as TMPro.TextMeshProUGUI);
     }

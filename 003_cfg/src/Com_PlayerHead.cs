@@ -232,7 +232,7 @@ public class Com_PlayerHead : IUIGeneral
     public void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
-        UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+        UnityEngine.Object[] objs = collector.ReferenceMap;
         this.m_Img_bg = objs[0] as UnityEngine.UI.Image;
         this.m_Img_Icon = objs[1] as UnityEngine.UI.Image;
         this.m_Img_Box = objs[2] as UnityEngine.UI.Image;

@@ -146,7 +146,7 @@ public class Com_PlayerHeadToggle : IUIGeneral
     public void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
-        UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+        UnityEngine.Object[] objs = collector.ReferenceMap;
         this.m_Img_HighLightImg = objs[0] as UnityEngine.UI.Image;
         this.m_Com_PlayerHead = new Com_PlayerHead();
         // The nested portrait is created here and bound from slot 1, so it must be cleared before

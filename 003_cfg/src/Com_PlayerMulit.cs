@@ -147,7 +147,7 @@ public class Com_PlayerMulit : IUIGeneral
         public void InitGeneralObjects(ReferenceCollector collector)
         {
             this.collector = collector;
-            UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+            UnityEngine.Object[] objs = collector.ReferenceMap;
             this.m_Com_PlayerHead = new Com_PlayerHead();
             this.m_Com_PlayerHead.InitGeneralObjects(objs[0] as ExportUI);
             this.m_Img_Secondary = objs[1] as UnityEngine.UI.Image;

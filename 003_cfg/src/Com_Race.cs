@@ -77,7 +77,7 @@ public class Com_Race : IUIGeneral
     public void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
-        UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+        UnityEngine.Object[] objs = collector.ReferenceMap;
         this.m_Img_Race = objs[0] as UnityEngine.UI.Image;
         this.m_Txt_RaceName = objs[1] as TMPro.TextMeshProUGUI;
         OnInit();

@@ -92,7 +92,7 @@ public class Com_RankListPrefab : IUIGeneral
     public void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
-        UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+        UnityEngine.Object[] objs = collector.ReferenceMap;
         this.m_Img_RankingImage = objs[0] as UnityEngine.UI.Image;
         this.m_Txt_OneText = objs[1] as TMPro.TextMeshProUGUI;
         this.m_Txt_TwoText = objs[2] as TMPro.TextMeshProUGUI;

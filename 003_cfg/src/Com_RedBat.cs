@@ -66,7 +66,7 @@ public class Com_RedBat : IUIGeneral
     public void InitGeneralObjects(ReferenceCollector collector)
     {
         this.collector = collector;
-        UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+        UnityEngine.Object[] objs = collector.ReferenceMap;
         this.m_Obj_Fill = objs[0] as UnityEngine.GameObject;
         this.m_Txt_Value = objs[1] as TMPro.TextMeshProUGUI;
         OnInit();

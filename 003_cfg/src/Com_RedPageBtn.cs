@@ -87,7 +87,7 @@ public class Com_RedPageBtn : IUIGeneral
         public void InitGeneralObjects(ReferenceCollector collector)
         {
             this.collector = collector;
-            UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+            UnityEngine.Object[] objs = collector.ReferenceMap;
             this.m_Img_highlight = objs[0] as UnityEngine.UI.Image;
             this.m_Txt_Name = objs[1] as TMPro.TextMeshProUGUI;
             this.m_Txt_UnName = objs[2] as TMPro.TextMeshProUGUI;

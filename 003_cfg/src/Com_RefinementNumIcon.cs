@@ -89,7 +89,7 @@ public class Com_RefinementNumIcon : IUIGeneral
         public void InitGeneralObjects(ReferenceCollector collector)
         {
             this.collector = collector;
-            UnityEngine.Object[] objs = (UnityEngine.Object[])collector.ReferenceMap;
+            UnityEngine.Object[] objs = collector.ReferenceMap;
             this.m_Img_Orange = objs[0] as UnityEngine.UI.Image;
             this.m_Img_Purple = objs[1] as UnityEngine.UI.Image;
             this.m_Img_Blue = objs[2] as UnityEngine.UI.Image;

@@ -58,13 +58,13 @@ public class LoginPanel : UIPanel,IUIGeneral
         this.m_Tran_Window = (objs[0] as RectTransform);
 
         this.m_Com_Login = new Com_Login();
-        m_Com_Login.InitGeneralObjects((ReferenceCollector)(objs[1] as ExportUI));
+        m_Com_Login.InitGeneralObjects(objs[1] as ExportUI);
 
         this.m_Com_Register = new Com_Register();
-        m_Com_Register.InitGeneralObjects((ReferenceCollector)(objs[2] as ExportUI));
+        m_Com_Register.InitGeneralObjects(objs[2] as ExportUI);
 
         this.m_Com_ChangePasswd = new Com_ChangePasswd();
-        m_Com_ChangePasswd.InitGeneralObjects((ReferenceCollector)(objs[3] as ExportUI));
+        m_Com_ChangePasswd.InitGeneralObjects(objs[3] as ExportUI);
 
         this.m_Tran_QQUrl = (objs[4] as RectTransform);
         this.m_Btn_QQUrlClose = (objs[5] as CustomButton);

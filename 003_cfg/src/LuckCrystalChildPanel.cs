@@ -58,42 +58,42 @@ public class LuckCrystalChildPanel : UIChild, IUIGeneral
         this.m_Obj_Main = (objs[1] as GameObject);
 
         this.m_Com_LuckCrystalItem1 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem1.InitGeneralObjects((ReferenceCollector)(objs[2] as ExportUI));
+        m_Com_LuckCrystalItem1.InitGeneralObjects(objs[2] as ExportUI);
 
         this.m_Com_LuckCrystalItem2 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem2.InitGeneralObjects((ReferenceCollector)(objs[3] as ExportUI));
+        m_Com_LuckCrystalItem2.InitGeneralObjects(objs[3] as ExportUI);
 
         this.m_Com_LuckCrystalItem3 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem3.InitGeneralObjects((ReferenceCollector)(objs[4] as ExportUI));
+        m_Com_LuckCrystalItem3.InitGeneralObjects(objs[4] as ExportUI);
 
         this.m_Com_LuckCrystalItem4 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem4.InitGeneralObjects((ReferenceCollector)(objs[5] as ExportUI));
+        m_Com_LuckCrystalItem4.InitGeneralObjects(objs[5] as ExportUI);
 
         this.m_Com_LuckCrystalItem5 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem5.InitGeneralObjects((ReferenceCollector)(objs[6] as ExportUI));
+        m_Com_LuckCrystalItem5.InitGeneralObjects(objs[6] as ExportUI);
 
         this.m_Com_LuckCrystalItem6 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem6.InitGeneralObjects((ReferenceCollector)(objs[7] as ExportUI));
+        m_Com_LuckCrystalItem6.InitGeneralObjects(objs[7] as ExportUI);
 
         this.m_Com_LuckCrystalItem7 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem7.InitGeneralObjects((ReferenceCollector)(objs[8] as ExportUI));
+        m_Com_LuckCrystalItem7.InitGeneralObjects(objs[8] as ExportUI);
 
         this.m_Com_LuckCrystalItem8 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem8.InitGeneralObjects((ReferenceCollector)(objs[9] as ExportUI));
+        m_Com_LuckCrystalItem8.InitGeneralObjects(objs[9] as ExportUI);
 
         this.m_Com_LuckCrystalItem9 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem9.InitGeneralObjects((ReferenceCollector)(objs[10] as ExportUI));
+        m_Com_LuckCrystalItem9.InitGeneralObjects(objs[10] as ExportUI);
 
         this.m_Com_LuckCrystalItem10 = new Com_LuckCrystalItem();
-        m_Com_LuckCrystalItem10.InitGeneralObjects((ReferenceCollector)(objs[11] as ExportUI));
+        m_Com_LuckCrystalItem10.InitGeneralObjects(objs[11] as ExportUI);
 
         this.m_Btn_Close = (objs[12] as CustomButton);
 
         this.m_Com_MoneyOne = new Com_Money();
-        m_Com_MoneyOne.InitGeneralObjects((ReferenceCollector)(objs[13] as ExportUI));
+        m_Com_MoneyOne.InitGeneralObjects(objs[13] as ExportUI);
 
         this.m_Com_MoneyTen = new Com_Money();
-        m_Com_MoneyTen.InitGeneralObjects((ReferenceCollector)(objs[14] as ExportUI));
+        m_Com_MoneyTen.InitGeneralObjects(objs[14] as ExportUI);
 
         this.m_Btn_OpenOne = (objs[15] as CustomButton);
         this.m_Btn_OpenTen = (objs[16] as CustomButton);

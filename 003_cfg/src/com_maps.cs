@@ -104,7 +104,7 @@ public class Com_Maps : IUIGeneral
         m_Btn_Bg = references[0] as CustomButton;
         m_Rollv_Maps = references[1] as ScrollRect;
         m_Com_MapName = new Com_MapName();
-        m_Com_MapName.InitGeneralObjects((ReferenceCollector)(references[2] as ExportUI));
+        m_Com_MapName.InitGeneralObjects(references[2] as ExportUI);
         m_Btn_Area = references[3] as CustomButton;
         m_Img_AreaSelect = references[4] as Image;
         m_Txt_Area = references[5] as TextMeshProUGUI;
