@@ -117,17 +117,17 @@ public class LuckCrystalPanel : UIPanel, IUIGeneral
 
     protected override void OnShow()
     {
-        ((UnityEngine.UI.Button)m_Btn_Close).onClick.AddListener(Close);
+        m_Btn_Close.onClick.AddListener(Close);
         // Cost is read once per show; a ten-draw is priced as Count * 10, e.g. Count 5 gives 50.
         cost = Manager<ConfigManager>.Instance.GetTbCrystalHouseBaseConfig().Cost;
 
         // Passed through TrustEventHandle rather than kept in a field, so OnDestroy has nothing to
         // remove by hand.
         TrustEventHandle(Manager<ActivityManager>.Instance.OnEvent.Add(OnEvent));
-        ((UnityEngine.UI.Button)m_Btn_ViewAwards).onClick.AddListener(OnClickViewAwards);
-        ((UnityEngine.UI.Button)m_Btn_WareHouse).onClick.AddListener(OnClickWareHouse);
-        ((UnityEngine.UI.Button)m_Btn_OpenOne).onClick.AddListener(() => OnClickOpen(1));
-        ((UnityEngine.UI.Button)m_Btn_OpenTen).onClick.AddListener(() => OnClickOpen(10));
+        m_Btn_ViewAwards.onClick.AddListener(OnClickViewAwards);
+        m_Btn_WareHouse.onClick.AddListener(OnClickWareHouse);
+        m_Btn_OpenOne.onClick.AddListener(() => OnClickOpen(1));
+        m_Btn_OpenTen.onClick.AddListener(() => OnClickOpen(10));
 
         // m_Uid is empty until Com_Mulit reports a character; costs and currency only refresh
         // through this callback.

@@ -197,15 +197,15 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
 
         m_Btn_Background.onClick.AddListener(Close);
 
-        ((UnityEngine.UI.Button)m_Btn_Close).onClick.AddListener(Close);
+        m_Btn_Close.onClick.AddListener(Close);
         m_Btn_MoreBg.onClick.AddListener(() => { m_Obj_More.SetActive(false); });
-        ((UnityEngine.UI.Button)m_Btn_ItemMore).onClick.AddListener(() => { m_Obj_More.SetActive(true); });
-        ((UnityEngine.UI.Button)m_Btn_TakeOutAll).onClick.AddListener(() =>
+        m_Btn_ItemMore.onClick.AddListener(() => { m_Obj_More.SetActive(true); });
+        m_Btn_TakeOutAll.onClick.AddListener(() =>
         {
             Manager<ActivityManager>.Instance.SendLuckCrystalMsg("仓库取出", m_Uid);
         });
 
-        ((UnityEngine.UI.Button)m_Btn_TakeOut).onClick.AddListener(() =>
+        m_Btn_TakeOut.onClick.AddListener(() =>
         {  
             if(!multiChose)
             {
@@ -231,10 +231,10 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
 
         });
 
-        ((UnityEngine.UI.Button)m_Btn_Del).onClick.AddListener(EnterMulitDelModel);
-        ((UnityEngine.UI.Button)m_Btn_DelSure).onClick.AddListener(OnClickDelSure);
+        m_Btn_Del.onClick.AddListener(EnterMulitDelModel);
+        m_Btn_DelSure.onClick.AddListener(OnClickDelSure);
 
-        ((UnityEngine.UI.Button)m_Btn_Sure).onClick.AddListener(() =>
+        m_Btn_Sure.onClick.AddListener(() =>
         {
             multiChose = false;
             m_Obj_Nomal.SetActive(true);
@@ -254,7 +254,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
             multiTakeOutList.Clear();
         });
 
-        ((UnityEngine.UI.Button)m_Btn_Calcel).onClick.AddListener(() =>
+        m_Btn_Calcel.onClick.AddListener(() =>
         {
             multiChose = false;
             m_Obj_Nomal.SetActive(true);
@@ -270,7 +270,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
         // A very high snap velocity threshold lets snapping start at any speed; OnEndDrag picks
         // the target page itself.
         initParam.mSnapVecThreshold = 99999;
-        mLoopListView = ((Component)m_URollv_Warehouse).GetComponent<SuperScrollView.LoopListView2>();
+        mLoopListView = m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>();
         mLoopListView.mOnBeginDragAction = OnBeginDrag;
         mLoopListView.mOnDragingAction = OnDraging;
         mLoopListView.mOnEndDragAction = OnEndDrag;

@@ -39,7 +39,7 @@ public class Com_GameTime : IUIGeneral
 
     void OnInit()
     {
-        this.m_Button = (this.collector as Component).gameObject.GetComponent<CustomButton>();
+        this.m_Button = this.collector.gameObject.GetComponent<CustomButton>();
         this.m_Button.onClick.AddListener(this.OnClickBtn);
 
         // The timer loops once per second for the seconds left in the current section, so a badge

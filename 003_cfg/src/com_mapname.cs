@@ -31,7 +31,7 @@ public class Com_MapName : IUIGeneral
 
     void OnInit()
     {
-        this.m_Button = (this.collector as Component).gameObject.GetComponent<CustomButton>();
+        this.m_Button = this.collector.gameObject.GetComponent<CustomButton>();
         this.m_Button.onClick.AddListener(this.OnClickBtn);
     }
 
