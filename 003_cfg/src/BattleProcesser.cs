@@ -3704,7 +3704,7 @@ public class BattleProcesser : ProcesserBase
 				// "I|item|target". The selected unit index is used only for "I".
 				if (itemData.data.Type < 23)
 				{
-					if (itemData.data.Index < 8)
+					if (itemData.data.Index < CharacterDefine.EQUIPMENT_COUNT)
 					{
 						message = "Q|FF";
 					}

@@ -91,7 +91,7 @@ public class Com_SuitRune : IUIGeneral
         {
             // Only indices below 8 are counted as worn equipment, so only those get the
             // "count/max" form; other items show the set name alone.
-            if (itemData.Index < 8)
+            if (itemData.Index < CharacterDefine.EQUIPMENT_COUNT)
             {
                 int count = 0;
                 // Counts how many of the selected player's first eight item slots belong to the

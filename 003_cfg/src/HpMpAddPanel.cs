@@ -128,7 +128,7 @@ public class HpMpAddPanel : UIPanel, IUIGeneral
         int count = 0;
         foreach (var item in PlayerDataHolder.GetItemDatasFromUid(m_Uid))
         {
-            if (item == null || item.useFlag != 1 || item.data.Index < 8 || !IsPoolItem(item.data.Id))
+            if (item == null || item.useFlag != 1 || item.data.Index < CharacterDefine.EQUIPMENT_COUNT || !IsPoolItem(item.data.Id))
             {
                 continue;
             }

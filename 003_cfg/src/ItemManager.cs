@@ -136,7 +136,7 @@ public class ItemManager : Manager<ItemManager>
         // a suggestion. temp.data.Index still holds the old slot here, because it is only
         // rewritten below. That makes realIndex equal to fromindex, the key the suggestion was
         // stored under.
-        if (FastEquipDict.ContainsKey(uid) && fromindex >= 8 && IsEquip(temp.data))
+        if (FastEquipDict.ContainsKey(uid) && fromindex >= CharacterDefine.PACK_ITEM_START_INDEX && IsEquip(temp.data))
         {
             int realIndex = temp.data.Index;
             FastEquipDict[uid].Remove(realIndex);
@@ -211,7 +211,7 @@ public class ItemManager : Manager<ItemManager>
                     // IsFirstTimeGetThisEquip is only reached for backpack slots, and it records
                     // the key as a side effect. Equipment in worn slots is never added to the
                     // record.
-                    if (realIndex >= 8 && IsFirstTimeGetThisEquip(recordKey, msg.KUid))
+                    if (realIndex >= CharacterDefine.PACK_ITEM_START_INDEX && IsFirstTimeGetThisEquip(recordKey, msg.KUid))
                     {
                         TbCommonConfig commonConfig = ConfigManager.Instance.GetTbCommonConfig();
                         var floor = MapManager.instance.currentFloor;
@@ -517,7 +517,7 @@ public class ItemManager : Manager<ItemManager>
     public int GetFirtEmptyCell(string uid)
     {
         var itemDatas = PlayerDataHolder.GetItemDatasFromUid(uid);
-        for (int i = 8; i < PlayerDataHolder.GetPlayerFromUid(uid).itemGridNum; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < PlayerDataHolder.GetPlayerFromUid(uid).itemGridNum; i++)
         {
             if (itemDatas[i] == null || itemDatas[i].useFlag == 0)
             {
@@ -1063,7 +1063,7 @@ public class ItemManager : Manager<ItemManager>
         List<ItemData> result = new List<ItemData>();
         List<ItemData> itemDatas = PlayerDataHolder.GetItemDatasFromUid(uid);
         // Only backpack slots from 8 upward are searched, so worn equipment is never returned.
-        for (int i = 8; i < itemDatas.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < itemDatas.Count; i++)
         {
             ItemData item = itemDatas[i];
             if (item != null && item.useFlag == 1 && item.data.Type == itemType)
@@ -1077,7 +1077,7 @@ public class ItemManager : Manager<ItemManager>
     {
         List<ItemData> itemDatas = PlayerDataHolder.GetItemDatasFromUid(uid);
         int res = 0;
-        for (int i = 8; i < itemDatas.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < itemDatas.Count; i++)
         {
             ItemData item = itemDatas[i];
             if (item != null && item.useFlag == 1 && item.data.Id == itemId)

@@ -564,7 +564,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
         int emptyCount = 0;
         // Bag cells begin at position 8; the ones before are skipped, and a cell counts as empty
         // when it is null or its useFlag is 0.
-        for (int i = 8; i < PlayerDataHolder.GetPlayerFromUid(m_Uid).itemGridNum; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < PlayerDataHolder.GetPlayerFromUid(m_Uid).itemGridNum; i++)
         {
             if (lst[i] == null || lst[i].useFlag == 0)
             {
