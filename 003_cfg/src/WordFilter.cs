@@ -26,74 +26,74 @@ public abstract class WordFilter
 		{
 			return false;
 		}
-		bool flag = false;
-		foreach (string text2 in s_filters)
+		bool masked = false;
+		foreach (string pattern in s_filters)
 		{
 			// Pattern copies of replace_str are dropped, so a pattern of only asterisks is
 			// skipped.
-			string text3 = text2.Replace(replace_str, "");
-			if (text3.Length != 0)
+			string letters = pattern.Replace(replace_str, "");
+			if (letters.Length != 0)
 			{
-				bool flag2 = true;
+				bool matching = true;
 				// Repeats until this pattern no longer matches, so every occurrence is masked,
 				// including ones formed after earlier masking.
-				while (flag2)
+				while (matching)
 				{
-					int num = -1;
-					int num2 = -1;
-					for (int j = 0; j < text3.Length; j++)
+					int matchStart = -1;
+					int matchEnd = -1;
+					for (int j = 0; j < letters.Length; j++)
 					{
-						string text4 = text3.Substring(j, 1);
-						if (!(text4 == replace_str))
+						string letter = letters.Substring(j, 1);
+						if (!(letter == replace_str))
 						{
-							if (num2 + 1 >= text.Length)
+							if (matchEnd + 1 >= text.Length)
 							{
-								flag2 = false;
+								matching = false;
 								break;
 							}
-							int num3 = text.IndexOf(text4, num2 + 1, StringComparison.OrdinalIgnoreCase);
-							if (num3 == -1)
+							int found = text.IndexOf(letter, matchEnd + 1, StringComparison.OrdinalIgnoreCase);
+							if (found == -1)
 							{
-								flag2 = false;
+								matching = false;
 								break;
 							}
 							// With filter_deep 1, letters may be at most two apart: "b x a" fails,
 							// "bxa" matches "ba".
-							if (j > 0 && num3 - num2 > filter_deep + 1)
+							if (j > 0 && found - matchEnd > filter_deep + 1)
 							{
-								num2 = num;
-								num = -1;
+								matchEnd = matchStart;
+								matchStart = -1;
 								j = -1;
 								continue;
 							}
-							num2 = num3;
-							if (num == -1)
+							matchEnd = found;
+							if (matchStart == -1)
 							{
-								num = num3;
+								matchStart = found;
 							}
 						}
 					}
-					if (flag2)
+					if (matching)
 					{
 						if (check_only)
 						{
 							return true;
 						}
-						flag = true;
-						string text5 = text.Substring(0, num);
+						masked = true;
+						string maskedText = text.Substring(0, matchStart);
 						// Every character from first to last matched letter is masked, gap
 						// characters included.
-						for (int k = num; k <= num2; k++)
+						for (int k = matchStart; k <= matchEnd; k++)
 						{
-							text5 += replace_str;
+							maskedText += replace_str;
 						}
-						string text6 = text.Substring(num2 + 1);
-						text = text5 + text6;
+						string rest = text.Substring(matchEnd + 1);
+						text = maskedText + rest;
 					}
 				}
 			}
 		}
 		result_str = text;
-		return flag;
+		return masked;
 	}
 }
