@@ -54,10 +54,10 @@ public class Com_SecurityCode : UIChild, IUIGeneral
         UnityEngine.Object[] objs = collector.ReferenceMap;
         m_Txt_State = objs[0] as TextMeshProUGUI;
         m_Com_SecurityTemplate = new Com_SecurityTemplate();
-        m_Com_SecurityTemplate.InitGeneralObjects((ReferenceCollector)(objs[1] as ExportUI));
+        m_Com_SecurityTemplate.InitGeneralObjects(objs[1] as ExportUI);
         m_GRoll_InfoView = objs[2] as LoopGridScroll;
         m_Com_Empty = new Com_Empty();
-        m_Com_Empty.InitGeneralObjects((ReferenceCollector)(objs[3] as ExportUI));
+        m_Com_Empty.InitGeneralObjects(objs[3] as ExportUI);
         m_Btn_ChangePasswd = objs[4] as CustomButton;
         m_Btn_Setting = objs[5] as CustomButton;
         m_Btn_Forget = objs[6] as CustomButton;
