@@ -493,7 +493,7 @@ public class ChildBackPackPanel : IUIGeneral
 
         List<ItemData> itemDatas = PlayerDataHolder.GetItemDatasFromUid(m_Uid);
         //第9位之后为背包位置
-        for (int i = 8; i < itemDatas.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < itemDatas.Count; i++)
         {
             //______原结构中type小于23认为是装备
             if (itemDatas[i] != null && itemDatas[i].useFlag == 1 && itemDatas[i].data.Type < 23)
@@ -711,7 +711,7 @@ public class ChildBackPackPanel : IUIGeneral
         {
             Vector2 position = Vector2.zero;
             //----------------左边
-            if (iteminfo.data.Index < 8)
+            if (iteminfo.data.Index < CharacterDefine.EQUIPMENT_COUNT)
             {
                 position = new Vector2(268, 0);
             }

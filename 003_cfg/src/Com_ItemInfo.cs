@@ -401,7 +401,7 @@ public class Com_ItemInfo : IUIGeneral
                         m_Obj_EquipMore.SetActive(false);
                         // The flag is reused for a different test: indices below 8 show Remove
                         // instead of Use.
-                        isEnchant = info.Index < 8;
+                        isEnchant = info.Index < CharacterDefine.EQUIPMENT_COUNT;
                         m_Btn_Remove.gameObject.SetActive(isEnchant);
                         m_Btn_EquipUse.gameObject.SetActive(!isEnchant);
                     }

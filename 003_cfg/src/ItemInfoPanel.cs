@@ -693,7 +693,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                             m_Obj_EquipMore.SetActive(false);
                             // Indices below 8 are treated as worn slots. Those get Remove instead
                             // of Use.
-                            needShowMoreBtn = info.Index < 8;
+                            needShowMoreBtn = info.Index < CharacterDefine.EQUIPMENT_COUNT;
                             m_Btn_Remove.gameObject.SetActive(needShowMoreBtn);
                             m_Btn_EquipUse.gameObject.SetActive(!needShowMoreBtn);
                         }

@@ -964,7 +964,7 @@ public class NPCStorePanel : UIPanel, IUIGeneral
         List<ItemData> datas = PlayerDataHolder.GetItemDatasFromUid(m_Uid);
         int maxRemain = Manager<ConfigManager>.Instance.GetTbItemConfig().GetOrDefault(itemId).Maxremain;
         int canSaveNum = 0;
-            for (int i = 8; i < PlayerDataHolder.GetPlayerFromUid(m_Uid).itemGridNum; i++)
+            for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < PlayerDataHolder.GetPlayerFromUid(m_Uid).itemGridNum; i++)
             {
                 if (datas[i] == null || datas[i].useFlag == 0)
                 {

@@ -1198,7 +1198,7 @@ m_Currency = null;
         var itemList = PlayerDataHolder.GetItemDatasFromUid(m_Uid);
         // The scan starts at slot 8, so the first eight entries of the item list are never offered
         // as experience items.
-        for (int i = 8; i < itemList.Count; i++) {
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < itemList.Count; i++) {
             var item = itemList[i];
             if (item != null && item.useFlag == 1 && item.data.Type == (int) EItemType.petexp) {
                 itemDatas.Add(item.data);

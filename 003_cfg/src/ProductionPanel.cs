@@ -1060,7 +1060,7 @@ public partial class ProductionPanel : UIPanel
         var gemData = Manager<MakeManager>.Instance.GetGemStoneDataById(index + 1);
         m_GemStoneHaveNum.Clear();
         //8开始角色背包
-        for (var i = 8; i < d.Count; i++)
+        for (var i = CharacterDefine.PACK_ITEM_START_INDEX; i < d.Count; i++)
         {
             var currItem = d[i];
             if (currItem != null && currItem.useFlag == 1 && gemData.ContainsKey(currItem.data.Id) && currItem.data.Flg.HasFlag(PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_APPRAISAL))

@@ -650,7 +650,7 @@ public class makePanel : UIPanel, IUIGeneral
             {
                 // Only bag slots 8 through 67 are counted. The gem's own slot, m_selectGemIndex,
                 // supplies the item id to match, and Pile is summed across every stack of that id.
-                for (int i = 8; i < 68; i++)
+                for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < CharacterDefine.MAX_ITEM_COUNT; i++)
                 {
                     var tempItem = items[i];
                     if (tempItem != null && tempItem.useFlag == 1)
@@ -1299,7 +1299,7 @@ public class makePanel : UIPanel, IUIGeneral
         var items = PlayerDataHolder.GetItemDatasFromUid(m_Uid);
         var gemStoneDict = Manager<MakeManager>.Instance.GetGemStoneDataById(index + 1);
         m_GemStoneHaveNum.Clear();
-        for (int i = 8; i < items.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < items.Count; i++)
         {
             var item = items[i];
             if (item != null && item.useFlag == 1)
@@ -1482,7 +1482,7 @@ public class makePanel : UIPanel, IUIGeneral
             }
         }
         var tempDatas = new List<ItemData>();
-        for (int i = 8; i < items.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < items.Count; i++)
         {
             var item = items[i];
             if (item != null && item.useFlag == 1 && item.isEquip)
@@ -1533,7 +1533,7 @@ public class makePanel : UIPanel, IUIGeneral
             ShowInsetRight(index);
         });
         // An index below 8 marks the item as worn.
-        item.m_Obj_Equiped.SetActive(data.data.Index < 8);
+        item.m_Obj_Equiped.SetActive(data.data.Index < CharacterDefine.EQUIPMENT_COUNT);
         if ((selectInsetIndex == -1 && index == 0) || selectInsetIndex == index)
         {
             item.button.onClick.Invoke();
@@ -1643,7 +1643,7 @@ public class makePanel : UIPanel, IUIGeneral
         }
         mergeCostItemNum.Clear();
         var items = PlayerDataHolder.GetItemDatasFromUid(m_Uid);
-        for (int i = 8; i < items.Count; i++)
+        for (int i = CharacterDefine.PACK_ITEM_START_INDEX; i < items.Count; i++)
         {
             var item = items[i];
             if (item != null && item.useFlag == 1)
