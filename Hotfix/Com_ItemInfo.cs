@@ -577,7 +577,7 @@ public class Com_ItemInfo : IUIGeneral
                 {
                     // When the config min and max are equal there is no range to rate against. The
                     // attribute is left out of the score and never marked perfect.
-                    if (itemCfg.AttackMax != itemCfg.AttackMin)
+                    if (itemCfg != null && itemCfg.AttackMax != itemCfg.AttackMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -606,7 +606,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_DefencePower.SetRealEquip(info.Equip.DefencePower, info.Modify, compareInfo.Equip.DefencePower))
                 {
-                    if (itemCfg.DefenceMax != itemCfg.DefenceMin)
+                    if (itemCfg != null && itemCfg.DefenceMax != itemCfg.DefenceMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -632,7 +632,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Agility.SetRealEquip(info.Equip.Agility, info.Modify, compareInfo.Equip.Agility))
                 {
-                    if (itemCfg.AgilityMax != itemCfg.AgilityMin)
+                    if (itemCfg != null && itemCfg.AgilityMax != itemCfg.AgilityMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -658,7 +658,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_MagicPower.SetRealEquip(info.Equip.MagicPower, info.Modify, compareInfo.Equip.MagicPower))
                 {
-                    if (itemCfg.MagicMax != itemCfg.MagicMin)
+                    if (itemCfg != null && itemCfg.MagicMax != itemCfg.MagicMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -684,7 +684,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Recovery.SetRealEquip(info.Equip.Recovery, info.Modify, compareInfo.Equip.Recovery))
                 {
-                    if (itemCfg.RecoveryMax != itemCfg.RecoveryMin)
+                    if (itemCfg != null && itemCfg.RecoveryMax != itemCfg.RecoveryMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -710,7 +710,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Poison.SetRealEquip(info.Equip.Poison, info.Modify, compareInfo.Equip.Poison))
                 {
-                    if (itemCfg.PoisonMax != itemCfg.PoisonMin)
+                    if (itemCfg != null && itemCfg.PoisonMax != itemCfg.PoisonMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -737,7 +737,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Sleep.SetRealEquip(info.Equip.Sleep, info.Modify, compareInfo.Equip.Sleep))
                 {
-                    if (itemCfg.SleepMax != itemCfg.SleepMin)
+                    if (itemCfg != null && itemCfg.SleepMax != itemCfg.SleepMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -763,7 +763,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Stone.SetRealEquip(info.Equip.Stone, info.Modify, compareInfo.Equip.Stone))
                 {
-                    if (itemCfg.StoneMax != itemCfg.StoneMin)
+                    if (itemCfg != null && itemCfg.StoneMax != itemCfg.StoneMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -789,7 +789,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Drunk.SetRealEquip(info.Equip.Drunk, info.Modify, compareInfo.Equip.Drunk))
                 {
-                    if (itemCfg.DrunkMax != itemCfg.DrunkMin)
+                    if (itemCfg != null && itemCfg.DrunkMax != itemCfg.DrunkMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -816,7 +816,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Confusion.SetRealEquip(info.Equip.Confusion, info.Modify, compareInfo.Equip.Confusion))
                 {
-                    if (itemCfg.ConfusionMax != itemCfg.ConfusionMin)
+                    if (itemCfg != null && itemCfg.ConfusionMax != itemCfg.ConfusionMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -842,7 +842,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Amnesia.SetRealEquip(info.Equip.Amnesia, info.Modify, compareInfo.Equip.Amnesia))
                 {
-                    if (itemCfg.AmnesiaMax != itemCfg.AmnesiaMin)
+                    if (itemCfg != null && itemCfg.AmnesiaMax != itemCfg.AmnesiaMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -868,7 +868,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Critical.SetRealEquip(info.Equip.ModCritical, info.Modify, compareInfo.Equip.ModCritical))
                 {
-                    if (itemCfg.CriticalMax != itemCfg.CriticalMin)
+                    if (itemCfg != null && itemCfg.CriticalMax != itemCfg.CriticalMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -894,7 +894,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Counter.SetRealEquip(info.Equip.ModCounter, info.Modify, compareInfo.Equip.ModCounter))
                 {
-                    if (itemCfg.CounterMax != itemCfg.CounterMin)
+                    if (itemCfg != null && itemCfg.CounterMax != itemCfg.CounterMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -920,7 +920,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Hitrate.SetRealEquip(info.Equip.ModHitrate, info.Modify, compareInfo.Equip.ModHitrate))
                 {
-                    if (itemCfg.HitrateMax != itemCfg.HitrateMin)
+                    if (itemCfg != null && itemCfg.HitrateMax != itemCfg.HitrateMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -946,7 +946,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Avoid.SetRealEquip(info.Equip.ModAvoid, info.Modify, compareInfo.Equip.ModAvoid))
                 {
-                    if (itemCfg.AvoidMax != itemCfg.AvoidMin)
+                    if (itemCfg != null && itemCfg.AvoidMax != itemCfg.AvoidMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -972,7 +972,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_HP.SetRealEquip(info.Equip.Hp, info.Modify, compareInfo.Equip.Hp))
                 {
-                    if (itemCfg.HpMax != itemCfg.HpMin)
+                    if (itemCfg != null && itemCfg.HpMax != itemCfg.HpMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -998,7 +998,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_MP.SetRealEquip(info.Equip.Forcepoint, info.Modify, compareInfo.Equip.Forcepoint))
                 {
-                    if (itemCfg.FpMax != itemCfg.FpMin)
+                    if (itemCfg != null && itemCfg.FpMax != itemCfg.FpMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -1024,7 +1024,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Charm.SetRealEquip(info.Equip.FixCharm, info.Modify, compareInfo.Equip.FixCharm))
                 {
-                    if (itemCfg.CharismaMax != itemCfg.CharismaMin)
+                    if (itemCfg != null && itemCfg.CharismaMax != itemCfg.CharismaMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -1050,7 +1050,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Adm.SetRealEquip(info.Equip.Adm, info.Modify, compareInfo.Equip.Adm))
                 {
-                    if (itemCfg.AdmMax != itemCfg.AdmMin)
+                    if (itemCfg != null && itemCfg.AdmMax != itemCfg.AdmMin)
                     {
                         var data = new EquipSingleScoreData
                         {
@@ -1072,7 +1072,7 @@ public class Com_ItemInfo : IUIGeneral
                 }
                 if (m_Com_ItemAttributes.m_Com_Rss.SetRealEquip(info.Equip.Rss, info.Modify, compareInfo.Equip.Rss))
                 {
-                    if (itemCfg.RssMax != itemCfg.RssMin)
+                    if (itemCfg != null && itemCfg.RssMax != itemCfg.RssMin)
                     {
                         var data = new EquipSingleScoreData
                         {

@@ -933,7 +933,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     // nothing to appraise.
                     if (m_Com_ItemAttributes.m_Com_AttackPower.SetRealEquip(info.Equip.AttackPower, info.Modify, 0))
                     {
-                        if (config.AttackMax != config.AttackMin)
+                        if (config != null && config.AttackMax != config.AttackMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.AttackPower;
@@ -960,7 +960,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_DefencePower.SetRealEquip(info.Equip.DefencePower, info.Modify, 0))
                     {
-                        if (config.DefenceMax != config.DefenceMin)
+                        if (config != null && config.DefenceMax != config.DefenceMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.DefencePower;
@@ -984,7 +984,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Agility.SetRealEquip(info.Equip.Agility, info.Modify, 0))
                     {
-                        if (config.AgilityMax != config.AgilityMin)
+                        if (config != null && config.AgilityMax != config.AgilityMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Agility;
@@ -1008,7 +1008,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_MagicPower.SetRealEquip(info.Equip.MagicPower, info.Modify, 0))
                     {
-                        if (config.MagicMax != config.MagicMin)
+                        if (config != null && config.MagicMax != config.MagicMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.MagicPower;
@@ -1032,7 +1032,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Recovery.SetRealEquip(info.Equip.Recovery, info.Modify, 0))
                     {
-                        if (config.RecoveryMax != config.RecoveryMin)
+                        if (config != null && config.RecoveryMax != config.RecoveryMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Recovery;
@@ -1056,7 +1056,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Poison.SetRealEquip(info.Equip.Poison, info.Modify, 0))
                     {
-                        if (config.PoisonMax != config.PoisonMin)
+                        if (config != null && config.PoisonMax != config.PoisonMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Poison;
@@ -1080,7 +1080,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Sleep.SetRealEquip(info.Equip.Sleep, info.Modify, 0))
                     {
-                        if (config.SleepMax != config.SleepMin)
+                        if (config != null && config.SleepMax != config.SleepMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Sleep;
@@ -1104,7 +1104,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Stone.SetRealEquip(info.Equip.Stone, info.Modify, 0))
                     {
-                        if (config.StoneMax != config.StoneMin)
+                        if (config != null && config.StoneMax != config.StoneMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Stone;
@@ -1128,7 +1128,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Drunk.SetRealEquip(info.Equip.Drunk, info.Modify, 0))
                     {
-                        if (config.DrunkMax != config.DrunkMin)
+                        if (config != null && config.DrunkMax != config.DrunkMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Drunk;
@@ -1152,7 +1152,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Confusion.SetRealEquip(info.Equip.Confusion, info.Modify, 0))
                     {
-                        if (config.ConfusionMax != config.ConfusionMin)
+                        if (config != null && config.ConfusionMax != config.ConfusionMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Confusion;
@@ -1176,7 +1176,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Amnesia.SetRealEquip(info.Equip.Amnesia, info.Modify, 0))
                     {
-                        if (config.AmnesiaMax != config.AmnesiaMin)
+                        if (config != null && config.AmnesiaMax != config.AmnesiaMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Amnesia;
@@ -1200,7 +1200,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Critical.SetRealEquip(info.Equip.ModCritical, info.Modify, 0))
                     {
-                        if (config.CriticalMax != config.CriticalMin)
+                        if (config != null && config.CriticalMax != config.CriticalMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.ModCritical;
@@ -1224,7 +1224,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Counter.SetRealEquip(info.Equip.ModCounter, info.Modify, 0))
                     {
-                        if (config.CounterMax != config.CounterMin)
+                        if (config != null && config.CounterMax != config.CounterMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.ModCounter;
@@ -1248,7 +1248,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Hitrate.SetRealEquip(info.Equip.ModHitrate, info.Modify, 0))
                     {
-                        if (config.HitrateMax != config.HitrateMin)
+                        if (config != null && config.HitrateMax != config.HitrateMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.ModHitrate;
@@ -1272,7 +1272,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Avoid.SetRealEquip(info.Equip.ModAvoid, info.Modify, 0))
                     {
-                        if (config.AvoidMax != config.AvoidMin)
+                        if (config != null && config.AvoidMax != config.AvoidMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.ModAvoid;
@@ -1296,7 +1296,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_HP.SetRealEquip(info.Equip.Hp, info.Modify, 0))
                     {
-                        if (config.HpMax != config.HpMin)
+                        if (config != null && config.HpMax != config.HpMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Hp;
@@ -1320,7 +1320,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_MP.SetRealEquip(info.Equip.Forcepoint, info.Modify, 0))
                     {
-                        if (config.FpMax != config.FpMin)
+                        if (config != null && config.FpMax != config.FpMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Forcepoint;
@@ -1344,7 +1344,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Charm.SetRealEquip(info.Equip.FixCharm, info.Modify, 0))
                     {
-                        if (config.CharismaMax != config.CharismaMin)
+                        if (config != null && config.CharismaMax != config.CharismaMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.FixCharm;
@@ -1369,7 +1369,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     // Adm and Rss are scored without gem bounds.
                     if (m_Com_ItemAttributes.m_Com_Adm.SetRealEquip(info.Equip.Adm, info.Modify, 0))
                     {
-                        if (config.AdmMax != config.AdmMin)
+                        if (config != null && config.AdmMax != config.AdmMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Adm;
@@ -1387,7 +1387,7 @@ public class ItemInfoPanel : UIPanel,IUIGeneral
                     }
                     if (m_Com_ItemAttributes.m_Com_Rss.SetRealEquip(info.Equip.Rss, info.Modify, 0))
                     {
-                        if (config.RssMax != config.RssMin)
+                        if (config != null && config.RssMax != config.RssMin)
                         {
                             EquipSingleScoreData singleScoreData = new EquipSingleScoreData();
                             singleScoreData.value = info.Equip.Rss;
