@@ -146,6 +146,7 @@ public class PlayerSidebarPanel : UIPanel, IUIGeneral
         m_ShowPanelTween.PlayBackwards();
         // One tick per second drives the paid-time countdown in OnTimeCall.
         m_Time = Timer.Create(OnTimeCall, 1, -1, true, 1);
+        m_Time.Start();
         // Initial fill from current data, since the change events only fire on later updates.
         SetData(PlayerDataHolder.MainPlayerUid);
         OnPetDataChanged(PlayerDataHolder.MainPlayerUid);
