@@ -492,6 +492,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
                 }
             }
         }
+        m_SelectIndex = 0;
         RefreshRuneEntry();
     }
 
@@ -539,6 +540,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
                 }
             }
         }
+        m_SelectIndex = 0;
         RefreshRuneEntry();
     }
 
@@ -586,6 +588,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
                 }
             }
         }
+        m_SelectIndex = 0;
         RefreshRuneEntry();
     }
 
@@ -633,6 +636,7 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
         }
         // This rebuilds the templates, so 升阶 shows its empty add slot while the other modes hide
         // it.
+        m_SelectIndex = 0;
         RefreshRuneEntry();
     }
 
@@ -776,7 +780,6 @@ public class RunestoneChildPanel : UIChild, IUIGeneral
     /// </summary>
     private void RefreshRuneEntry()
     {
-        m_SelectIndex = 0;
         // Without a usable rune there is nothing to show, and the templates keep whatever state
         // they had.
         if (m_RuneData == null
