@@ -89,7 +89,7 @@ public class Com_TianJiangFuLi : IUIGeneral
         // close at 20:00 gives 1h30m. After the close time this goes negative.
         TimeSpan offsetTime = dateTime.AddHours(timerConfig["hour"]).AddMinutes(timerConfig["min"])  - TimeManager.GetServerDateTime();
         m_Txt_Time.text = string.Format("剩余时间：{0:D2}时{1:D2}分", offsetTime.Hours, offsetTime.Minutes);
-        m_Txt_Time.gameObject.SetActive(true);
+        m_Txt_Time.gameObject.SetActive(offsetTime.Ticks > 0);
 
         // The timer is reused across refreshes, only its loop count reset, so one timer ever ticks
         // per widget.
