@@ -146,14 +146,14 @@ public class Com_PetHeadBtn : IUIGeneral
             // The null-conditional skips wiring when the portrait has no button.
             m_Com_PetHead.Button?.onClick.AddListener(OnClickPet);
         }
-        // This sits outside the first-time guard, so it runs on every OnInit. Each call adds
-        // another listener to the mutation button.
+        // This sits outside the first-time guard, so it runs on every OnInit; OnClear removes it.
         this.m_Btn_Mutation.onClick.AddListener(OnClickMutationCallback);
     }
     private void OnClear()
     {
         m_FirstFlag = false;
         this.m_Btn_Mutation.onClick.RemoveListener(OnClickMutationCallback);
+        m_Com_PetHead.Button?.onClick.RemoveListener(OnClickPet);
         Toggle = null;
         this.m_Info = null;
     }
