@@ -111,7 +111,8 @@ public class Com_TianJiangFuLi : IUIGeneral
         }
         else
         {
-            // Text is hidden at zero until the next refresh shows it again.
+            // Text is hidden at zero; a refresh shows it again only while time is left before the
+            // close.
             m_Txt_Time.gameObject.SetActive(false);
         }
 
