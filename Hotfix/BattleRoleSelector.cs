@@ -16,6 +16,11 @@ public class BattleRoleSelector
 
     private BattleRole m_PlayerUnit;
 
+    /// <summary>
+    /// The player unit's side; without a player unit, the side BattleProcesser recorded for the player.
+    /// </summary>
+    private EntrySide PlayerSide => m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide;
+
     private Action<int> m_SelectCompletedCallback;
 
     private List<BattleRole> m_InitBattleUnit = new List<BattleRole>();
@@ -121,7 +126,7 @@ public class BattleRoleSelector
                 // Reset first; the flag blocks below may only turn selection on, except the dead
                 // check at the end.
                 battleRole.CanSelect = false;
-                if (target.HasFlag(B_TARGET.CHECK_WEAPON) && checkWeapon && battleRole.Side != (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide))
+                if (target.HasFlag(B_TARGET.CHECK_WEAPON) && checkWeapon && battleRole.Side != PlayerSide)
                 {
                     // A unit skipped here keeps CanSelect false, so it cannot be targeted.
                     if (CheckFront(roleIndex, battleRole.Index))
@@ -168,7 +173,7 @@ public class BattleRoleSelector
                 {
                     // Units sharing the caster's column (index mod 5) are left out, so caster 3
                     // never selects 8 through this flag.
-                    if (battleRole.Side == (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide) && roleIndex % 5 != battleRole.Index % 5)
+                    if (battleRole.Side == PlayerSide && roleIndex % 5 != battleRole.Index % 5)
                     {
                             battleRole.CanSelect = true;
                     }
@@ -176,7 +181,7 @@ public class BattleRoleSelector
 
                 if (target.HasFlag(B_TARGET.IN_ENEMY))
                 {
-                    if (battleRole.Side != (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide))
+                    if (battleRole.Side != PlayerSide)
                     {
                         battleRole.CanSelect = true;
                     }
@@ -281,7 +286,7 @@ public class BattleRoleSelector
                     m_InitBattleUnit.Add(battleRole);
                 }
                 battleRole.CanSelect = false;
-                if (target.HasFlag(B_TARGET.CHECK_WEAPON) && checkWeapon && battleRole.Side != (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide))
+                if (target.HasFlag(B_TARGET.CHECK_WEAPON) && checkWeapon && battleRole.Side != PlayerSide)
                 {
                     if (CheckFront(roleIndex, battleRole.Index))
                         continue;
@@ -324,7 +329,7 @@ public class BattleRoleSelector
 
                 if (target.HasFlag(B_TARGET.IN_FRIEND))
                 {
-                    if (battleRole.Side == (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide) && roleIndex % 5 != battleRole.Index % 5)
+                    if (battleRole.Side == PlayerSide && roleIndex % 5 != battleRole.Index % 5)
                     {
                             battleRole.CanSelect = true;
                     }
@@ -332,7 +337,7 @@ public class BattleRoleSelector
 
                 if (target.HasFlag(B_TARGET.IN_ENEMY))
                 {
-                    if (battleRole.Side != (m_PlayerUnit?.Side ?? BattleDataHolder.battlePlayerUnitSide))
+                    if (battleRole.Side != PlayerSide)
                     {
                         // Set once any enemy is selectable; it decides which half of the board the
                         // Random and Default scans start from.
