@@ -252,6 +252,19 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 			m_Com_DiglettLotteryThird.SetWinner("无人中奖");
 		}
 	}
+	/// <summary>
+	/// Shows the buy list empty: no rows, and no wrapped indices for OnGetItemByIndex.
+	/// </summary>
+	private void EmptyBuyList()
+	{
+		mLoopCount = 0;
+		if (listViewInited)
+		{
+			mLoopListView.SetListItemCount(0);
+			mLoopListView.RefreshAllShownItem();
+		}
+	}
+
 	private void RefreshTime()
 	{
 		var now = TimeManager.GetServerDateTime();
@@ -267,12 +280,7 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 			mBuyLog.Clear();
 			if (mIsBuyTime)
 			{
-				mLoopCount = 0;
-				if (listViewInited)
-				{
-					mLoopListView.SetListItemCount(0);
-					mLoopListView.RefreshAllShownItem();
-				}
+				EmptyBuyList();
 			}
 		}
 		else
@@ -434,12 +442,7 @@ public class DiglettLotteryPanel : UIPanel, IUIGeneral
 						// mBuyLog and would otherwise duplicate entries.
 						if (mBuyLog.Count == 0)
 						{
-							mLoopCount = 0;
-							if (listViewInited)
-							{
-								mLoopListView.SetListItemCount(0);
-								mLoopListView.RefreshAllShownItem();
-							}
+							EmptyBuyList();
 							Manager<ActivityManager>.Instance.SendDiglettLotteryMsg("请求日志", m_Uid);
 						}
 					}
