@@ -541,9 +541,10 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
             {
                 m_ItemDatas.AddRange(_info.Items);
             }
+            // Selections are cleared after every storehouse update since data positions may have
+            // moved.
+            multiTakeOutList.Clear();
             mLoopListView.RefreshAllShownItem();
-            // Selection marks are cleared after every storehouse update since data positions may
-            // have moved.
             CleanSelect();
         }
     }
