@@ -1277,12 +1277,12 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
         m_Txt_itemName.text = info.Secretname;
         var drop = "";
         //道具绑定
-        if (info.Dropatlogout)
+        if (info.Vanishatdrop)
         {
             drop = "绑定道具 ";
         }
         //登出消失
-        if (info.Vanishatdrop)
+        if (info.Dropatlogout)
         {
             drop += "登出消失 ";
         }
