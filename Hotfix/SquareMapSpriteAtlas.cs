@@ -31,10 +31,9 @@ public class SquareMapSpriteAtlas
             return;
         }
 
-        // The id is set before Clear, so Clear releases the previous atlases and then resets mapId
-        // to 0.
-        this.mapId = mapId;
+        // Clear releases the previous map's atlases (mapId still names it), then the new id is set.
         Clear();
+        this.mapId = mapId;
         tileLoader.Load(string.Format(mapTileAtlasPathF, mapId));
         buildingLoader.Load(string.Format(mapBuildingAtlasPathF, mapId));
     }
