@@ -150,9 +150,9 @@ public class UI_INJURY : UIPanel, IUIGeneral
         {
             if (selectindex == -1)
             {
-                // totalPrice sums every shown slot; pets always add 0, so only the player's injury
-                // decides whether a full treatment is sent.
-                if (totalPrice > 0)
+                // Pets are treated free (they add 0 to totalPrice), so an injured pet also sends a
+                // full treatment.
+                if (totalPrice > 0 || petInjured)
                 {
                     // 全部治疗 
                     Manager<RoleManager>.Instance.SendCureFromNpc("NPC全体治疗", "", m_Uid);
@@ -203,6 +203,7 @@ public class UI_INJURY : UIPanel, IUIGeneral
         }
 
         totalPrice = 0;
+        petInjured = false;
         var petDatas = PlayerDataHolder.GetPetDatasFromUid(m_Uid);
         for (int i = 0; i < objs.Length; i++)
         {
@@ -221,6 +222,7 @@ public class UI_INJURY : UIPanel, IUIGeneral
                 if (data != null && data.useFlag == (int)Proto_Use.Use_is)
                 {
                     price = 0;
+                    petInjured |= data.data.Injury > 0;
                     objs[i].SetPet(data, price, m_Uid);
                     objs[i].collector.gameObject.SetActive(true);
                 }
@@ -294,5 +296,6 @@ public class UI_INJURY : UIPanel, IUIGeneral
 
     private string m_Uid;
     private int totalPrice = 0;
+    private bool petInjured;
     private Com_TreatmentTargets[] objs;
 }
