@@ -182,6 +182,7 @@ public class HpMpSettingPanel : UIPanel, IUIGeneral
         // move.
         SendHpMpSetting();
         needSendData = false;
+        Manager<RoleManager>.Instance.OnEvent.Remove(m_EventHandle);
     }
 
     private void OnChangeUid(string uid)
