@@ -325,7 +325,7 @@ public class ChildPetEquipPanel:UIChild,IUIGeneral
         }
         var itemData = m_PetDatas[selectPet].petEquips[equipIndex];
 
-        if (itemData != null)
+        if (itemData != null && itemData.UseFlag)
         {
             // The tip opens only for a filled slot, but the slot highlight moves even when it is
             // empty.
