@@ -476,8 +476,8 @@ public class AnimationGroupData
             return null;
         }
 
-        // Unlike GetAnimInfo, the direction is not mirrored here.
-        int animInfoId = (int)animType * 1000 + (byte)animDirection;
+        // As in GetAnimInfo, right-facing directions use their left-facing data.
+        int animInfoId = (int)animType * 1000 + (byte)getDisplayDirection(animDirection);
         if (dicAnimInfos.TryGetValue(animInfoId, out animInfo))
         {
             // Wraps the frame index, so callers can pass a growing counter. A frameCount of 0
