@@ -479,7 +479,7 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
                         Manager<ItemManager>.Instance.ShowItem(itemData, new Vector2(-440, 0), new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0.5f), ITEM_INFO_PANEL_TYPE.WAREHOUSE_TAKEOUT, TakeOutItem, OnShowItemHideCallback);
                         m_SelectItem = elem.m_Obj_Select;
                         m_SelectItem.SetActive(true);
-                        selectItemIndex = index;
+                        selectItemIndex = m_ItemDatas[index].Index;
                     }
                     else
                     {
@@ -551,11 +551,11 @@ public class LuckCrystalWarehousePanel : UIPanel, IUIGeneral
 
     private void TakeOutItem(ITEM_INFO_CLICK_TYPE type, int index)
     {
-        // selectItemIndex is the position of the last clicked item; -1 means none was picked since
-        // the panel last opened.
+        // selectItemIndex is the store Index of the last clicked item, which an update does not
+        // move; -1 means none was picked since the panel last opened.
         if (type == ITEM_INFO_CLICK_TYPE.TAKEOUT && selectItemIndex != -1)
         {
-            Manager<ActivityManager>.Instance.SendLuckCrystalMsg("仓库取出", m_Uid, 0, new List<int> { m_ItemDatas[selectItemIndex].Index });
+            Manager<ActivityManager>.Instance.SendLuckCrystalMsg("仓库取出", m_Uid, 0, new List<int> { selectItemIndex });
         }
     }
 

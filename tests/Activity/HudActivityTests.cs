@@ -280,6 +280,39 @@ namespace Tests.Activity
         }
 
         [Fact]
+        public void ATakeOutFromTheItemInfoAfterAWarehouseUpdateTakesTheItemShown()
+        {
+            var hud = enterWith(() =>
+            {
+                game.Players[role] = new Proto_PlayerInfo { Uid = role, ItemGridNum = 28 };
+                game.Bags[role] = new System.Collections.Generic.List<Proto_ItemData>();
+                game.CrystalHouses[role] = new System.Collections.Generic.List<Proto_CrystalHouseItem>
+                {
+                    new Proto_CrystalHouseItem { Index = 1, Item = new Proto_ItemData { Id = 1001, Pile = 1, UseFlag = true } },
+                    new Proto_CrystalHouseItem { Index = 2, Item = new Proto_ItemData { Id = 1002, Pile = 1, UseFlag = true } },
+                };
+            });
+            hud.m_Btn_LuckCrystal.onClick.Invoke();
+            var panel = UIManager.GetUIPanel<LuckCrystalPanel>();
+            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
+            panel.m_Btn_WareHouse.onClick.Invoke();
+            var warehouse = UIManager.GetUIPanel<LuckCrystalWarehousePanel>();
+            Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady));
+
+            // The second item's info is open when the first leaves the warehouse; its take-out takes the second.
+            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
+            var info = UIManager.GetUIPanel<ItemInfoPanel>();
+            Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
+            game.CrystalHouses[role].RemoveAt(0);
+            game.Push(LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, KUid = role, Items = { game.CrystalHouses[role] } });
+            RunUntil(() => false, 1);
+            info.m_Btn_TakeOut.onClick.Invoke();
+            Assert.True(RunUntil(() => PlayerDataHolder.GetItemDatasFromUid(role)[8]?.data?.Id == 1002 && game.CrystalHouses[role].Count == 0));
+            warehouse.Close();
+            panel.Close();
+        }
+
+        [Fact]
         public void ADrawTheRoleCannotPayIsNotAsked()
         {
             var hud = enterWith(() => game.Players[role] = new Proto_PlayerInfo { Uid = role, Crystal = 5 });
