@@ -1179,6 +1179,9 @@ m_Com_Money.InitGeneralObjects(objects[19] as ExportUI);
 
         this.action = callback;
         m_Com_Item.SetCurrencyData((PROTO_CURRENCY) data.Item[0].Id);
+        m_Com_Item.m_Button.onClick.RemoveAllListeners();
+        m_Txt_dropDescrib.gameObject.SetActive(false);
+        m_Txt_dropJewelry.gameObject.SetActive(false);
         
         var currencyInfo = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig().DataMap[data.Item[0].Id];
         // The name is shown with the bundle amount appended directly. For example, currency name

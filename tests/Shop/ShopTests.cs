@@ -159,6 +159,25 @@ namespace Tests.Shop
         }
 
         [Fact]
+        public void ACurrencyOfferShownAfterABoundItemKeepsNoneOfTheItemsLabel()
+        {
+            server.ShopTabs.Add(new Proto_ShopTabData { Index = 2, Name = "道具", Curr = PROTO_CURRENCY.PROTO_CURRENCY_CRYSTAL });
+            var bound = new Proto_ShopItemData { Index = 4, Price = 20 };
+            bound.Item.Add(new Proto_AwardData { Tp = 1, Item = new Proto_ItemData { Id = AnItem, Name = "药水", Pile = 1, Flg = PROTO_ITEM_FLAG.PROTO_ITEM_FLAG_DICE_PASS } });
+            var currency = new Proto_ShopItemData { Index = 5, Price = 20 };
+            currency.Item.Add(new Proto_AwardData { Tp = 3, Id = Manager<cfg.ConfigManager>.Instance.GetTbCurrencyTypeConfig().DataList[0].ID, Count = 100 });
+            server.ShopGoods[2] = new System.Collections.Generic.List<Proto_ShopItemData> { bound, currency };
+
+            Manager<ShopManager>.Instance.Open(uid, 2);
+            var panel = UIManager.GetUIPanel<StoreMainPanel>();
+            Assert.True(RunUntil(() => UIManager.IsPanleOpen<StoreMainPanel>() && panel.eUIState == EUIState.IsReady));
+            Select(panel.m_GRoll_itemList, 0);
+            Assert.Equal("绑定道具 ", panel.m_Com_ItemInfoInStore.m_Txt_dropDescrib.text);
+            Select(panel.m_GRoll_itemList, 1);
+            Assert.False(panel.m_Com_ItemInfoInStore.m_Txt_dropDescrib.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TheTradeBankShowsItsGoodsAndABoughtOneLeavesThePileForTheRecord()
         {
             server.TradeGoods.Add(new Proto_CommodityInfo { Type = 1, Id = "7", Pric = 80, Item = new Proto_ItemData { Id = AnItem, Pile = 2 } });
