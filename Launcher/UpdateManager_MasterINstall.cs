@@ -250,7 +250,7 @@ internal class UpdateManager_MasterInstall
 
     private void onDecodeInstallFileProgress(float progress)
     {
-        updatePanel.SetProgress(progress);
+        SynchToMainThread.Instance.Post(updatePanel.SetProgress, progress);
     }
 
     private void onDecodeInstallFileComplete()
