@@ -248,39 +248,8 @@ namespace Tests.Activity
             panel.Close();
         }
 
-        [Fact]
-        public void AWarehouseUpdateDuringSelectionDropsTheSelectedPositions()
-        {
-            var hud = enterWith(() =>
-            {
-                game.Players[role] = new Proto_PlayerInfo { Uid = role, ItemGridNum = 28 };
-                game.CrystalHouses[role] = new System.Collections.Generic.List<Proto_CrystalHouseItem>
-                {
-                    new Proto_CrystalHouseItem { Index = 1, Item = new Proto_ItemData { Id = 1001, Pile = 1, UseFlag = true } },
-                    new Proto_CrystalHouseItem { Index = 2, Item = new Proto_ItemData { Id = 1002, Pile = 1, UseFlag = true } },
-                };
-            });
-            hud.m_Btn_LuckCrystal.onClick.Invoke();
-            var panel = UIManager.GetUIPanel<LuckCrystalPanel>();
-            Assert.True(RunUntil(() => panel.eUIState == EUIState.IsReady));
-            panel.m_Btn_WareHouse.onClick.Invoke();
-            var warehouse = UIManager.GetUIPanel<LuckCrystalWarehousePanel>();
-            Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady));
-
-            // The second item is picked for deletion; then the server's warehouse holds only the first.
-            warehouse.m_Btn_Del.onClick.Invoke();
-            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
-            game.Push(LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, KUid = role, Items = { game.CrystalHouses[role][0] } });
-            RunUntil(() => false, 1);
-            warehouse.m_Btn_DelSure.onClick.Invoke();
-            RunUntil(() => false, 1);
-            Assert.DoesNotContain(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC && Proto_CS_CrystalHouse.Parser.ParseFrom(r.Value).Type == "仓库删除");
-            warehouse.Close();
-            panel.Close();
-        }
-
-        [Fact]
-        public void ATakeOutFromTheItemInfoAfterAWarehouseUpdateTakesTheItemShown()
+        // The warehouse of a role with an empty bag, holding two items (store Index 1 and 2), opened from the lucky crystal.
+        (LuckCrystalPanel, LuckCrystalWarehousePanel) openWarehouseOfTwo()
         {
             var hud = enterWith(() =>
             {
@@ -298,6 +267,30 @@ namespace Tests.Activity
             panel.m_Btn_WareHouse.onClick.Invoke();
             var warehouse = UIManager.GetUIPanel<LuckCrystalWarehousePanel>();
             Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady));
+            return (panel, warehouse);
+        }
+
+        [Fact]
+        public void AWarehouseUpdateDuringSelectionDropsTheSelectedPositions()
+        {
+            var (panel, warehouse) = openWarehouseOfTwo();
+
+            // The second item is picked for deletion; then the server's warehouse holds only the first.
+            warehouse.m_Btn_Del.onClick.Invoke();
+            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
+            game.Push(LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, KUid = role, Items = { game.CrystalHouses[role][0] } });
+            RunUntil(() => false, 1);
+            warehouse.m_Btn_DelSure.onClick.Invoke();
+            RunUntil(() => false, 1);
+            Assert.DoesNotContain(game.Received.ToList(), r => r.Key == LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC && Proto_CS_CrystalHouse.Parser.ParseFrom(r.Value).Type == "仓库删除");
+            warehouse.Close();
+            panel.Close();
+        }
+
+        [Fact]
+        public void ATakeOutFromTheItemInfoAfterAWarehouseUpdateTakesTheItemShown()
+        {
+            var (panel, warehouse) = openWarehouseOfTwo();
 
             // The second item's info is open when the first leaves the warehouse; its take-out takes the second.
             warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
