@@ -239,7 +239,7 @@ namespace Tests.Activity
             panel.m_Btn_WareHouse.onClick.Invoke();
             var warehouse = UIManager.GetUIPanel<LuckCrystalWarehousePanel>();
             Assert.True(RunUntil(() => warehouse.eUIState == EUIState.IsReady));
-            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item0").onClick.Invoke();
+            clickSlot(warehouse, 0);
             var info = UIManager.GetUIPanel<ItemInfoPanel>();
             Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
             info.m_Btn_TakeOut.onClick.Invoke();
@@ -247,6 +247,10 @@ namespace Tests.Activity
             warehouse.Close();
             panel.Close();
         }
+
+        // A click on the k-th slot of the warehouse's first page.
+        static void clickSlot(LuckCrystalWarehousePanel warehouse, int k) =>
+            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item" + k).onClick.Invoke();
 
         // The warehouse of a role with an empty bag, holding two items (store Index 1 and 2), opened from the lucky crystal.
         (LuckCrystalPanel, LuckCrystalWarehousePanel) openWarehouseOfTwo()
@@ -277,7 +281,7 @@ namespace Tests.Activity
 
             // The second item is picked for deletion; then the server's warehouse holds only the first.
             warehouse.m_Btn_Del.onClick.Invoke();
-            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
+            clickSlot(warehouse, 1);
             game.Push(LSSPROTO.LSSPROTO_CRYSTAL_HOUSE_FUNC, new Proto_SC_CrystalHouse { Type = "仓库信息", Clear = true, KUid = role, Items = { game.CrystalHouses[role][0] } });
             RunUntil(() => false, 1);
             warehouse.m_Btn_DelSure.onClick.Invoke();
@@ -293,7 +297,7 @@ namespace Tests.Activity
             var (panel, warehouse) = openWarehouseOfTwo();
 
             // The second item's info is open when the first leaves the warehouse; its take-out takes the second.
-            warehouse.m_URollv_Warehouse.GetComponent<SuperScrollView.LoopListView2>().GetShownItemByItemIndex(0).GetComponentsInChildren<CustomButton>().First(b => b.name == "Com_Item1").onClick.Invoke();
+            clickSlot(warehouse, 1);
             var info = UIManager.GetUIPanel<ItemInfoPanel>();
             Assert.True(RunUntil(() => info.eUIState == EUIState.IsReady));
             game.CrystalHouses[role].RemoveAt(0);
